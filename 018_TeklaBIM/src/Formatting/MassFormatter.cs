@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Tekla.BIM.Quantities;
+using Tekla.BIM.Toolkit;
+
+namespace Tekla.BIM.Formatting {
+    /// <summary>
+    /// Mass formatter whose defaults parse and display in kilograms.
+    /// </summary>
+    public sealed class MassFormatter : QuantityFormatter<Mass, MassUnit> {
+        public static readonly string NamePrefix = "MassFormatter.";
+        /// <summary>
+        /// Default supplies the fallback units for reading and the comparison units for writing.
+        /// Changing it changes how existing stored settings are interpreted.
+        /// </summary>
+        public static readonly MassFormatter Default = new MassFormatter();
+
+        public MassFormatter()
+            : this(MassUnit.Kilogram, null, null, null) { }
+
+        public MassFormatter(MassUnit unit, string formatString, IFormatProvider formatProvider, QuantityUnitSymbols symbols)
+            : base(unit, formatString, formatProvider, symbols) { }
+
+        public MassFormatter(MassUnit unit, MassUnit formatUnit, string formatString, IFormatProvider formatProvider, QuantityUnitSymbols symbols)
+            : base(unit, formatUnit, formatString, formatProvider, symbols) { }
+
+        public static IDictionary<string, MassFormatter> ReadSettings(IDictionary<string, string> settings) {
+            if (settings == null) {
+                throw new ArgumentNullException("settings");
+            }
+
+            // Every name found under the prefix becomes one formatter. Missing keys fall back to
+            // Default's units and to a null format string, provider and symbols.
+            var sequence =
+                from name in ReadFormatterNames(NamePrefix, settings)
+                select new { name, prefixedName = NamePrefix + name } into a
+                select new {
+                    a.name,
+                    formatter = new MassFormatter(
+                        ReadUnit(a.prefixedName, settings, Default.Unit),
+                        ReadFormatUnit(a.prefixedName, settings, Default.FormatUnit),
+                        ReadFormatString(a.prefixedName, settings),
+                        ReadFormatProvider(a.prefixedName, settings),
+                        ReadSymbols(a.prefixedName, settings)
+                    )
+                };
+
+            // ReadFormatterNames returns distinct names, so ToDictionary receives no duplicate
+            // keys.
+            return sequence.ToDictionary(e => e.name, e => e.formatter);
+        }
+
+        public static void WriteSettings(IDictionary<string, MassFormatter> formatters, IDictionary<string, string> settings) {
+            if (formatters == null) {
+                throw new ArgumentNullException("formatters");
+            }
+
+            if (settings == null) {
+                throw new ArgumentNullException("settings");
+            }
+
+            // Keys are only added or overwritten, never removed. A value that now equals the
+            // default leaves any earlier stored key in place.
+            formatters.ForEach((name, formatter) => {
+                var prefixedName = NamePrefix + name;
+
+                formatter.WriteFormatString(prefixedName, settings);
+                formatter.WriteFormatProvider(prefixedName, settings);
+                formatter.WriteUnit(prefixedName, settings, Default.Unit);
+                formatter.WriteFormatUnit(prefixedName, settings, Default.FormatUnit);
+                formatter.WriteSymbols(prefixedName, settings);
+            });
+        }
+
+        public override string ToString(Mass value) {
+            return value.ToString(this.FormatUnit, this.FormatString, this.FormatProvider, this.Symbols);
+        }
+
+        public override bool TryParse(string text, out Mass value) {
+            // Null text is parsed as empty. The decimal separator is normalised before the text is
+            // read in Unit.
+            return Mass.TryParse(this.SubstituteDecimalSeparator(text ?? String.Empty), out value, this.Unit, this.FormatProvider, this.Symbols);
+        }
+    }
+}

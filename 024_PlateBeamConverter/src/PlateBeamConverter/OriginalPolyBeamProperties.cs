@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using Tekla.Structures.Model;
+using Tekla.Structures.Geometry3d;
+using System.Collections;
+
+namespace PlateBeamConverter
+{
+    /// <summary>
+    /// This is a struct, so copies share the ArrayList and List fields. In a default instance every
+    /// number is zero and every collection is null.
+    /// </summary>
+    public struct OriginalPolyBeamProperties
+    {
+        public string PolyBeamIdentifierGuid;
+        public CoordinateSystem PolyBeamCoordinateSystem;
+        /// <summary>
+        /// ArrayList holds untyped objects, so each element must be cast when it is read, and a
+        /// wrong cast fails only at run time.
+        /// </summary>
+        public ArrayList PolyBeamSegmentCoordinateSystems;
+        /// <summary>
+        /// This has the same untyped ArrayList rules as PolyBeamSegmentCoordinateSystems.
+        /// </summary>
+        public ArrayList PolyBeamCenterLine;
+        public string PolyBeamPrefix;
+        public string PolyBeamFinish;
+        public string PolyBeamClass;
+        public Material PolyBeamMaterial;
+        public Profile PolyBeamProfile;
+        public double PolyBeamWebThickness;
+        public double PolyBeamFlangeThickness;
+        public double PolyBeamPlateFlangeThickness;
+        public double PolyBeamFlangeThickness1;
+        public double PolyBeamFlangeThickness2;
+        public double PolyBeamFlangeWidth1;
+        public double PolyBeamFlangeWidth2;
+        public double PolyBeamHeight;
+        public double PolyBeamHeight1;
+        public double PolyBeamHeight2;
+        public double PolyBeamHeight3;
+        public double PolyBeamHeight4;
+        public double PolyBeamWidth;
+        /// <summary>
+        /// This has the same untyped ArrayList rules as PolyBeamSegmentCoordinateSystems.
+        /// </summary>
+        public ArrayList PolyBeamPolygonPoints;
+        public Position PolyBeamPosition;
+        public PolyBeam.PolyBeamTypeEnum PolyBeamTypeEnum;
+        public double ColumnBottomLevel;
+        public double ColumnTopLevel;
+        public List<ModelObject> AssociativeObjects;
+        public List<ModelObject> Components;
+        public string PolYBeamAssembly;
+        public int PolyBeamAssemblyNo;
+        public int PolyBeamPrefixNo;
+        public double PolybeamCantilever;
+    }
+}
