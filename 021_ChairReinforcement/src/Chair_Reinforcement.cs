@@ -299,9 +299,11 @@ namespace Chair_Reinforcement
                      cp_temp.Identifier = new Identifier(cp.Identifier.ID);
                      cp_temp.Select();
                 }
-                // Each cut of the picked part is inserted again with cp_temp as its father. This
-                // lets openings split the row intersections.
+                // With a polygon, each cut of the picked part is inserted again with cp_temp as its
+                // father. This lets openings split the row intersections. By the part perimeter,
+                // cp_temp is the part itself and already has its cuts.
                 BooleanParts = cp_picked.GetBooleans();
+                if (data.Area == 1)
                 foreach (Tekla.Structures.Model.Boolean boolean in BooleanParts)
                 {
                     boolean.Father = cp_temp;
@@ -363,14 +365,10 @@ namespace Chair_Reinforcement
                 // This is the width left for rows after offset1 is removed at both sides.
                 double line_number = Math.Abs(maxP.Y - minP.Y) - (data.offset1 * 2);
                 int count = 0;
-                // When the width divides exactly by L1, rows go at both ends. For example, 5000
-                // wide with offset1 500 leaves 4000; with L1 1000 that gives 5 rows. Otherwise the
-                // quotient is truncated, so 4200 also gives 4.
-                if (line_number % data.L1 >= 0.001)
-                    count = (int)(line_number / data.L1);
-
-                else
-                    count = (int)(line_number / data.L1) + 1;
+                // A row goes at offset1 and at every L1 after it that still fits. For example, 5000
+                // wide with offset1 500 leaves 4000; with L1 1000 that gives 5 rows, and 4200 wide
+                // leaves 3200, which gives 4.
+                count = (int)((line_number + 0.001) / data.L1) + 1;
 
                 for (int i = 0; i < count; i++)
                 {

@@ -1,0 +1,49 @@
+// Stand-in for the host API (see stubs/README.md): texts of a localization (.ail) file. The file
+// has a section per language ("[enu]") and key=text lines; GetText gives the key itself when the
+// file has no text for it.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace Tekla.Structures.Dialog
+{
+    public class Localization
+    {
+        readonly Dictionary<string, Dictionary<string, string>> languages =
+            new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
+
+        public string Language { get; set; } = "enu";
+
+        public Localization() { }
+        public Localization(string file, string language) { Language = language; LoadAilFile(file); }
+
+        public void LoadAilFile(string file)
+        {
+            Dictionary<string, string> section = null;
+            foreach (string raw in File.ReadAllLines(file))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                if (line.StartsWith("[") && line.EndsWith("]"))
+                {
+                    string name = line.Substring(1, line.Length - 2).Trim();
+                    if (!languages.TryGetValue(name, out section)) languages[name] = section = new Dictionary<string, string>();
+                    continue;
+                }
+                int eq = line.IndexOf('=');
+                if (eq <= 0) continue;
+                if (section == null) languages["enu"] = section = new Dictionary<string, string>();
+                section[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+            }
+        }
+
+        public string GetText(string key)
+        {
+            if (key == null) return null;
+            if (languages.TryGetValue(Language ?? "", out var texts) && texts.TryGetValue(key, out string text)) return text;
+            foreach (var other in languages.Values)
+                if (other.TryGetValue(key, out text)) return text;
+            return key;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for the host API (see stubs/README.md): parallelism tests.
+namespace Tekla.Structures.Geometry3d
+{
+    public static class Parallel
+    {
+        public static bool VectorToVector(Vector a, Vector b) => VectorToVector(a, b, 1e-4);
+        public static bool VectorToVector(Vector a, Vector b, double angularTolerance)
+        {
+            double angle = a.GetAngleBetween(b);
+            return angle < angularTolerance || System.Math.PI - angle < angularTolerance;
+        }
+        public static bool LineToLine(Line a, Line b) => VectorToVector(a.Direction, b.Direction);
+        public static bool LineSegmentToLineSegment(LineSegment a, LineSegment b) =>
+            VectorToVector(a.Point2 - a.Point1, b.Point2 - b.Point1);
+        public static bool PlaneToPlane(GeometricPlane a, GeometricPlane b) => VectorToVector(a.GetNormal(), b.GetNormal());
+    }
+}

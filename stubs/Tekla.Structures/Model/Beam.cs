@@ -1,0 +1,50 @@
+// Stand-in for the host API (see stubs/README.md): a beam between two points; its solid is the box
+// of the profile's height (local Y, placed by Position.Depth) and width (local Z, by Position.Plane).
+using System.Collections.Generic;
+using Tekla.Structures.Geometry3d;
+using Tekla.Structures.Internal;
+
+namespace Tekla.Structures.Model
+{
+    public class Beam : Part
+    {
+        public enum BeamTypeEnum { BEAM, PANEL, SLAB, STRIP_FOOTING, COLUMN, PAD_FOOTING }
+
+        public Point StartPoint { get; set; } = new Point();
+        public Point EndPoint { get; set; } = new Point();
+        public BeamTypeEnum Type { get; set; } = BeamTypeEnum.BEAM;
+
+        public Beam() { }
+        public Beam(BeamTypeEnum type) { Type = type; }
+        public Beam(Point startPoint, Point endPoint) { StartPoint = startPoint; EndPoint = endPoint; }
+
+        internal override ModelObjectEnum Kind => ModelObjectEnum.BEAM;
+
+        /// <summary>Origin at the start, X along the beam, Y up (global X for a vertical beam).</summary>
+        public override CoordinateSystem GetCoordinateSystem()
+        {
+            Vector x = (EndPoint - StartPoint).GetNormal();
+            Vector up = Parallel.VectorToVector(x, new Vector(0, 0, 1)) ? new Vector(1, 0, 0) : new Vector(0, 0, 1);
+            Vector y = (up - x * Vector.Dot(up, x)).GetNormal();
+            return new CoordinateSystem(new Point(StartPoint), x, y);
+        }
+
+        internal override List<Prism> Body()
+        {
+            CoordinateSystem cs = GetCoordinateSystem();
+            Vector z = cs.AxisX.Cross(cs.AxisY);
+            var s = ProfileSizes();
+            double h = s?.Height ?? 0, w = s?.Width ?? 0;
+            double y0 = Position.Depth == Position.DepthEnum.FRONT ? 0 : Position.Depth == Position.DepthEnum.BEHIND ? -h : -h / 2;
+            double z0 = Position.Plane == Position.PlaneEnum.LEFT ? 0 : Position.Plane == Position.PlaneEnum.RIGHT ? -w : -w / 2;
+            y0 += Position.DepthOffset;
+            z0 += Position.PlaneOffset;
+            double length = Distance.PointToPoint(StartPoint, EndPoint);
+            // The section (local Y, Z) is swept along local X.
+            return new List<Prism> { new Prism(cs.Origin, cs.AxisY, z, Prism.Rectangle(y0, z0, y0 + h, z0 + w), 0, length) };
+        }
+
+        internal override object ReportProperty(string name) =>
+            name == "LENGTH" ? Distance.PointToPoint(StartPoint, EndPoint) : base.ReportProperty(name);
+    }
+}

@@ -1,0 +1,60 @@
+// Stand-in for the host API (see stubs/README.md): a part (beam, plate, ...). Its solid comes from
+// its own points and the profile's sizes in the stand-in's catalog, less its cuts.
+using System.Collections.Generic;
+using System.Linq;
+using Tekla.Structures.Catalogs;
+using Tekla.Structures.Geometry3d;
+
+namespace Tekla.Structures.Model
+{
+    public abstract class Part : ModelObject
+    {
+        public string Name { get; set; } = "";
+        public Profile Profile { get; set; } = new Profile();
+        public Material Material { get; set; } = new Material();
+        public string Class { get; set; } = "";
+        public string Finish { get; set; } = "";
+        public Position Position { get; set; } = new Position();
+        public NumberingSeries PartNumber { get; set; } = new NumberingSeries();
+        public NumberingSeries AssemblyNumber { get; set; } = new NumberingSeries();
+
+        /// <summary>The part's own solid before cuts, in global coordinates.</summary>
+        internal abstract List<Internal.Prism> Body();
+
+        public Solid GetSolid()
+        {
+            ModelObject stored = LoadGlobal(Identifier.ID);
+            Part global = stored as Part ?? (Part)ToGlobalCopy();
+            var cuts = new List<Internal.Prism>();
+            if (stored != null)
+                foreach (BooleanPart b in ModelFolder.Store.All<BooleanPart>())
+                    if (b.FatherId == Identifier.ID && b.Type == BooleanPart.BooleanTypeEnum.BOOLEAN_CUT && b.OperativePart != null)
+                        cuts.AddRange(b.OperativePart.Body());
+            return new Solid(global.Body(), cuts);
+        }
+
+        public ModelObjectEnumerator GetBooleans() =>
+            new ModelObjectEnumerator(Children().OfType<Boolean>().Select(b => b.Identifier.ID).ToList());
+
+        internal ProfileItem.Sizes ProfileSizes() => ProfileItem.Parse(Profile.ProfileString);
+
+        internal override object ReportProperty(string name)
+        {
+            ProfileItem.Sizes s = ProfileSizes();
+            switch (name)
+            {
+                case "PROFILE.HEIGHT": return s?.Height;
+                case "PROFILE.WIDTH": return s?.Width;
+                case "PROFILE": return Profile.ProfileString;
+                case "MATERIAL": return Material.MaterialString;
+                case "NAME": return Name;
+                case "CLASS": return Class;
+                case "FINISH": return Finish;
+            }
+            return base.ReportProperty(name);
+        }
+
+        internal override string Describe() =>
+            base.Describe() + " name=" + Name + " profile=" + Profile.ProfileString + " material=" + Material.MaterialString + " class=" + Class;
+    }
+}

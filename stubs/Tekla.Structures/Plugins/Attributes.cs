@@ -1,0 +1,28 @@
+// Stand-in for the host API (see stubs/README.md): the attributes by which the host finds a
+// plug-in, its dialog and the data fields bound to dialog attributes.
+using System;
+
+namespace Tekla.Structures.Plugins
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public class PluginAttribute : Attribute
+    {
+        public PluginAttribute(string name) { Name = name; }
+        public string Name { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public class PluginUserInterfaceAttribute : Attribute
+    {
+        public PluginUserInterfaceAttribute(string description) { Description = description; }
+        /// <summary>An inline .inp definition, or the full name of the dialog's form class.</summary>
+        public string Description { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
+    public class StructuresFieldAttribute : Attribute
+    {
+        public StructuresFieldAttribute(string attributeName) { AttributeName = attributeName; }
+        public string AttributeName { get; }
+    }
+}

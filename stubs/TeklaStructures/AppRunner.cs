@@ -1,0 +1,25 @@
+// Stand-in for the host program (see stubs/README.md): starts an application entry of a part, a
+// Main or a static method that the host calls by name.
+using System;
+using System.Linq;
+using System.Reflection;
+
+namespace TeklaStructures
+{
+    public static class AppRunner
+    {
+        public static object Run(string assemblyPath, string method, string[] arguments)
+        {
+            Assembly assembly = Assembly.LoadFrom(assemblyPath);
+            int dot = method.LastIndexOf('.');
+            Type type = assembly.GetType(method.Substring(0, dot), true);
+            MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
+                .First(x => x.Name == method.Substring(dot + 1));
+            var parameters = m.GetParameters();
+            object[] values = parameters.Length == 1 && parameters[0].ParameterType == typeof(string[])
+                ? new object[] { arguments }
+                : parameters.Select((p, i) => Convert.ChangeType(arguments[i], p.ParameterType)).ToArray();
+            return m.Invoke(null, values);
+        }
+    }
+}

@@ -1,0 +1,103 @@
+// Stand-in for the host program (see stubs/README.md): runs a model plug-in found by its
+// [Plugin] name. Its data comes from the empty values of the host, the defaults of an inline .inp
+// dialog, the saved attributes (attributes/<name>.standard in the model folder) and name=value
+// arguments, in that order; then DefineInput (answered from picks.txt), Run and a commit.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Tekla.Structures;
+using Tekla.Structures.Model;
+using Tekla.Structures.Plugins;
+
+namespace TeklaStructures
+{
+    public static class PluginRunner
+    {
+        public const int EmptyInt = int.MinValue;
+        public const double EmptyDouble = int.MinValue;
+
+        public static Type Find(Assembly assembly, string name) =>
+            assembly.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<PluginAttribute>()?.Name == name)
+            ?? throw new ArgumentException("no plug-in named " + name + " in " + assembly.GetName().Name);
+
+        public static List<string> Run(string assemblyPath, string name, IList<string> arguments, bool dialog)
+        {
+            Assembly assembly = Assembly.LoadFrom(Path.GetFullPath(assemblyPath));
+            Type type = Find(assembly, name);
+            ConstructorInfo ctor = type.GetConstructors().First();
+            Type dataType = ctor.GetParameters().Select(p => p.ParameterType).FirstOrDefault();
+            object data = dataType == null ? null : Activator.CreateInstance(dataType);
+            Dictionary<string, string> values = Values(type, name, arguments);
+            if (dialog)
+            {
+                string inp = type.GetCustomAttribute<PluginUserInterfaceAttribute>()?.Description;
+                if (inp == null || !inp.Contains("attribute(")) throw new ArgumentException(name + " has no inline dialog");
+                values = InpForm.Show(inp, values, Path.GetDirectoryName(assembly.Location));
+                if (values == null) return new List<string> { "cancelled" };
+            }
+            if (data != null) Fill(data, values);
+            return Execute(() => ctor.Invoke(data == null ? new object[0] : new[] { data }));
+        }
+
+        /// <summary>The values the plug-in's data starts from: dialog defaults, saved attributes, arguments.</summary>
+        public static Dictionary<string, string> Values(Type type, string name, IList<string> arguments)
+        {
+            var values = new Dictionary<string, string>();
+            string inp = type.GetCustomAttribute<PluginUserInterfaceAttribute>()?.Description;
+            if (inp != null && inp.Contains("attribute("))
+                foreach (InpForm.Attribute a in InpForm.Parse(inp)) if (a.Default != null) values[a.Name] = a.Default;
+            string saved = ModelFolder.AttributesFolder == null ? null : Path.Combine(ModelFolder.AttributesFolder, name + ".standard");
+            if (saved != null && File.Exists(saved)) Assign(values, File.ReadAllLines(saved));
+            Assign(values, arguments);
+            return values;
+        }
+
+        static void Assign(Dictionary<string, string> values, IEnumerable<string> lines)
+        {
+            foreach (string line in lines)
+            {
+                int eq = line.IndexOf('=');
+                if (eq > 0) values[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+            }
+        }
+
+        /// <summary>Sets each [StructuresField] of the data: the given value, else the host's empty value.</summary>
+        public static void Fill(object data, Dictionary<string, string> values)
+        {
+            foreach (FieldInfo f in data.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+            {
+                string attribute = f.GetCustomAttribute<StructuresFieldAttribute>()?.AttributeName;
+                if (attribute == null) continue;
+                values.TryGetValue(attribute, out string v);
+                f.SetValue(data, Convert(v, f.FieldType));
+            }
+        }
+
+        static object Convert(string v, Type t)
+        {
+            if (t == typeof(string)) return v ?? "";
+            if (t == typeof(int)) return string.IsNullOrEmpty(v) ? EmptyInt : (int)double.Parse(v, CultureInfo.InvariantCulture);
+            if (t == typeof(double)) return string.IsNullOrEmpty(v) ? EmptyDouble : double.Parse(v, CultureInfo.InvariantCulture);
+            throw new ArgumentException("data field type " + t + " is not one the host fills");
+        }
+
+        /// <summary>Creates the plug-in, asks for its input, runs it, commits, and reports the changes.</summary>
+        public static List<string> Execute(Func<object> create)
+        {
+            int before = ModelFolder.Changes.Count;
+            var model = new Model();
+            model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane());
+            var plugin = (PluginBase)create();
+            List<InputDefinition> input = plugin.DefineInput();
+            model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane());
+            bool ok = plugin.Run(input);
+            model.CommitChanges();
+            var lines = ModelFolder.Changes.Skip(before).ToList();
+            lines.Add("Run returned " + ok);
+            return lines;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+// Stand-in for the host program (see stubs/README.md): opens the model folder named by TS_MODEL
+// and runs a part's plug-in or application entry.
+//   TeklaStructures plugin <assembly> <plug-in name> [--dialog] [name=value ...]
+//   TeklaStructures app <assembly> <Namespace.Type.Method> [argument ...]
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace TeklaStructures
+{
+    public static class Program
+    {
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            try
+            {
+                if (args.Length >= 3 && args[0] == "plugin")
+                {
+                    bool dialog = args.Contains("--dialog");
+                    var values = args.Skip(3).Where(a => a != "--dialog").ToList();
+                    foreach (string line in PluginRunner.Run(args[1], args[2], values, dialog)) Console.WriteLine(line);
+                    return 0;
+                }
+                if (args.Length >= 3 && args[0] == "app")
+                {
+                    object result = AppRunner.Run(args[1], args[2], args.Skip(3).ToArray());
+                    if (result != null) Console.WriteLine(result);
+                    return 0;
+                }
+                Console.Error.WriteLine("usage: TeklaStructures plugin <assembly> <plug-in name> [--dialog] [name=value ...]");
+                Console.Error.WriteLine("       TeklaStructures app <assembly> <Namespace.Type.Method> [argument ...]");
+                return 2;
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("error: " + e.Message);
+                return 1;
+            }
+        }
+    }
+}
