@@ -103,6 +103,12 @@ namespace Tekla.BIM.Quantities
         /// </summary>
         private static readonly Regex MixedFormat = new Regex("^((.*)\\')?((.*)\\\")?$");
 
+        /// <summary>
+        /// A space (also a non-breaking one) that groups thousands, as in "1 000 mm". It is dropped
+        /// before parsing, so such a number is not taken for feet and inches.
+        /// </summary>
+        private static readonly Regex DigitGroupSpace = new Regex("(?<=\\d)\\s(?=\\d{3}(?![\\d/]))");
+
         #region Constructors
 
         /// <summary>
@@ -311,7 +317,8 @@ namespace Tekla.BIM.Quantities
                 var isNegative = false;
                 // The sign is stripped here because none of the feet-and-inches patterns accept
                 // one, and it is reapplied to the total: "-5' 3\"" gives -63 inches.
-                var t = text.Trim();
+                var trimmed = DigitGroupSpace.Replace(text.Trim(), string.Empty);
+                var t = trimmed;
                 if (t.StartsWith("-", StringComparison.CurrentCultureIgnoreCase))
                 {
                     isNegative = true;
@@ -388,10 +395,10 @@ namespace Tekla.BIM.Quantities
                 }
 
                 double number = 0;
-                // This matches the untrimmed original text, which carries its own optional sign,
-                // not the stripped copy used above. A bare number such as "12" reaches here
-                // because every pattern above needs a mark, a fraction or a second number.
-                var m1 = DecimalFormat.Match(text);
+                // This matches the trimmed text, which carries its own optional sign, not the
+                // stripped copy used above. A bare number such as "12" reaches here because every
+                // pattern above needs a mark, a fraction or a second number.
+                var m1 = DecimalFormat.Match(trimmed);
                 if (m1.Success && double.TryParse(m1.Groups[1].Value, NumberStyles.Float, formatProvider, out number))
                 {
                     // Symbols are compared exactly and case-sensitively. Text after the number
@@ -665,7 +672,7 @@ namespace Tekla.BIM.Quantities
             }
 
             string feetFormatString = null, inchesFormatString = null;
-            if (format != null)
+            if (!string.IsNullOrEmpty(format))
             {
                 var match = MixedFormat.Match(format);
                 if (match.Success)
@@ -852,6 +859,15 @@ namespace Tekla.BIM.Quantities
                 var inches = Math.Abs(To(LengthUnit.Inch));
                 var feet = Math.Truncate(inches / InchesInFoot);
                 inches -= feet * InchesInFoot;
+
+                // Inches that the format rounds up to a whole foot are carried into the feet, so
+                // 71.97 in with "0'0\"" gives 6', not 5'12".
+                double shownInches;
+                if (double.TryParse(inches.ToString(inchesFormatString, formatProvider), NumberStyles.Float, formatProvider, out shownInches) && shownInches >= InchesInFoot)
+                {
+                    feet += 1;
+                    inches = 0;
+                }
 
                 if (feet == 0 && inches == 0)
                 {
