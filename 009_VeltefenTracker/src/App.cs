@@ -11,8 +11,6 @@ using System.Xml.Serialization;
 using System.Threading;
 using Ionic.Zlib;
 using Veltefen.Cryptography;
-using Veltefen.Compression;
-using Veltefen.Model;
 using Veltefen.Tracker.Config;
 using Veltefen.Tracker.Transmit;
 using Veltefen.Tracker;
@@ -89,6 +87,21 @@ namespace Veltefen.Tracker
                     securitySettings.AddAccessRule(allowEveryoneRule);
                 }
                 return securitySettings;
+            }
+        }
+
+        /// <summary>
+        /// Gives the mutex SecuritySettings. A runtime that keeps no access control lists on
+        /// mutexes (Mono) throws PlatformNotSupportedException; the mutex then works without one.
+        /// </summary>
+        internal static void SetAccessControl(Mutex mutex)
+        {
+            try
+            {
+                mutex.SetAccessControl(SecuritySettings);
+            }
+            catch (PlatformNotSupportedException)
+            {
             }
         }
 
@@ -330,7 +343,7 @@ namespace Veltefen.Tracker
                 {
                     // Everyone gets full control so that processes running under other accounts
                     // can open and wait on the same named mutex.
-                    ConfigMutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(ConfigMutex);
                     ConfigMutex.WaitOne();
 
                     if (((TBConfig)configObj).FilePath.Equals(string.Empty))
@@ -347,7 +360,7 @@ namespace Veltefen.Tracker
 
                     using (Mutex DebugMutex = new Mutex(false, "Global\\VeltefenDebugMutex" + App.HashedFilePath))
                     {
-                        DebugMutex.SetAccessControl(App.SecuritySettings);
+                        App.SetAccessControl(DebugMutex);
                         DebugMutex.WaitOne();
 
                         try
@@ -451,14 +464,14 @@ namespace Veltefen.Tracker
                     // whichever process holds the mutex lets go, without keeping it.
                     using (Mutex mutex = new Mutex(false, "Global\\VeltefenConfigMutex" + HashedFilePath))
                     {
-                        mutex.SetAccessControl(App.SecuritySettings);
+                        App.SetAccessControl(mutex);
                         mutex.WaitOne();
                         mutex.ReleaseMutex();
                     }
 
                     using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                     {
-                        mutex.SetAccessControl(App.SecuritySettings);
+                        App.SetAccessControl(mutex);
                         mutex.WaitOne();
                         mutex.ReleaseMutex();
                     }
@@ -481,7 +494,7 @@ namespace Veltefen.Tracker
 
                                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenConfigMutex" + HashedFilePath))
                                 {
-                                    mutex.SetAccessControl(App.SecuritySettings);
+                                    App.SetAccessControl(mutex);
                                     mutex.WaitOne();
                                     mutex.ReleaseMutex();
                                 }
@@ -505,7 +518,7 @@ namespace Veltefen.Tracker
                     {
                         using (Mutex mutex = new Mutex(false, "Global\\VeltefenConfigMutex" + HashedFilePath))
                         {
-                            mutex.SetAccessControl(App.SecuritySettings);
+                            App.SetAccessControl(mutex);
                             // With doSync false, each wait is capped at 500 ms so shutdown cannot
                             // hang. Release is only called when the wait succeeded, because
                             // releasing a mutex that is not owned throws.
@@ -517,7 +530,7 @@ namespace Veltefen.Tracker
 
                         using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                         {
-                            mutex.SetAccessControl(App.SecuritySettings);
+                            App.SetAccessControl(mutex);
                             if (mutex.WaitOne(500) == true)
                             {
                                 mutex.ReleaseMutex();
@@ -544,7 +557,7 @@ namespace Veltefen.Tracker
             // process finishes first.
             using (Mutex mutex = new Mutex(false, "Global\\VeltefenSyncMutex" + HashedFilePath))
             {
-                mutex.SetAccessControl(App.SecuritySettings);
+                App.SetAccessControl(mutex);
                 mutex.WaitOne();
                 mutex.ReleaseMutex();
             }
@@ -566,7 +579,7 @@ namespace Veltefen.Tracker
             {
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     mutex.WaitOne();
                     mutex.ReleaseMutex();
                 }
@@ -582,7 +595,7 @@ namespace Veltefen.Tracker
                             // processes are applied one at a time.
                             using (Mutex mutex = new Mutex(false, "Global\\VeltefenConfigChangeMutex" + HashedFilePath))
                             {
-                                mutex.SetAccessControl(App.SecuritySettings);
+                                App.SetAccessControl(mutex);
                                 mutex.WaitOne();
                                 Configuration.UpdateConfig(configObj as TBConfig);
                                 ThreadPool.QueueUserWorkItem(new WaitCallback(Configuration.CheckCallHomeThresholdExceeded));
@@ -614,7 +627,7 @@ namespace Veltefen.Tracker
             {
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     mutex.WaitOne();
                     mutex.ReleaseMutex();
                 }
@@ -667,7 +680,7 @@ namespace Veltefen.Tracker
             {
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     mutex.WaitOne();
                     mutex.ReleaseMutex();
                 }
@@ -714,7 +727,7 @@ namespace Veltefen.Tracker
             {
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenConfigMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     // WaitOne without a timeout only returns true or throws, so this half-second
                     // pause always runs while the config mutex is held. Other processes waiting on
                     // it are delayed by that long.
@@ -726,7 +739,7 @@ namespace Veltefen.Tracker
                 }
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     mutex.WaitOne();
                     mutex.ReleaseMutex();
                 }
@@ -808,7 +821,7 @@ namespace Veltefen.Tracker
             {
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     mutex.WaitOne();
                     mutex.ReleaseMutex();
                 }
@@ -894,7 +907,7 @@ namespace Veltefen.Tracker
             {
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenConfigMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     if (mutex.WaitOne() == true)
                     {
                         Thread.Sleep(500);
@@ -903,7 +916,7 @@ namespace Veltefen.Tracker
                 }
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     mutex.WaitOne();
                     mutex.ReleaseMutex();
                 }
@@ -961,7 +974,7 @@ namespace Veltefen.Tracker
             {
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenConfigMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     if (mutex.WaitOne() == true)
                     {
                         Thread.Sleep(500);
@@ -971,7 +984,7 @@ namespace Veltefen.Tracker
 
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     mutex.WaitOne();
                     mutex.ReleaseMutex();
                 }
@@ -1040,7 +1053,7 @@ namespace Veltefen.Tracker
             {
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenConfigMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     if (mutex.WaitOne() == true)
                     {
                         Thread.Sleep(500);
@@ -1050,7 +1063,7 @@ namespace Veltefen.Tracker
 
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     mutex.WaitOne();
                     mutex.ReleaseMutex();
                 }
@@ -1109,7 +1122,7 @@ namespace Veltefen.Tracker
             {
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenConfigMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     if (mutex.WaitOne() == true)
                     {
                         Thread.Sleep(500);
@@ -1119,7 +1132,7 @@ namespace Veltefen.Tracker
 
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     mutex.WaitOne();
                     mutex.ReleaseMutex();
                 }
@@ -1161,7 +1174,7 @@ namespace Veltefen.Tracker
                
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     mutex.WaitOne();
                     mutex.ReleaseMutex();
                 }
@@ -1249,7 +1262,7 @@ namespace Veltefen.Tracker
 
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     mutex.WaitOne();
                     mutex.ReleaseMutex();
                 }
@@ -1359,6 +1372,7 @@ namespace Veltefen.Tracker
                 appProxy.Address = address;
                 appProxy.Username = username;
                 appProxy.Password = password;
+                Configuration.ApplyProxy();
             }
             catch (Exception ex)
             {
@@ -1399,7 +1413,7 @@ namespace Veltefen.Tracker
             {
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     mutex.WaitOne();
                     mutex.ReleaseMutex();
                 }
@@ -1442,7 +1456,7 @@ namespace Veltefen.Tracker
             {              
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                 {
-                    mutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(mutex);
                     mutex.WaitOne();
                     mutex.ReleaseMutex();
                 }
@@ -1506,7 +1520,7 @@ namespace Veltefen.Tracker
                 {
                     using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                     {
-                        mutex.SetAccessControl(App.SecuritySettings);
+                        App.SetAccessControl(mutex);
                         mutex.WaitOne();
                         mutex.ReleaseMutex();
                     }
@@ -1650,7 +1664,7 @@ namespace Veltefen.Tracker
                 {
                     using (Mutex mutex = new Mutex(false, "Global\\VeltefenStartMutex" + HashedFilePath))
                     {
-                        mutex.SetAccessControl(App.SecuritySettings);
+                        App.SetAccessControl(mutex);
                         mutex.WaitOne();
                         mutex.ReleaseMutex();
                     }

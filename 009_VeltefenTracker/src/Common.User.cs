@@ -147,7 +147,7 @@ namespace Veltefen.Tracker
             string intNewVer, userNewVer, dURL, cURL;
 
             // All four strings are written back whatever status is returned.
-            VerCheckStatus status = App.VersionCheck(out intNewVer, out userNewVer, out dURL, out cURL);
+            VersionCheckReturn status = App.VersionCheck(out intNewVer, out userNewVer, out dURL, out cURL);
 
             // Each buffer gets UTF-16 text plus a null terminator. The 46-byte version buffers fit
             // at most 22 characters before it.

@@ -94,7 +94,7 @@ namespace Veltefen.Tracker
                         String temp = string.Empty;
                         using (Mutex Lmutex = new Mutex(false, "Global\\VeltefenLogMutex" + App.HashedFilePath))
                         {
-                            Lmutex.SetAccessControl(App.SecuritySettings);
+                            App.SetAccessControl(Lmutex);
                             try
                             {
                                 if (Lmutex.WaitOne(3000))
@@ -141,7 +141,7 @@ namespace Veltefen.Tracker
                         {
                             try
                             {
-                                Lmutex.SetAccessControl(App.SecuritySettings);
+                                App.SetAccessControl(Lmutex);
                                 if (Lmutex.WaitOne(3000))
                                 {
                                     System.IO.FileInfo fileinfo = new System.IO.FileInfo(filepath);
@@ -295,7 +295,7 @@ namespace Veltefen.Tracker
             {
                 using (Mutex SSmutex = new Mutex(false, "Global\\VeltefenDebugMutex" + App.HashedFilePath))
                 {
-                    SSmutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(SSmutex);
                     SSmutex.WaitOne();
                     if (!File.Exists(filepath))
                     {
@@ -342,7 +342,7 @@ namespace Veltefen.Tracker
 
                 using (Mutex SSmutex = new Mutex(false, "Global\\VeltefenDebugMutex" + App.HashedFilePath))
                 {
-                    SSmutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(SSmutex);
                     SSmutex.WaitOne();
                     if (!File.Exists(filepath))
                     {
@@ -393,7 +393,7 @@ namespace Veltefen.Tracker
             {
                 using (Mutex Dmutex = new Mutex(false, "Global\\VeltefenLogMutex" + App.HashedFilePath))
                 {
-                    Dmutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(Dmutex);
                     try
                     {
                         Dmutex.WaitOne();
@@ -428,7 +428,7 @@ namespace Veltefen.Tracker
                 using (Mutex Cmutex = new Mutex(false, "Global\\VeltefenLogMutex" + App.HashedFilePath))
                 {
 
-                    Cmutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(Cmutex);
                     Cmutex.WaitOne();
                     try
                     {
@@ -485,7 +485,7 @@ namespace Veltefen.Tracker
                             String temp = string.Empty;
                             using (Mutex Lmutex = new Mutex(false, "Global\\VeltefenLogMutex" + App.HashedFilePath))
                             {
-                                Lmutex.SetAccessControl(App.SecuritySettings);
+                                App.SetAccessControl(Lmutex);
                                 // Waits with no timeout, unlike LogStopNoSync.
                                 Lmutex.WaitOne();
                                 try
@@ -533,7 +533,7 @@ namespace Veltefen.Tracker
                         {
                             try
                             {
-                                Lmutex.SetAccessControl(App.SecuritySettings);
+                                App.SetAccessControl(Lmutex);
                                 Lmutex.WaitOne();
                                 FileInfo fileinfo = new System.IO.FileInfo(filepath);
 
@@ -667,7 +667,7 @@ namespace Veltefen.Tracker
                 {
                     try
                     {
-                        LFSTmutex.SetAccessControl(App.SecuritySettings);
+                        App.SetAccessControl(LFSTmutex);
                         LFSTmutex.WaitOne();
                         long sessionCounter = 0;
                         long totalTime = 0;
@@ -772,7 +772,7 @@ namespace Veltefen.Tracker
             {
                 using (Mutex SEQmutex = new Mutex(false, "Global\\VeltefenLogMutex" + App.HashedFilePath))
                 {
-                    SEQmutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(SEQmutex);
                     SEQmutex.WaitOne();
                     try
                     {
@@ -824,7 +824,7 @@ namespace Veltefen.Tracker
 
                 try
                 {
-                    Zmutex.SetAccessControl(App.SecuritySettings);
+                    App.SetAccessControl(Zmutex);
                     Zmutex.WaitOne();
                     int index = 0;
                     byte[] theBytes = null;
@@ -937,7 +937,7 @@ namespace Veltefen.Tracker
                     // holds, so deletion and construction in different processes never overlap.
                     using (Mutex DIfmutex = new Mutex(false, "Global\\VeltefenConfigMutex" + App.HashedFilePath))
                     {
-                        DIfmutex.SetAccessControl(App.SecuritySettings);
+                        App.SetAccessControl(DIfmutex);
                         DIfmutex.WaitOne();
                         if (File.Exists(SysInfoLocation))
                         {
@@ -947,7 +947,7 @@ namespace Veltefen.Tracker
                     }
                     using (Mutex DCfmutex = new Mutex(false, "Global\\VeltefenConfigMutex" + App.HashedFilePath))
                     {
-                        DCfmutex.SetAccessControl(App.SecuritySettings);
+                        App.SetAccessControl(DCfmutex);
                         DCfmutex.WaitOne();
                         if (File.Exists(LogLocation))
                         {

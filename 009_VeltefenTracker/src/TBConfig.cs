@@ -189,7 +189,7 @@ namespace Veltefen.Tracker
             // suffix keeps different HashedFilePath values apart.
             using (Mutex Tmutex = new Mutex(false, "Global\\VeltefenConfigMutex" + App.HashedFilePath))
             {
-                Tmutex.SetAccessControl(App.SecuritySettings);
+                App.SetAccessControl(Tmutex);
                 // Blocks with no timeout until the mutex is free.
                 Tmutex.WaitOne();
                 // This is the process's current working directory, which can differ from the

@@ -10,6 +10,17 @@ namespace Veltefen.Tracker
 
         internal static ITBConfig Instance { get { return instance; } }
 
+        /// <summary>
+        /// Slots of the four-int array that _tbKeyCheck and _tbKeyChanged fill.
+        /// </summary>
+        internal enum tbLicenseArrayItem
+        {
+            KeyActivated,
+            KeyBlacklisted,
+            KeyExpired,
+            KeyWhiteListed
+        }
+
         #region helpers
         /// <summary>
         /// Converts a uint (used as Boolean, UInt32 in C++) to C#'s Boolean type,

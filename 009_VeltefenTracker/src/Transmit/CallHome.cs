@@ -78,7 +78,7 @@ namespace Veltefen.Tracker.Transmit
                         App.config.LicenseInfoSectionChange = 0;
                         App.config.ProductInfoSectionChange = 0;
                         //Mode = standard
-                        if (App.config.PrivacyMode == PrivacyModeEnum.Standard)
+                        if (App.config.PrivacyMode == TBPrivacyMode.Off)
                         {
                             bool secondPartStop = false;
                             string httpString = ParseSyncResponse(resp, out secondPartStop, verified);
