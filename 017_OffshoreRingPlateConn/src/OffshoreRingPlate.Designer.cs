@@ -810,7 +810,7 @@ namespace OffshoreRingPlateConn
             // 
             this.structuresExtender.SetAttributeName(this.pictureBox1, null);
             this.structuresExtender.SetAttributeTypeName(this.pictureBox1, null);
-            this.pictureBox1.BackgroundImage = OffshoreRingPlateConn.Properties.Resources.RingPlate;
+            this.pictureBox1.BackgroundImage = global::OffshoreRingPlateConn.Properties.Resources.RingPlate;
             this.pictureBox1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.structuresExtender.SetBindPropertyName(this.pictureBox1, null);
             this.pictureBox1.Location = new System.Drawing.Point(0, 0);
@@ -1717,7 +1717,7 @@ namespace OffshoreRingPlateConn
             // 
             this.structuresExtender.SetAttributeName(this.pictureBox2, null);
             this.structuresExtender.SetAttributeTypeName(this.pictureBox2, null);
-            this.pictureBox2.BackgroundImage = OffshoreRingPlateConn.Properties.Resources.TabDimensions1;
+            this.pictureBox2.BackgroundImage = global::OffshoreRingPlateConn.Properties.Resources.TabDimensions1;
             this.pictureBox2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.structuresExtender.SetBindPropertyName(this.pictureBox2, null);
             this.pictureBox2.Location = new System.Drawing.Point(465, 16);

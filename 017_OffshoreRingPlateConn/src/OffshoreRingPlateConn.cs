@@ -5,11 +5,12 @@ using Tekla.Structures;
 using Tekla.Structures.Datatype;
 using Tekla.Structures.Model;
 using Tekla.Structures.Plugins;
+using String = System.String;
 
 namespace OffshoreRingPlateConn
 {
 	[Plugin("OffshoreRingPlate")]
-	[PluginUserInterface("OffshoreRingPlate")]
+	[PluginUserInterface("OffshoreRingPlateConn.OffshoreRingPlate")]
 	[SecondaryType(ConnectionBase.SecondaryType.SECONDARY_TYPE_MULTIPLE)]
 	[AutoDirectionType(AutoDirectionTypeEnum.AUTODIR_NA)]
 	[PositionType(PositionTypeEnum.POSITION_UNDEFINED)]

@@ -1,7 +1,8 @@
 // Stand-in for the host program (see stubs/README.md): runs a model plug-in found by its
 // [Plugin] name. Its data comes from the empty values of the host, the defaults of an inline .inp
 // dialog, the saved attributes (attributes/<name>.standard in the model folder) and name=value
-// arguments, in that order; then DefineInput (answered from picks.txt), Run and a commit.
+// arguments, in that order; then DefineInput (answered from picks.txt), Run and a commit. A
+// connection (ConnectionBase) takes its primary and secondaries from picks.txt instead of DefineInput.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,6 +11,7 @@ using System.Linq;
 using System.Reflection;
 using Tekla.Structures;
 using Tekla.Structures.Model;
+using Tekla.Structures.Model.UI;
 using Tekla.Structures.Plugins;
 
 namespace TeklaStructures
@@ -90,14 +92,36 @@ namespace TeklaStructures
             int before = ModelFolder.Changes.Count;
             var model = new Model();
             model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane());
-            var plugin = (PluginBase)create();
-            List<InputDefinition> input = plugin.DefineInput();
-            model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane());
-            bool ok = plugin.Run(input);
+            object created = create();
+            bool ok;
+            if (created is ConnectionBase connection)
+            {
+                Connect(connection);
+                model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane());
+                ok = connection.Run();
+            }
+            else
+            {
+                var plugin = (PluginBase)created;
+                List<InputDefinition> input = plugin.DefineInput();
+                model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane());
+                ok = plugin.Run(input);
+            }
             model.CommitChanges();
             var lines = ModelFolder.Changes.Skip(before).ToList();
             lines.Add("Run returned " + ok);
             return lines;
+        }
+
+        /// <summary>A connection's primary is the next pick (object ID), its secondaries the one after (objects ID ...).</summary>
+        static void Connect(ConnectionBase connection)
+        {
+            var picker = new Picker();
+            connection.Primary = picker.PickObject(Picker.PickObjectEnum.PICK_ONE_PART).Identifier;
+            var type = connection.GetType().GetCustomAttribute<SecondaryTypeAttribute>()?.Type;
+            if (type == ConnectionBase.SecondaryType.SECONDARY_TYPE_NO) return;
+            ModelObjectEnumerator secondaries = picker.PickObjects(Picker.PickObjectsEnum.PICK_N_PARTS);
+            while (secondaries.MoveNext()) connection.Secondaries.Add(secondaries.Current.Identifier);
         }
     }
 }

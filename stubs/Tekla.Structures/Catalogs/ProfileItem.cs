@@ -1,6 +1,6 @@
 // Stand-in for the host API (see stubs/README.md): profile sizes, from the parametric profile
 // string (PL/PLT thickness*width, D/ROD diameter, PD/CHS diameter*wall, BL, RHS/SHS) or from the
-// stand-in's catalog file catalog/profiles.txt (name height width per line).
+// stand-in's catalog file catalog/profiles.txt (name height width [flange-thickness web-thickness] per line).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -13,7 +13,7 @@ namespace Tekla.Structures.Catalogs
     {
         internal class Sizes
         {
-            internal double Height, Width;
+            internal double Height, Width, FlangeThickness, WebThickness;
             internal bool Round;
         }
 
@@ -52,7 +52,9 @@ namespace Tekla.Structures.Catalogs
                         catalog[f[0].ToUpperInvariant()] = new Sizes
                         {
                             Height = double.Parse(f[1], CultureInfo.InvariantCulture),
-                            Width = double.Parse(f[2], CultureInfo.InvariantCulture)
+                            Width = double.Parse(f[2], CultureInfo.InvariantCulture),
+                            FlangeThickness = f.Length >= 5 ? double.Parse(f[3], CultureInfo.InvariantCulture) : 0,
+                            WebThickness = f.Length >= 5 ? double.Parse(f[4], CultureInfo.InvariantCulture) : 0
                         };
                 }
             return catalog;

@@ -28,6 +28,17 @@ namespace Tekla.Structures
             return v != null && int.TryParse(v.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
         }
 
+        /// <summary>Each option named like a property in options.txt replaces its value.</summary>
+        public static bool GetOptions(ref ComponentOptions options)
+        {
+            foreach (var property in typeof(ComponentOptions).GetProperties())
+            {
+                string v = ModelFolder.Option(property.Name);
+                if (v != null) property.SetValue(options, System.Convert.ChangeType(v.Trim(), property.PropertyType, CultureInfo.InvariantCulture));
+            }
+            return true;
+        }
+
         public static bool GetAdvancedOption(string variableName, ref double value)
         {
             string v = ModelFolder.Option(variableName);

@@ -10,5 +10,11 @@ namespace Tekla.Structures.Datatype
             if (v == null && name == "language") return "enu";
             return v;
         }
+
+        public static bool TryGetValue(string name, out object value)
+        {
+            value = GetValue(name);
+            return value != null;
+        }
     }
 }

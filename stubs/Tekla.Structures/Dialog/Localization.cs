@@ -17,6 +17,8 @@ namespace Tekla.Structures.Dialog
         public Localization() { }
         public Localization(string file, string language) { Language = language; LoadAilFile(file); }
 
+        public void LoadFile(string file) => LoadAilFile(file);
+
         public void LoadAilFile(string file)
         {
             Dictionary<string, string> section = null;

@@ -23,15 +23,24 @@ namespace Tekla.Structures.Model
         /// <summary>Origin at the start, X along the beam, Y up (global X for a vertical beam).</summary>
         public override CoordinateSystem GetCoordinateSystem()
         {
+            // A beam without points (e.g. known only by its id, not selected) has the default system.
+            if (StartPoint == EndPoint) return new CoordinateSystem();
+            return System(WorkPlaneHandler.Current.TransformationMatrixToLocal);
+        }
+
+        /// <summary>The system with the points as they are; global up and X given through the matrix.</summary>
+        CoordinateSystem System(Matrix toPlane)
+        {
             Vector x = (EndPoint - StartPoint).GetNormal();
-            Vector up = Parallel.VectorToVector(x, new Vector(0, 0, 1)) ? new Vector(1, 0, 0) : new Vector(0, 0, 1);
+            Vector globalUp = toPlane.TransformVector(new Vector(0, 0, 1));
+            Vector up = Parallel.VectorToVector(x, globalUp) ? toPlane.TransformVector(new Vector(1, 0, 0)) : globalUp;
             Vector y = (up - x * Vector.Dot(up, x)).GetNormal();
             return new CoordinateSystem(new Point(StartPoint), x, y);
         }
 
         internal override List<Prism> Body()
         {
-            CoordinateSystem cs = GetCoordinateSystem();
+            CoordinateSystem cs = System(new Matrix());
             Vector z = cs.AxisX.Cross(cs.AxisY);
             var s = ProfileSizes();
             double h = s?.Height ?? 0, w = s?.Width ?? 0;

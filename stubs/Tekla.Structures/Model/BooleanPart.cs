@@ -21,6 +21,6 @@ namespace Tekla.Structures.Model
             return true;
         }
 
-        internal override string Describe() => base.Describe() + " father=" + FatherId + " type=" + Type;
+        internal override string Describe() => base.Describe() + " father=" + FatherId + " type=" + Type + " operative=" + OperativePart?.Identifier.ID;
     }
 }

@@ -37,6 +37,10 @@ namespace Tekla.Structures.Model
             return new CoordinateSystem(new Point(pts[0]), x, n.Cross(x).GetNormal());
         }
 
+        /// <summary>The part's line, then its contour points (global), each with its chamfer when it has one.</summary>
+        internal override string Describe() => base.Describe() + " contour=" + string.Join("; ", Contour.ContourPoints.OfType<ContourPoint>()
+            .Select(p => p + (p.Chamfer == null || p.Chamfer.Type == Chamfer.ChamferTypeEnum.CHAMFER_NONE ? "" : " " + p.Chamfer.Type + (p.Chamfer.X != 0 ? " " + p.Chamfer.X.ToString(System.Globalization.CultureInfo.InvariantCulture) : ""))));
+
         internal override List<Prism> Body()
         {
             CoordinateSystem cs = GetCoordinateSystem();

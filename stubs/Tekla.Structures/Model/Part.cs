@@ -45,6 +45,9 @@ namespace Tekla.Structures.Model
             {
                 case "PROFILE.HEIGHT": return s?.Height;
                 case "PROFILE.WIDTH": return s?.Width;
+                case "PROFILE.DIAMETER": return s != null && s.Round ? s.Height : (double?)null;
+                case "PROFILE.FLANGE_THICKNESS": return s != null && s.FlangeThickness > 0 ? s.FlangeThickness : (double?)null;
+                case "PROFILE.WEB_THICKNESS": return s != null && s.WebThickness > 0 ? s.WebThickness : (double?)null;
                 case "PROFILE": return Profile.ProfileString;
                 case "MATERIAL": return Material.MaterialString;
                 case "NAME": return Name;
