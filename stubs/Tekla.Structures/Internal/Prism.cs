@@ -110,6 +110,47 @@ namespace Tekla.Structures.Internal
             return result;
         }
 
+        /// <summary>
+        /// The loops (global points) where the plane through origin with the normal cuts the prism:
+        /// the outline clipped between the two ends, or, for a plane along the sweep, a rectangle
+        /// for each stretch of the outline that the plane crosses.
+        /// </summary>
+        internal List<List<Point>> Section(Point origin, Vector normal)
+        {
+            double nu = Vector.Dot(normal, U), nv = Vector.Dot(normal, V), nw = Vector.Dot(normal, W), d = Vector.Dot(origin - Origin, normal);
+            var loops = new List<List<Point>>();
+            if (Math.Abs(nw) > 1e-9)
+            {
+                Func<Point, double> w = p => (d - nu * p.X - nv * p.Y) / nw;
+                List<Point> clipped = Clip(Clip(Polygon, p => w(p) - W0), p => W1 - w(p));
+                if (clipped.Count > 2) loops.Add(clipped.Select(p => ToGlobal(p.X, p.Y, w(p))).ToList());
+                return loops;
+            }
+            double length = Math.Sqrt(nu * nu + nv * nv);
+            if (length < 1e-9) return loops;
+            Point foot = new Point(nu * d / (length * length), nv * d / (length * length));
+            Vector along = new Vector(-nv / length, nu / length, 0);
+            double reach = Polygon.Max(p => Distance.PointToPoint(p, foot)) + 1;
+            Point a = ToGlobal(foot.X - along.X * reach, foot.Y - along.Y * reach, W0), b = ToGlobal(foot.X + along.X * reach, foot.Y + along.Y * reach, W0);
+            foreach (double[] iv in Inside(a, b))
+                loops.Add(new List<Point> { a + (b - a) * iv[0], a + (b - a) * iv[1], a + (b - a) * iv[1] + W * (W1 - W0), a + (b - a) * iv[0] + W * (W1 - W0) });
+            return loops;
+        }
+
+        /// <summary>The polygon cut down to where side(p) is not negative.</summary>
+        static List<Point> Clip(List<Point> polygon, Func<Point, double> side)
+        {
+            var result = new List<Point>();
+            for (int i = 0; i < polygon.Count; i++)
+            {
+                Point p = polygon[i], q = polygon[(i + 1) % polygon.Count];
+                double sp = side(p), sq = side(q);
+                if (sp >= 0) result.Add(p);
+                if ((sp < 0) != (sq < 0)) result.Add(p + (q - p) * (sp / (sp - sq)));
+            }
+            return result;
+        }
+
         /// <summary>A rectangle polygon from (x0, y0) to (x1, y1).</summary>
         internal static List<Point> Rectangle(double x0, double y0, double x1, double y1) =>
             new List<Point> { new Point(x0, y0), new Point(x1, y0), new Point(x1, y1), new Point(x0, y1) };

@@ -1,5 +1,6 @@
 // Stand-in for the host API (see stubs/README.md): the solid of a part, given in the work plane
 // that is current when the solid is read.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,6 +38,30 @@ namespace Tekla.Structures.Model
                 var v = LocalVertices().ToList();
                 return new Point(v.Max(p => p.X), v.Max(p => p.Y), v.Max(p => p.Z));
             }
+        }
+
+        /// <summary>
+        /// The section by the plane through p1, p2 and p3: one ArrayList for each piece of the body,
+        /// holding its outline and then the outlines of the cuts that lie inside it (point ArrayLists).
+        /// </summary>
+        public IEnumerator IntersectAllFaces(Point p1, Point p2, Point p3)
+        {
+            Point origin = toGlobal.Transform(p1);
+            Vector x = toGlobal.Transform(p2) - origin, normal = x.Cross(toGlobal.Transform(p3) - origin).GetNormal();
+            Vector y = normal.Cross(x).GetNormal();
+            x = x.GetNormal();
+            Func<Point, Point> flat = p => new Point(Vector.Dot(p - origin, x), Vector.Dot(p - origin, y));
+            List<List<Point>> holes = Cuts.SelectMany(c => c.Section(origin, normal)).ToList();
+            var pieces = new ArrayList();
+            foreach (List<Point> outline in Body.SelectMany(b => b.Section(origin, normal)))
+            {
+                var flatOutline = new Prism(new Point(), new Vector(1, 0, 0), new Vector(0, 1, 0), outline.Select(flat).ToList(), 0, 1);
+                var loops = new ArrayList { new ArrayList(outline.Select(toLocal.Transform).ToList()) };
+                foreach (List<Point> hole in holes.Where(h => h.All(p => flatOutline.Contains2D(flat(p).X, flat(p).Y))))
+                    loops.Add(new ArrayList(hole.Select(toLocal.Transform).ToList()));
+                pieces.Add(loops);
+            }
+            return pieces.GetEnumerator();
         }
 
         /// <summary>The points where the segment enters and leaves the solid, in order along it.</summary>
