@@ -100,6 +100,10 @@ namespace TeklaStructures
                 model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane());
                 ok = connection.Run();
             }
+            else if (created is DrawingPluginBase drawingPlugin)
+            {
+                ok = drawingPlugin.Run(drawingPlugin.DefineInput());
+            }
             else
             {
                 var plugin = (PluginBase)created;

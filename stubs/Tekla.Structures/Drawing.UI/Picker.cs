@@ -1,0 +1,41 @@
+// Stand-in for the host API (see stubs/README.md): picking in the drawing editor. Each call takes
+// the next answer of the open model's picks.txt: "viewpoint VIEWID X Y Z" is a point in the view
+// VIEWID, in that view's coordinates. A missing or other answer is a user interrupt.
+using System;
+using System.Globalization;
+using System.Linq;
+using Tekla.Structures.Geometry3d;
+
+namespace Tekla.Structures.Drawing.UI
+{
+    public class Picker
+    {
+        /// <summary>The next answer of the kind, split into its values.</summary>
+        static string[] Next(string kind)
+        {
+            try
+            {
+                string[] values = Model.UI.Picker.Next(kind);
+                return values.Length == 0 ? values : values[0].Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            }
+            catch (ApplicationException e)
+            {
+                throw new PickerInterruptedException(e.Message);
+            }
+        }
+
+        static ViewBase View(string id) =>
+            DatabaseObject.Load(int.Parse(id, CultureInfo.InvariantCulture)) as ViewBase ?? throw new PickerInterruptedException("no view " + id);
+
+        static Point Point(string[] v, int first) =>
+            new Point(double.Parse(v[first], CultureInfo.InvariantCulture), double.Parse(v[first + 1], CultureInfo.InvariantCulture),
+                v.Length > first + 2 ? double.Parse(v[first + 2], CultureInfo.InvariantCulture) : 0);
+
+        public void PickPoint(string prompt, out Point pickedPoint, out ViewBase pickedView)
+        {
+            string[] v = Next("viewpoint");
+            pickedView = View(v[0]);
+            pickedPoint = Point(v, 1);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the host API (see stubs/README.md): the pen colours of drawing objects.
+namespace Tekla.Structures.Drawing
+{
+    public enum DrawingColors
+    {
+        Invisible, Black, White, Red, Green, Blue, Cyan, Yellow, Magenta, Brown, DarkGreen, DarkBlue, DarkCyan, Orange
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the host API (see stubs/README.md): how the host may move a text to place it
+// (the stand-in never moves one).
+namespace Tekla.Structures.Drawing
+{
+    public class PlacingAttributes
+    {
+    }
+}

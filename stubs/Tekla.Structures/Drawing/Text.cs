@@ -1,0 +1,44 @@
+// Stand-in for the host API (see stubs/README.md): a text in a view, centred on its insertion
+// point (view coordinates). Its frame is computed plainly from the font: one line of the font's
+// height, each character 0.6 of the height wide, times the view's scale.
+using System.Globalization;
+using Newtonsoft.Json;
+using Tekla.Structures.Geometry3d;
+
+namespace Tekla.Structures.Drawing
+{
+    public class Text : DrawingObject
+    {
+        public class TextAttributes
+        {
+            public FontAttributes Font { get; set; } = new FontAttributes();
+            public bool UseWordWrapping { get; set; }
+            public PlacingAttributes PlacingAttributes { get; set; } = new PlacingAttributes();
+            public PreferredPlacingType PreferredPlacing { get; set; } = PreferredTextPlacingTypes.PointPlacingType();
+        }
+
+        /// <summary>The width of a character, as a part of the font height.</summary>
+        internal const double CharacterWidth = 0.6;
+
+        [JsonConstructor] Text() { }
+
+        public Text(ViewBase view, Point insertionPoint, string textString) : base(view)
+        {
+            InsertionPoint = insertionPoint;
+            TextString = textString;
+        }
+
+        public Point InsertionPoint { get; set; }
+        public string TextString { get; set; }
+        public TextAttributes Attributes { get; set; } = new TextAttributes();
+
+        /// <summary>The frame's height in view coordinates.</summary>
+        internal double FrameHeight => Attributes.Font.Height * ViewScale;
+
+        /// <summary>The frame's width in view coordinates.</summary>
+        internal double FrameWidth => (TextString ?? "").Length * CharacterWidth * FrameHeight;
+
+        internal override string Describe() => base.Describe() + " \"" + TextString + "\" at=" + InsertionPoint + " font=" + Attributes.Font +
+            " frame=" + FrameWidth.ToString("0.###", CultureInfo.InvariantCulture) + "x" + FrameHeight.ToString("0.###", CultureInfo.InvariantCulture);
+    }
+}
