@@ -11,7 +11,7 @@ using System.Windows.Forms.VisualStyles;
 using Tekla.Structures.Model.UI;
 using Tekla.Structures;
 using cs_net_lib;
-using cs_net_lib.Drawings;
+using static cs_net_lib.Drawings;
 
 namespace RebarGroupMarking
 {

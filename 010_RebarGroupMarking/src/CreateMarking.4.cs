@@ -5,7 +5,7 @@ namespace RebarGroupMarking
   using System.Collections.Generic;
   using System.IO;
   using cs_net_lib;
-  using cs_net_lib.Drawings;
+  using static cs_net_lib.Drawings;
   using Tekla.Structures.Drawing;
   using Tekla.Structures.Geometry3d;
   using Line = Tekla.Structures.Geometry3d.Line;

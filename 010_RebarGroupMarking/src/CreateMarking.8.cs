@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Tekla.Structures.Drawing;
 using cs_net_lib;
-using cs_net_lib.Drawings;
+using static cs_net_lib.Drawings;
 using Tekla.Structures.Model;
 using UI = Tekla.Structures.Model.UI;
 using cs_net_lib.Global;

@@ -1,7 +1,7 @@
 namespace RebarGroupDimension
 {
     using System;
-    using cs_net_lib.Drawings;
+    using static cs_net_lib.Drawings;
     using Tekla.Structures.Dialog;
 
     /// <summary>
