@@ -1187,7 +1187,9 @@ namespace Veltefen.Tracker.Transmit
 
                     Stream getReceiveStream = getResponse.GetResponseStream();
                     StreamReader readerResponse = new StreamReader(getReceiveStream);
-                    return readerResponse.ReadToEnd().Trim();
+                    string answer = readerResponse.ReadToEnd().Trim();
+                    getResponse.Close();
+                    return answer;
                 }
                 catch (IOException e)
                 {
@@ -1312,7 +1314,9 @@ namespace Veltefen.Tracker.Transmit
 
                     var getReceiveStream = getResponse.GetResponseStream();
                     var readerResponse = new StreamReader(getReceiveStream);
-                    return readerResponse.ReadToEnd().Trim();
+                    string answer = readerResponse.ReadToEnd().Trim();
+                    getResponse.Close();
+                    return answer;
                 }
                 catch (IOException e)
                 {
@@ -1417,7 +1421,9 @@ namespace Veltefen.Tracker.Transmit
                     Stream getReceiveStream = getResponse.GetResponseStream();
                     var readerResponse = new StreamReader(getReceiveStream);
 
-                    return readerResponse.ReadToEnd().Trim();
+                    string answer = readerResponse.ReadToEnd().Trim();
+                    getResponse.Close();
+                    return answer;
                 }
                 catch (IOException e)
                 {
