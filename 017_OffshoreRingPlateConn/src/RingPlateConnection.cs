@@ -66,11 +66,11 @@ namespace OffshoreRingPlateConn
 
         private bool CreateRingPlate(string flangeTopOrBot)
         {
-            var ok = false;
+            var ok = true;
             var ok2 = true;
 
-            // With SplitPlate 1 and PlateHalves 0, both SpiderPlate kinds are made. A combination
-            // matching neither branch leaves ok false.
+            // With SplitPlate 1 and PlateHalves 0, both SpiderPlate kinds are made. A half that is
+            // not made counts as done.
             if (Data.SplitPlate == 0 || Data.PlateHalves <= 1)
             {
                 var outerSpiderPlate = new SpiderPlate(this, 1, flangeTopOrBot, out ok);

@@ -43,7 +43,8 @@ namespace Tekla.Structures.Catalogs
         {
             if (catalog != null) return catalog;
             catalog = new Dictionary<string, Sizes>();
-            string file = Path.Combine(Path.GetDirectoryName(typeof(ProfileItem).Assembly.Location), "catalog", "profiles.txt");
+            // CodeBase: where the library was loaded from, also when a test runner shadow-copies it.
+            string file = Path.Combine(Path.GetDirectoryName(new Uri(typeof(ProfileItem).Assembly.CodeBase).LocalPath), "catalog", "profiles.txt");
             if (File.Exists(file))
                 foreach (string line in File.ReadAllLines(file))
                 {
