@@ -21,23 +21,23 @@ namespace BravoLia.TsIsmFilter
             this.AddKeeperProperty(IsmObjectType.IsmBarGroup, "Diameter");
 
             // BeamLayout
-            this.AddKeeperObjectType(IsmObjectType.IsmBeamLayout);
+            this.AddKeeperObjectType(IsmObjectType.ekRectangleParallelRebar);
             // Beam layouts keep a bar count for each face and for the corners. Dropping one count
             // leaves that face without bars in the passed-on model.
-            this.AddKeeperProperty(IsmObjectType.IsmBeamLayout, "BottomBarCount");
-            this.AddKeeperProperty(IsmObjectType.IsmBeamLayout, "CornerBarCount");
-            this.AddKeeperProperty(IsmObjectType.IsmBeamLayout, "Depth");
-            this.AddKeeperProperty(IsmObjectType.IsmBeamLayout, "LayoutPath");
-            this.AddKeeperProperty(IsmObjectType.IsmBeamLayout, "LeftBarCount");
+            this.AddKeeperProperty(IsmObjectType.ekRectangleParallelRebar, "BottomBarCount");
+            this.AddKeeperProperty(IsmObjectType.ekRectangleParallelRebar, "CornerBarCount");
+            this.AddKeeperProperty(IsmObjectType.ekRectangleParallelRebar, "Depth");
+            this.AddKeeperProperty(IsmObjectType.ekRectangleParallelRebar, "LayoutPath");
+            this.AddKeeperProperty(IsmObjectType.ekRectangleParallelRebar, "LeftBarCount");
             // Material, Use and LayoutPath are listed for every layout and rebar type in this
             // constructor, but not for BarGroup.
-            this.AddKeeperProperty(IsmObjectType.IsmBeamLayout, "Material");
-            this.AddKeeperProperty(IsmObjectType.IsmBeamLayout, "Members");
-            this.AddKeeperProperty(IsmObjectType.IsmBeamLayout, "RightBarCount");
-            this.AddKeeperProperty(IsmObjectType.IsmBeamLayout, "TAxis");
-            this.AddKeeperProperty(IsmObjectType.IsmBeamLayout, "TopBarCount");
-            this.AddKeeperProperty(IsmObjectType.IsmBeamLayout, "Use");
-            this.AddKeeperProperty(IsmObjectType.IsmBeamLayout, "Width");
+            this.AddKeeperProperty(IsmObjectType.ekRectangleParallelRebar, "Material");
+            this.AddKeeperProperty(IsmObjectType.ekRectangleParallelRebar, "Members");
+            this.AddKeeperProperty(IsmObjectType.ekRectangleParallelRebar, "RightBarCount");
+            this.AddKeeperProperty(IsmObjectType.ekRectangleParallelRebar, "TAxis");
+            this.AddKeeperProperty(IsmObjectType.ekRectangleParallelRebar, "TopBarCount");
+            this.AddKeeperProperty(IsmObjectType.ekRectangleParallelRebar, "Use");
+            this.AddKeeperProperty(IsmObjectType.ekRectangleParallelRebar, "Width");
 
             // ColumnLayout
             this.AddKeeperObjectType(IsmObjectType.IsmColumnLayout);
@@ -147,17 +147,17 @@ namespace BravoLia.TsIsmFilter
             this.AddKeeperProperty(IsmObjectType.IsmISectionRebar, "Use");
 
             // RebarSet
-            this.AddKeeperObjectType(IsmObjectType.IsmRebarSet);
+            this.AddKeeperObjectType(IsmObjectType.ekCircleTieRebar);
             // RebarSet and RebarLayer keep Diameter in place of the Depth and Width used by the
             // rebar types above.
-            this.AddKeeperProperty(IsmObjectType.IsmRebarSet, "Id");
-            this.AddKeeperProperty(IsmObjectType.IsmRebarSet, "TAxis");
-            this.AddKeeperProperty(IsmObjectType.IsmRebarSet, "SAxis");
-            this.AddKeeperProperty(IsmObjectType.IsmRebarSet, "Spacing");
-            this.AddKeeperProperty(IsmObjectType.IsmRebarSet, "Diameter");
-            this.AddKeeperProperty(IsmObjectType.IsmRebarSet, "LayoutPath");
-            this.AddKeeperProperty(IsmObjectType.IsmRebarSet, "Material");
-            this.AddKeeperProperty(IsmObjectType.IsmRebarSet, "Use");
+            this.AddKeeperProperty(IsmObjectType.ekCircleTieRebar, "Id");
+            this.AddKeeperProperty(IsmObjectType.ekCircleTieRebar, "TAxis");
+            this.AddKeeperProperty(IsmObjectType.ekCircleTieRebar, "SAxis");
+            this.AddKeeperProperty(IsmObjectType.ekCircleTieRebar, "Spacing");
+            this.AddKeeperProperty(IsmObjectType.ekCircleTieRebar, "Diameter");
+            this.AddKeeperProperty(IsmObjectType.ekCircleTieRebar, "LayoutPath");
+            this.AddKeeperProperty(IsmObjectType.ekCircleTieRebar, "Material");
+            this.AddKeeperProperty(IsmObjectType.ekCircleTieRebar, "Use");
 
             // RebarLayer
             this.AddKeeperObjectType(IsmObjectType.IsmRebarLayer);

@@ -1,0 +1,60 @@
+// Stand-in for the ISM SDK's cartesian grid and its grid lines (a line is a coordinate along the R or S axis).
+using System.Collections.Generic;
+
+namespace Bentley.Structural.Ism.Api_5_0
+{
+    public interface IIsmGrid : IIsmObject
+    {
+        IList<IIsmGridLine> GridLines { get; }
+    }
+
+    public interface IIsmGridLine : IIsmObject
+    {
+        IIsmGrid Grid { get; }
+        string Name { get; set; }
+    }
+
+    public interface IIsmCartesianGrid : IIsmGrid
+    {
+        IIsmPoint3D Origin { get; set; }
+        IIsmCartesianGridLine AddRGridLine(string id = null);
+        IIsmCartesianGridLine AddSGridLine(string id = null);
+    }
+
+    public interface IIsmCartesianGridLine : IIsmGridLine
+    {
+        new IIsmCartesianGrid Grid { get; }
+        double? Coordinate { get; set; }
+        IsmGridLineKind GridLineKind { get; set; }
+    }
+
+    public enum IsmGridLineKind { IsmGridLineAxialKind, IsmGridLineRAxisKind, IsmGridLineSAxisKind }
+
+    internal sealed class IsmCartesianGrid : IsmObject, IIsmCartesianGrid
+    {
+        public override IsmObjectType IsmType { get { return IsmObjectType.ekCartesianGrid; } }
+        public IList<IIsmGridLine> GridLines { get { return GetObjects<IIsmGridLine>("GridLines"); } }
+        public IIsmPoint3D Origin { get { return Get<IIsmPoint3D>("Origin"); } set { Set("Origin", value); } }
+        public IIsmCartesianGridLine AddRGridLine(string id = null) { return AddLine(id, IsmGridLineKind.IsmGridLineRAxisKind); }
+        public IIsmCartesianGridLine AddSGridLine(string id = null) { return AddLine(id, IsmGridLineKind.IsmGridLineSAxisKind); }
+
+        private IIsmCartesianGridLine AddLine(string id, IsmGridLineKind kind)
+        {
+            IsmCartesianGridLine line = Owner.Add(new IsmCartesianGridLine(), id);
+            line.Properties["Grid"] = new IsmRef(Id);
+            line.GridLineKind = kind;
+            AddLink("GridLines", line.Id);
+            return line;
+        }
+    }
+
+    internal sealed class IsmCartesianGridLine : IsmObject, IIsmCartesianGridLine
+    {
+        public override IsmObjectType IsmType { get { return IsmObjectType.ekCartesianGridLine; } }
+        public IIsmCartesianGrid Grid { get { return GetObject<IIsmCartesianGrid>("Grid"); } }
+        IIsmGrid IIsmGridLine.Grid { get { return Grid; } }
+        public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
+        public double? Coordinate { get { return Get<double?>("Coordinate"); } set { Set("Coordinate", value); } }
+        public IsmGridLineKind GridLineKind { get { return Get<IsmGridLineKind>("GridLineKind"); } set { Set("GridLineKind", value); } }
+    }
+}
