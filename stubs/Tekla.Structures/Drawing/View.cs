@@ -1,6 +1,9 @@
 // Stand-in for the host API (see stubs/README.md): a view of the model in a drawing, drawn at a
 // scale (1:Scale): a length in the view is Scale times its length on paper.
+using System;
 using System.Globalization;
+using System.Linq;
+using Tekla.Structures.Geometry3d;
 
 namespace Tekla.Structures.Drawing
 {
@@ -12,6 +15,19 @@ namespace Tekla.Structures.Drawing
         }
 
         public ViewAttributes Attributes { get; set; } = new ViewAttributes();
+
+        /// <summary>The view's own system in the model (global coordinates); global by default.</summary>
+        public CoordinateSystem ViewCoordinateSystem { get; set; } = new CoordinateSystem();
+
+        /// <summary>The system in which the view is drawn (global coordinates); global by default.</summary>
+        public CoordinateSystem DisplayCoordinateSystem { get; set; } = new CoordinateSystem();
+
+        /// <summary>The part of the model that the view shows, in view coordinates.</summary>
+        public AABB RestrictionBox { get; set; } = new AABB();
+
+        /// <summary>The objects in the view that are of one of the types (or derive from one).</summary>
+        public DrawingObjectEnumerator GetAllObjects(Type[] types) => new DrawingObjectEnumerator(ModelFolder.Store.All<DrawingObject>()
+            .Where(o => o.ViewId == Identifier.ID && types.Any(t => t.IsInstanceOfType(o))).OrderBy(o => o.Identifier.ID).ToList());
 
         internal override string Describe() => base.Describe() + " scale=" + Attributes.Scale.ToString(CultureInfo.InvariantCulture);
     }

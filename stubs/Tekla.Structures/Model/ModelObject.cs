@@ -33,6 +33,11 @@ namespace Tekla.Structures.Model
 
         internal string Label => GetType().Name + " " + Identifier.ID;
 
+        /// <summary>The text given by SetLabel.</summary>
+        [JsonProperty] internal string LabelText;
+
+        public bool SetLabel(string label) { LabelText = label; return true; }
+
         static Matrix ToGlobal => WorkPlaneHandler.Current.TransformationMatrixToGlobal;
         static Matrix ToLocal => WorkPlaneHandler.Current.TransformationMatrixToLocal;
 

@@ -64,6 +64,19 @@ namespace Tekla.Structures.Model
             return pieces.GetEnumerator();
         }
 
+        /// <summary>The corners of the loops where the plane through the three points cuts the solid (cuts left aside).</summary>
+        public IEnumerator GetAllIntersectionPoints(Point point1, Point point2, Point point3)
+        {
+            Point a = toGlobal.Transform(point1), b = toGlobal.Transform(point2), c = toGlobal.Transform(point3);
+            Vector normal = (b - a).Cross(c - a);
+            var result = new ArrayList();
+            foreach (Prism prism in Body)
+                foreach (List<Point> loop in prism.Section(a, normal))
+                    foreach (Point p in loop)
+                        result.Add(toLocal.Transform(p));
+            return result.GetEnumerator();
+        }
+
         /// <summary>The points where the segment enters and leaves the solid, in order along it.</summary>
         public ArrayList Intersect(LineSegment segment)
         {

@@ -1,0 +1,24 @@
+// Stand-in for the host API (see stubs/README.md): bolts at listed X and Y distances, X along the
+// line from FirstPosition to SecondPosition.
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Newtonsoft.Json;
+
+namespace Tekla.Structures.Model
+{
+    public class BoltXYList : BoltGroup
+    {
+        [JsonProperty] internal List<double> DistX = new List<double>();
+        [JsonProperty] internal List<double> DistY = new List<double>();
+
+        internal override ModelObjectEnum Kind => ModelObjectEnum.BOLT_XYLIST;
+
+        public void AddBoltDistX(double x) => DistX.Add(x);
+        public void AddBoltDistY(double y) => DistY.Add(y);
+
+        internal override string Describe() => base.Describe()
+            + " x=" + string.Join(" ", DistX.Select(d => d.ToString(CultureInfo.InvariantCulture)))
+            + " y=" + string.Join(" ", DistY.Select(d => d.ToString(CultureInfo.InvariantCulture)));
+    }
+}
