@@ -98,9 +98,9 @@ namespace BravoLia.TsIsmFilter
 
             //extendedlegs
             this.AddKeeperObjectType(IsmObjectType.ExtendedLegs);
-            // The five types from ExtendedLegs through RoundRinrocingBars share one identical list
+            // The four types from ExtendedLegs through ContinuousBars share one identical list
             // of nine properties. They are the only types in this file besides the later bar
-            // groups that keep Id. A change meant for all five must be repeated in each block.
+            // groups that keep Id. A change meant for all four must be repeated in each block.
             this.AddKeeperProperty(IsmObjectType.ExtendedLegs, "Id");
             this.AddKeeperProperty(IsmObjectType.ExtendedLegs, "TAxis");
             this.AddKeeperProperty(IsmObjectType.ExtendedLegs, "SAxis");
@@ -153,8 +153,7 @@ namespace BravoLia.TsIsmFilter
             this.AddKeeperProperty(IsmObjectType.RoundRinrocingBars, "TAxis");
             this.AddKeeperProperty(IsmObjectType.RoundRinrocingBars, "SAxis");
             this.AddKeeperProperty(IsmObjectType.RoundRinrocingBars, "Spacing");
-            this.AddKeeperProperty(IsmObjectType.RoundRinrocingBars, "Depth");
-            this.AddKeeperProperty(IsmObjectType.RoundRinrocingBars, "Width");
+            this.AddKeeperProperty(IsmObjectType.RoundRinrocingBars, "Diameter");
             this.AddKeeperProperty(IsmObjectType.RoundRinrocingBars, "LayoutPath");
             this.AddKeeperProperty(IsmObjectType.RoundRinrocingBars, "Material");
             this.AddKeeperProperty(IsmObjectType.RoundRinrocingBars, "Use");
