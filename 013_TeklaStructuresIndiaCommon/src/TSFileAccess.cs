@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using Tekla.Structures.Catalogs;
 using Tekla.Structures.Dialog.UIControls;
 using Tekla.Structures.Drawing;
-using Tekla.Structures.Filtering;
-using Tekla.Structures.Filtering.Categories;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 using Tekla.Structures.Model.Operations;

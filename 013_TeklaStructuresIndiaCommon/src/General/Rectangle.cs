@@ -234,12 +234,12 @@ namespace Tekla.Structures.India.Common.General
                     TopLeftPoint = p1;
                 }
                 IsValid = true;
-            }
 
-            LengthLeftPoint = Geometry.MidPoint(TopLeftPoint, BottomLeftPoint);
-            LengthRightPoint = Geometry.MidPoint(TopRightPoint, BottomRightPoint);
-            OrginPoint = Geometry.MidPoint(LengthLeftPoint, LengthRightPoint);
-            SetWidthEndPoints();
+                LengthLeftPoint = Geometry.MidPoint(TopLeftPoint, BottomLeftPoint);
+                LengthRightPoint = Geometry.MidPoint(TopRightPoint, BottomRightPoint);
+                OrginPoint = Geometry.MidPoint(LengthLeftPoint, LengthRightPoint);
+                SetWidthEndPoints();
+            }
         }
 
         /// <summary>

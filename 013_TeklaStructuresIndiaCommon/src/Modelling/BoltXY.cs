@@ -222,7 +222,6 @@ namespace Tekla.Structures.India.Common.Modelling
             boltXyList.Position.Depth = this.DepthEnum;
             boltXyList.Position.Plane = this.PlaneEnum;
             boltXyList.Position.Rotation = this.RotationEnum;
-            boltXyList.BoltType = BoltTypeEnum.BOLT_TYPE_SITE;
             boltXyList.Bolt = this.Bolt;
             boltXyList.Washer1 = this.Washer1;
             boltXyList.Washer2 = this.Washer2;

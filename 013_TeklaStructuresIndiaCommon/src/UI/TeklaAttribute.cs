@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Tekla.Structures.Dialog;
+using Tekla.Structures.Dialog.UIControls;
 
 namespace Tekla.Structures.India.Common.UI
 {

@@ -1,5 +1,5 @@
 // Stand-in for the host API (see stubs/README.md): the catalogs, read from the stand-in's catalog
-// folder beside the assembly (catalog/rebars.txt for bars).
+// folder beside the assembly, where it was loaded from (catalog/rebars.txt for bars).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -12,7 +12,7 @@ namespace Tekla.Structures.Catalogs
         public RebarItemEnumerator GetRebarItems()
         {
             var items = new List<RebarItem>();
-            string file = Path.Combine(Path.GetDirectoryName(typeof(CatalogHandler).Assembly.Location), "catalog", "rebars.txt");
+            string file = Path.Combine(Path.GetDirectoryName(new Uri(typeof(CatalogHandler).Assembly.CodeBase).LocalPath), "catalog", "rebars.txt");
             if (File.Exists(file))
                 foreach (string line in File.ReadAllLines(file))
                 {

@@ -1,0 +1,9 @@
+namespace Tekla.Structures.India.Common.Modelling
+{
+    /// <summary>
+    /// A plate given by its contour.
+    /// </summary>
+    public interface IContourPlate : IModelObject
+    {
+    }
+}
