@@ -5,6 +5,7 @@ using System.Reflection;
 using ExcelToDrawing;
 using Tekla.Structures.Drawing;
 using Tekla.Structures.Geometry3d;
+using Line = Tekla.Structures.Drawing.Line;
 
 namespace ExcelToDrawing
 {
@@ -134,13 +135,13 @@ namespace ExcelToDrawing
 
         /// <summary>
         /// Each listed location becomes its own line, so a repeated location draws a repeated line.
-        /// None leaves both ends at a new Point().
+        /// None (an edge without a border) draws nothing.
         /// </summary>
         public void DrawBorderLine(ViewBase viewBase, DrawingColors borderColor, LineTypes borderLineType, CellBordersLocation[] bordersLocationList)
         {
             Line line = null;
 
-            foreach (var cellBordersLocation in bordersLocationList)
+            foreach (var cellBordersLocation in bordersLocationList.Where(location => location != CellBordersLocation.None))
             {
                 var borderLineStartPoint = this.CalculateBorderLineStartPoint(cellBordersLocation);
                 var borderLineEndPoint = this.CalculateBorderLineEndPoint(cellBordersLocation);
@@ -441,7 +442,7 @@ namespace ExcelToDrawing
 
                 //Calculate the X effect according to the cell alignment
                 double verticalAlignmentFactorX;
-                // With Width 40 and text width 10, Left adds 5, Middle 20 and Right 25. The
+                // With Width 40 and text width 10, Left adds 5, Middle 20 and Right 35. The
                 // default branch is reached only by values outside the enum.
                 switch (cell.TextHorAlignment)
                 {
@@ -452,7 +453,7 @@ namespace ExcelToDrawing
                         verticalAlignmentFactorX = Width/2;
                         break;
                     case TextHorizontalAlignment.Right:
-                        verticalAlignmentFactorX = (Width + textWidth)/2;
+                        verticalAlignmentFactorX = Width - textWidth/2;
                         break;
                     default:
                         verticalAlignmentFactorX = 0;
@@ -494,8 +495,7 @@ namespace ExcelToDrawing
         }
 
         /// <summary>
-        /// Works like InsertNotWrappedText, but at half the font size, and Right offsets by Width -
-        /// textWidth (Width 40 with text width 10 gives 30).
+        /// Works like InsertNotWrappedText, but at half the font size.
         /// </summary>
         private void SuperScriptMethod(ViewBase viewBase, Cell cell, double scaleFactor)
         {
@@ -527,7 +527,7 @@ namespace ExcelToDrawing
                         verticalAlignmentFactorX = Width/2;
                         break;
                     case TextHorizontalAlignment.Right:
-                        verticalAlignmentFactorX = Width - textWidth;
+                        verticalAlignmentFactorX = Width - textWidth/2;
                         break;
                     default:
                         verticalAlignmentFactorX = 0;
@@ -598,7 +598,7 @@ namespace ExcelToDrawing
                         verticalAlignmentFactorX = Width/2;
                         break;
                     case TextHorizontalAlignment.Right:
-                        verticalAlignmentFactorX = (Width + textWidth)/2;
+                        verticalAlignmentFactorX = Width - textWidth/2;
                         break;
                     default:
                         verticalAlignmentFactorX = 0;
@@ -693,7 +693,7 @@ namespace ExcelToDrawing
                             verticalAlignmentFactorX = Width/2;
                             break;
                         case TextHorizontalAlignment.Right:
-                            verticalAlignmentFactorX = (Width + textWidth)/2;
+                            verticalAlignmentFactorX = Width - textWidth/2;
                             break;
                         default:
                             verticalAlignmentFactorX = 0;

@@ -4,7 +4,7 @@ using Tekla.Structures.Drawing;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Plugins;
 using Tekla.Structures.Drawing.UI;
-using LocalizationTools;
+using static ExcelToDrawing.LocalizationTools;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -156,7 +156,7 @@ namespace ExcelToDrawing
                         scale = 1;
                     }
                     CellList cl = ExcelToDrawingTools.ProcessWorkbook(filePath, Data);
-                    // The dialog value is a percentage, so the default 0.25 becomes 0.0025.
+                    // The dialog value is a percentage, so the default 25 becomes 0.25.
                     cl.ScaleFactor = Data.ScaleFactor / 100; 
                     cl.ViewScale = scale;
                     // 図番とかの幅を決める。
@@ -265,7 +265,7 @@ namespace ExcelToDrawing
             // scale.
             if (this.IsDefaultValue(Data.ScaleFactor) || Math.Abs(Data.ScaleFactor) < 0.0001)
             {
-                Data.ScaleFactor = 0.25;
+                Data.ScaleFactor = 25;
             }
 
             if (this.IsDefaultValue(Data.HorAlign))

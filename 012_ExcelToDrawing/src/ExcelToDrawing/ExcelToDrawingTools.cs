@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Office.Interop.Excel;
 using Tekla.Structures.Drawing;
-using ExcelToDrawingPlugin;
+using static ExcelToDrawing.ExcelToDrawingPlugin;
 
 namespace ExcelToDrawing
 {
@@ -57,7 +57,7 @@ namespace ExcelToDrawing
 			FromExcel, CellVerticalAlignLeft, CellVerticalAlignCenter, CellVerticalAlignRight
 		}
 
-		public static Tekla.Structures.Model.Model UserModel { get; set; }
+		public static Tekla.Structures.Model.Model UserModel { get; set; } = new Tekla.Structures.Model.Model();
 
 		/// <summary>
 		/// Points to millimetres is 25.4 / 72 ≈ 0.35278. An 11 pt font becomes about 3.88 mm, and a
@@ -117,6 +117,51 @@ namespace ExcelToDrawing
 				// Only the local parameter is cleared here; the caller's reference stays set.
 				o = null;
 			}
+		}
+
+		/// <summary>
+		/// Reads the first worksheet's used range of the workbook into cells. Errors are logged to
+		/// MessageList and give an empty list.
+		/// </summary>
+		public static CellList ProcessWorkbook(string path, ExcelToDrawingPluginData data)
+		{
+			CellList cellList = new CellList();
+			Application excelInstance = new Application();
+			Workbook workbook = null;
+			Worksheet worksheet = null;
+			Range range = null;
+			try
+			{
+				workbook = OpenBook(excelInstance, path, true, false, false);
+				worksheet = workbook.Worksheets[1];
+				range = worksheet.UsedRange;
+				cellList = CreateCellListSequantly(range.Rows.Count, range.Columns.Count, data, range, range.MergeCells);
+			}
+			catch (System.Runtime.InteropServices.COMException exc) when (exc.ErrorCode == PathToFileTooLongErrorCode)
+			{
+				ExcelToDrawingUtility.MessageList.Add("ProcessWorkbook: the file can't be opened (missing, or its path is too long): " + path + " " + exc.Message);
+			}
+			catch (Exception exc)
+			{
+				ExcelToDrawingUtility.MessageList.Add("ProcessWorkbook: " + exc);
+			}
+			finally
+			{
+				if (workbook != null)
+				{
+					workbook.Close(false);
+				}
+				excelInstance.Quit();
+				foreach (object excelObject in new object[] { range, worksheet, workbook, excelInstance })
+				{
+					if (excelObject != null && System.Runtime.InteropServices.Marshal.IsComObject(excelObject))
+					{
+						ReleaseRcm(excelObject);
+					}
+				}
+			}
+
+			return cellList;
 		}
 
 		/// <summary>
@@ -342,8 +387,9 @@ namespace ExcelToDrawing
 		{
 			DrawingColors drawColor;
 			
-			// Both 0 and 2 map to black, and 1 maps to invisible. Indices outside 0 to 14 fall
-			// back to black.
+			// The indices follow the dialog's colour items (Default, Invisible, Black, Red, Lime, Blue,
+			// Cyan, Yellow, Magenta, Brown, Green, Dark Blue, Teal, Orange Red, Dark Gray). Both 0 and
+			// 2 map to black. Indices outside 0 to 14 fall back to black.
 			switch (colorNameIndex)
 			{
 				case 0:
@@ -356,40 +402,40 @@ namespace ExcelToDrawing
 					drawColor = DrawingColors.Black;
 					break;
 				case 3:
-					drawColor = DrawingColors.Magenta;
-					break;
-				case 4:
-					drawColor = DrawingColors.Brown;
-					break;
-				case 5:
-					drawColor = DrawingColors.DarkGreen;
-					break;
-				case 6:
-					drawColor = DrawingColors.DarkBlue;
-					break;
-				case 7:
-					drawColor = DrawingColors.DarkCyan;
-					break;
-				case 8:
-					drawColor = DrawingColors.Orange;
-					break;
-				case 9:
-					drawColor = DrawingColors.White;
-					break;
-				case 10:
 					drawColor = DrawingColors.Red;
 					break;
-				case 11:
+				case 4:
 					drawColor = DrawingColors.Green;
 					break;
-				case 12:
+				case 5:
 					drawColor = DrawingColors.Blue;
 					break;
-				case 13:
+				case 6:
 					drawColor = DrawingColors.Cyan;
 					break;
-				case 14:
+				case 7:
 					drawColor = DrawingColors.Yellow;
+					break;
+				case 8:
+					drawColor = DrawingColors.Magenta;
+					break;
+				case 9:
+					drawColor = DrawingColors.Brown;
+					break;
+				case 10:
+					drawColor = DrawingColors.DarkGreen;
+					break;
+				case 11:
+					drawColor = DrawingColors.DarkBlue;
+					break;
+				case 12:
+					drawColor = DrawingColors.DarkCyan;
+					break;
+				case 13:
+					drawColor = DrawingColors.Orange;
+					break;
+				case 14:
+					drawColor = DrawingColors.White;
 					break;
 				default:
 					drawColor = DrawingColors.Black;

@@ -10,6 +10,8 @@ namespace Tekla.Structures.Model
 
         public WorkPlaneHandler GetWorkPlaneHandler() => new WorkPlaneHandler();
 
+        public ModelInfo GetInfo() => new ModelInfo { ModelPath = ModelFolder.Path ?? "" };
+
         public bool CommitChanges()
         {
             if (ModelFolder.Path == null) return false;
