@@ -50,8 +50,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         internal static XElement ToXml(IsmObject ismObject)
         {
             XElement element = new XElement("Object", new XAttribute("class", ismObject.GetType().Name), new XAttribute("id", ismObject.Id));
-            IsmMaterial material = ismObject as IsmMaterial;
-            if (material != null) element.SetAttributeValue("type", material.IsmType);
+            if (ismObject.GetType() == typeof(IsmMaterial)) element.SetAttributeValue("type", (int)ismObject.IsmType);
             IsmSurfaceRegion region = ismObject as IsmSurfaceRegion;
             if (region != null && region.Boundary != null) element.Add(ValueToXml("Boundary", region.Boundary));
             foreach (KeyValuePair<string, object> property in ismObject.Properties.OrderBy(p => p.Key, StringComparer.Ordinal))
@@ -88,7 +87,7 @@ namespace Bentley.Structural.Ism.Api_5_0
             {
                 string className = (string)element.Attribute("class");
                 IsmObject ismObject = className == typeof(IsmMaterial).Name
-                    ? new IsmMaterial((IsmObjectType)Enum.Parse(typeof(IsmObjectType), (string)element.Attribute("type")))
+                    ? new IsmMaterial((IsmObjectType)(int)element.Attribute("type"))
                     : (IsmObject)Activator.CreateInstance(typeof(IsmObject).Assembly.GetType(typeof(IsmObject).Namespace + "." + className), true);
                 model.Add(ismObject, (string)element.Attribute("id"));
                 foreach (XElement property in element.Elements("Property"))
