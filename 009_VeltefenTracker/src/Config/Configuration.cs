@@ -221,12 +221,13 @@ namespace Veltefen.Tracker.Config
         /// <summary>
         /// Syncs once the sync threshold has passed or the log is full, under the sync mutex, and
         /// sends fresh system information once its threshold has passed (never in High privacy).
+        /// Nothing while the server has muted the client.
         /// </summary>
         internal static void CheckCallHomeThresholdExceeded(object state)
         {
             try
             {
-                if (App.config == null || !App.NewRegSucceeded)
+                if (App.config == null || !App.NewRegSucceeded || App.config.MTime >= DateTimeUtilities.CurrentUnixMs())
                     return;
                 using (Mutex mutex = new Mutex(false, "Global\\VeltefenSyncMutex" + App.HashedFilePath))
                 {

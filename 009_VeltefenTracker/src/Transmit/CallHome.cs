@@ -645,7 +645,7 @@ namespace Veltefen.Tracker.Transmit
                             case "mute":
                                 long minutes = 0;
                                 if (long.TryParse(retString[1], out minutes))
-                                    App.config.MTime = Veltefen.Cryptography.DateTimeUtilities.CurrentUnixMs() + (minutes * 60);
+                                    App.config.MTime = Veltefen.Cryptography.DateTimeUtilities.CurrentUnixMs() + (minutes * 60 * 1000);
                                 break;
 
                         }
@@ -746,7 +746,7 @@ namespace Veltefen.Tracker.Transmit
                                 case "mute":
                                     long minutes = 0;
                                     if (long.TryParse(retString[1], out minutes))
-                                        App.config.MTime = Veltefen.Cryptography.DateTimeUtilities.CurrentUnixMs() + (minutes * 60);
+                                        App.config.MTime = Veltefen.Cryptography.DateTimeUtilities.CurrentUnixMs() + (minutes * 60 * 1000);
                                     break;
                                     
                             }
