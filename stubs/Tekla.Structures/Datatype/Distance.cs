@@ -18,5 +18,15 @@ namespace Tekla.Structures.Datatype
         }
 
         public override string ToString() => Value.ToString(CultureInfo.InvariantCulture);
+
+        /// <summary>The unit of a text; the stand-in knows millimetres only.</summary>
+        public enum UnitType { Millimeter }
+
+        public static Distance Parse(string text, System.IFormatProvider provider, UnitType unit)
+            => new Distance(double.Parse(text, NumberStyles.Float, provider));
+
+        /// <summary>A bare number in the unit (format ignored).</summary>
+        public string ToString(string format, System.IFormatProvider provider, UnitType unit)
+            => Value.ToString(provider);
     }
 }
