@@ -2,7 +2,8 @@
 // [Plugin] name. Its data comes from the empty values of the host, the defaults of an inline .inp
 // dialog, the saved attributes (attributes/<name>.standard in the model folder) and name=value
 // arguments, in that order; then DefineInput (answered from picks.txt), Run and a commit. A
-// connection (ConnectionBase) takes its primary and secondaries from picks.txt instead of DefineInput.
+// connection (ConnectionBase) takes its primary and secondaries from picks.txt instead of DefineInput;
+// a custom part (CustomPartBase) its two points (see PluginDialog).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -13,6 +14,7 @@ using Tekla.Structures;
 using Tekla.Structures.Model;
 using Tekla.Structures.Model.UI;
 using Tekla.Structures.Plugins;
+using Assembly = System.Reflection.Assembly;
 
 namespace TeklaStructures
 {
@@ -36,11 +38,21 @@ namespace TeklaStructures
             if (dialog)
             {
                 string inp = type.GetCustomAttribute<PluginUserInterfaceAttribute>()?.Description;
+                Type form = inp == null ? null : assembly.GetType(inp);
+                if (form != null)
+                    return PluginDialog.Show(form, name, values, v =>
+                    {
+                        object d = dataType == null ? null : Activator.CreateInstance(dataType);
+                        if (d != null) Fill(d, v);
+                        PluginDialog.Values = v;
+                        return Execute(() => ctor.Invoke(d == null ? new object[0] : new[] { d }));
+                    });
                 if (inp == null || !inp.Contains("attribute(")) throw new ArgumentException(name + " has no inline dialog");
                 values = InpForm.Show(inp, values, Path.GetDirectoryName(assembly.Location));
                 if (values == null) return new List<string> { "cancelled" };
             }
             if (data != null) Fill(data, values);
+            PluginDialog.Values = values;
             return Execute(() => ctor.Invoke(data == null ? new object[0] : new[] { data }));
         }
 
@@ -99,6 +111,10 @@ namespace TeklaStructures
                 Connect(connection);
                 model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane());
                 ok = connection.Run();
+            }
+            else if (created is CustomPartBase customPart)
+            {
+                ok = PluginDialog.Run(customPart, model);
             }
             else if (created is DrawingPluginBase drawingPlugin)
             {

@@ -17,7 +17,23 @@ namespace Tekla.Structures.Dialog
         public Localization() { }
         public Localization(string file, string language) { Language = language; LoadAilFile(file); }
 
-        public void LoadFile(string file) => LoadAilFile(file);
+        /// <summary>Loads a .ail file; a file that does not exist adds nothing.</summary>
+        public void LoadFile(string file) { if (File.Exists(file)) LoadAilFile(file); }
+
+        /// <summary>Replaces the text of the control and of all controls inside it (text boxes aside) by its translation.</summary>
+        public void Localize(System.Windows.Forms.Control control)
+        {
+            if (!(control is System.Windows.Forms.TextBoxBase) && !string.IsNullOrEmpty(control.Text)) control.Text = GetText(control.Text);
+            foreach (System.Windows.Forms.Control inner in control.Controls) Localize(inner);
+        }
+
+        /// <summary>Replaces the tooltip of the control, and of all controls inside it, by its translation.</summary>
+        public void LocalizeToolTip(System.Windows.Forms.Control control, System.Windows.Forms.ToolTip toolTip)
+        {
+            string tip = toolTip.GetToolTip(control);
+            if (!string.IsNullOrEmpty(tip)) toolTip.SetToolTip(control, GetText(tip));
+            foreach (System.Windows.Forms.Control inner in control.Controls) LocalizeToolTip(inner, toolTip);
+        }
 
         public void LoadAilFile(string file)
         {

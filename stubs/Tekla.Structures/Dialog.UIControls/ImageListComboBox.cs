@@ -1,0 +1,69 @@
+// Stand-in for the host API (see stubs/README.md): a drop-down list whose items are the images of
+// an ImageList (item i is image i); SelectedIndex is the value a dialog binds.
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Tekla.Structures.Dialog.UIControls
+{
+    public class ImageListComboBox : UserControl
+    {
+        readonly ComboBox box = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList, DrawMode = DrawMode.OwnerDrawFixed };
+        ImageList images;
+        int pending = -1;
+
+        public event EventHandler ImageListComboBoxSelectedIndexChanged;
+
+        public string DefaultValue { get; set; } = "";
+        public Color HoverColor { get; set; }
+        public string ToolTipText { get; set; } = "";
+
+        public ImageListComboBox()
+        {
+            box.DrawItem += (s, e) =>
+            {
+                e.DrawBackground();
+                if (e.Index >= 0 && images != null && e.Index < images.Images.Count) e.Graphics.DrawImage(images.Images[e.Index], e.Bounds.Location);
+            };
+            box.SelectedIndexChanged += (s, e) => ImageListComboBoxSelectedIndexChanged?.Invoke(this, e);
+            Controls.Add(box);
+        }
+
+        public ImageList ImageList
+        {
+            get => images;
+            set
+            {
+                images = value;
+                box.Items.Clear();
+                if (value == null) return;
+                box.ItemHeight = Math.Min(255, value.ImageSize.Height);
+                box.Items.AddRange(Enumerable.Range(0, value.Images.Count).Cast<object>().ToArray());
+                if (pending >= 0) SelectedIndex = pending;
+            }
+        }
+
+        /// <summary>The chosen image's index; set before the images are known, it is taken when they are.</summary>
+        public int SelectedIndex
+        {
+            get => box.SelectedIndex;
+            set
+            {
+                pending = value;
+                if (value < box.Items.Count) box.SelectedIndex = value;
+            }
+        }
+
+        /// <summary>The chosen image (setting an image of the list chooses it).</summary>
+        public object SelectedItem
+        {
+            get => images != null && SelectedIndex >= 0 && SelectedIndex < images.Images.Count ? images.Images[SelectedIndex] : null;
+            set
+            {
+                int i = images == null ? -1 : images.Images.Cast<Image>().ToList().IndexOf(value as Image);
+                if (i >= 0) SelectedIndex = i;
+            }
+        }
+    }
+}

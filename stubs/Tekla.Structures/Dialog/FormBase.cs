@@ -1,0 +1,121 @@
+// Stand-in for the host API (see stubs/README.md): the base of the WinForms dialogs. A control that
+// structuresExtender binds to an attribute name carries that attribute's value in its bound
+// property ("Text" when none is named); a control marked IsFilter is the check box saying whether
+// its attribute takes part in Modify. Values travel as invariant text by attribute name, and are
+// saved as name=value lines (the host's attribute file format).
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Tekla.Structures.Dialog.UIControls;
+
+namespace Tekla.Structures.Dialog
+{
+    public class FormBase : Form
+    {
+        protected StructuresExtender structuresExtender = new StructuresExtender();
+        Localization localization;
+
+        public Localization Localization => localization ?? (localization = new Localization());
+
+        /// <summary>The name of this dialog's attribute files (attributes/&lt;name&gt;.&lt;set&gt;).</summary>
+        public virtual string AttributeFileName => GetType().Name;
+
+        IEnumerable<Control> Bound(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (!string.IsNullOrEmpty(structuresExtender.GetAttributeName(c))) yield return c;
+                foreach (Control inner in Bound(c)) yield return inner;
+            }
+        }
+
+        PropertyInfo BoundProperty(Control c) => c.GetType().GetProperty(structuresExtender.GetBindPropertyName(c) ?? "Text");
+
+        /// <summary>The value of each bound attribute; with onlyEnabled, those whose filter box is unchecked are left out.</summary>
+        public Dictionary<string, string> GetValues(bool onlyEnabled = false)
+        {
+            var controls = Bound(this).ToList();
+            var off = new HashSet<string>(controls.Where(c => structuresExtender.GetIsFilter(c) && !((c as CheckBox)?.Checked ?? true))
+                .Select(structuresExtender.GetAttributeName));
+            var values = new Dictionary<string, string>();
+            foreach (Control c in controls)
+            {
+                string name = structuresExtender.GetAttributeName(c);
+                if (structuresExtender.GetIsFilter(c) || (onlyEnabled && off.Contains(name))) continue;
+                object v = BoundProperty(c)?.GetValue(c);
+                values[name] = v is bool b ? (b ? "1" : "0") : System.Convert.ToString(v, CultureInfo.InvariantCulture) ?? "";
+            }
+            return values;
+        }
+
+        /// <summary>Puts the given values into the bound controls (values that don't fit a control are skipped).</summary>
+        public void SetValues(IDictionary<string, string> values)
+        {
+            foreach (Control c in Bound(this).ToList())
+                if (!structuresExtender.GetIsFilter(c) && values.TryGetValue(structuresExtender.GetAttributeName(c), out string v))
+                    SetBound(c, v);
+        }
+
+        void SetBound(Control c, object value)
+        {
+            PropertyInfo p = BoundProperty(c);
+            if (p == null || !p.CanWrite) return;
+            try
+            {
+                if (value is string s && p.PropertyType != typeof(string))
+                {
+                    if (s.Length == 0) return;
+                    Type t = p.PropertyType;
+                    value = t == typeof(int) ? (int)double.Parse(s, CultureInfo.InvariantCulture)
+                        : t == typeof(bool) ? s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase)
+                        : t.IsEnum ? Enum.Parse(t, s)
+                        : TypeDescriptor.GetConverter(t).ConvertFromInvariantString(s);
+                }
+                p.SetValue(c, value is IConvertible && !(value is string) && p.PropertyType != value.GetType() && p.PropertyType != typeof(object)
+                    ? System.Convert.ChangeType(value, p.PropertyType, CultureInfo.InvariantCulture) : value);
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is TargetInvocationException || e is InvalidCastException) { }
+        }
+
+        /// <summary>Sets the control's bound value and checks its attribute's filter box.</summary>
+        public void SetAttributeValue(Control control, object value)
+        {
+            SetBound(control, value);
+            string name = structuresExtender.GetAttributeName(control);
+            foreach (Control c in Bound(this))
+                if (structuresExtender.GetIsFilter(c) && structuresExtender.GetAttributeName(c) == name && c is CheckBox box) box.Checked = true;
+        }
+
+        /// <summary>Checks every filter box, or unchecks them all when all are checked.</summary>
+        public void ToggleSelection()
+        {
+            var boxes = Bound(this).Where(structuresExtender.GetIsFilter).OfType<CheckBox>().ToList();
+            bool check = !boxes.All(b => b.Checked);
+            foreach (CheckBox b in boxes) b.Checked = check;
+        }
+
+        public void SaveValues(string file)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
+            File.WriteAllLines(file, GetValues().Select(v => v.Key + "=" + v.Value));
+        }
+
+        public void LoadValues(string file)
+        {
+            var values = new Dictionary<string, string>();
+            foreach (string line in File.ReadAllLines(file))
+            {
+                int eq = line.IndexOf('=');
+                if (eq > 0 && !line.StartsWith("#")) values[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+            }
+            SetValues(values);
+        }
+
+        public bool GetConnectionStatus() => ModelFolder.Path != null;
+    }
+}

@@ -1,0 +1,106 @@
+// Stand-in for the host program (see stubs/README.md): a plug-in's WinForms dialog (the form class
+// that [PluginUserInterface] names) and custom part instances. The dialog opens with the starting
+// values; Apply (and OK) runs the plug-in with them, Modify runs the selected instances of a custom
+// part again with the enabled values, Get loads the selected instance's values. A custom part
+// takes its two points from the next picks.txt answer ("points ..."); the host records the
+// instance (Model.CustomPart, with its values) and makes it the father of what its run inserts.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Tekla.Structures;
+using Tekla.Structures.Dialog;
+using Tekla.Structures.Geometry3d;
+using Tekla.Structures.Internal;
+using Tekla.Structures.Model;
+using Tekla.Structures.Model.UI;
+using Tekla.Structures.Plugins;
+
+namespace TeklaStructures
+{
+    public static class PluginDialog
+    {
+        /// <summary>The values of the custom part run now, and the instance it runs again (null: a new one).</summary>
+        internal static Dictionary<string, string> Values = new Dictionary<string, string>();
+        internal static CustomPart Target;
+
+        /// <summary>Shows the form; returns what its Apply/Modify runs printed, or "cancelled".</summary>
+        public static List<string> Show(Type formType, string name, Dictionary<string, string> values, Func<Dictionary<string, string>, List<string>> run)
+        {
+            var lines = new List<string>();
+            Func<Dictionary<string, string>, bool> runAndReport = v =>
+            {
+                List<string> result;
+                try { result = run(v); }
+                catch (Exception e) { result = new List<string> { "error: " + (e.InnerException ?? e).Message }; }
+                lines.AddRange(result);
+                return result.LastOrDefault() == "Run returned True";
+            };
+            DialogHost.Apply = (form, v) => runAndReport(Merge(values, v));
+            DialogHost.Get = form => Selected(name).Select(c => c.Values).FirstOrDefault();
+            DialogHost.Modify = (form, v) =>
+            {
+                bool ok = false;
+                foreach (CustomPart instance in Selected(name))
+                {
+                    Target = instance;
+                    try { ok |= runAndReport(Merge(instance.Values, v)); }
+                    finally { Target = null; }
+                }
+                return ok;
+            };
+            using (var form = (PluginFormBase)Activator.CreateInstance(formType))
+            {
+                form.PluginName = name;
+                form.Load += (s, e) => form.SetValues(values);
+                form.ShowDialog();
+            }
+            return lines.Count == 0 ? new List<string> { "cancelled" } : lines;
+        }
+
+        static Dictionary<string, string> Merge(Dictionary<string, string> under, Dictionary<string, string> over)
+        {
+            var merged = new Dictionary<string, string>(under);
+            foreach (var v in over) merged[v.Key] = v.Value;
+            return merged;
+        }
+
+        static IEnumerable<CustomPart> Selected(string name) =>
+            ModelFolder.SelectedIds().Select(id => ModelObject.Load(id) as CustomPart).Where(c => c != null && c.Name == name).ToList();
+
+        /// <summary>Runs a custom part: a new instance from the picks, or Target again (its old children deleted).</summary>
+        internal static bool Run(CustomPartBase plugin, Model model)
+        {
+            string name = plugin.GetType().GetCustomAttribute<PluginAttribute>()?.Name ?? "";
+            CustomPart instance = Target;
+            if (instance == null)
+            {
+                ArrayList points = new Picker().PickPoints(Picker.PickPointEnum.PICK_TWO_POINTS);
+                instance = new CustomPart { Name = name, StartPoint = (Point)points[0], EndPoint = (Point)points[1], Values = Values };
+                instance.Insert();
+            }
+            else
+            {
+                foreach (ModelObject child in instance.GetChildren().Cast<ModelObject>().ToList()) child.Delete();
+                instance.Values = Values;
+                instance.Modify();
+            }
+            HashSet<int> before = CustomPart.Ids();
+            var workPlane = model.GetWorkPlaneHandler();
+            workPlane.SetCurrentTransformationPlane(new TransformationPlane(instance.GetCoordinateSystem()));
+            try
+            {
+                instance.Select();
+                plugin.Positions = new List<Point> { instance.StartPoint, instance.EndPoint };
+                return plugin.Run();
+            }
+            finally
+            {
+                workPlane.SetCurrentTransformationPlane(new TransformationPlane());
+                instance.Adopt(before);
+            }
+        }
+    }
+}
