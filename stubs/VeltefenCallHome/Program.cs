@@ -7,7 +7,8 @@ namespace VeltefenCallHome
     static class Program
     {
         /// <summary>
-        /// VeltefenCallHome.exe [port] [latestVersion]: prints the server address, then each request.
+        /// VeltefenCallHome.exe [port] [latestVersion] [whitelisted;features]: prints the server
+        /// address, then each request.
         /// </summary>
         static void Main(string[] args)
         {
@@ -15,6 +16,8 @@ namespace VeltefenCallHome
             server.Log = Console.WriteLine;
             if (args.Length > 1)
                 server.LatestVersion = args[1];
+            if (args.Length > 2)
+                server.FeatureWhitelist.AddRange(args[2].Split(';'));
             server.Start(args.Length > 0 ? int.Parse(args[0]) : 0);
             Console.WriteLine("call-home server at " + server.Url);
             // Without a console (stdin closed) it serves until the process is ended.
