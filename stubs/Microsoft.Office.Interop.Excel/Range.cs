@@ -69,13 +69,14 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Width => Enumerable.Range(left, right - left + 1).Sum(ColumnWidth);
         public dynamic Height => Enumerable.Range(top, bottom - top + 1).Sum(RowHeight);
 
-        /// <summary>Excel's width of a column in points: the stored width in characters (1/256) at the digit width, in whole pixels.</summary>
+        /// <summary>Excel's width of a column in points: the stored width in characters (1/256) at the digit width, in whole
+        /// pixels; the default width (characters shown) gets 5 pixels of padding and is rounded up to 8 pixels.</summary>
         double ColumnWidth(int column)
         {
             if (Sheet.IsColumnHidden(column - 1)) return 0;
             double width = Sheet.GetColumnWidth(column - 1);
             double pixels = width == Sheet.DefaultColumnWidth * 256
-                ? Math.Ceiling((Sheet.DefaultColumnWidth * MaxDigitWidth + 5) / 8) * 8
+                ? Math.Ceiling(Math.Truncate(Sheet.DefaultColumnWidth * MaxDigitWidth + 5) / 8) * 8
                 : Math.Truncate((width + Math.Truncate(128 / MaxDigitWidth)) / 256.0 * MaxDigitWidth);
             return pixels * PointsPerPixel;
         }
