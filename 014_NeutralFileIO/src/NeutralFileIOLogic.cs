@@ -181,7 +181,7 @@ namespace NeutralFileIO
                     }
                 }
                 // Counting is done before this filter so the totals always describe the whole log.
-                if ((errorTypes != ReadFileError.ErrorTypes.NotSet) && readFileError.ErrorType != errorTypes)
+                if ((errorTypes != ReadFileError.ErrorTypes.All) && readFileError.ErrorType != errorTypes)
                 {
                     continue;
                 }

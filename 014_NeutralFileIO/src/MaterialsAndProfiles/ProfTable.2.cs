@@ -6,9 +6,7 @@ using Tekla.Structures.Dialog;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model.UI;
 
-using NeutralFileIO.Log;
 using NeutralFileIO.Data;
-using NeutralFileIO.Enums;
 
 
 namespace NeutralFileIO.MaterialsAndProfiles

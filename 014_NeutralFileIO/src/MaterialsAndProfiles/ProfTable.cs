@@ -5,15 +5,12 @@ using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using NeutralFileIO.Data;
 using NeutralFileIO.Data.Enums;
-using NeutralFileIO.Data.LinearMember;
-using NeutralFileIO.Helpers;
+using static NeutralFileIO.Data.LinearMember;
 using System.Linq;
 using Tekla.Structures;
 using Tekla.Structures.Catalogs;
 using Tekla.Structures.Model;
 using Tekla.Structures.Model.UI;
-using FileIOException = NeutralFileIO.Data.Exceptions.FileIOException;
-using FileNotFoundException = NeutralFileIO.Data.Exceptions.FileNotFoundException;
 
 namespace NeutralFileIO.MaterialsAndProfiles
 {
@@ -256,7 +253,7 @@ namespace NeutralFileIO.MaterialsAndProfiles
             }
 
             // An Unknown file type is treated the same as an Orion export here.
-            if (!successInConversion && (fileType == NeutralFileIO.Data.Enums.NeutralFileIOType.ExportToOrionCxl || fileType == NeutralFileIO.Data.Enums.NeutralFileIOType.Unknown))
+            if (!successInConversion && (fileType == NeutralFileIO.Data.Enums.NeutralFileIOType.ExportToOrionCxl || fileType == NeutralFileIO.Data.Enums.NeutralFileIOType.NotSet))
             {
                 // Circular sections are only converted for Orion exports.
                 if (IsCircularProfile(teklaProfile, ref depth))

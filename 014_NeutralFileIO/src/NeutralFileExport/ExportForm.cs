@@ -157,7 +157,7 @@ namespace NeutralFileIO.NeutralFileExport
             // ExportFileExtension, ExportFileFilter and DefaultMessageHeader are static on
             // NeutralFileExportLogic. They hold the values for whichever type was set last, for
             // every caller.
-            if (this.ExportSettings.ExportType == NeutralFileType.cxl)
+            if (this.ExportSettings.FileIOType != NeutralFileIOType.ExportTo3Dn)
             {
                 NeutralFileExportLogic.ExportFileExtension = ".cxl";
                 NeutralFileExportLogic.ExportFileFilter = "GARVANEX Neutral XML File(*.cxl)|*.cxl|All files (*.*)|*.*";
@@ -167,7 +167,7 @@ namespace NeutralFileIO.NeutralFileExport
                         this.Text = this.Localization.GetText("albl_Export_To_Fastrak");
                         NeutralFileExportLogic.DefaultMessageHeader = this.Localization.GetText("albl_Fastrak_Export");
                         break;
-                    case NeutralFileIOType.ExportToTsdCxl:
+                    case NeutralFileIOType.ExportToTSDCxl:
                         this.Text = this.Localization.GetText("albl_Export_To_Tekla_Structural_Designer");
                         NeutralFileExportLogic.DefaultMessageHeader =
                             this.Localization.GetText("albl_Tekla_Structural_Designer_Export");

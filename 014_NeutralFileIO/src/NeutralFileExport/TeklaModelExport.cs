@@ -12,6 +12,7 @@ using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 using ModelObjectSelector = Tekla.Structures.Model.UI.ModelObjectSelector;
 using Grid = Tekla.Structures.Model.Grid;
+using GridLine = NeutralFileIO.CXL.GridLine;
 using Point = Tekla.Structures.Geometry3d.Point;
 
 namespace NeutralFileIO.NeutralFileExport

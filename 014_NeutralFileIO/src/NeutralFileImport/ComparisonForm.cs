@@ -12,6 +12,8 @@ namespace NeutralFileIO.NeutralFileImport
     using Tekla.Structures.Model;
     using Tekla.Structures.Model.UI;
     using Point = Tekla.Structures.Geometry3d.Point;
+    using ModelObjectSelector = Tekla.Structures.Model.UI.ModelObjectSelector;
+    using Color = System.Drawing.Color;
 
     /// <summary>
     /// Dialog that sorts imported members into New, Updated, Deleted and Unchanged tabs and shows a

@@ -975,9 +975,9 @@ namespace NeutralFileIO.NeutralFileImport
         }
 
         /// <summary>
-        /// Each token is a point id with an optional trailing letter. 'C' marks a circle, 'A' marks
-        /// the first point of an arc, and any other letter gives a plain point. For example, "12A"
-        /// gives point 12 as an arc's first point, and "7" gives point 7 as a plain point.
+        /// Each token is a point id with an optional trailing letter. 'A' marks the centre of a
+        /// counter-clockwise arc, 'C' of a clockwise one, and any other letter gives a plain point. For
+        /// example, "12A" gives point 12 as an arc centre, and "7" gives point 7 as a plain point.
         /// </summary>
         private void ReadPolyline(string polyStr, IMemPoly memPoly)
         {
@@ -986,8 +986,8 @@ namespace NeutralFileIO.NeutralFileImport
             {
                 char arcCode = pointList[pt][pointList[pt].Length - 1];
                 int pointId = Convert.ToInt32(char.IsDigit(arcCode) ? pointList[pt] : pointList[pt].Substring(0, pointList[pt].Length - 1));
-                memPoly.AddPolyVertex(GetPoint(pointId), arcCode == 'C' ? Polygon3Dn.ArcStatus.Circle :
-                    arcCode == 'A' ? Polygon3Dn.ArcStatus.ArcFirstPoint : Polygon3Dn.ArcStatus.Point);
+                memPoly.AddPolyVertex(GetPoint(pointId), arcCode == 'C' ? Polygon3Dn.ArcStatus.Cw :
+                    arcCode == 'A' ? Polygon3Dn.ArcStatus.Ccw : Polygon3Dn.ArcStatus.NotArc);
             }
         }
 

@@ -140,7 +140,7 @@ namespace NeutralFileIO.NeutralFileImport
         /// <summary>
         /// Side is matched case-sensitively. An unknown side leaves the stiffener's default.
         /// </summary>
-        private static void GetStiffenerData(WebOpenings.Stiffener fastrakStiffener, ref WebOpeningRectangularStiffener stiffener)
+        private static void GetStiffenerData(CXL.WebOpenings.Stiffener fastrakStiffener, ref WebOpeningRectangularStiffener stiffener)
         {
             if (string.CompareOrdinal(fastrakStiffener.Side, "Left") == 0)
                 stiffener.Side = WebOpeningRectangularStiffener.StiffenerSide.Left;
@@ -159,7 +159,7 @@ namespace NeutralFileIO.NeutralFileImport
         /// Must accept the same names as IsInfillStiffener. An unmatched name leaves the infill
         /// type and thickness unchanged.
         /// </summary>
-        private static void GetwestokInfillStiffenerData(WebOpenings.Stiffeners stiffeners, ref WestokOpening westokOpening)
+        private static void GetwestokInfillStiffenerData(CXL.WebOpenings.Stiffeners stiffeners, ref WestokOpening westokOpening)
         {
             if (string.Compare(stiffeners.StiffType, "HalfTop", StringComparison.OrdinalIgnoreCase) == 0)
             {
@@ -200,7 +200,7 @@ namespace NeutralFileIO.NeutralFileImport
                     string.Compare(type, "HalfRight", StringComparison.OrdinalIgnoreCase) == 0);
         }
 
-        private static void GetBeamWebOpening(WebOpenings.Opening fastrakWebOpening, BeamWebOpeningData beamWebOpeningData)
+        private static void GetBeamWebOpening(CXL.WebOpenings.Opening fastrakWebOpening, BeamWebOpeningData beamWebOpeningData)
         {
             // Only "Rect" and "Circ" are read here, and other types add nothing. Top and bottom
             // stiffeners are read only for rectangular openings whose StiffType is "Rect".
@@ -253,7 +253,7 @@ namespace NeutralFileIO.NeutralFileImport
         /// <summary>
         /// Only "WstkCirc" and "WstkElong" are read; other Wstk types add nothing.
         /// </summary>
-        private static void GetBeamWestokOpenings(WebOpenings.Opening fastrakWebOpening, BeamWebOpeningData beamWebOpeningData)
+        private static void GetBeamWestokOpenings(CXL.WebOpenings.Opening fastrakWebOpening, BeamWebOpeningData beamWebOpeningData)
         {
             if (string.Compare(fastrakWebOpening.Type, "WstkCirc", StringComparison.OrdinalIgnoreCase) == 0)
             {
@@ -272,7 +272,7 @@ namespace NeutralFileIO.NeutralFileImport
         /// Elongated openings accept infill, ring and rectangular stiffeners. Circular ones accept
         /// only infill and ring.
         /// </summary>
-        private static WestokOpening GetElongatedWestokOpening(WebOpenings.Opening fastrakWebOpening)
+        private static WestokOpening GetElongatedWestokOpening(CXL.WebOpenings.Opening fastrakWebOpening)
         {
             var elongatedWestok = new WestokOpening
             {
@@ -316,7 +316,7 @@ namespace NeutralFileIO.NeutralFileImport
             }
             return elongatedWestok;
         }
-        private static WestokOpening GetCircularWestokOpening(WebOpenings.Opening fastrakWebOpening)
+        private static WestokOpening GetCircularWestokOpening(CXL.WebOpenings.Opening fastrakWebOpening)
         {
             var circularWestok = new WestokOpening
             {
@@ -1033,7 +1033,7 @@ namespace NeutralFileIO.NeutralFileImport
         /// Opening types starting with "Wstk", in any case, go to the cellular handling; everything
         /// else goes to plain openings.
         /// </summary>
-        private void GetBeamWebOpenings(WebOpenings.Openings webOpenings)
+        private void GetBeamWebOpenings(CXL.WebOpenings.Openings webOpenings)
         {
             try
             {
@@ -1177,14 +1177,14 @@ namespace NeutralFileIO.NeutralFileImport
                     // lists.
                     var arcFlag = (char) arcFlags[j];
                     var p1 = ucsMatrix.Transform(new Point(p.X, p.Y, p.Z));
-                    // 'C' marks the centre of an arc and 'A' the start of one. Any other flag,
-                    // including a trailing digit, gives a straight vertex.
+                    // 'A' marks the centre of a counter-clockwise arc and 'C' of a clockwise one.
+                    // Any other flag, including a trailing digit, gives a straight vertex.
                     if (p1 != null)
                         memPoly.AddPolyVertex(
                             new Point(p1.X, p1.Y, p1.Z),
                             arcFlag == 'C'
-                                ? NeutralFileIO.Data.Polygon3Dn.ArcStatus.CenterOfArc
-                                : arcFlag == 'A' ? NeutralFileIO.Data.Polygon3Dn.ArcStatus.StartOfArc : NeutralFileIO.Data.Polygon3Dn.ArcStatus.NotAnArc);
+                                ? NeutralFileIO.Data.Polygon3Dn.ArcStatus.Cw
+                                : arcFlag == 'A' ? NeutralFileIO.Data.Polygon3Dn.ArcStatus.Ccw : NeutralFileIO.Data.Polygon3Dn.ArcStatus.NotArc);
                     j++;
                 }
                 result = true;

@@ -4,7 +4,6 @@ using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 using NeutralFileIO.Data;
 using NeutralFileIO.Tools;
-using Dialog = Tekla.Structures.Dialog.UIControls.BaseComponentDialog;
 using Operation = Tekla.Structures.Model.Operations.Operation;
 
 namespace NeutralFileIO.NeutralFileImport

@@ -173,7 +173,7 @@ namespace NeutralFileIO.NeutralFileImport
             // standard name, rotation and parameters instead.
             if (OrionShapeTools.IsStandardShape(metric, this.curveArray, out regPolyType, out rotation, out saShapeName, out geomParams))
             {
-                if (regPolyType != RegularPolygonType.NotStandardShape)
+                if (regPolyType != RegularPolygonType.None)
                 {
                     this.StandardShape = saShapeName;
                     this.Rotation = rotation;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Akit5;
 using NeutralFileIO.Data;
 using NeutralFileIO.MaterialsAndProfiles;
 using NeutralFileIO.Tools;

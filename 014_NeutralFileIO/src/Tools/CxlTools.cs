@@ -301,7 +301,7 @@ namespace NeutralFileIO.Tools
                 fastrakMember.MemberAttributes = new Attributes { AttributeList = new Dictionary<string, string>() };
             }
 
-            if (fileType == NeutralFileIOType.ExportToTsdCxl)
+            if (fileType == NeutralFileIOType.ExportToTSDCxl)
             {
                 if (!fastrakMember.MemberAttributes.AttributeList.ContainsKey("MBR_TYPE"))
                 {
@@ -340,7 +340,7 @@ namespace NeutralFileIO.Tools
 
                 var userSectionsElement = doc.CreateElement("UserDefinedSections");
                 XmlNode parent;
-                if (teklaModelExport.FileType == NeutralFileIOType.ExportToTsdCxl)
+                if (teklaModelExport.FileType == NeutralFileIOType.ExportToTSDCxl)
                 {
                     //designer
                     parent = doc.SelectSingleNode("//Designer");

@@ -27,7 +27,7 @@ namespace NeutralFileIO.Tools
         {
             // TSD has its own mapping; Fastrak and Orion share the other one, which ignores
             // swapEnds.
-            if(fileType == NeutralFileIOType.ExportToTsdCxl)
+            if(fileType == NeutralFileIOType.ExportToTSDCxl)
                 GetBeamPositionTSD(part, ref fastrakMember, swapEnds);
             else
                 GetBeamPosition(part, ref fastrakMember);

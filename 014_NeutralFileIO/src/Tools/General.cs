@@ -10,6 +10,7 @@ using Tekla.Structures.Dialog;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 using Tekla.Structures.Model.UI;
+using ModelObjectSelector = Tekla.Structures.Model.ModelObjectSelector;
 
 namespace NeutralFileIO.Tools
 {
@@ -541,7 +542,7 @@ namespace NeutralFileIO.Tools
                     // An arc vertex is replaced by the arc's midpoint with an arc-point chamfer,
                     // so the plate edge bends through that point between its neighbours. Z keeps
                     // the 0 set above.
-                    if (arc != Polygon3Dn.ArcStatus.VtxArcNone)
+                    if (arc != Polygon3Dn.ArcStatus.NotArc)
                     {
                         var pointFromArc = tmp3Dn.GetPointOnArcI(index, 0.5);
                         contourPoint.X = pointFromArc.X;

@@ -392,7 +392,7 @@ namespace NeutralFileIO.Tools
 						var transformedCutSolidPoint = new Point(translatedCutSolidPoint);
 
 						Part cutPart;
-						if (openings.Type == WebOpening.WebOpeningType.CIRCULAR)
+						if (openings.Type == WebOpening.OpeningType.Circular)
 						{
 							cutPart = InsertCircularCutPart(transformedCutSolidPoint, memberToWcs, openings.Depth);
 						}

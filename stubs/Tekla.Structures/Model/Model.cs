@@ -26,5 +26,7 @@ namespace Tekla.Structures.Model
         }
 
         public ModelObjectSelector GetModelObjectSelector() => new ModelObjectSelector();
+
+        public ProjectInfo GetProjectInfo() => ProjectInfo.Current();
     }
 }

@@ -5,5 +5,8 @@ namespace Tekla.Structures.Model
     {
         /// <summary>The open model folder; empty when none is open.</summary>
         public string ModelPath { get; set; }
+
+        /// <summary>The open model's name: its folder's name.</summary>
+        public string ModelName => System.IO.Path.GetFileName(ModelPath ?? "");
     }
 }

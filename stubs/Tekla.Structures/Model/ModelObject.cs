@@ -9,7 +9,7 @@ using Tekla.Structures.Internal;
 
 namespace Tekla.Structures.Model
 {
-    public abstract class ModelObject
+    public abstract class ModelObject : Object
     {
         public enum ModelObjectEnum
         {
@@ -17,8 +17,6 @@ namespace Tekla.Structures.Model
             ASSEMBLY, SINGLEREBAR, REBARGROUP, REBARMESH, REBARSTRAND, BOLT_ARRAY, BOLT_CIRCLE, BOLT_XYLIST,
             COMPONENT, CONNECTION, DETAIL, SEAM, CUSTOM_PART, GRID, LOAD_POINT, LOAD_LINE, LOAD_AREA
         }
-
-        public Identifier Identifier { get; set; } = new Identifier();
 
         /// <summary>User-defined attributes, by name.</summary>
         [JsonProperty] internal Dictionary<string, object> UserProperties = new Dictionary<string, object>();
@@ -141,6 +139,13 @@ namespace Tekla.Structures.Model
         public bool GetUserProperty(string name, ref string value) { if (!(Stored(name) is string s)) return false; value = s; return true; }
         public bool GetUserProperty(string name, ref double value) { object v = Stored(name); if (v == null || v is string) return false; value = System.Convert.ToDouble(v); return true; }
         public bool GetUserProperty(string name, ref int value) { object v = Stored(name); if (v == null || v is string) return false; value = System.Convert.ToInt32(v); return true; }
+        public bool GetStringUserProperties(ref Hashtable values)
+        {
+            ModelObject stored = LoadGlobal(Identifier.ID);
+            foreach (var p in (stored ?? this).UserProperties) if (p.Value is string s) values[p.Key] = s;
+            return true;
+        }
+
         public bool SetUserProperty(string name, string value) => SetStored(name, value);
         public bool SetUserProperty(string name, double value) => SetStored(name, value);
         public bool SetUserProperty(string name, int value) => SetStored(name, value);

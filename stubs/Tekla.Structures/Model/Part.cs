@@ -17,6 +17,13 @@ namespace Tekla.Structures.Model
         public Position Position { get; set; } = new Position();
         public NumberingSeries PartNumber { get; set; } = new NumberingSeries();
         public NumberingSeries AssemblyNumber { get; set; } = new NumberingSeries();
+        public enum CastUnitTypeEnum { CAST_UNIT_TYPE_1, CAST_UNIT_TYPE_CAST_IN_PLACE }
+        public CastUnitTypeEnum CastUnitType { get; set; }
+
+        public Assembly GetAssembly() => Assembly.Of(this);
+
+        public ModelObjectEnumerator GetWelds() =>
+            new ModelObjectEnumerator(Children().OfType<Weld>().Select(w => w.Identifier.ID).ToList());
 
         /// <summary>The part's own solid before cuts, in global coordinates.</summary>
         internal abstract List<Internal.Prism> Body();

@@ -77,6 +77,8 @@ namespace Tekla.Structures.Model
             return result.GetEnumerator();
         }
 
+        public ArrayList Intersect(Point point1, Point point2) => Intersect(new LineSegment(point1, point2));
+
         /// <summary>The points where the segment enters and leaves the solid, in order along it.</summary>
         public ArrayList Intersect(LineSegment segment)
         {

@@ -170,3 +170,34 @@ namespace NeutralFileIO.CXL.WebOpenings {
         }
     }
 }
+
+namespace NeutralFileIO.CXL.WebOpenings {
+    using System.Xml.Serialization;
+
+    public class Beam {
+
+        [XmlAttribute]
+        public string BeamId { get; set; }
+
+        [XmlAttribute]
+        public string Mark { get; set; }
+
+        [XmlElement("Opening")]
+        public Opening[] WebOpenings { get; set; }
+    }
+
+    public class Opening {
+
+        public string Type { get; set; }
+
+        public double DistAlong { get; set; }
+
+        public double DistDown { get; set; }
+
+        public double Depth { get; set; }
+
+        public double Breadth { get; set; }
+
+        public Stiffeners Stiffeners { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the host API (see stubs/README.md): a model view of the host's window.
+namespace Tekla.Structures.Model.UI
+{
+    public class View
+    {
+        public bool Select() => true;
+    }
+}
