@@ -1096,7 +1096,7 @@ namespace ExcelToDrawing
         private CheckBox vertAlignCheck;
         private ComboBox comboBoxVerticalAlignment;
         private TextBox excelFileTextBox;
-        private CustomButton customButtonOpenFile;
+        private Tekla.Structures.Dialog.UIControls.CustomButton customButtonOpenFile;
         private CheckBox cellColorCheckBox;
         private CheckBox showCellCheckBox;
         private ComboBox showCellComboBox;
@@ -1107,8 +1107,8 @@ namespace ExcelToDrawing
         private GroupBox cellOptGroupBox;
         private GroupBox textAlignGroupBox;
         private GroupBox fontOptGroupBox;
-        private CustomButton customButtonSelectFont;
-        private CustomSaveLoad customSaveLoad1;
+        private Tekla.Structures.Dialog.UIControls.CustomButton customButtonSelectFont;
+        private Tekla.Structures.Dialog.UIControls.CustomSaveLoad customSaveLoad1;
         private FontDialog fontDialog1;
         private ComboBox comboBoxFontColor;
         private ComboBox cellColorComboBox;
@@ -1117,7 +1117,7 @@ namespace ExcelToDrawing
         private TableLayoutPanel tableLayoutPanelFontOpt;
         private TableLayoutPanel tableLayoutPanel1;
         private TableLayoutPanel tableLayoutPanel3;
-        private CustomButton customButtonEditFile;
+        private Tekla.Structures.Dialog.UIControls.CustomButton customButtonEditFile;
         private CheckBox borderLineTypeCheckBox;
         private CheckBox showCellBorderCheckBox;
         private CheckBox cellBorderColorCheckBox;
