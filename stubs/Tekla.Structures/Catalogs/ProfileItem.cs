@@ -24,6 +24,8 @@ namespace Tekla.Structures.Catalogs
             if (string.IsNullOrWhiteSpace(profile)) return null;
             Dictionary<string, Sizes> c = Catalog();
             if (c.TryGetValue(profile.Trim().ToUpperInvariant(), out Sizes known)) return known;
+            // A bare number is a plate's thickness.
+            if (double.TryParse(profile.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double thickness)) return new Sizes { Height = thickness };
             Match m = Regex.Match(profile.Trim().ToUpperInvariant(), @"^([A-Z]+)\s*([0-9.]+)(?:[*X/]([0-9.]+))?(?:[*X/]([0-9.]+))?$");
             if (!m.Success) return null;
             double a = double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture);

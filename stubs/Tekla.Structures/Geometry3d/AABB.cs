@@ -9,5 +9,14 @@ namespace Tekla.Structures.Geometry3d
 
         public AABB() { }
         public AABB(Point minPoint, Point maxPoint) { MinPoint = minPoint; MaxPoint = maxPoint; }
+
+        /// <summary>True when the point lies in the box (faces included).</summary>
+        public bool IsInside(Point point) =>
+            point.X >= MinPoint.X && point.X <= MaxPoint.X && point.Y >= MinPoint.Y && point.Y <= MaxPoint.Y && point.Z >= MinPoint.Z && point.Z <= MaxPoint.Z;
+
+        /// <summary>The box around both boxes.</summary>
+        public static AABB operator +(AABB a, AABB b) => new AABB(
+            new Point(System.Math.Min(a.MinPoint.X, b.MinPoint.X), System.Math.Min(a.MinPoint.Y, b.MinPoint.Y), System.Math.Min(a.MinPoint.Z, b.MinPoint.Z)),
+            new Point(System.Math.Max(a.MaxPoint.X, b.MaxPoint.X), System.Math.Max(a.MaxPoint.Y, b.MaxPoint.Y), System.Math.Max(a.MaxPoint.Z, b.MaxPoint.Z)));
     }
 }

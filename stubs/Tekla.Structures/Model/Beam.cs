@@ -44,6 +44,8 @@ namespace Tekla.Structures.Model
             Vector z = cs.AxisX.Cross(cs.AxisY);
             var s = ProfileSizes();
             double h = s?.Height ?? 0, w = s?.Width ?? 0;
+            // Turned a quarter (TOP, BELOW), the profile's height lies along local Z and its width along Y.
+            if (Position.Rotation == Position.RotationEnum.TOP || Position.Rotation == Position.RotationEnum.BELOW) { h = s?.Width ?? 0; w = s?.Height ?? 0; }
             double y0 = Position.Depth == Position.DepthEnum.FRONT ? 0 : Position.Depth == Position.DepthEnum.BEHIND ? -h : -h / 2;
             double z0 = Position.Plane == Position.PlaneEnum.LEFT ? 0 : Position.Plane == Position.PlaneEnum.RIGHT ? -w : -w / 2;
             y0 += Position.DepthOffset;
@@ -54,6 +56,7 @@ namespace Tekla.Structures.Model
         }
 
         internal override object ReportProperty(string name) =>
-            name == "LENGTH" ? Distance.PointToPoint(StartPoint, EndPoint) : base.ReportProperty(name);
+            name == "LENGTH" ? Distance.PointToPoint(StartPoint, EndPoint)
+            : name == "HEIGHT" ? ProfileSizes()?.Height : name == "WIDTH" ? ProfileSizes()?.Width : base.ReportProperty(name);
     }
 }
