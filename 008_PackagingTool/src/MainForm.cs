@@ -571,7 +571,7 @@ namespace PackagingTool
 
                     // which other rows of the grid are to go?
                     // only the rows that have the same PackageID as the selected package
-                    if (form.DeletionMode != PackageDeletionMode.JustSelected)
+                    if (form.DeletionMode != PackageDeletionMode.SelectedOnly)
                     {
                         foreach (DataGridViewRow row in PackagesGrid.Rows)
                         {

@@ -10,6 +10,7 @@ namespace PackagingTool
     {
         private IContainer components = null;
         private List<System.Windows.Forms.DataGridViewRow> _selectedDrawingRows;
+        private Size _initialSize;
 
         public PackageCreationWizard(PackagingBusinessLogic packagingLogic, PackageDetails package, Size initialSize)
         {
@@ -42,6 +43,17 @@ namespace PackagingTool
             this.Pages.Add(new TransmittalDetailsPage(packagingLogic, package));
             this.Pages.Add(new SummaryPage(packagingLogic, package));
             this.Pages.Add(new FinishPage(packagingLogic, package));
+        }
+
+        /// <summary>
+        /// The size kept from the last run replaces the size that fits the pages; an empty size
+        /// (the first run) keeps it.
+        /// </summary>
+        protected override void OnLoad(System.EventArgs e)
+        {
+            base.OnLoad(e);
+            if (!this._initialSize.IsEmpty)
+                this.Size = this._initialSize;
         }
 
         protected override void Dispose(bool disposing)

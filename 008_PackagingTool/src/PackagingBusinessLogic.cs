@@ -1,4 +1,6 @@
 using System;
+using Boolean = System.Boolean;
+using Object = System.Object;
 
 using System.Collections;
 using System.Collections.Generic;
@@ -608,7 +610,7 @@ namespace PackagingTool
             }
             
             {
-                String footNote = package.Type == PackageType.TSPFile 
+                String footNote = package.Type == PackageType.Zip 
                     ? Localizer.GetString("albl_Note__Tekla_Structures_Package___tsp__files_are_in_standard_zip_format_and_can_be_opened_with_the_TS_Packaging_Tool_or_any_third_party_zip_files_tool_") 
                     : Localizer.GetString("albl_Note__BIMsight___tbp__files_can_be_opened_with_Tekla_BIMsight__which_can_be_downloaded_from_www_teklabimsight_com_");
 
@@ -1250,6 +1252,53 @@ namespace PackagingTool
         }
 
         /// <summary>
+        /// Selects in the model the parts shown in the drawings: the part of each single-part drawing,
+        /// and the main part of each assembly drawing with, if asked, its secondary parts. Parts whose
+        /// numbering is not up to date are skipped, and numberingOutOfDate tells of them.
+        /// </summary>
+        /// <returns>The parts selected</returns>
+        public ArrayList SelectPartsForDrawings(List<Drawing> drawings, Boolean singlePartDrawings, Boolean assemblyDrawings, Boolean secondaryParts, out Boolean numberingOutOfDate)
+        {
+            ArrayList parts = new ArrayList();
+            numberingOutOfDate = false;
+
+            foreach (Drawing drawing in drawings)
+            {
+                List<TS.Model.Part> drawingParts = new List<TS.Model.Part>();
+                if (singlePartDrawings && drawing is SinglePartDrawing && ((SinglePartDrawing)drawing).PartIdentifier.IsValid())
+                {
+                    drawingParts.Add(_model.SelectModelObject(((SinglePartDrawing)drawing).PartIdentifier) as TS.Model.Part);
+                }
+                else if (assemblyDrawings && drawing is AssemblyDrawing && ((AssemblyDrawing)drawing).AssemblyIdentifier.IsValid())
+                {
+                    TS.Model.Assembly assembly = _model.SelectModelObject(((AssemblyDrawing)drawing).AssemblyIdentifier) as TS.Model.Assembly;
+                    if (assembly != null)
+                    {
+                        drawingParts.Add(assembly.GetMainPart() as TS.Model.Part);
+                        if (secondaryParts)
+                            drawingParts.AddRange(assembly.GetSecondaries().OfType<TS.Model.Part>());
+                    }
+                }
+
+                foreach (TS.Model.Part part in drawingParts)
+                {
+                    if (part == null || parts.Cast<TS.Model.Part>().Any(p => p.Identifier.ID == part.Identifier.ID))
+                        continue;
+
+                    if (!Operation.IsNumberingUpToDate(part))
+                    {
+                        numberingOutOfDate = true;
+                        continue;
+                    }
+                    parts.Add(part);
+                }
+            }
+
+            SelectModelObjects(parts);
+            return parts;
+        }
+
+        /// <summary>
         /// Searches the system model, project, firm and system folders for files matching the search pattern.
         /// Duplicate file names are removed.
         /// </summary>
@@ -1539,7 +1588,7 @@ namespace PackagingTool
             row.Cells[1].AddParagraph(package.SourcePackageName);
             row = table.AddRow();
             row.Cells[0].AddParagraph(Localizer.GetString("albl_Package_Type"));
-            row.Cells[1].AddParagraph(package.Type == PackageType.TSPFile ? Localizer.GetString("albl_TSP_File__ZIP_Format_") : Localizer.GetString("albl_BIMsight_File"));
+            row.Cells[1].AddParagraph(package.Type == PackageType.Zip ? Localizer.GetString("albl_TSP_File__ZIP_Format_") : Localizer.GetString("albl_BIMsight_File"));
             row = table.AddRow();
             row.Cells[0].AddParagraph(Localizer.GetString("albl_Package_Title"));
             row.Cells[1].AddParagraph(package.Title);
@@ -1747,8 +1796,8 @@ namespace PackagingTool
                 }
             }
 
-            // Renders with Unicode text and does not embed fonts.
-            PdfDocumentRenderer rend = new PdfDocumentRenderer(true, PdfSharp.Pdf.PdfFontEmbedding.None);
+            // Renders with Unicode text.
+            PdfDocumentRenderer rend = new PdfDocumentRenderer(true);
             rend.Document = doc;
             rend.RenderDocument();
             // The PDF is saved in the package folder under the localized coversheet name.

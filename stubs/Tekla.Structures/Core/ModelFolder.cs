@@ -86,6 +86,11 @@ namespace Tekla.Structures
             if (Path != null) File.WriteAllText(System.IO.Path.Combine(Path, "selection.txt"), string.Join(" ", ids) + Environment.NewLine);
         }
 
+        /// <summary>The file of that name in the model's attributes folder (of any case); null when none.</summary>
+        internal static string AttributesFile(string name) => Path == null ? null : Directory.GetDirectories(Path)
+            .Where(d => System.IO.Path.GetFileName(d).Equals("attributes", StringComparison.OrdinalIgnoreCase))
+            .Select(d => System.IO.Path.Combine(d, name)).FirstOrDefault(File.Exists);
+
         public static string AttributesFolder => Path == null ? null : System.IO.Path.Combine(Path, "attributes");
 
         /// <summary>What was inserted, modified and deleted since the folder was opened.</summary>

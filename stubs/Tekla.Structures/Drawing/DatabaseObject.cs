@@ -8,7 +8,7 @@ namespace Tekla.Structures.Drawing
 {
     public abstract class DatabaseObject
     {
-        [JsonProperty] internal Identifier Identifier = new Identifier();
+        [JsonProperty] internal Identifier Identifier { get; set; } = new Identifier();
 
         public Identifier GetIdentifier() => Identifier;
 

@@ -12,5 +12,28 @@ namespace Tekla.Structures.Drawing
         public Drawing GetActiveDrawing() => ModelFolder.Store.All<Drawing>().FirstOrDefault(d => d.Active);
 
         public UI.Picker GetPicker() => new UI.Picker();
+
+        public DrawingEnumerator GetDrawings() => new DrawingEnumerator(ModelFolder.Store.All<Drawing>().ToList());
+
+        /// <summary>Opens the drawing in the editor (the one open before is closed).</summary>
+        public bool SetActiveDrawing(Drawing drawing, bool showInEditor)
+        {
+            if (!DatabaseObject.Stored(drawing)) return false;
+            CloseActiveDrawing(false);
+            Drawing stored = (Drawing)DatabaseObject.Load(drawing.GetIdentifier().ID);
+            stored.Active = true;
+            ModelFolder.Store.Put(stored.GetIdentifier().ID, stored);
+            return true;
+        }
+
+        /// <summary>Closes the open drawing; false when none is open.</summary>
+        public bool CloseActiveDrawing(bool save)
+        {
+            Drawing active = GetActiveDrawing();
+            if (active == null) return false;
+            active.Active = false;
+            ModelFolder.Store.Put(active.GetIdentifier().ID, active);
+            return true;
+        }
     }
 }

@@ -132,6 +132,10 @@ namespace Tekla.Structures.Model
             {
                 case "ID": return Identifier.ID;
                 case "GUID": return Identifier.GUID.ToString();
+                case "REVISION.MARK":
+                    // An object that carries a drawing's id reports that drawing's revision.
+                    if (ModelFolder.Store.Get(Identifier.ID) is Drawing.Drawing drawing) return drawing.RevisionMark;
+                    break;
             }
             return UserProperties.TryGetValue(name, out object v) ? v : null;
         }

@@ -1,6 +1,8 @@
 // Stand-in for the host API (see stubs/README.md): selects objects of the open model.
 using System;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace Tekla.Structures.Model
 {
@@ -14,5 +16,19 @@ namespace Tekla.Structures.Model
 
         public ModelObjectEnumerator GetAllObjectsWithType(Type[] types) =>
             new ModelObjectEnumerator(ModelFolder.Store.All<ModelObject>().Where(o => types.Any(t => t.IsInstanceOfType(o))).Select(o => o.Identifier.ID).ToList());
+
+        /// <summary>The objects that pass the selection filter &lt;name&gt;.SObjGrp of the model's attributes
+        /// folder: each of its PROPERTY=pattern lines (a report property; * matches any text) must hold.</summary>
+        public ModelObjectEnumerator GetObjectsByFilterName(string filterName)
+        {
+            string file = ModelFolder.AttributesFile(filterName + ".SObjGrp");
+            var rules = file == null ? new string[0][] : File.ReadAllLines(file).Where(l => l.Contains("=") && !l.StartsWith("#"))
+                .Select(l => l.Split(new[] { '=' }, 2).Select(p => p.Trim()).ToArray()).ToArray();
+            return new ModelObjectEnumerator(ModelFolder.Store.All<ModelObject>().Where(o => file != null && rules.All(r =>
+            {
+                string value = null;
+                return o.GetReportProperty(r[0], ref value) && Regex.IsMatch(value, "^" + Regex.Escape(r[1]).Replace("\\*", ".*") + "$");
+            })).Select(o => o.Identifier.ID).ToList());
+        }
     }
 }

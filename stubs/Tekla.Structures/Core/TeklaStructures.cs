@@ -1,0 +1,31 @@
+// Stand-in for the host API (see stubs/README.md): the connection of a program to the running host.
+// The host is "running" while a model folder is open; it has no window here (MainWindow is null,
+// so a program's windows have no owner) and is never closed under a program (Closed never fires).
+using System;
+using System.Windows.Forms;
+
+namespace Tekla.Structures
+{
+    public static class TeklaStructures
+    {
+        public static event EventHandler Closed;
+
+        public static bool Connect() => ModelFolder.Path != null;
+
+        public static bool IsRunning => ModelFolder.Path != null;
+
+        public static void Disconnect() { }
+
+        public static IWin32Window MainWindow => null;
+
+        /// <summary>The host's environment: variables are the open model's advanced options (options.txt).</summary>
+        public static EnvironmentVariables Environment { get; } = new EnvironmentVariables();
+
+        public class EnvironmentVariables
+        {
+            public string this[string name] => ModelFolder.Option(name);
+            /// <summary>XS_LANGUAGE of options.txt, ENGLISH when it is not set.</summary>
+            public string Language => ModelFolder.Option("XS_LANGUAGE") ?? "ENGLISH";
+        }
+    }
+}
