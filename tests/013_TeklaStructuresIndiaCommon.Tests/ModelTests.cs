@@ -119,6 +119,20 @@ namespace TeklaStructuresIndiaCommon.Tests
         }
 
         [Fact]
+        public void HelpPointsTheFormAndTheSaveLoadButtonAtTheProgramsHelpFile()
+        {
+            using (var form = new Tekla.Structures.Dialog.FormBase())
+            using (var help = new System.Windows.Forms.HelpProvider())
+            {
+                var saveLoad = new Tekla.Structures.Dialog.UIControls.SaveLoad();
+                HelpFileAccess.SetHelpFileTopic(form, saveLoad, help, "extensions.chm", "chair_bars");
+                Assert.Equal(Path.Combine(folder + "/program", "nt\\help\\enu\\", "extensions.chm"), help.HelpNamespace);
+                Assert.Equal(help.HelpNamespace, saveLoad.HelpUrl);
+                Assert.Equal("chair_bars", help.GetHelpKeyword(form));
+            }
+        }
+
+        [Fact]
         public void LocalizationPrefersTheExtensionsFolderAndTheSetLanguage()
         {
             string fallback = LocalizationTools.GetLocalizationFileFullName("ChairBars", "ChairBars");
