@@ -392,8 +392,8 @@ namespace CMUTools.CMUWall
             double blockLength = _cmuLength + _uiData.GroutDim;
 
             TSG.Point startPoint = new TSG.Point(_firstPoint);
-            // Every block is offset by one grout thickness along Z from the first picked point.
-            startPoint.Translate(0, 0, _uiData.GroutDim);
+            // Every block is offset by one grout thickness along Y (up) from the first picked point.
+            startPoint.Translate(0, _uiData.GroutDim, 0);
             TSG.Point startShiftPoint = new TSG.Point(startPoint);
 
             for (int row = 0; row < totalRows; row++)

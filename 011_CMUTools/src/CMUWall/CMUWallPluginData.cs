@@ -73,7 +73,7 @@ namespace CMUTools.CMUWall
 
             if (plugin.IsDefaultValue(GroutDim))
             {
-                // Zero grout lays blocks edge to edge, with no joints and no lift along Z.
+                // Zero grout lays blocks edge to edge, with no joints and no lift along Y.
                 GroutDim = 0.0;
             }
 

@@ -280,6 +280,10 @@ namespace CMUTools.CMUWallOpening
                                 new Model().GetModelObjectSelector()
                                 .GetObjectsByBoundingBox(_ptSelection1,
                                                          _ptSelection2));
+            // The plate is 1.25 times the wall thickness so that, centred on the wall plane, it
+            // passes through both faces. A 20 thick wall gives a 25 plate, 2.5 past each face. If
+            // no child reports a width, this is 0. The bounding box below is widened by it.
+            _plateThickness = GetWallThickness(primaryPlugin) * 1.25;
             var boundingBox = GetBoundingBox(primaryPlugin, _ptSelection1, _ptSelection2);
             // Order matters. Fully enclosed blocks are deleted first and then dropped from
             // itemsList, so the boolean cuts below only target blocks that still exist.
@@ -289,10 +293,6 @@ namespace CMUTools.CMUWallOpening
 
             if (selectionAreaPath.ContourPoints.Count < 4)
                 return false;
-            // The plate is 1.25 times the wall thickness so that, centred on the wall plane, it
-            // passes through both faces. A 20 thick wall gives a 25 plate, 2.5 past each face. If
-            // no child reports a width, this is 0.
-            _plateThickness = GetWallThickness(primaryPlugin) * 1.25;
             var cuttingPlate = CreateCuttingPlate(selectionAreaPath);
             if (cuttingPlate == null) return false;
             

@@ -14,6 +14,22 @@ namespace Tekla.Structures.Model
         public ModelObjectEnumerator GetAllObjectsWithType(ModelObject.ModelObjectEnum type) =>
             new ModelObjectEnumerator(ModelFolder.Store.All<ModelObject>().Where(o => o.Kind == type).Select(o => o.Identifier.ID).ToList());
 
+        /// <summary>The parts whose solid's box (in the current work plane) meets the box of the two points.</summary>
+        public ModelObjectEnumerator GetObjectsByBoundingBox(Geometry3d.Point minPoint, Geometry3d.Point maxPoint)
+        {
+            var box = new Geometry3d.AABB(
+                new Geometry3d.Point(Math.Min(minPoint.X, maxPoint.X), Math.Min(minPoint.Y, maxPoint.Y), Math.Min(minPoint.Z, maxPoint.Z)),
+                new Geometry3d.Point(Math.Max(minPoint.X, maxPoint.X), Math.Max(minPoint.Y, maxPoint.Y), Math.Max(minPoint.Z, maxPoint.Z)));
+            var ids = ModelFolder.Store.All<Part>().Select(p => (Part)ModelObject.Load(p.Identifier.ID)).Where(p =>
+            {
+                Solid s = p.GetSolid();
+                if (p.Body().Count == 0) return false;
+                Geometry3d.Point lo = s.MinimumPoint, hi = s.MaximumPoint;
+                return lo.X <= box.MaxPoint.X && hi.X >= box.MinPoint.X && lo.Y <= box.MaxPoint.Y && hi.Y >= box.MinPoint.Y && lo.Z <= box.MaxPoint.Z && hi.Z >= box.MinPoint.Z;
+            }).Select(p => p.Identifier.ID).ToList();
+            return new ModelObjectEnumerator(ids);
+        }
+
         public ModelObjectEnumerator GetAllObjectsWithType(Type[] types) =>
             new ModelObjectEnumerator(ModelFolder.Store.All<ModelObject>().Where(o => types.Any(t => t.IsInstanceOfType(o))).Select(o => o.Identifier.ID).ToList());
 
