@@ -6,8 +6,6 @@ using BravoLia.TsIsmCore;
 using BravoLia.TsIsmCore.View;
 using BravoLia.TsIsmCore.Util;
 using BravoLia.TsIsmCore.Model.Bean;
-using BravoLia.TsIsmCore.Result;
-using BravoLia.TsIsmCore.Exception;
 using System.Windows.Forms;
 
 namespace BravoLia.TsIsmCore {

@@ -9,14 +9,9 @@ using BravoLia.TsIsmCore.Util;
 using Tekla.Structures.Analysis;
 using Tekla.Structures.Model;
 using Tekla.Structures.Model.UI;
-using BravoLia.TsIsmCore.Persistence;
 using log4net;
 using log4net.Core;
-using BravoLia.TsIsmCore.View.UserControls;
-using BravoLia.TsIsmCore.View.Forms;
 using Tekla.Structures.Catalogs;
-using Bentley.Structural.Ism.Api.Exceptions;
-using BravoLia.TsIsmCore.View.Util;
 
 
 namespace BravoLia.TsIsmCore

@@ -8,6 +8,10 @@ namespace Bentley.Structural.Ism.Api_5_0
     public interface IIsmApi
     {
         IIsmGeometryApi GeometryApi { get; }
+        IIsmProjectWiseApi ProjectWiseApi { get; }
+        void GetApiUnits(out IsmLengthUnit length, out IsmForceUnit force, out IsmAngleUnit angle, out IsmTemperatureUnit temperature, out IsmTimeUnit time);
+        void WriteIModel(string repositoryPath, string iModelPath, bool overwrite, bool includeGraphics, string description, System.DateTime? date);
+        void WriteDgnDbIModel(string repositoryPath, string iModelPath, List<string> options);
         void SetApplicationName(string applicationName);
         void SetUserUnits(IsmUserUnits units);
         IIsmModel CreateModel();
@@ -31,7 +35,18 @@ namespace Bentley.Structural.Ism.Api_5_0
         IList<IIsmObject> ModifiedObjects { get; }
     }
 
+    /// <summary>The ProjectWise integration: not installed with the stand-in.</summary>
+    public interface IIsmProjectWiseApi
+    {
+        bool IsIntegrationAvailable();
+    }
+
     public enum IsmUserUnits { ekMillimeter }
+    public enum IsmLengthUnit { LENGTH_UNIT_METER, LENGTH_UNIT_CENTIMETER, LENGTH_UNIT_MILLIMETER, LENGTH_UNIT_FEET, LENGTH_UNIT_INCHES, LENGTH_UNIT_YARD }
+    public enum IsmForceUnit { FORCE_UNIT_NEWTON }
+    public enum IsmAngleUnit { ANGLE_UNIT_RADIAN }
+    public enum IsmTemperatureUnit { TEMPERATURE_UNIT_CELSIUS }
+    public enum IsmTimeUnit { TIME_UNIT_SECOND }
 
     public enum IsmChangeMagnitude { Low, Medium, High }
 }

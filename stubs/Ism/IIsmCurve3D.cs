@@ -10,12 +10,14 @@ namespace Bentley.Structural.Ism.Api_5_0
         IIsmPoint3D EndPoint { get; }
         int ControlPointCount { get; }
         IList<IIsmPoint3D> ControlPoints { get; }
+        IIsmPolyline3D ToDefaultPolyline();
     }
 
     public interface IIsmPolyline3D : IIsmCurve3D
     {
         int PointCount { get; }
         IIsmPoint3D Point(int index);
+        IIsmCurve3D Segment(int index);
     }
 
     internal sealed class IsmCurve3D : IIsmPolyline3D
@@ -36,5 +38,17 @@ namespace Bentley.Structural.Ism.Api_5_0
         public IList<IIsmPoint3D> ControlPoints { get { return points.ToList(); } }
         public int PointCount { get { return points.Count; } }
         public IIsmPoint3D Point(int index) { return points[index]; }
+
+        /// <summary>The line from the point to the next one (a closed polyline's last segment closes it).</summary>
+        public IIsmCurve3D Segment(int index)
+        {
+            return new IsmCurve3D("LineSegment", new[] { points[index], points[(index + 1) % points.Count] });
+        }
+
+        /// <summary>The curve as a polyline through its control points (an arc through its three points).</summary>
+        public IIsmPolyline3D ToDefaultPolyline()
+        {
+            return Kind == "LineSegment" || Kind == "Arc" ? new IsmCurve3D("Polyline", points) : this;
+        }
     }
 }

@@ -16,6 +16,19 @@ namespace Bentley.Structural.Ism.Api_5_0
         double? ReactionMomentAtStart { get; set; }
         double? ReactionMomentAtEnd { get; set; }
         IIsmRectangleParallelRebar AddRectangleParallelRebar(string id);
+        IIsmGridParallelRebar AddGridParallelRebar(string id);
+        IIsmLayerParallelRebar AddLayerParallelRebar(string id);
+        IIsmCircleParallelRebar AddCircleParallelRebar(string id);
+        IIsmCustomParallelRebar AddCustomParallelRebar(string id);
+        IIsmSingleRebar AddSingleRebar(string id);
+        IsmSectionPlacementPoint? PlacementPoint { get; set; }
+        string ShortId { get; }
+        void CopyShadowProperty(string name);
+        void SetCustomProperty(string name, object value);
+        void SetUseBasedOnLocation();
+        void ReverseLocationAndAdjustAll();
+        void CopyShadowMirrorAndAdjustAll();
+        void CopyShadowPlacementPointAndAdjustLocation();
     }
 
     public enum IsmCurveMemberUse { BEAM, COLUMN, HORIZONTAL_BRACE, VERTICAL_BRACE, STRIP_FOOTING }
@@ -40,5 +53,37 @@ namespace Bentley.Structural.Ism.Api_5_0
         public IIsmRectangleParallelRebar AddRectangleParallelRebar(string id) { return Owner.AddRebar(new IsmRectangleParallelRebar(), id, this); }
         public IIsmRectangleTieRebar AddRectangleTieRebar(string id) { return Owner.AddRebar(new IsmRectangleTieRebar(), id, this); }
         public IIsmCircleTieRebar AddCircleTieRebar(string id) { return Owner.AddRebar(new IsmCircleTieRebar(), id, this); }
+        public IIsmDiamondTieRebar AddDiamondTieRebar(string id) { return Owner.AddRebar(new IsmDiamondTieRebar(), id, this); }
+        public IIsmOpenUTieRebar AddOpenUTieRebar(string id) { return Owner.AddRebar(new IsmOpenUTieRebar(), id, this); }
+        public IIsmLappedTopRectangleTieRebar AddLappedTopRectangleTieRebar(string id) { return Owner.AddRebar(new IsmLappedTopRectangleTieRebar(), id, this); }
+        public IIsmSpiralTieRebar AddSpiralTieRebar(string id) { return Owner.AddRebar(new IsmSpiralTieRebar(), id, this); }
+        public IIsmStraightPerpendicularRebar AddStraightPerpendicularRebar(string id) { return Owner.AddRebar(new IsmStraightPerpendicularRebar(), id, this); }
+        public IIsmCustomPerpendicularRebar AddCustomPerpendicularRebar(string id) { return Owner.AddRebar(new IsmCustomPerpendicularRebar(), id, this); }
+        public IIsmGridParallelRebar AddGridParallelRebar(string id) { return Owner.AddRebar(new IsmGridParallelRebar(), id, this); }
+        public IIsmLayerParallelRebar AddLayerParallelRebar(string id) { return Owner.AddRebar(new IsmLayerParallelRebar(), id, this); }
+        public IIsmCircleParallelRebar AddCircleParallelRebar(string id) { return Owner.AddRebar(new IsmCircleParallelRebar(), id, this); }
+        public IIsmCustomParallelRebar AddCustomParallelRebar(string id) { return Owner.AddRebar(new IsmCustomParallelRebar(), id, this); }
+        public IIsmSingleRebar AddSingleRebar(string id) { return Owner.AddRebar(new IsmSingleRebar(), id, this); }
+        public IsmSectionPlacementPoint? PlacementPoint { get { return Get<IsmSectionPlacementPoint?>("PlacementPoint"); } set { Set("PlacementPoint", value); } }
+
+        /// <summary>A member within 45 degrees of vertical is a column, any other a beam.</summary>
+        public void SetUseBasedOnLocation()
+        {
+            if (Location == null) return;
+            double dx = Location.EndPoint.X - Location.StartPoint.X, dy = Location.EndPoint.Y - Location.StartPoint.Y, dz = Location.EndPoint.Z - Location.StartPoint.Z;
+            Use = System.Math.Abs(dz) > System.Math.Sqrt(dx * dx + dy * dy) ? IsmCurveMemberUse.COLUMN : IsmCurveMemberUse.BEAM;
+        }
+
+        /// <summary>Runs the location the other way; the section is mirrored to stay where it was.</summary>
+        public void ReverseLocationAndAdjustAll()
+        {
+            if (Location == null) return;
+            IsmCurve3D curve = (IsmCurve3D)Location;
+            Location = new IsmCurve3D(curve.Kind, System.Linq.Enumerable.Reverse(curve.ControlPoints));
+            MirrorShapeAboutYAxis = !MirrorShapeAboutYAxis;
+        }
+
+        public void CopyShadowMirrorAndAdjustAll() { CopyShadowProperty("MirrorShapeAboutYAxis"); }
+        public void CopyShadowPlacementPointAndAdjustLocation() { CopyShadowProperty("PlacementPoint"); }
     }
 }

@@ -12,6 +12,7 @@ namespace Bentley.Structural.Ism.Api_5_0
     {
         IIsmGrid Grid { get; }
         string Name { get; set; }
+        void RemoveFromModel();
     }
 
     public interface IIsmCartesianGrid : IIsmGrid
@@ -19,6 +20,11 @@ namespace Bentley.Structural.Ism.Api_5_0
         IIsmPoint3D Origin { get; set; }
         IIsmCartesianGridLine AddRGridLine(string id = null);
         IIsmCartesianGridLine AddSGridLine(string id = null);
+        IIsmPoint3D RAxis { get; }
+        IIsmPoint3D SAxis { get; }
+        void SetRAxisSAxis(IIsmPoint3D rAxis, IIsmPoint3D sAxis);
+        IList<IIsmCartesianGridLine> RGridLinesInOrder { get; }
+        IList<IIsmCartesianGridLine> SGridLinesInOrder { get; }
     }
 
     public interface IIsmCartesianGridLine : IIsmGridLine
@@ -26,6 +32,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         new IIsmCartesianGrid Grid { get; }
         double? Coordinate { get; set; }
         IsmGridLineKind GridLineKind { get; set; }
+        double? MaximumExtent { get; set; }
     }
 
     public enum IsmGridLineKind { IsmGridLineAxialKind, IsmGridLineRAxisKind, IsmGridLineSAxisKind }
@@ -36,6 +43,16 @@ namespace Bentley.Structural.Ism.Api_5_0
         public IList<IIsmGridLine> GridLines { get { return GetObjects<IIsmGridLine>("GridLines"); } }
         public IIsmPoint3D Origin { get { return Get<IIsmPoint3D>("Origin"); } set { Set("Origin", value); } }
         public IIsmCartesianGridLine AddRGridLine(string id = null) { return AddLine(id, IsmGridLineKind.IsmGridLineRAxisKind); }
+        public IIsmPoint3D RAxis { get { return Get<IIsmPoint3D>("RAxis"); } }
+        public IIsmPoint3D SAxis { get { return Get<IIsmPoint3D>("SAxis"); } }
+        public void SetRAxisSAxis(IIsmPoint3D rAxis, IIsmPoint3D sAxis) { Set("RAxis", rAxis); Set("SAxis", sAxis); }
+        public IList<IIsmCartesianGridLine> RGridLinesInOrder { get { return LinesInOrder(IsmGridLineKind.IsmGridLineRAxisKind); } }
+        public IList<IIsmCartesianGridLine> SGridLinesInOrder { get { return LinesInOrder(IsmGridLineKind.IsmGridLineSAxisKind); } }
+
+        private IList<IIsmCartesianGridLine> LinesInOrder(IsmGridLineKind kind)
+        {
+            return System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Where(System.Linq.Enumerable.OfType<IIsmCartesianGridLine>(GridLines), l => l.GridLineKind == kind), l => l.Coordinate ?? 0));
+        }
         public IIsmCartesianGridLine AddSGridLine(string id = null) { return AddLine(id, IsmGridLineKind.IsmGridLineSAxisKind); }
 
         private IIsmCartesianGridLine AddLine(string id, IsmGridLineKind kind)
@@ -56,5 +73,6 @@ namespace Bentley.Structural.Ism.Api_5_0
         public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
         public double? Coordinate { get { return Get<double?>("Coordinate"); } set { Set("Coordinate", value); } }
         public IsmGridLineKind GridLineKind { get { return Get<IsmGridLineKind>("GridLineKind"); } set { Set("GridLineKind", value); } }
+        public double? MaximumExtent { get { return Get<double?>("MaximumExtent"); } set { Set("MaximumExtent", value); } }
     }
 }

@@ -6,6 +6,9 @@ namespace Bentley.Structural.Ism.Api_5_0
         string Name { get; set; }
         IsmLoadCause LoadCause { get; set; }
         IIsmPointForceMemberLoad AddPointForce(IIsmMember member, string id);
+        IIsmCurveForceMemberLoad AddCurveForce(IIsmMember member, string id);
+        IIsmSurfaceForceMemberLoad AddSurfaceForce(IIsmMember member, string id);
+        void CopyCompatibleShadowLoadCause();
     }
 
     public interface IIsmPointForceMemberLoad : IIsmObject
@@ -29,9 +32,14 @@ namespace Bentley.Structural.Ism.Api_5_0
         public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
         public IsmLoadCause LoadCause { get { return Get<IsmLoadCause>("LoadCause"); } set { Set("LoadCause", value); } }
 
-        public IIsmPointForceMemberLoad AddPointForce(IIsmMember member, string id)
+        public IIsmPointForceMemberLoad AddPointForce(IIsmMember member, string id) { return AddForce(new IsmPointForce(), member, id); }
+        public IIsmCurveForceMemberLoad AddCurveForce(IIsmMember member, string id) { return AddForce(new IsmCurveForce(), member, id); }
+        public IIsmSurfaceForceMemberLoad AddSurfaceForce(IIsmMember member, string id) { return AddForce(new IsmSurfaceForce(), member, id); }
+        public void CopyCompatibleShadowLoadCause() { CopyShadowProperty("LoadCause"); }
+
+        private T AddForce<T>(T force, IIsmMember member, string id) where T : IsmObject
         {
-            IsmPointForce force = Owner.Add(new IsmPointForce(), id);
+            Owner.Add(force, id);
             force.Properties["LoadCase"] = new IsmRef(Id);
             force.Properties["Member"] = new IsmRef(member.Id);
             return force;

@@ -11,5 +11,11 @@ namespace Bentley.Structural.Ism.Api_5_0
     {
         IIsmRectangleTieRebar AddRectangleTieRebar(string id);
         IIsmCircleTieRebar AddCircleTieRebar(string id);
+        IIsmDiamondTieRebar AddDiamondTieRebar(string id);
+        IIsmOpenUTieRebar AddOpenUTieRebar(string id);
+        IIsmLappedTopRectangleTieRebar AddLappedTopRectangleTieRebar(string id);
+        IIsmSpiralTieRebar AddSpiralTieRebar(string id);
+        IIsmStraightPerpendicularRebar AddStraightPerpendicularRebar(string id);
+        IIsmCustomPerpendicularRebar AddCustomPerpendicularRebar(string id);
     }
 }

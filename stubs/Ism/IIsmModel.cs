@@ -35,6 +35,32 @@ namespace Bentley.Structural.Ism.Api_5_0
         IList<IIsmRectangleTieRebar> GetRectangleTieRebars();
         IList<IIsmCircleTieRebar> GetCircleTieRebars();
 
+        IIsmCustomSection AddCustomSection(string id);
+        IIsmFixedParametricSection AddParametricSection(string id, IsmParametricShapeKind kind);
+        IIsmVaryingSection AddVaryingSection(string id);
+        IList<string> AvailableTableSectionStandardsOrganizations();
+        bool IsTableSectionSupported(string standardsOrganization, string sectionName);
+        void MakeSectionsShadowModelCompatible(double distanceTolerance, double angleTolerance, double thicknessTolerance);
+        IIsmRadialGrid AddRadialGrid(string id);
+        IIsmRadialGrid FindRadialGrid(string id);
+        IList<IIsmRadialGrid> GetRadialGrids();
+        IIsmCartesianGridLine FindCartesianGridLine(string id);
+        IIsmRadialGridLine FindRadialGridLine(string id);
+        IIsmCircularGridLine FindCircularGridLine(string id);
+        IList<IIsmLoadCase> GetLoadCases();
+        IList<IIsmSurfaceMemberModifier> GetSurfaceMemberModifiers();
+        IList<IIsmGridParallelRebar> GetGridParallelRebars();
+        IList<IIsmLayerParallelRebar> GetLayerParallelRebars();
+        IList<IIsmCircleParallelRebar> GetCircleParallelRebars();
+        IList<IIsmCustomParallelRebar> GetCustomParallelRebars();
+        IList<IIsmSingleRebar> GetSingleRebars();
+        IList<IIsmDiamondTieRebar> GetDiamondTieRebars();
+        IList<IIsmOpenUTieRebar> GetOpenUTieRebars();
+        IList<IIsmLappedTopRectangleTieRebar> GetLappedTopRectangleTieRebars();
+        IList<IIsmSpiralTieRebar> GetSpiralTieRebars();
+        IList<IIsmStraightPerpendicularRebar> GetStraightPerpendicularRebars();
+        IList<IIsmCustomPerpendicularRebar> GetCustomPerpendicularRebars();
+
         void RemoveUnusedConcretes();
         void RemoveUnusedMaterials();
         void RemoveUnusedSections();

@@ -6,5 +6,6 @@ namespace Bentley.Structural.Ism.Api_5_0
         string Id { get; }
         IsmObjectType IsmType { get; }
         IIsmModel Model { get; }
+        object Command(string command, object argument);
     }
 }

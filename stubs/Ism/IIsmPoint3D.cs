@@ -6,6 +6,8 @@ namespace Bentley.Structural.Ism.Api_5_0
         double X { get; }
         double Y { get; }
         double Z { get; }
+        IIsmPoint3D UnitVector();
+        bool HasStandardTAxisDirection();
     }
 
     internal sealed class IsmPoint3D : IIsmPoint3D
@@ -14,5 +16,20 @@ namespace Bentley.Structural.Ism.Api_5_0
         public double X { get; private set; }
         public double Y { get; private set; }
         public double Z { get; private set; }
+
+        public IIsmPoint3D UnitVector()
+        {
+            double length = System.Math.Sqrt(X * X + Y * Y + Z * Z);
+            return length == 0 ? this : new IsmPoint3D(X / length, Y / length, Z / length);
+        }
+
+        /// <summary>A T axis is standard when its first non-zero component of Z, Y, X is positive.</summary>
+        public bool HasStandardTAxisDirection()
+        {
+            const double tolerance = 1e-9;
+            if (System.Math.Abs(Z) > tolerance) return Z > 0;
+            if (System.Math.Abs(Y) > tolerance) return Y > 0;
+            return X > 0;
+        }
     }
 }

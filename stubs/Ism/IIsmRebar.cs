@@ -7,6 +7,10 @@ namespace Bentley.Structural.Ism.Api_5_0
     {
         IIsmRebarMaterial Material { get; set; }
         IsmRebarUse Use { get; set; }
+        void CopyShadowProperty(string name);
+        void SetCustomProperty(string name, object value);
+        void PutInStandardForm();
+        void CopyShadowLayoutPath();
     }
 
     public interface IIsmParallelRebar : IIsmRebar
@@ -14,6 +18,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         IList<IIsmMember> Members { get; }
         IIsmCurve3D LayoutPath { get; set; }
         IIsmPoint3D TAxis { get; set; }
+        void CopyShadowDimensions();
     }
 
     public interface IIsmPerpendicularRebar : IIsmRebar
@@ -23,6 +28,9 @@ namespace Bentley.Structural.Ism.Api_5_0
         IIsmPoint3D TAxis { get; set; }
         IIsmPoint3D SAxis { get; set; }
         double? Spacing { get; set; }
+        IIsmCurve3D BarShape { get; set; }
+        void SetSAxisTAxis(IIsmPoint3D sAxis, IIsmPoint3D tAxis);
+        int? CalculateBarCount();
     }
 
     public interface IIsmRectangleParallelRebar : IIsmParallelRebar
@@ -49,6 +57,8 @@ namespace Bentley.Structural.Ism.Api_5_0
 
     public enum IsmRebarUse { Construction }
 
+    public enum IsmRebarHook { NinetyDegreeHook, OneThirtyFiveDegreeHook, OneEightyDegreeHook, FortyTwoAngularHook }
+
     internal abstract class IsmRebar : IsmObject, IIsmRebar
     {
         public IIsmRebarMaterial Material { get { return GetObject<IIsmRebarMaterial>("Material"); } set { SetObject("Material", value); } }
@@ -61,6 +71,26 @@ namespace Bentley.Structural.Ism.Api_5_0
         public double? Width { get { return Get<double?>("Width"); } set { Set("Width", value); } }
         public double? Depth { get { return Get<double?>("Depth"); } set { Set("Depth", value); } }
         public double? Diameter { get { return Get<double?>("Diameter"); } set { Set("Diameter", value); } }
+        public IIsmCurve3D BarShape { get { return Get<IIsmCurve3D>("BarShape"); } set { Set("BarShape", value); } }
+        public void SetSAxisTAxis(IIsmPoint3D sAxis, IIsmPoint3D tAxis) { SAxis = sAxis; TAxis = tAxis; }
+        public void CopyShadowLayoutPath() { CopyShadowProperty("LayoutPath"); }
+
+        /// <summary>Copies the shadow's sizes (width, depth, diameter) where it has them.</summary>
+        public void CopyShadowDimensions()
+        {
+            foreach (string name in new[] { "Width", "Depth", "Diameter" }) CopyShadowProperty(name);
+        }
+
+        /// <summary>The bars along the layout path at the spacing, both ends included.</summary>
+        public int? CalculateBarCount()
+        {
+            if (LayoutPath == null || Spacing == null || Spacing <= 0) return null;
+            double length = 0;
+            IList<IIsmPoint3D> p = LayoutPath.ControlPoints;
+            for (int i = 1; i < p.Count; i++)
+                length += System.Math.Sqrt(System.Math.Pow(p[i].X - p[i - 1].X, 2) + System.Math.Pow(p[i].Y - p[i - 1].Y, 2) + System.Math.Pow(p[i].Z - p[i - 1].Z, 2));
+            return (int)System.Math.Floor(length / Spacing.Value + 1e-9) + 1;
+        }
     }
 
     internal sealed class IsmRectangleParallelRebar : IsmRebar, IIsmRectangleParallelRebar

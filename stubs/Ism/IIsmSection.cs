@@ -4,12 +4,16 @@ namespace Bentley.Structural.Ism.Api_5_0
     public interface IIsmSection : IIsmObject
     {
         string Name { get; set; }
+        void CopyAllShadowProperties();
     }
 
     public interface IIsmTableSection : IIsmSection
     {
         string StandardsOrganization { get; }
         string SectionName { get; }
+        string Manufacturer { get; }
+        string Revision { get; }
+        IsmParametricShapeKind? ParametricShapeKind();
     }
 
     internal sealed class IsmTableSection : IsmObject, IIsmTableSection
@@ -18,5 +22,10 @@ namespace Bentley.Structural.Ism.Api_5_0
         public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
         public string StandardsOrganization { get { return Get<string>("StandardsOrganization"); } internal set { Set("StandardsOrganization", value); } }
         public string SectionName { get { return Get<string>("SectionName"); } internal set { Set("SectionName", value); } }
+        public string Manufacturer { get { return Get<string>("Manufacturer"); } }
+        public string Revision { get { return Get<string>("Revision"); } }
+
+        /// <summary>A catalogue section carries no parametric shape in the stand-in.</summary>
+        public IsmParametricShapeKind? ParametricShapeKind() { return null; }
     }
 }

@@ -17,6 +17,17 @@ namespace Bentley.Structural.Ism.Api_5_0
         double? Offset { get; set; }
         IsmSurfaceMemberUse Use { get; set; }
         IIsmSurfaceMemberOpening AddOpening(string id);
+        IIsmSurfaceMemberModifier AddModifier(string id);
+        IsmPlacementSurface? PlacementSurface { get; set; }
+        IsmSurfaceMemberSystemKind? SystemKind { get; set; }
+        string ShortId { get; }
+        void CopyShadowProperty(string name);
+        void SetCustomProperty(string name, object value);
+        void PutInStandardForm();
+        void SetUseBasedOnBoundary();
+        void CopyCompatibleShadowSystemKind();
+        void CopyShadowBoundaryOrientationAndAdjustAll();
+        void CopyShadowBoundaryPointOrderAndAdjustAll();
     }
 
     public interface IIsmSurfaceMemberOpening : IIsmSurfaceMemberRegion
@@ -42,6 +53,41 @@ namespace Bentley.Structural.Ism.Api_5_0
         public double? Offset { get { return Get<double?>("Offset"); } set { Set("Offset", value); } }
         public IsmSurfaceMemberUse Use { get { return Get<IsmSurfaceMemberUse>("Use"); } set { Set("Use", value); } }
         public IList<IIsmSurfaceMemberOpening> Openings { get { return GetObjects<IIsmSurfaceMemberOpening>("Openings"); } }
+
+        public IsmPlacementSurface? PlacementSurface { get { return Get<IsmPlacementSurface?>("PlacementSurface"); } set { Set("PlacementSurface", value); } }
+        public IsmSurfaceMemberSystemKind? SystemKind { get { return Get<IsmSurfaceMemberSystemKind?>("SystemKind"); } set { Set("SystemKind", value); } }
+
+        public IIsmSurfaceMemberModifier AddModifier(string id)
+        {
+            IsmSurfaceMemberModifier modifier = Owner.Add(new IsmSurfaceMemberModifier(), id);
+            modifier.Properties["SurfaceMember"] = new IsmRef(Id);
+            AddLink("Modifiers", modifier.Id);
+            return modifier;
+        }
+
+        /// <summary>A boundary in a vertical plane makes a wall, any other a slab.</summary>
+        public void SetUseBasedOnBoundary()
+        {
+            if (Boundary != null) Use = System.Math.Abs(IsmGeometry.Normal(Boundary).Z) < 0.5 ? IsmSurfaceMemberUse.WALL_COLUMN : IsmSurfaceMemberUse.SLAB;
+        }
+
+        public void CopyCompatibleShadowSystemKind() { CopyShadowProperty("SystemKind"); }
+
+        /// <summary>Turns the boundary to run the way the shadow's does (same normal).</summary>
+        public void CopyShadowBoundaryOrientationAndAdjustAll()
+        {
+            IsmSurfaceRegion shadow = Shadow() as IsmSurfaceRegion;
+            if (Boundary == null || shadow == null || shadow.Boundary == null) return;
+            if (IsmGeometry.Dot(IsmGeometry.Normal(Boundary), IsmGeometry.Normal(shadow.Boundary)) < 0) Boundary = IsmGeometry.Reverse(Boundary);
+        }
+
+        /// <summary>Starts the boundary at the point nearest the shadow's first point.</summary>
+        public void CopyShadowBoundaryPointOrderAndAdjustAll()
+        {
+            IsmSurfaceRegion shadow = Shadow() as IsmSurfaceRegion;
+            if (Boundary == null || shadow == null || shadow.Boundary == null) return;
+            Boundary = IsmGeometry.StartNearest(Boundary, shadow.Boundary.StartPoint);
+        }
 
         public IIsmSurfaceMemberOpening AddOpening(string id)
         {

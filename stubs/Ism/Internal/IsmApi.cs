@@ -10,6 +10,33 @@ namespace Bentley.Structural.Ism.Api_5_0
         private readonly IsmGeometryApi geometryApi = new IsmGeometryApi();
 
         public IIsmGeometryApi GeometryApi { get { return geometryApi; } }
+        public IIsmProjectWiseApi ProjectWiseApi { get { return new NoProjectWise(); } }
+
+        /// <summary>Repositories keep SI units: metres, newtons, radians, degrees Celsius and seconds.</summary>
+        public void GetApiUnits(out IsmLengthUnit length, out IsmForceUnit force, out IsmAngleUnit angle, out IsmTemperatureUnit temperature, out IsmTimeUnit time)
+        {
+            length = IsmLengthUnit.LENGTH_UNIT_METER;
+            force = IsmForceUnit.FORCE_UNIT_NEWTON;
+            angle = IsmAngleUnit.ANGLE_UNIT_RADIAN;
+            temperature = IsmTemperatureUnit.TEMPERATURE_UNIT_CELSIUS;
+            time = IsmTimeUnit.TIME_UNIT_SECOND;
+        }
+
+        /// <summary>iModels are made by the maker's bridges, which the stand-in does not have.</summary>
+        public void WriteIModel(string repositoryPath, string iModelPath, bool overwrite, bool includeGraphics, string description, System.DateTime? date)
+        {
+            throw new System.NotSupportedException("the ISM stand-in writes no iModel");
+        }
+
+        public void WriteDgnDbIModel(string repositoryPath, string iModelPath, List<string> options)
+        {
+            throw new System.NotSupportedException("the ISM stand-in writes no iModel");
+        }
+
+        private sealed class NoProjectWise : IIsmProjectWiseApi
+        {
+            public bool IsIntegrationAvailable() { return false; }
+        }
         public string ApplicationName { get; private set; }
         public IsmUserUnits UserUnits { get; private set; }
 

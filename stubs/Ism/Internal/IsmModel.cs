@@ -81,6 +81,50 @@ namespace Bentley.Structural.Ism.Api_5_0
         public IList<IIsmRectangleTieRebar> GetRectangleTieRebars() { return GetAll<IIsmRectangleTieRebar>(); }
         public IList<IIsmCircleTieRebar> GetCircleTieRebars() { return GetAll<IIsmCircleTieRebar>(); }
 
+        public IIsmCustomSection AddCustomSection(string id) { return Add(new IsmCustomSection(), id); }
+        public IIsmVaryingSection AddVaryingSection(string id) { return Add(new IsmVaryingSection(), id); }
+
+        public IIsmFixedParametricSection AddParametricSection(string id, IsmParametricShapeKind kind)
+        {
+            IsmParametricSection section = Add(new IsmParametricSection(), id);
+            section.SetKind(kind);
+            return section;
+        }
+
+        public IList<string> AvailableTableSectionStandardsOrganizations() { return IsmSectionCatalog.Organizations(); }
+        public bool IsTableSectionSupported(string standardsOrganization, string sectionName) { return IsmSectionCatalog.Contains(standardsOrganization, sectionName); }
+
+        /// <summary>A section that stands in the shadow model under the same id takes the shadow's name.</summary>
+        public void MakeSectionsShadowModelCompatible(double distanceTolerance, double angleTolerance, double thicknessTolerance)
+        {
+            if (ShadowModel == null) return;
+            foreach (IsmObject section in objects.Where(o => o is IIsmSection))
+            {
+                IIsmSection shadow = ShadowModel.FindObject(section.Id) as IIsmSection;
+                if (shadow != null && shadow.Name != null) ((IIsmSection)section).Name = shadow.Name;
+            }
+        }
+
+        public IIsmRadialGrid AddRadialGrid(string id) { return Add(new IsmRadialGrid(), id); }
+        public IIsmRadialGrid FindRadialGrid(string id) { return Find<IIsmRadialGrid>(id); }
+        public IList<IIsmRadialGrid> GetRadialGrids() { return GetAll<IIsmRadialGrid>(); }
+        public IIsmCartesianGridLine FindCartesianGridLine(string id) { return Find<IIsmCartesianGridLine>(id); }
+        public IIsmRadialGridLine FindRadialGridLine(string id) { return Find<IIsmRadialGridLine>(id); }
+        public IIsmCircularGridLine FindCircularGridLine(string id) { return Find<IIsmCircularGridLine>(id); }
+        public IList<IIsmLoadCase> GetLoadCases() { return GetAll<IIsmLoadCase>(); }
+        public IList<IIsmSurfaceMemberModifier> GetSurfaceMemberModifiers() { return GetAll<IIsmSurfaceMemberModifier>(); }
+        public IList<IIsmGridParallelRebar> GetGridParallelRebars() { return GetAll<IIsmGridParallelRebar>(); }
+        public IList<IIsmLayerParallelRebar> GetLayerParallelRebars() { return GetAll<IIsmLayerParallelRebar>(); }
+        public IList<IIsmCircleParallelRebar> GetCircleParallelRebars() { return GetAll<IIsmCircleParallelRebar>(); }
+        public IList<IIsmCustomParallelRebar> GetCustomParallelRebars() { return GetAll<IIsmCustomParallelRebar>(); }
+        public IList<IIsmSingleRebar> GetSingleRebars() { return GetAll<IIsmSingleRebar>(); }
+        public IList<IIsmDiamondTieRebar> GetDiamondTieRebars() { return GetAll<IIsmDiamondTieRebar>(); }
+        public IList<IIsmOpenUTieRebar> GetOpenUTieRebars() { return GetAll<IIsmOpenUTieRebar>(); }
+        public IList<IIsmLappedTopRectangleTieRebar> GetLappedTopRectangleTieRebars() { return GetAll<IIsmLappedTopRectangleTieRebar>(); }
+        public IList<IIsmSpiralTieRebar> GetSpiralTieRebars() { return GetAll<IIsmSpiralTieRebar>(); }
+        public IList<IIsmStraightPerpendicularRebar> GetStraightPerpendicularRebars() { return GetAll<IIsmStraightPerpendicularRebar>(); }
+        public IList<IIsmCustomPerpendicularRebar> GetCustomPerpendicularRebars() { return GetAll<IIsmCustomPerpendicularRebar>(); }
+
         /// <summary>A table section is found by its organization and name before a new one is added.</summary>
         public IIsmTableSection AddTableSection(string standardsOrganization, string sectionName)
         {

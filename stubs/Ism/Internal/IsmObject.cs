@@ -20,6 +20,53 @@ namespace Bentley.Structural.Ism.Api_5_0
         public string Id { get; internal set; }
         public abstract IsmObjectType IsmType { get; }
         public IIsmModel Model { get { return Owner; } }
+        public string ShortId { get { return Id.Length > 8 ? Id.Substring(0, 8) : Id; } }
+
+        /// <summary>The stand-in supports no named commands: it says so when asked, and refuses any other.</summary>
+        public object Command(string command, object argument)
+        {
+            if (command == "Api2.SupportsCommand") return false;
+            throw new System.NotSupportedException(command);
+        }
+
+        /// <summary>The object of the same id in the shadow model (the repository as last read), if any.</summary>
+        internal IsmObject Shadow()
+        {
+            return Owner == null || Owner.ShadowModel == null ? null : Owner.ShadowModel.FindObject(Id) as IsmObject;
+        }
+
+        public void CopyShadowProperty(string name)
+        {
+            IsmObject shadow = Shadow();
+            object value;
+            if (shadow != null && shadow.Properties.TryGetValue(name, out value)) Properties[name] = value;
+        }
+
+        /// <summary>Copies every property of the shadow object that this one lacks.</summary>
+        public void CopyAllShadowProperties()
+        {
+            IsmObject shadow = Shadow();
+            if (shadow == null) return;
+            foreach (KeyValuePair<string, object> property in shadow.Properties)
+                if (!Properties.ContainsKey(property.Key)) Properties[property.Key] = property.Value;
+        }
+
+        /// <summary>A user property, kept under "Custom." and its name.</summary>
+        public void SetCustomProperty(string name, object value)
+        {
+            Set("Custom." + name, value);
+        }
+
+        /// <summary>Takes the object out of its model; links to it are left out when read.</summary>
+        public void RemoveFromModel()
+        {
+            if (Owner != null) Owner.Remove(this);
+        }
+
+        /// <summary>The stand-in keeps objects as they are given, which is its standard form.</summary>
+        public void PutInStandardForm()
+        {
+        }
 
         protected T Get<T>(string name)
         {

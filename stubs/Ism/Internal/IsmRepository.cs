@@ -64,7 +64,9 @@ namespace Bentley.Structural.Ism.Api_5_0
             IsmRef link = value as IsmRef;
             IsmCurve3D curve = value as IsmCurve3D;
             IIsmPoint3D point = value as IIsmPoint3D;
+            IEnumerable<IIsmPoint2D> points2d = value as IEnumerable<IIsmPoint2D>;
             if (link != null) { element.SetAttributeValue("kind", "ref"); element.Value = string.Join(" ", link.Ids); }
+            else if (points2d != null) { element.SetAttributeValue("kind", "points2d"); element.Value = string.Join(";", points2d.Select(p => string.Format(Invariant, "{0:R} {1:R}", p.X, p.Y))); }
             else if (curve != null) { element.SetAttributeValue("kind", curve.Kind); element.Value = string.Join(";", curve.ControlPoints.Select(PointText)); }
             else if (point != null) { element.SetAttributeValue("kind", "point"); element.Value = PointText(point); }
             else
@@ -110,6 +112,8 @@ namespace Bentley.Structural.Ism.Api_5_0
             {
                 case "ref": return new IsmRef(text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
                 case "point": return ParsePoint(text);
+                case "points2d": return text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Split(' ')).Select(xy => (IIsmPoint2D)new IsmPoint2D(double.Parse(xy[0], Invariant), double.Parse(xy[1], Invariant))).ToList();
+                case "Arc":
                 case "LineSegment":
                 case "Polyline":
                 case "ClosedPolyline": return new IsmCurve3D(kind, text.Split(';').Select(ParsePoint));

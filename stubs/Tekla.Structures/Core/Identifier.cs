@@ -11,6 +11,7 @@ namespace Tekla.Structures
         public Identifier() { }
         public Identifier(int id) { ID = id; }
         public Identifier(Guid guid) { GUID = guid; }
+        public Identifier(string guid) { Guid.TryParse(guid, out GUID); }
 
         public bool IsValid() => ID > 0;
         public override bool Equals(object obj) => obj is Identifier o && o.ID == ID;

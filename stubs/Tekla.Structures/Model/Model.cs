@@ -21,8 +21,26 @@ namespace Tekla.Structures.Model
 
         public ModelObject SelectModelObject(Identifier id)
         {
+            if (id != null && id.ID == 0 && id.GUID != System.Guid.Empty) id = GetIdentifierByGUID(id.GUID.ToString());
             if (id == null || !ModelFolder.Store.Contains(id.ID)) return null;
             return ModelObject.Load(id.ID);
+        }
+
+        public PhaseCollection GetPhases() => new PhaseCollection();
+
+        public string GetGUIDByIdentifier(Identifier id)
+        {
+            ModelObject o = id == null ? null : ModelObject.LoadGlobal(id.ID);
+            return o == null ? "" : o.Identifier.GUID.ToString();
+        }
+
+        /// <summary>The identifier of the stored object with the GUID; null when none has it.</summary>
+        public Identifier GetIdentifierByGUID(string guid)
+        {
+            if (!System.Guid.TryParse(guid, out System.Guid g)) return null;
+            foreach (ModelObject o in ModelFolder.Store.All<ModelObject>())
+                if (o.Identifier.GUID == g) return o.Identifier;
+            return null;
         }
 
         public ModelObjectSelector GetModelObjectSelector() => new ModelObjectSelector();

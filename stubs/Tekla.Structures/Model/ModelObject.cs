@@ -15,7 +15,7 @@ namespace Tekla.Structures.Model
         {
             UNKNOWN, BEAM, POLYBEAM, CONTOURPLATE, BOOLEANPART, FITTING, CUTPLANE, SURFACE_TREATMENT, WELD,
             ASSEMBLY, SINGLEREBAR, REBARGROUP, REBARMESH, REBARSTRAND, BOLT_ARRAY, BOLT_CIRCLE, BOLT_XYLIST,
-            COMPONENT, CONNECTION, DETAIL, SEAM, CUSTOM_PART, GRID, LOAD_POINT, LOAD_LINE, LOAD_AREA
+            COMPONENT, CONNECTION, DETAIL, SEAM, CUSTOM_PART, GRID, LOAD_POINT, LOAD_LINE, LOAD_AREA, LOAD_UNIFORM, LOAD_GROUP, CIRCLEREBAR
         }
 
         /// <summary>User-defined attributes, by name.</summary>
@@ -24,7 +24,35 @@ namespace Tekla.Structures.Model
         /// <summary>The id of the object this one belongs to (a cut's part, a bar's host), 0 when none.</summary>
         [JsonProperty] internal int FatherId;
 
+        /// <summary>The number of the object's phase.</summary>
+        [JsonProperty] internal int PhaseNumber = 1;
+
+        public bool GetPhase(out Phase phase)
+        {
+            ModelObject stored = LoadGlobal(Identifier.ID);
+            int number = stored != null ? stored.PhaseNumber : PhaseNumber;
+            phase = Phase.Stored(number) ?? new Phase(number);
+            return true;
+        }
+
+        public bool SetPhase(Phase phase)
+        {
+            PhaseNumber = phase.PhaseNumber;
+            ModelObject stored = LoadGlobal(Identifier.ID);
+            if (stored == null) return true;
+            stored.PhaseNumber = phase.PhaseNumber;
+            ModelFolder.Store.Put(Identifier.ID, stored);
+            return true;
+        }
+
         internal virtual ModelObjectEnum Kind => ModelObjectEnum.UNKNOWN;
+
+        /// <summary>The component (custom part or component) that the object belongs to, through its fathers; null when none.</summary>
+        public ModelObject GetFatherComponent()
+        {
+            ModelObject father = FatherId != 0 ? Load(FatherId) : null;
+            return father == null || father is CustomPart || father is Component ? father : father.GetFatherComponent();
+        }
 
         /// <summary>Called before the object is stored: take the ids of referenced objects.</summary>
         internal virtual void BeforeStore() { }

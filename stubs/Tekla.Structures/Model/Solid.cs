@@ -77,6 +77,35 @@ namespace Tekla.Structures.Model
             return result.GetEnumerator();
         }
 
+        /// <summary>The faces of the body's prisms (bottom, top and sides; cuts left aside), in the work plane.</summary>
+        public Tekla.Structures.Solid.FaceEnumerator GetFaceEnumerator()
+        {
+            var faces = new List<Tekla.Structures.Solid.Face>();
+            Func<List<Point>, Tekla.Structures.Solid.Face> face = loop =>
+                new Tekla.Structures.Solid.Face(new List<Tekla.Structures.Solid.Loop> { new Tekla.Structures.Solid.Loop(loop.Select(toLocal.Transform).ToList()) });
+            foreach (Prism p in Body)
+            {
+                int n = p.Polygon.Count;
+                faces.Add(face(p.Polygon.Select(q => p.ToGlobal(q.X, q.Y, p.W0)).Reverse().ToList()));
+                faces.Add(face(p.Polygon.Select(q => p.ToGlobal(q.X, q.Y, p.W1)).ToList()));
+                for (int i = 0; i < n; i++)
+                {
+                    Point a = p.Polygon[i], b = p.Polygon[(i + 1) % n];
+                    faces.Add(face(new List<Point> { p.ToGlobal(a.X, a.Y, p.W0), p.ToGlobal(b.X, b.Y, p.W0), p.ToGlobal(b.X, b.Y, p.W1), p.ToGlobal(a.X, a.Y, p.W1) }));
+                }
+            }
+            return new Tekla.Structures.Solid.FaceEnumerator(faces);
+        }
+
+        /// <summary>The section by the plane through the three points: the outlines of the body's pieces, each followed by the cuts' outlines inside it (point ArrayLists).</summary>
+        public ArrayList Intersect(Point point1, Point point2, Point point3)
+        {
+            var loops = new ArrayList();
+            IEnumerator pieces = IntersectAllFaces(point1, point2, point3);
+            while (pieces.MoveNext()) loops.AddRange((ArrayList)pieces.Current);
+            return loops;
+        }
+
         public ArrayList Intersect(Point point1, Point point2) => Intersect(new LineSegment(point1, point2));
 
         /// <summary>The points where the segment enters and leaves the solid, in order along it.</summary>

@@ -19,6 +19,22 @@ namespace Tekla.Structures.Plugins
         public string Description { get; }
     }
 
+    [AttributeUsage(AttributeTargets.Class)]
+    public class InputObjectDependencyAttribute : Attribute
+    {
+        public InputObjectDependencyAttribute(PluginBase.InputObjectDependency type) { Type = type; }
+        public PluginBase.InputObjectDependency Type { get; }
+    }
+
+    /// <summary>The plug-in's name shown in one language (culture name).</summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public class PluginNameAttribute : Attribute
+    {
+        public PluginNameAttribute(string culture, string name) { Culture = culture; Name = name; }
+        public string Culture { get; }
+        public string Name { get; }
+    }
+
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public class StructuresFieldAttribute : Attribute
     {

@@ -1,6 +1,7 @@
 using System;
 using Tekla.Structures.Analysis;
 using Tekla.Structures.Model;
+using Boolean = System.Boolean;
 
 namespace BravoLia.TsIsmCore.Data.Handler
 {

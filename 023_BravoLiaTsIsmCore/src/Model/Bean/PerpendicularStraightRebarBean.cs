@@ -6,7 +6,6 @@ using BravoLia.TsIsmCore.Data.Handler.Impl;
 using BravoLia.TsIsmCore.Model.Mapper;
 using log4net;
 using BravoLia.TsIsmCore.Util;
-using BravoLia.TsIsmCore.Util.Config;
 namespace BravoLia.TsIsmCore.Model.Bean
 {
     public class PerpendicularStraightRebarBean : PerpendicularRebarBean

@@ -5,7 +5,6 @@ using BravoLia.TsIsmCore.Data.Handler.Impl;
 using BravoLia.TsIsmCore.Model.Mapper;
 using log4net;
 using BravoLia.TsIsmCore.Util;
-using BravoLia.TsIsmCore.Util.Config;
 using BravoLia.TsIsmCore.Util.Tracker;
 using Tekla.Structures.Datatype;
 namespace BravoLia.TsIsmCore.Model.Bean

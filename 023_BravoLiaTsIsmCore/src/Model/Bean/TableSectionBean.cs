@@ -3,9 +3,7 @@ using Bentley.Structural.Ism.Api_5_0;
 using BravoLia.TsIsmCore.Model.Mapper;
 using log4net;
 using BravoLia.TsIsmCore.Util;
-using BravoLia.TsIsmCore.Util.Config;
 using Tekla.Structures.Model.UI;
-using BravoLia.TsIsmCore.Model.Constants;
 namespace BravoLia.TsIsmCore.Model.Bean
 {
     /// <summary>

@@ -2,14 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using BravoLia.TsIsmCore.Command;
 using log4net;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 using Bentley.Structural.Ism.Api_5_0;
 using Microsoft.Win32;
 using Tekla.Structures.Model.UI;
-using BravoLia.TsIsmCore.UI.Dialog;
 using BravoLia.TsIsmCore.Model.Bean;
 using BravoLia.TsIsmCore.Model;
 

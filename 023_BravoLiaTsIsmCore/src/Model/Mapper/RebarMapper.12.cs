@@ -7,7 +7,6 @@ using Tekla.Structures.Model;
 using Bentley.Structural.Ism.Api_5_0;
 using log4net;
 using BravoLia.TsIsmCore.Util;
-using Tekla.Structures.Filtering;
 
 
 namespace BravoLia.TsIsmCore.Model.Mapper

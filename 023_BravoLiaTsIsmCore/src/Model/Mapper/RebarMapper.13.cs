@@ -10,7 +10,6 @@ namespace BravoLia.TsIsmCore.Model.Mapper
 {
     public partial class RebarMapper
     {
-        private static readonly ILog Logger = LogManager.GetLogger(typeof(RebarMapper));
 
         /// <summary>
         /// Replaces all eight dictionaries, each keyed by rebar Id. A null model yields eight empty

@@ -9,10 +9,8 @@ using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 using Bentley.Structural.Ism.Api_5_0;
 using BravoLia.TsIsmCore.Data.Handler.Impl;
-using BravoLia.TsIsmCore.Data.Handler.AttributeFile;
 using BravoLia.TsIsmCore.Util;
 using BravoLia.TsIsmCore.Model.Bean;
-using BravoLia.TsIsmCore.Resource.Messages;
 using BravoLia.TsIsmCore.Settings;
 
 namespace BravoLia.TsIsmCore.Model.Mapper

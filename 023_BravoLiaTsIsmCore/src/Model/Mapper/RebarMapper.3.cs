@@ -5,13 +5,9 @@ using Tekla.Structures;
 using Tekla.Structures.Model;
 using Tekla.Structures.Geometry3d;
 using BravoLia.TsIsmCore.Util;
-using BravoLia.TsIsmCore.Universal;
-using BravoLia.TsIsmCore.Exceptions;
 using Bentley.Structural.Ism.Api_5_0;
 using BravoLia.TsIsmCore;
 using BravoLia.TsIsmCore.Model.Bean;
-using BravoLia.TsIsmCore.Model.Utils;
-using BravoLia.TsIsmCore.Log;
 
 namespace BravoLia.TsIsmCore.Model.Mapper
 {

@@ -6,11 +6,9 @@ using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 using Bentley.Structural.Ism.Api_5_0;
 using BravoLia.TsIsmCore.Model.Bean;
-using BravoLia.ISM5.Common.InteropService.Util;
 
 using log4net;
 using BravoLia.TsIsmCore.Util;
-using BravoLia.ISM5.Common.InteropService.Model;
 
 using Point = Tekla.Structures.Geometry3d.Point;
 using TS = Tekla.Structures.Geometry3d;

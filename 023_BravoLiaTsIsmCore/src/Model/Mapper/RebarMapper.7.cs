@@ -3,7 +3,6 @@ using Tekla.Structures.Model.UI;
 using Tekla.Structures.Model;
 using Tekla.Structures.Catalogs;
 using Ism = Bentley.Structural.Ism.Api_5_0;
-using BravoLia.TsIsmCore.Model.ConversionRule;
 using BravoLia.TsIsmCore.Model.Bean;
 using BravoLia.TsIsmCore.Util;
 using Tekla.Structures.Model;

@@ -5,7 +5,6 @@ using Tekla.Structures.Model;
 using Tekla.Structures.Plugins;
 using Tekla.Structures.Model.UI;
 using Bentley.Structural.Ism.Api_5_0;
-using Bentley.Connect.Client.API;
 using Tekla.Structures.Geometry3d;
 using log4net;
 using BravoLia.TsIsmCore.Model.Bean;

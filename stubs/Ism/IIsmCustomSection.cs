@@ -1,0 +1,12 @@
+// Stand-in for the ISM SDK's custom section: a section known by its name only.
+namespace Bentley.Structural.Ism.Api_5_0
+{
+    public interface IIsmCustomSection : IIsmConstantSection { }
+
+    internal sealed class IsmCustomSection : IsmObject, IIsmCustomSection
+    {
+        public override IsmObjectType IsmType { get { return IsmObjectType.UndefinedMemberlineMemberRegion; } }
+        public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
+        public IsmSectionPlacementPoint? PlacementPointLocation { get { return Get<IsmSectionPlacementPoint?>("PlacementPointLocation"); } set { Set("PlacementPointLocation", value); } }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the host API (see stubs/README.md): an area of an analysis part: outline and holes.
+using System.Collections.Generic;
+
+namespace Tekla.Structures.Analysis
+{
+    public class AnalysisArea
+    {
+        public AnalysisAreaPolygon Area { get; set; } = new AnalysisAreaPolygon();
+        public List<AnalysisAreaPolygon> AreaHoles { get; set; } = new List<AnalysisAreaPolygon>();
+    }
+}
