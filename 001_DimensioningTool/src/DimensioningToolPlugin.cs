@@ -1,5 +1,4 @@
 using DimensionCreator;
-using BribeBex.CS_Library;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Tekla.Structures.Catalogs;
 using Tekla.Structures.Dialog;
-using Tekla.Structures.Dialog.Forms;
 using Tekla.Structures.Dialog.UIControls.LocalizeForm;
 using Tekla.Structures.Drawing;
 using Tekla.Structures.Drawing.Tools;
@@ -209,6 +207,7 @@ namespace DimensioningTool
             // Saved before the rule and dimension documents are built and restored after. Any work
             // plane change made while building them does not remain.
             TransformationPlane currentTransformationPlane = Utils.Model.GetWorkPlaneHandler().GetCurrentTransformationPlane();
+            Utils.Model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane(view.DisplayCoordinateSystem));
             // Must run before createRuleDoc and FillObjectDistanceList, which read the corrected
             // row count and spacings.
             this.CorrectInputData();

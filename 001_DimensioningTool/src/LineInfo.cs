@@ -74,7 +74,7 @@ namespace DimensioningTool
         /// <param name="upDirection"> UpDirection of dimension line </param>
         /// <param name="line"> Line of dimension line </param>
         /// <param name="points"> Points list of arch </param>
-        public LineInfo(Vector upDirection, LineSegment line, List<Point> points)
+        public LineInfo(Vector upDirection, LineSegment line = null, List<Point> points = null)
         {
             // New lines start as horizontal, not skewed and not internal, with no correction and
             // no model object.

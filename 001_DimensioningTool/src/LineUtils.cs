@@ -286,7 +286,7 @@ namespace DimensioningTool
         /// <param name="isSkewed">Whether line group is skewed or not</param>
         /// <param name="placing">Up direction according to placing enum</param>
         /// <param name="line">A skewed line belonging to a dimension line group</param>
-        public static Vector GetDimensionLineUpDirection(bool isSkewed, Constants.DimensionLinePlacing placing, LineSegment line)
+        public static Vector GetDimensionLineUpDirection(bool isSkewed, Constants.DimensionLinePlacing placing, LineSegment line = null)
         {
             // Stays +Y for an unrecognised placing, and for a skewed line passed as null. For
             // skewed lines the placing is not used.
@@ -320,7 +320,7 @@ namespace DimensioningTool
             return upDirection;
         }
 
-        public static Vector GetDimensionLineUpDirection(bool isSkewed, string placing, LineSegment line)
+        public static Vector GetDimensionLineUpDirection(bool isSkewed, string placing, LineSegment line = null)
         {
             Vector upDirection = new Vector(0, 1, 0);
             // Matching is exact and case-sensitive; any other string returns +Y without looking at

@@ -14,6 +14,7 @@ using Tekla.Structures.Plugins;
 using Tekla.Structures.Dialog;
 using Tekla.Structures.Dialog.UIControls;
 using cs_net_lib;
+using Model = Tekla.Structures.Model.Model;
 
 namespace DimensioningTool
 {

@@ -155,7 +155,7 @@ namespace cs_net_lib.Tests
             Assert.Equal(new List<int> { 0 }, GetVisibleRebarPositionsFromReinforcementGroup(drawingGroup, new Vector(1, 0, 0)));
             Assert.Equal(new List<int> { 3 }, GetVisibleRebarPositionsFromReinforcementGroup(drawingGroup, new Vector(-1, 0, 0)));
             drawingGroup.Attributes.ReinforcementVisibility = ReinforcementBase.ReinforcementVisibilityTypes.Customized;
-            drawingGroup.ReinforcementCustomPosition = new Point(190, 0, 0);
+            drawingGroup.ReinforcementCustomPosition = 0.6;
             var points = (List<Point>)GetVisibleRebarPositionsFromReinforcementGroup(drawingGroup, new Vector(1, 0, 0));
             Assert.True(Geo.CompareTwoPoints3D(points[0], new Point(200, 0, 0)));
         }

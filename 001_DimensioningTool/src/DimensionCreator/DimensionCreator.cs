@@ -13,6 +13,7 @@ using Point = Tekla.Structures.Geometry3d.Point;
 using TSM = Tekla.Structures.Model;
 using TSD = Tekla.Structures.Dialog;
 using TSDrawing = Tekla.Structures.Drawing;
+using Boolean = System.Boolean;
 
 
 namespace DimensionCreator

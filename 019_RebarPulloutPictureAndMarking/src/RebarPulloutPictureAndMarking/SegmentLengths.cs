@@ -4,7 +4,7 @@ namespace RebarPulloutPictureAndMarking
     using System.Collections.Generic;
     using cs_net_lib;
     using Tekla.Structures.Drawing;
-    using Tekla.Structures.Drawing.Text;
+    using static Tekla.Structures.Drawing.Text;
     using T3D = Tekla.Structures.Geometry3d;
 
     /// <summary>

@@ -8,6 +8,7 @@ using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Catalogs;
 using Tekla.Structures.Model;
 using Tekla.Structures.Plugins;
+using Model = Tekla.Structures.Model.Model;
 
 namespace RebarPulloutPictureAndMarking
 {
@@ -297,7 +298,9 @@ namespace RebarPulloutPictureAndMarking
         public enum DirectionTypes
         {
             Top,
-            Bottom
+            Bottom,
+            // The name RotateRebar tests: the bends are drawn towards the view's top.
+            Right = Top
         }
         #endregion
 

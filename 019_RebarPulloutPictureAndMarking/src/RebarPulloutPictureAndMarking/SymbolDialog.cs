@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using Tekla.Structures.Drawing;
 using Tekla.Structures.Dialog;
 

@@ -17,6 +17,9 @@ namespace Tekla.Structures.Datatype
             return ok;
         }
 
+        /// <summary>A number in millimetres (invariant culture); a text that is none throws FormatException.</summary>
+        public static Distance Parse(string text) => new Distance(double.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture));
+
         public override string ToString() => Value.ToString(CultureInfo.InvariantCulture);
 
         /// <summary>The unit of a text; the stand-in knows millimetres only.</summary>

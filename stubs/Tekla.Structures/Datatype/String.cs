@@ -11,5 +11,10 @@ namespace Tekla.Structures.Datatype
         public static explicit operator string(String value) => value.Value;
 
         public override string ToString() => Value ?? "";
+
+        public static bool operator ==(String a, String b) => a.Value == b.Value;
+        public static bool operator !=(String a, String b) => a.Value != b.Value;
+        public override bool Equals(object other) => other is String s && s == this;
+        public override int GetHashCode() => (Value ?? "").GetHashCode();
     }
 }

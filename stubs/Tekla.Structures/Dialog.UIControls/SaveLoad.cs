@@ -18,6 +18,12 @@ namespace Tekla.Structures.Dialog.UIControls
         public string UserDefinedHelpFilePath { get; set; } = "";
         public string SaveAsText { get => saveAs.Text; set => saveAs.Text = value; }
 
+        /// <summary>The name of the set chosen to load.</summary>
+        public string SaveLoadText { get => sets.Text; set => sets.Text = value; }
+
+        /// <summary>Raised after a set has been loaded into the dialog.</summary>
+        public event EventHandler AttributesLoaded;
+
         readonly ComboBox sets = new ComboBox { Width = 150 };
         readonly TextBox saveAs = new TextBox { Width = 150 };
 
@@ -65,6 +71,7 @@ namespace Tekla.Structures.Dialog.UIControls
             string file = File(set);
             if (file == null || !System.IO.File.Exists(file)) return false;
             Dialog.LoadValues(file);
+            AttributesLoaded?.Invoke(this, EventArgs.Empty);
             return true;
         }
     }

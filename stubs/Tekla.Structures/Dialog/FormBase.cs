@@ -36,6 +36,23 @@ namespace Tekla.Structures.Dialog
 
         PropertyInfo BoundProperty(Control c) => c.GetType().GetProperty(structuresExtender.GetBindPropertyName(c) ?? "Text");
 
+        /// <summary>Attributes without a control (RegisterAttribute): their types, and their values as invariant text.</summary>
+        readonly Dictionary<string, Type> registered = new Dictionary<string, Type>();
+        readonly Dictionary<string, string> registeredValues = new Dictionary<string, string>();
+
+        public void RegisterAttribute(string name, Type type) { registered[name] = type; }
+
+        public void SetAttributeValue(string name, object value) { registeredValues[name] = System.Convert.ToString(value, CultureInfo.InvariantCulture); }
+
+        /// <summary>The registered attribute's value, made by T's constructor from its text (default(T) when unset or unreadable).</summary>
+        public T GetAttributeValue<T>(string name)
+        {
+            if (!registeredValues.TryGetValue(name, out string text)) return default(T);
+            ConstructorInfo ctor = typeof(T).GetConstructors().FirstOrDefault(c => c.GetParameters().Length == 1);
+            try { return (T)ctor.Invoke(new[] { System.Convert.ChangeType(text, ctor.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) }); }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException) { return default(T); }
+        }
+
         /// <summary>The value of each bound attribute; with onlyEnabled, those whose filter box is unchecked are left out.</summary>
         public Dictionary<string, string> GetValues(bool onlyEnabled = false)
         {
@@ -50,12 +67,14 @@ namespace Tekla.Structures.Dialog
                 object v = BoundProperty(c)?.GetValue(c);
                 values[name] = v is bool b ? (b ? "1" : "0") : System.Convert.ToString(v, CultureInfo.InvariantCulture) ?? "";
             }
+            foreach (var r in registeredValues) values[r.Key] = r.Value;
             return values;
         }
 
         /// <summary>Puts the given values into the bound controls (values that don't fit a control are skipped).</summary>
         public void SetValues(IDictionary<string, string> values)
         {
+            foreach (var v in values) if (registered.ContainsKey(v.Key)) registeredValues[v.Key] = v.Value;
             foreach (Control c in Bound(this).ToList())
                 if (!structuresExtender.GetIsFilter(c) && values.TryGetValue(structuresExtender.GetAttributeName(c), out string v))
                     SetBound(c, v);

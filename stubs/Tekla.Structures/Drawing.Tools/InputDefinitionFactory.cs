@@ -10,6 +10,11 @@ namespace Tekla.Structures.Drawing.Tools
         public static DrawingPluginBase.InputDefinition CreateInputDefinition(ViewBase view, Point point) =>
             new DrawingPluginBase.InputDefinition { View = view, Point = point };
 
+        public static DrawingPluginBase.InputDefinition CreateInputDefinition(ViewBase view, DrawingObject drawingObject) =>
+            new DrawingPluginBase.InputDefinition { View = view, DrawingObject = drawingObject };
+
+        public static DrawingObject GetDrawingObject(DrawingPluginBase.InputDefinition input) => input.DrawingObject;
+
         public static ViewBase GetView(DrawingPluginBase.InputDefinition input) => input.View;
 
         public static Point GetPoint(DrawingPluginBase.InputDefinition input) => input.Point;

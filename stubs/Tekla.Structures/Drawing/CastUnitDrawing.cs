@@ -6,5 +6,8 @@ namespace Tekla.Structures.Drawing
     public class CastUnitDrawing : Drawing
     {
         [JsonProperty] public Identifier CastUnitIdentifier { get; internal set; } = new Identifier();
+
+        /// <summary>The cast unit's assembly: CastUnitIdentifier.</summary>
+        [JsonIgnore] public Identifier AssemblyIdentifier => CastUnitIdentifier;
     }
 }

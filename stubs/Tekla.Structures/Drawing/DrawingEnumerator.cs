@@ -4,8 +4,10 @@ using System.Collections.Generic;
 
 namespace Tekla.Structures.Drawing
 {
-    public class DrawingEnumerator : IEnumerator
+    public class DrawingEnumerator : IEnumerator, IEnumerable
     {
+        public IEnumerator GetEnumerator() => this;
+
         readonly List<Drawing> drawings;
         int index = -1;
 

@@ -13,6 +13,8 @@ namespace Tekla.Structures.Drawing
 
         public UI.Picker GetPicker() => new UI.Picker();
 
+        public UI.DrawingObjectSelector GetDrawingObjectSelector() => new UI.DrawingObjectSelector();
+
         public DrawingEnumerator GetDrawings() => new DrawingEnumerator(ModelFolder.Store.All<Drawing>().ToList());
 
         /// <summary>Opens the drawing in the editor (the one open before is closed).</summary>

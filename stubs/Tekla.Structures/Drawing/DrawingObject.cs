@@ -1,5 +1,7 @@
 // Stand-in for the host API (see stubs/README.md): an object placed in a view; its points are in
 // the view's own coordinates. It can be inserted only into a view of the open model.
+using System.Collections.Generic;
+using System.Globalization;
 using Newtonsoft.Json;
 
 namespace Tekla.Structures.Drawing
@@ -15,6 +17,35 @@ namespace Tekla.Structures.Drawing
         protected DrawingObject(ViewBase view) { this.view = view; }
 
         public ViewBase GetView() => view ?? (view = Load(ViewId) as ViewBase);
+
+        /// <summary>User-defined attributes, by name, as invariant text (kept when the object is inserted or modified).</summary>
+        [JsonProperty] internal Dictionary<string, string> UserProperties = new Dictionary<string, string>();
+
+        public bool SetUserProperty(string name, string value) { UserProperties[name] = value; return Store(); }
+        public bool SetUserProperty(string name, int value) => SetUserProperty(name, value.ToString(CultureInfo.InvariantCulture));
+
+        /// <summary>False (the value unchanged) when the object has no such property.</summary>
+        public bool GetUserProperty(string name, ref string value)
+        {
+            if (!Sync().UserProperties.TryGetValue(name, out string v)) return false;
+            value = v;
+            return true;
+        }
+
+        public bool GetUserProperty(string name, ref double value)
+        {
+            if (!Sync().UserProperties.TryGetValue(name, out string v) || !double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out double d)) return false;
+            value = d;
+            return true;
+        }
+
+        DrawingObject Sync() => Load(Identifier.ID) as DrawingObject ?? this;
+
+        bool Store()
+        {
+            if (Load(Identifier.ID) is DrawingObject stored) { stored.UserProperties = UserProperties; ModelFolder.Store.Put(Identifier.ID, stored); }
+            return true;
+        }
 
         public override bool Insert()
         {

@@ -13,6 +13,8 @@ namespace Tekla.Structures.Drawing
 
         public DrawingObject Current => index >= 0 && index < objects.Count ? objects[index] : null;
         object IEnumerator.Current => Current;
+        /// <summary>Whether the objects are read from the drawing as they are listed (they always are here).</summary>
+        public bool SelectInstances { get; set; } = true;
         public int GetSize() => objects.Count;
         public bool MoveNext() => ++index < objects.Count;
         public void Reset() { index = -1; }

@@ -11,6 +11,11 @@ namespace Tekla.Structures.Drawing
     {
         public class TextAttributes
         {
+            public TextAttributes() { }
+
+            /// <summary>The attributes saved under the name (the defaults here).</summary>
+            public TextAttributes(string attributesFile) { }
+
             public FontAttributes Font { get; set; } = new FontAttributes();
             public bool UseWordWrapping { get; set; }
             public PlacingAttributes PlacingAttributes { get; set; } = new PlacingAttributes();
@@ -37,6 +42,11 @@ namespace Tekla.Structures.Drawing
 
         /// <summary>The frame's width in view coordinates.</summary>
         internal double FrameWidth => (TextString ?? "").Length * CharacterWidth * FrameHeight;
+
+        /// <summary>The frame's box, along the view's axes.</summary>
+        public RectangleBoundingBox GetAxisAlignedBoundingBox() => new RectangleBoundingBox(
+            new Point(InsertionPoint.X - FrameWidth / 2, InsertionPoint.Y - FrameHeight / 2, InsertionPoint.Z),
+            new Point(InsertionPoint.X + FrameWidth / 2, InsertionPoint.Y + FrameHeight / 2, InsertionPoint.Z), FrameWidth, FrameHeight);
 
         internal override string Describe() => base.Describe() + " \"" + TextString + "\" at=" + InsertionPoint + " font=" + Attributes.Font +
             " frame=" + FrameWidth.ToString("0.###", CultureInfo.InvariantCulture) + "x" + FrameHeight.ToString("0.###", CultureInfo.InvariantCulture);

@@ -29,6 +29,11 @@ namespace Tekla.Structures.Drawing
         public DrawingObjectEnumerator GetAllObjects(Type[] types) => new DrawingObjectEnumerator(ModelFolder.Store.All<DrawingObject>()
             .Where(o => o.ViewId == Identifier.ID && types.Any(t => t.IsInstanceOfType(o))).OrderBy(o => o.Identifier.ID).ToList());
 
+        public DrawingObjectEnumerator GetAllObjects(Type type) => GetAllObjects(new[] { type });
+
+        /// <summary>The objects in the view that show model objects.</summary>
+        public DrawingObjectEnumerator GetModelObjects() => GetObjects(new[] { typeof(ModelObject) });
+
         internal override string Describe() => base.Describe() + " scale=" + Attributes.Scale.ToString(CultureInfo.InvariantCulture);
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the host API (see stubs/README.md): a view of a drawing (or its sheet); the
 // objects in it take their coordinates from it.
+using System;
+using System.Linq;
 using Newtonsoft.Json;
 
 namespace Tekla.Structures.Drawing
@@ -10,6 +12,13 @@ namespace Tekla.Structures.Drawing
         [JsonProperty] internal int DrawingId;
 
         protected ViewBase() { }
+
+        /// <summary>The objects in the view, in id order.</summary>
+        public DrawingObjectEnumerator GetObjects() => GetObjects(new[] { typeof(DrawingObject) });
+
+        /// <summary>The objects in the view that are of one of the types (or derive from one).</summary>
+        public DrawingObjectEnumerator GetObjects(Type[] types) => new DrawingObjectEnumerator(ModelFolder.Store.All<DrawingObject>()
+            .Where(o => o.ViewId == Identifier.ID && types.Any(t => t.IsInstanceOfType(o))).OrderBy(o => o.Identifier.ID).ToList());
 
         internal override string Describe() => base.Describe() + " drawing=" + DrawingId;
     }

@@ -12,6 +12,9 @@ namespace Tekla.Structures.Geometry3d
         public static bool LineToLine(Line a, Line b) => VectorToVector(a.Direction, b.Direction);
         public static bool LineSegmentToLineSegment(LineSegment a, LineSegment b) =>
             VectorToVector(a.Point2 - a.Point1, b.Point2 - b.Point1);
+        /// <summary>Parallel within the angle (radians).</summary>
+        public static bool LineSegmentToLineSegment(LineSegment a, LineSegment b, double angularTolerance) =>
+            VectorToVector(a.Point2 - a.Point1, b.Point2 - b.Point1, angularTolerance);
         public static bool PlaneToPlane(GeometricPlane a, GeometricPlane b) => VectorToVector(a.GetNormal(), b.GetNormal());
     }
 }

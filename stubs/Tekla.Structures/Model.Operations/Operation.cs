@@ -88,6 +88,55 @@ namespace Tekla.Structures.Model.Operations
         public static bool IsNumberingUpToDate(ModelObject modelObject) =>
             !((Property(modelObject, "ASSEMBLY_POS") ?? "") + (Property(modelObject, "PART_POS") ?? "")).Contains("?");
 
+        /// <summary>
+        /// True when the object passes the view filter file (the name, ".vf" added when it has no
+        /// extension, in the environment folders). The file holds SECTION_OBJECT_GROUP blocks, each
+        /// "{", then lines: on (1), category, property ("pro" + name), condition, value, the "&&" or
+        /// "||" to the next block, "(", ")", then "}". A row counts when it is on; category co_object
+        /// is any object (OBJECT_TYPE 11 is a cut), co_part a part, co_bolt a bolt group,
+        /// co_reinforcing_bar reinforcement; other properties are report properties; "*" in a value
+        /// matches any text. False when the file is missing.
+        /// </summary>
+        public static bool ObjectMatchesToFilter(ModelObject modelObject, string filterName)
+        {
+            string name = Path.HasExtension(filterName) ? filterName : filterName + ".vf";
+            FileInfo file = Dialog.UIControls.EnvironmentFiles.GetAttributeFile(Dialog.UIControls.EnvironmentFiles.GetStandardPropertyFileDirectories(), name);
+            if (file == null || modelObject == null) return false;
+            string[] lines = File.ReadAllLines(file.FullName).Select(l => l.Trim()).ToArray();
+            bool? result = null;
+            string join = "&&";
+            for (int i = 0; i + 7 < lines.Length; i++)
+            {
+                if (lines[i] != "SECTION_OBJECT_GROUP" || lines[i + 1] != "{" || lines[i + 2] != "1") continue;
+                bool row = RowMatches(modelObject, lines[i + 3], lines[i + 4], lines[i + 5], lines[i + 6]);
+                result = result == null ? row : join == "||" ? result.Value || row : result.Value && row;
+                join = lines[i + 7];
+            }
+            return result ?? true;
+        }
+
+        static bool RowMatches(ModelObject o, string category, string property, string condition, string value)
+        {
+            bool applies = category == "co_object" || (category == "co_part" && o is Part) || (category == "co_bolt" && o is BoltGroup)
+                || (category == "co_reinforcing_bar" && o is Reinforcement);
+            if (!applies) return false;
+            string name = property.StartsWith("pro") ? property.Substring(3) : property;
+            string actual = name == "OBJECT_TYPE" ? (o is BooleanPart ? "11" : "0") : Property(o, name) ?? "";
+            bool equal = Regex.IsMatch(actual, "^" + Regex.Escape(value).Replace("\\*", ".*") + "$", RegexOptions.IgnoreCase);
+            bool numbers = double.TryParse(actual, NumberStyles.Float, CultureInfo.InvariantCulture, out double a)
+                & double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double v);
+            switch (condition)
+            {
+                case "==": return equal;
+                case "!=": return !equal;
+                case "<": return numbers && a < v;
+                case ">": return numbers && a > v;
+                case "<=": return numbers && a <= v;
+                case ">=": return numbers && a >= v;
+                default: return false;
+            }
+        }
+
         static string Property(ModelObject o, string name)
         {
             string value = null;

@@ -28,6 +28,22 @@ namespace Tekla.Structures.Model
         /// <summary>The part's own solid before cuts, in global coordinates.</summary>
         internal abstract List<Internal.Prism> Body();
 
+        /// <summary>RAW: the solid without its cuts; other types: as GetSolid().</summary>
+        public Solid GetSolid(Solid.SolidCreationTypeEnum type)
+        {
+            if (type != Solid.SolidCreationTypeEnum.RAW) return GetSolid();
+            ModelObject stored = LoadGlobal(Identifier.ID);
+            return new Solid((stored as Part ?? (Part)ToGlobalCopy()).Body(), new List<Internal.Prism>());
+        }
+
+        /// <summary>The bolt groups that bolt this part (to be bolted or bolted to).</summary>
+        public ModelObjectEnumerator GetBolts() => new ModelObjectEnumerator(ModelFolder.Store.All<BoltGroup>()
+            .Where(b => b.PartToBeBoltedId == Identifier.ID || b.PartToBoltToId == Identifier.ID).Select(b => b.Identifier.ID).ToList());
+
+        /// <summary>The reinforcement whose father is this part.</summary>
+        public ModelObjectEnumerator GetReinforcements() =>
+            new ModelObjectEnumerator(Children().OfType<Reinforcement>().Select(r => r.Identifier.ID).ToList());
+
         public Solid GetSolid()
         {
             ModelObject stored = LoadGlobal(Identifier.ID);

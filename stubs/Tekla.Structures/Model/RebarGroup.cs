@@ -8,7 +8,7 @@ namespace Tekla.Structures.Model
 {
     public class RebarGroup : BaseRebarGroup
     {
-        public enum RebarGroupStirrupTypeEnum { STIRRUP_TYPE_POLYGONAL, STIRRUP_TYPE_TAPERED, STIRRUP_TYPE_SPIRAL, STIRRUP_TYPE_TAPERED_CURVED, STIRRUP_TYPE_TAPERED_N }
+        public enum RebarGroupStirrupTypeEnum { STIRRUP_TYPE_POLYGONAL, STIRRUP_TYPE_TAPERED, STIRRUP_TYPE_SPIRAL, STIRRUP_TYPE_TAPERED_CURVED, STIRRUP_TYPE_TAPERED_N, GENERAL_TYPE }
 
         public ArrayList Polygons { get; set; } = new ArrayList();
         public RebarGroupStirrupTypeEnum StirrupType { get; set; }

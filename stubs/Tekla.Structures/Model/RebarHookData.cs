@@ -3,7 +3,7 @@ namespace Tekla.Structures.Model
 {
     public class RebarHookData
     {
-        public enum RebarHookShapeEnum { NO_HOOK, HOOK_90_DEGREES, HOOK_135_DEGREES, HOOK_180_DEGREES, CUSTOM_HOOK }
+        public enum RebarHookShapeEnum { NO_HOOK, HOOK_90_DEGREES, HOOK_135_DEGREES, HOOK_180_DEGREES, CUSTOM_HOOK, NONE = NO_HOOK }
 
         public RebarHookShapeEnum Shape { get; set; } = RebarHookShapeEnum.NO_HOOK;
         public double Angle { get; set; }

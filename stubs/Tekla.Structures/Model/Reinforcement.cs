@@ -1,5 +1,6 @@
 // Stand-in for the host API (see stubs/README.md): a reinforcing bar object; Father is the part it
 // reinforces.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -57,6 +58,49 @@ namespace Tekla.Structures.Model
                     Diameter = Diameter(bar.Value)
                 });
             return result;
+        }
+
+        /// <summary>
+        /// The bars as square prisms of the bar's diameter along each leg (global coordinates; the
+        /// solid gives them in the current work plane).
+        /// </summary>
+        public Solid GetSolid()
+        {
+            Reinforcement stored = Identifier.ID != 0 ? LoadGlobal(Identifier.ID) as Reinforcement : null;
+            var body = new List<Internal.Prism>();
+            foreach (KeyValuePair<List<Point>, string> bar in (stored ?? this).Bars())
+            {
+                double r = Diameter(bar.Value) / 2;
+                for (int i = 0; i + 1 < bar.Key.Count; i++)
+                {
+                    Vector along = bar.Key[i + 1] - bar.Key[i];
+                    if (along.GetLength() == 0) continue;
+                    Vector across = along.Cross(Math.Abs(along.GetNormal().Z) < 0.9 ? new Vector(0, 0, 1) : new Vector(1, 0, 0)).GetNormal();
+                    body.Add(new Internal.Prism(bar.Key[i], across, along.Cross(across), Internal.Prism.Rectangle(-r, -r, r, r), 0, along.GetLength()));
+                }
+            }
+            return new Solid(body, new List<Internal.Prism>());
+        }
+
+        /// <summary>The numeric report properties of the names that have one: the legs of the first bar DIM_A, DIM_B, ... (point to point).</summary>
+        public bool GetDoubleReportProperties(ArrayList names, ref Hashtable values)
+        {
+            foreach (string name in names)
+            {
+                object v = ReportProperty(name);
+                if (v != null && !(v is string)) values[name] = System.Convert.ToDouble(v);
+            }
+            return true;
+        }
+
+        internal override object ReportProperty(string name)
+        {
+            Match leg = Regex.Match(name, "^DIM_([A-G])$");
+            if (!leg.Success) return base.ReportProperty(name);
+            Reinforcement stored = Identifier.ID != 0 ? LoadGlobal(Identifier.ID) as Reinforcement : null;
+            List<Point> points = (stored ?? this).Bars().Select(b => b.Key).FirstOrDefault() ?? new List<Point>();
+            int i = leg.Groups[1].Value[0] - 'A';
+            return i + 1 < points.Count ? (object)Distance.PointToPoint(points[i], points[i + 1]) : null;
         }
 
         internal override void BeforeStore() { if (father != null) FatherId = father.Identifier.ID; }

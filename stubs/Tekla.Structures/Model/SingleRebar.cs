@@ -9,6 +9,8 @@ namespace Tekla.Structures.Model
     {
         public Polygon Polygon { get; set; } = new Polygon();
         public string Size { get; set; } = "";
+        public RebarHookData StartHook { get; set; } = new RebarHookData();
+        public RebarHookData EndHook { get; set; } = new RebarHookData();
 
         internal override ModelObjectEnum Kind => ModelObjectEnum.SINGLEREBAR;
 

@@ -13,6 +13,7 @@ namespace Tekla.Structures.Plugins
         {
             internal ViewBase View;
             internal Point Point;
+            internal DrawingObject DrawingObject;
         }
 
         public abstract List<InputDefinition> DefineInput();

@@ -29,8 +29,8 @@ namespace cs_net_lib {
 
     /// <summary>
     /// The bars of the group that the drawing shows: a List&lt;int&gt; of bar indexes, or for
-    /// Customized visibility a List&lt;Point&gt; with the first point of the bar nearest the
-    /// custom position. When the view axis points against the group's direction, first and last
+    /// Customized visibility a List&lt;Point&gt; with the first point of the bar at the custom
+    /// position (a part of the way from the first bar to the last). When the view axis points against the group's direction, first and last
     /// (and the middle ones) are counted from the other end.
     /// </summary>
     public static object GetVisibleRebarPositionsFromReinforcementGroup(ReinforcementGroup drawingGroup, Vector axis) {
@@ -63,8 +63,8 @@ namespace cs_net_lib {
           indexes.AddRange(new[] { fromStart(middle), fromStart(Math.Min(middle + 1, last)) }.Distinct().OrderBy(i => i));
           break;
         case ReinforcementBase.ReinforcementVisibilityTypes.Customized:
-          var nearest = geometries.Select(g => (Point)g.Shape.Points[0]).OrderBy(p => Distance.PointToPoint(p, drawingGroup.ReinforcementCustomPosition)).First();
-          return new List<Point> { nearest };
+          int custom = (int)Math.Round(Math.Max(0, Math.Min(1, drawingGroup.ReinforcementCustomPosition)) * last);
+          return new List<Point> { (Point)geometries[custom].Shape.Points[0] };
       }
       return indexes;
     }
