@@ -5,6 +5,17 @@ namespace Tekla.Structures.Drawing
 {
     public class DrawingHandler
     {
+        /// <summary>When drawing edits reach the drawing; the stand-in's edits always reach it at once.</summary>
+        public enum MessageExecutionModeEnum { INSTANT, BY_COMMIT }
+
+        static MessageExecutionModeEnum messageExecutionMode;
+
+        public static MessageExecutionModeEnum GetMessageExecutionStatus() => messageExecutionMode;
+        public static void SetMessageExecutionStatus(MessageExecutionModeEnum mode) { messageExecutionMode = mode; }
+
+        /// <summary>Saves the open drawing (with the model): false when none is open.</summary>
+        public bool SaveActiveDrawing() => GetActiveDrawing()?.CommitChanges() ?? false;
+
         /// <summary>True while a model folder is open.</summary>
         public bool GetConnectionStatus() => ModelFolder.Path != null;
 

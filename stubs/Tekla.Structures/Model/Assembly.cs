@@ -15,6 +15,8 @@ namespace Tekla.Structures.Model
 
         internal override ModelObjectEnum Kind => ModelObjectEnum.ASSEMBLY;
 
+        public string Name { get; set; } = "";
+
         public bool Add(Part part) { PartIds.Add(part.Identifier.ID); return true; }
 
         public bool Add(Assembly assembly) { AssemblyIds.Add(assembly.Identifier.ID); return true; }
