@@ -118,7 +118,12 @@ namespace TeklaStructures
             }
             else if (created is DrawingPluginBase drawingPlugin)
             {
-                ok = drawingPlugin.Run(drawingPlugin.DefineInput());
+                List<DrawingPluginBase.InputDefinition> input = drawingPlugin.DefineInput();
+                if (input.Count > 0) PlaceDrawingPlugin(drawingPlugin, input[0]);
+                int busy = BusyWorkers();
+                ok = drawingPlugin.Run(input);
+                // What the plug-in's Run hands to worker threads goes on in the host: wait for it (a minute at most).
+                for (int i = 0; i < 1200 && BusyWorkers() > busy; i++) System.Threading.Thread.Sleep(50);
             }
             else
             {
@@ -131,6 +136,22 @@ namespace TeklaStructures
             var lines = ModelFolder.Changes.Skip(before).ToList();
             lines.Add("Run returned " + ok);
             return lines;
+        }
+
+        /// <summary>The host places a drawing plug-in in the view of its first input; its values become the object's user properties.</summary>
+        static void PlaceDrawingPlugin(DrawingPluginBase plugin, DrawingPluginBase.InputDefinition input)
+        {
+            var placed = new Tekla.Structures.Drawing.Plugin(Tekla.Structures.Drawing.Tools.InputDefinitionFactory.GetView(input),
+                plugin.GetType().GetCustomAttribute<PluginAttribute>().Name);
+            if (!placed.Insert()) return;
+            foreach (var v in PluginDialog.Values) placed.SetUserProperty(v.Key, v.Value);
+        }
+
+        static int BusyWorkers()
+        {
+            System.Threading.ThreadPool.GetMaxThreads(out int max, out _);
+            System.Threading.ThreadPool.GetAvailableThreads(out int available, out _);
+            return max - available;
         }
 
         /// <summary>A connection's primary is the next pick (object ID), its secondaries the one after (objects ID ...).</summary>
