@@ -11,6 +11,13 @@ namespace TeklaStructures
         public static object Run(string assemblyPath, string method, string[] arguments)
         {
             Assembly assembly = Assembly.LoadFrom(assemblyPath);
+            // Libraries the application ships beside it (e.g. its resource reader) load from its folder.
+            string folder = System.IO.Path.GetDirectoryName(assembly.Location);
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+            {
+                string file = System.IO.Path.Combine(folder, new AssemblyName(e.Name).Name + ".dll");
+                return System.IO.File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
             int dot = method.LastIndexOf('.');
             Type type = assembly.GetType(method.Substring(0, dot), true);
             MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)

@@ -180,7 +180,7 @@ namespace NeutralFileIO.NeutralFileImport
                 ArrayList conversionHelperList;
                 // This method does not reset newConversionHelper. Run after CompareProfileNames,
                 // its rows are appended to that run's helper file instead of replacing it.
-                NeutralFileIOLogic.DisplayConversionData(true, MessageHandler.Localization.GetText("albl_Profile_Names"), gradeData, MessageHandler.Localization, false, errLog, out conversionHelperList);
+                NeutralFileIOLogic.DisplayConversionData(true, MessageHandler.Localization.GetText("albl_Material_Grades"), gradeData, MessageHandler.Localization, false, errLog, out conversionHelperList);
 
                 // write the helper file
                 WriteCnvHelperFile(importFileLocation, conversionHelperList);
@@ -497,8 +497,8 @@ namespace NeutralFileIO.NeutralFileImport
             // creation and to the analysis results.
             bool comparisonOnly = (runType == ImportRunType.ComparisonAtLocation) || (runType == ImportRunType.ComparisonAtOrigin);
 
-            // this is set to false when updating comparison data
-            var updateModel = runType == ImportRunType.ImportAtLocation
+            // true when both passes run at the origin; false when they run at the picked points
+            var updateModel = runType == ImportRunType.ImportAtOrigin
                 || runType == ImportRunType.ComparisonAtOrigin;
 
             try
