@@ -1049,7 +1049,7 @@ namespace ChairBars
 		/// Returns the first slab whose outline overlaps the bar box, else Slabs[0]. Index i also
 		/// indexes Slabs, relying on MergeSlabArea having filled SlabPolygonsList in Slabs order.
 		/// </summary>
-		Part GetAppropriateSlab(TDGeo.Polygon chairBarBoundingBox)
+		Part GetAppropriateSlab(Polygon chairBarBoundingBox)
 		{
 			Part appropriateSlab = Slabs[0];
 			for (int i = 0; i < SlabPolygonsList.Count; i++)

@@ -489,7 +489,7 @@ namespace ChairBars
             topRightLine.Point1 += yVector;
             topRightLine.Point2 += yVector;
 
-            double rebarDiameter = Profile.GetRebarDiameter(this.RebarProperties.RebarGrade, this.RebarProperties.RebarSize);
+            double rebarDiameter = Tekla.Structures.India.Common.Profile.GetRebarDiameter(this.RebarProperties.RebarGrade, this.RebarProperties.RebarSize);
 
             ArrayList returnChairBarShape = new ArrayList();
 

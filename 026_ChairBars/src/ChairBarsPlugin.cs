@@ -124,9 +124,9 @@ namespace ChairBars
                 {
                     ContourPlate plate = m as ContourPlate;
                     ArrayList a = new ArrayList();
-                    // When no region is picked, only the slab's first contour point is stored, and
-                    // SetInputs turns it into a one-point arrangement area. If the first pick is
-                    // not a ContourPlate, no definition is added in this branch.
+                    // When no region is picked, only the slab's first contour point is stored, as a
+                    // marker: SetInputs leaves the arrangement area empty, so the slab outlines are
+                    // used. If the first pick is not a ContourPlate, no definition is added here.
                     a.Add(plate.Contour.ContourPoints[0]);
 
                     input.Add(new InputDefinition(a));
@@ -269,8 +269,8 @@ namespace ChairBars
             // Set SlapArrangementArea
             object obj = input[1].GetInput();
             // This holds either the picked region polygon or the single contour point stored by
-            // DefineInput.
-            if (obj is ArrayList)
+            // DefineInput, which stands for no region.
+            if (obj is ArrayList && (obj as ArrayList).Count > 1)
             {
                 foreach (Point obj2 in obj as ArrayList)
                 {

@@ -23,8 +23,10 @@ namespace TeklaStructures
         public const int EmptyInt = int.MinValue;
         public const double EmptyDouble = int.MinValue;
 
+        /// <summary>The plug-in class of that name (its data class may carry the same [Plugin] name).</summary>
         public static Type Find(Assembly assembly, string name) =>
-            assembly.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<PluginAttribute>()?.Name == name)
+            assembly.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<PluginAttribute>()?.Name == name
+                && new[] { typeof(PluginBase), typeof(ConnectionBase), typeof(CustomPartBase), typeof(DrawingPluginBase) }.Any(b => b.IsAssignableFrom(t)))
             ?? throw new ArgumentException("no plug-in named " + name + " in " + assembly.GetName().Name);
 
         public static List<string> Run(string assemblyPath, string name, IList<string> arguments, bool dialog)
@@ -128,7 +130,7 @@ namespace TeklaStructures
             else
             {
                 var plugin = (PluginBase)created;
-                List<InputDefinition> input = plugin.DefineInput();
+                List<InputDefinition> input = Questions.Answer(plugin.DefineInput);
                 model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane());
                 ok = plugin.Run(input);
             }

@@ -8,6 +8,8 @@ namespace Tekla.Structures.Geometry3d
 
         public Matrix() { m[0, 0] = m[1, 1] = m[2, 2] = 1; }
 
+        public Matrix(Matrix other) { m = (double[,])other.m.Clone(); }
+
         public double this[int row, int column] { get => m[row, column]; set => m[row, column] = value; }
 
         public Point Transform(Point p) => new Point(

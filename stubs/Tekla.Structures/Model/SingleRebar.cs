@@ -14,6 +14,9 @@ namespace Tekla.Structures.Model
 
         internal override ModelObjectEnum Kind => ModelObjectEnum.SINGLEREBAR;
 
+        internal override string Describe() =>
+            base.Describe() + " size=" + Size + " shape=" + string.Join(" ", Polygon.Points.Cast<object>());
+
         internal override IEnumerable<KeyValuePair<List<Point>, string>> Bars()
         {
             yield return new KeyValuePair<List<Point>, string>(Polygon.Points.Cast<Point>().ToList(), Size);

@@ -35,6 +35,15 @@ namespace Tekla.Structures.Plugins
         public string Name { get; }
     }
 
+    /// <summary>The plug-in's description in one language: a text or a localization key.</summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public class PluginDescriptionAttribute : Attribute
+    {
+        public PluginDescriptionAttribute(string culture, string description) { Culture = culture; Description = description; }
+        public string Culture { get; }
+        public string Description { get; }
+    }
+
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public class StructuresFieldAttribute : Attribute
     {
