@@ -9,7 +9,7 @@ namespace Bentley.Structural.Ism.Api_5_0
     {
         IIsmGeometryApi GeometryApi { get; }
         IIsmProjectWiseApi ProjectWiseApi { get; }
-        void GetApiUnits(out IsmLengthUnit length, out IsmForceUnit force, out IsmAngleUnit angle, out IsmTemperatureUnit temperature, out IsmTimeUnit time);
+        void GetApiUnits(out IsmLengthUnit length, out IsmForceUnit force, out IsmMassUnit mass, out IsmAngleUnit angle, out IsmTemperatureUnit temperature);
         void WriteIModel(string repositoryPath, string iModelPath, bool overwrite, bool includeGraphics, string description, System.DateTime? date);
         void WriteDgnDbIModel(string repositoryPath, string iModelPath, List<string> options);
         void SetApplicationName(string applicationName);
@@ -46,7 +46,7 @@ namespace Bentley.Structural.Ism.Api_5_0
     public enum IsmForceUnit { FORCE_UNIT_NEWTON }
     public enum IsmAngleUnit { ANGLE_UNIT_RADIAN }
     public enum IsmTemperatureUnit { TEMPERATURE_UNIT_CELSIUS }
-    public enum IsmTimeUnit { TIME_UNIT_SECOND }
+    public enum IsmMassUnit { MASS_UNIT_KILOGRAM }
 
     public enum IsmChangeMagnitude { Low, Medium, High }
 }

@@ -6,11 +6,11 @@ namespace Bentley.Structural.Ism.Api_5_0
         IIsmCurve3D Location { get; set; }
         IIsmCurveMemberMaterial Material { get; set; }
         IIsmSection Section { get; set; }
-        IsmCurveMemberUse Use { get; set; }
+        IsmCurveMemberUse? Use { get; set; }
         IIsmPoint3D Orientation { get; set; }
         bool MirrorShapeAboutYAxis { get; set; }
-        string SteelConnectionTagAtStart { get; set; }
-        string SteelConnectionTagAtEnd { get; set; }
+        System.Collections.Generic.IList<string> SteelConnectionTagAtStart { get; set; }
+        System.Collections.Generic.IList<string> SteelConnectionTagAtEnd { get; set; }
         double? ReactionForceAtStart { get; set; }
         double? ReactionForceAtEnd { get; set; }
         double? ReactionMomentAtStart { get; set; }
@@ -40,11 +40,23 @@ namespace Bentley.Structural.Ism.Api_5_0
         public IIsmCurve3D Location { get { return Get<IIsmCurve3D>("Location"); } set { Set("Location", value); } }
         public IIsmCurveMemberMaterial Material { get { return GetObject<IIsmCurveMemberMaterial>("Material"); } set { SetObject("Material", value); } }
         public IIsmSection Section { get { return GetObject<IIsmSection>("Section"); } set { SetObject("Section", value); } }
-        public IsmCurveMemberUse Use { get { return Get<IsmCurveMemberUse>("Use"); } set { Set("Use", value); } }
+        public IsmCurveMemberUse? Use { get { return Get<IsmCurveMemberUse?>("Use"); } set { Set("Use", value); } }
         public IIsmPoint3D Orientation { get { return Get<IIsmPoint3D>("Orientation"); } set { Set("Orientation", value); } }
         public bool MirrorShapeAboutYAxis { get { return Get<bool>("MirrorShapeAboutYAxis"); } set { Set("MirrorShapeAboutYAxis", value); } }
-        public string SteelConnectionTagAtStart { get { return Get<string>("SteelConnectionTagAtStart"); } set { Set("SteelConnectionTagAtStart", value); } }
-        public string SteelConnectionTagAtEnd { get { return Get<string>("SteelConnectionTagAtEnd"); } set { Set("SteelConnectionTagAtEnd", value); } }
+        public System.Collections.Generic.IList<string> SteelConnectionTagAtStart { get { return Tags("SteelConnectionTagAtStart"); } set { SetTags("SteelConnectionTagAtStart", value); } }
+        public System.Collections.Generic.IList<string> SteelConnectionTagAtEnd { get { return Tags("SteelConnectionTagAtEnd"); } set { SetTags("SteelConnectionTagAtEnd", value); } }
+
+        /// <summary>A tag list is kept as one text, its tags on separate lines; no text is no list.</summary>
+        private System.Collections.Generic.IList<string> Tags(string name)
+        {
+            string text = Get<string>(name);
+            return text == null ? null : text.Split('\n');
+        }
+
+        private void SetTags(string name, System.Collections.Generic.IList<string> tags)
+        {
+            Set(name, tags == null ? null : string.Join("\n", tags));
+        }
         public double? ReactionForceAtStart { get { return Get<double?>("ReactionForceAtStart"); } set { Set("ReactionForceAtStart", value); } }
         public double? ReactionForceAtEnd { get { return Get<double?>("ReactionForceAtEnd"); } set { Set("ReactionForceAtEnd", value); } }
         public double? ReactionMomentAtStart { get { return Get<double?>("ReactionMomentAtStart"); } set { Set("ReactionMomentAtStart", value); } }
@@ -79,7 +91,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         {
             if (Location == null) return;
             IsmCurve3D curve = (IsmCurve3D)Location;
-            Location = new IsmCurve3D(curve.Kind, System.Linq.Enumerable.Reverse(curve.ControlPoints));
+            Location = IsmCurve3D.Of(curve.Kind, System.Linq.Enumerable.Reverse(curve.ControlPoints()));
             MirrorShapeAboutYAxis = !MirrorShapeAboutYAxis;
         }
 

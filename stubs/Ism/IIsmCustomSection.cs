@@ -7,6 +7,8 @@ namespace Bentley.Structural.Ism.Api_5_0
     {
         public override IsmObjectType IsmType { get { return IsmObjectType.UndefinedMemberlineMemberRegion; } }
         public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
-        public IsmSectionPlacementPoint? PlacementPointLocation { get { return Get<IsmSectionPlacementPoint?>("PlacementPointLocation"); } set { Set("PlacementPointLocation", value); } }
+
+        /// <summary>A section known by its name has no size: every placement point is its centre.</summary>
+        public IIsmPoint2D PlacementPointLocation(IsmSectionPlacementPoint point) { return new IsmPoint2D(0, 0); }
     }
 }

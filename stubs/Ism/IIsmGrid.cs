@@ -25,6 +25,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         void SetRAxisSAxis(IIsmPoint3D rAxis, IIsmPoint3D sAxis);
         IList<IIsmCartesianGridLine> RGridLinesInOrder { get; }
         IList<IIsmCartesianGridLine> SGridLinesInOrder { get; }
+        void CopyGridLineShadowIds(double tolerance);
     }
 
     public interface IIsmCartesianGridLine : IIsmGridLine
@@ -32,6 +33,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         new IIsmCartesianGrid Grid { get; }
         double? Coordinate { get; set; }
         IsmGridLineKind GridLineKind { get; set; }
+        double? MinimumExtent { get; set; }
         double? MaximumExtent { get; set; }
     }
 
@@ -55,6 +57,30 @@ namespace Bentley.Structural.Ism.Api_5_0
         }
         public IIsmCartesianGridLine AddSGridLine(string id = null) { return AddLine(id, IsmGridLineKind.IsmGridLineSAxisKind); }
 
+        /// <summary>Each line takes the id of the shadow grid's line of the same kind and coordinate (within the tolerance).</summary>
+        public void CopyGridLineShadowIds(double tolerance)
+        {
+            IIsmCartesianGrid shadow = Shadow() as IIsmCartesianGrid;
+            if (shadow == null) return;
+            foreach (IsmObject line in GridLines)
+            {
+                IIsmCartesianGridLine mine = (IIsmCartesianGridLine)line;
+                IIsmGridLine match = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<IIsmCartesianGridLine>(shadow.GridLines),
+                    s => s.GridLineKind == mine.GridLineKind && System.Math.Abs((s.Coordinate ?? 0) - (mine.Coordinate ?? 0)) <= tolerance);
+                if (match != null) TakeLineId(line, match.Id);
+            }
+        }
+
+        /// <summary>Gives a line of the grid the id of its shadow line, unless another object has that id.</summary>
+        internal static void TakeLineId(IsmObject line, string id)
+        {
+            if (line.Id == id || line.Owner.FindObject(id) != null) return;
+            IsmObject grid = (IsmObject)line.Owner.FindObject(((IsmRef)line.Properties["Grid"]).Ids[0]);
+            IsmRef links = (IsmRef)grid.Properties["GridLines"];
+            grid.Properties["GridLines"] = new IsmRef(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(links.Ids, l => l == line.Id ? id : l)));
+            line.Id = id;
+        }
+
         private IIsmCartesianGridLine AddLine(string id, IsmGridLineKind kind)
         {
             IsmCartesianGridLine line = Owner.Add(new IsmCartesianGridLine(), id);
@@ -73,6 +99,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
         public double? Coordinate { get { return Get<double?>("Coordinate"); } set { Set("Coordinate", value); } }
         public IsmGridLineKind GridLineKind { get { return Get<IsmGridLineKind>("GridLineKind"); } set { Set("GridLineKind", value); } }
+        public double? MinimumExtent { get { return Get<double?>("MinimumExtent"); } set { Set("MinimumExtent", value); } }
         public double? MaximumExtent { get { return Get<double?>("MaximumExtent"); } set { Set("MaximumExtent", value); } }
     }
 }

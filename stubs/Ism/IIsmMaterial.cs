@@ -12,6 +12,8 @@ namespace Bentley.Structural.Ism.Api_5_0
 
     public interface IIsmSteelDeck : IIsmSurfaceMemberMaterial { }
 
+    public interface IIsmSteel : IIsmCurveMemberMaterial, IIsmSurfaceMemberMaterial { }
+
     public interface IIsmRebarMaterial : IIsmMaterial
     {
         double? Diameter { get; set; }
@@ -28,6 +30,11 @@ namespace Bentley.Structural.Ism.Api_5_0
     internal sealed class IsmSteelDeck : IsmMaterial, IIsmSteelDeck
     {
         internal IsmSteelDeck() : base(IsmObjectType.SteelMaterial) { }
+    }
+
+    internal sealed class IsmSteel : IsmMaterial, IIsmSteel
+    {
+        internal IsmSteel() : base(IsmObjectType.SteelMaterial) { }
     }
 
     internal sealed class IsmRebarMaterial : IsmMaterial, IIsmRebarMaterial

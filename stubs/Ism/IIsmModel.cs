@@ -27,6 +27,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         IIsmCartesianGrid FindCartesianGrid(string id);
         IList<IIsmCartesianGrid> GetCartesianGrids();
         IIsmTableSection AddTableSection(string standardsOrganization, string sectionName);
+        IIsmTableSection AddTableSection(string standardsOrganization, string revision, string manufacturer, string sectionName);
         IIsmCurveMemberMaterial AddConcrete(string id);
         IIsmCurveMemberMaterial AddSteel(string id);
         IIsmSteelDeck AddSteelDeck(string id);

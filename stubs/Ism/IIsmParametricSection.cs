@@ -10,7 +10,7 @@ namespace Bentley.Structural.Ism.Api_5_0
 
     public interface IIsmConstantSection : IIsmSection
     {
-        IsmSectionPlacementPoint? PlacementPointLocation { get; set; }
+        IIsmPoint2D PlacementPointLocation(IsmSectionPlacementPoint point);
     }
 
     public interface IIsmParametricSection : IIsmSection
@@ -42,7 +42,17 @@ namespace Bentley.Structural.Ism.Api_5_0
     {
         public override IsmObjectType IsmType { get { return IsmObjectType.StructuralShapeProperties; } }
         public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
-        public IsmSectionPlacementPoint? PlacementPointLocation { get { return Get<IsmSectionPlacementPoint?>("PlacementPointLocation"); } set { Set("PlacementPointLocation", value); } }
+
+        /// <summary>The point on the box of the section (width by depth), its centre at the origin.</summary>
+        public IIsmPoint2D PlacementPointLocation(IsmSectionPlacementPoint point)
+        {
+            double depth = Get<double?>("Depth") ?? Get<double?>("Diameter") ?? 0;
+            double width = Get<double?>("FlangeWidth") ?? Get<double?>("Width") ?? Get<double?>("Diameter") ?? 0;
+            string name = point.ToString();
+            double x = name.Contains("LEFT") ? -width / 2 : name.Contains("RIGHT") ? width / 2 : 0;
+            double y = name.StartsWith("TOP") ? depth / 2 : name.StartsWith("BOTTOM") ? -depth / 2 : 0;
+            return new IsmPoint2D(x, y);
+        }
         public IsmParametricShapeKind? ParametricShapeKind() { return Get<IsmParametricShapeKind?>("ParametricShapeKind"); }
         internal void SetKind(IsmParametricShapeKind kind) { Set("ParametricShapeKind", kind); }
 

@@ -17,6 +17,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         IList<IIsmRadialGridLine> RadialGridLinesInOrder { get; }
         IIsmCircularGridLine AddCircularGridLine(string id = null);
         IIsmRadialGridLine AddRadialGridLine(string id = null);
+        void CopyGridLineShadowIds(double radiusTolerance, double angleTolerance);
     }
 
     internal sealed class IsmRadialGrid : IsmObject, IIsmRadialGrid
@@ -33,6 +34,22 @@ namespace Bentley.Structural.Ism.Api_5_0
         public IList<IIsmRadialGridLine> RadialGridLinesInOrder { get { return RadialGridLines.OrderBy(l => l.Angle ?? 0).ToList(); } }
         public IIsmCircularGridLine AddCircularGridLine(string id = null) { return AddLine(new IsmCircularGridLine(), id); }
         public IIsmRadialGridLine AddRadialGridLine(string id = null) { return AddLine(new IsmRadialGridLine(), id); }
+
+        /// <summary>Each line takes the id of the shadow grid's line of the same radius or angle (within the tolerances).</summary>
+        public void CopyGridLineShadowIds(double radiusTolerance, double angleTolerance)
+        {
+            IIsmRadialGrid shadow = Shadow() as IIsmRadialGrid;
+            if (shadow == null) return;
+            foreach (IsmObject line in GridLines.Cast<IsmObject>().ToList())
+            {
+                IIsmCircularGridLine circle = line as IIsmCircularGridLine;
+                IIsmRadialGridLine radial = line as IIsmRadialGridLine;
+                IIsmGridLine match = circle != null
+                    ? (IIsmGridLine)shadow.CircularGridLines.FirstOrDefault(s => System.Math.Abs((s.Radius ?? 0) - (circle.Radius ?? 0)) <= radiusTolerance)
+                    : shadow.RadialGridLines.FirstOrDefault(s => System.Math.Abs((s.Angle ?? 0) - (radial.Angle ?? 0)) <= angleTolerance);
+                if (match != null) IsmCartesianGrid.TakeLineId(line, match.Id);
+            }
+        }
 
         private T AddLine<T>(T line, string id) where T : IsmObject
         {

@@ -10,7 +10,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         void CopyShadowProperty(string name);
         void SetCustomProperty(string name, object value);
         void PutInStandardForm();
-        void CopyShadowLayoutPath();
+        void CopyShadowLayoutPath(double sTolerance, double tTolerance, double angleTolerance);
     }
 
     public interface IIsmParallelRebar : IIsmRebar
@@ -18,7 +18,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         IList<IIsmMember> Members { get; }
         IIsmCurve3D LayoutPath { get; set; }
         IIsmPoint3D TAxis { get; set; }
-        void CopyShadowDimensions();
+        void CopyShadowDimensions(double tolerance);
     }
 
     public interface IIsmPerpendicularRebar : IIsmRebar
@@ -73,12 +73,31 @@ namespace Bentley.Structural.Ism.Api_5_0
         public double? Diameter { get { return Get<double?>("Diameter"); } set { Set("Diameter", value); } }
         public IIsmCurve3D BarShape { get { return Get<IIsmCurve3D>("BarShape"); } set { Set("BarShape", value); } }
         public void SetSAxisTAxis(IIsmPoint3D sAxis, IIsmPoint3D tAxis) { SAxis = sAxis; TAxis = tAxis; }
-        public void CopyShadowLayoutPath() { CopyShadowProperty("LayoutPath"); }
-
-        /// <summary>Copies the shadow's sizes (width, depth, diameter) where it has them.</summary>
-        public void CopyShadowDimensions()
+        /// <summary>The shadow's layout path is kept when no point of this one is further from it than the tolerances.</summary>
+        public void CopyShadowLayoutPath(double sTolerance, double tTolerance, double angleTolerance)
         {
-            foreach (string name in new[] { "Width", "Depth", "Diameter" }) CopyShadowProperty(name);
+            IsmRebar shadow = Shadow() as IsmRebar;
+            IIsmCurve3D mine = Get<IIsmCurve3D>("LayoutPath"), theirs = shadow == null ? null : shadow.Get<IIsmCurve3D>("LayoutPath");
+            if (mine == null || theirs == null || mine.ControlPointCount != theirs.ControlPointCount) return;
+            double tolerance = System.Math.Min(sTolerance, tTolerance);
+            for (int i = 0; i < mine.ControlPointCount; i++)
+            {
+                IIsmPoint3D a = mine.ControlPoints()[i], b = theirs.ControlPoints()[i];
+                if (System.Math.Sqrt(System.Math.Pow(a.X - b.X, 2) + System.Math.Pow(a.Y - b.Y, 2) + System.Math.Pow(a.Z - b.Z, 2)) > tolerance) return;
+            }
+            CopyShadowProperty("LayoutPath");
+        }
+
+        /// <summary>Copies the shadow's sizes (width, depth, diameter) that differ from this one's by no more than the tolerance.</summary>
+        public void CopyShadowDimensions(double tolerance)
+        {
+            IsmRebar shadow = Shadow() as IsmRebar;
+            if (shadow == null) return;
+            foreach (string name in new[] { "Width", "Depth", "Diameter" })
+            {
+                double? mine = Get<double?>(name), theirs = shadow.Get<double?>(name);
+                if (mine.HasValue && theirs.HasValue && System.Math.Abs(mine.Value - theirs.Value) <= tolerance) CopyShadowProperty(name);
+            }
         }
 
         /// <summary>The bars along the layout path at the spacing, both ends included.</summary>
@@ -86,7 +105,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         {
             if (LayoutPath == null || Spacing == null || Spacing <= 0) return null;
             double length = 0;
-            IList<IIsmPoint3D> p = LayoutPath.ControlPoints;
+            IList<IIsmPoint3D> p = LayoutPath.ControlPoints();
             for (int i = 1; i < p.Count; i++)
                 length += System.Math.Sqrt(System.Math.Pow(p[i].X - p[i - 1].X, 2) + System.Math.Pow(p[i].Y - p[i - 1].Y, 2) + System.Math.Pow(p[i].Z - p[i - 1].Z, 2));
             return (int)System.Math.Floor(length / Spacing.Value + 1e-9) + 1;

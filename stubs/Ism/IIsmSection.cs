@@ -22,8 +22,8 @@ namespace Bentley.Structural.Ism.Api_5_0
         public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
         public string StandardsOrganization { get { return Get<string>("StandardsOrganization"); } internal set { Set("StandardsOrganization", value); } }
         public string SectionName { get { return Get<string>("SectionName"); } internal set { Set("SectionName", value); } }
-        public string Manufacturer { get { return Get<string>("Manufacturer"); } }
-        public string Revision { get { return Get<string>("Revision"); } }
+        public string Manufacturer { get { return Get<string>("Manufacturer"); } internal set { Set("Manufacturer", value); } }
+        public string Revision { get { return Get<string>("Revision"); } internal set { Set("Revision", value); } }
 
         /// <summary>A catalogue section carries no parametric shape in the stand-in.</summary>
         public IsmParametricShapeKind? ParametricShapeKind() { return null; }

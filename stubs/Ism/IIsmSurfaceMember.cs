@@ -10,12 +10,12 @@ namespace Bentley.Structural.Ism.Api_5_0
         void SetPlanarBoundary(IIsmCurve3D boundary);
     }
 
-    public interface IIsmSurfaceMember : IIsmSurfaceMemberRegion, IIsmMember
+    public interface IIsmSurfaceMember : IIsmSurfaceMemberRegion, IIsmSpanningMember
     {
         IIsmSurfaceMemberMaterial Material { get; set; }
         double? Thickness { get; set; }
         double? Offset { get; set; }
-        IsmSurfaceMemberUse Use { get; set; }
+        IsmSurfaceMemberUse? Use { get; set; }
         IIsmSurfaceMemberOpening AddOpening(string id);
         IIsmSurfaceMemberModifier AddModifier(string id);
         IsmPlacementSurface? PlacementSurface { get; set; }
@@ -48,10 +48,18 @@ namespace Bentley.Structural.Ism.Api_5_0
     {
         public override IsmObjectType IsmType { get { return IsmObjectType.ekSurface; } }
         public IIsmStory Story { get { return GetObject<IIsmStory>("Story"); } set { SetObject("Story", value); } }
+        public IIsmRectangleTieRebar AddRectangleTieRebar(string id) { return Owner.AddRebar(new IsmRectangleTieRebar(), id, this); }
+        public IIsmCircleTieRebar AddCircleTieRebar(string id) { return Owner.AddRebar(new IsmCircleTieRebar(), id, this); }
+        public IIsmDiamondTieRebar AddDiamondTieRebar(string id) { return Owner.AddRebar(new IsmDiamondTieRebar(), id, this); }
+        public IIsmOpenUTieRebar AddOpenUTieRebar(string id) { return Owner.AddRebar(new IsmOpenUTieRebar(), id, this); }
+        public IIsmLappedTopRectangleTieRebar AddLappedTopRectangleTieRebar(string id) { return Owner.AddRebar(new IsmLappedTopRectangleTieRebar(), id, this); }
+        public IIsmSpiralTieRebar AddSpiralTieRebar(string id) { return Owner.AddRebar(new IsmSpiralTieRebar(), id, this); }
+        public IIsmStraightPerpendicularRebar AddStraightPerpendicularRebar(string id) { return Owner.AddRebar(new IsmStraightPerpendicularRebar(), id, this); }
+        public IIsmCustomPerpendicularRebar AddCustomPerpendicularRebar(string id) { return Owner.AddRebar(new IsmCustomPerpendicularRebar(), id, this); }
         public IIsmSurfaceMemberMaterial Material { get { return GetObject<IIsmSurfaceMemberMaterial>("Material"); } set { SetObject("Material", value); } }
         public double? Thickness { get { return Get<double?>("Thickness"); } set { Set("Thickness", value); } }
         public double? Offset { get { return Get<double?>("Offset"); } set { Set("Offset", value); } }
-        public IsmSurfaceMemberUse Use { get { return Get<IsmSurfaceMemberUse>("Use"); } set { Set("Use", value); } }
+        public IsmSurfaceMemberUse? Use { get { return Get<IsmSurfaceMemberUse?>("Use"); } set { Set("Use", value); } }
         public IList<IIsmSurfaceMemberOpening> Openings { get { return GetObjects<IIsmSurfaceMemberOpening>("Openings"); } }
 
         public IsmPlacementSurface? PlacementSurface { get { return Get<IsmPlacementSurface?>("PlacementSurface"); } set { Set("PlacementSurface", value); } }

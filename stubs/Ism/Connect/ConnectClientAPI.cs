@@ -10,7 +10,7 @@ namespace Bentley.Connect.Client.API.V1
         public bool IsDesktopClientApiInstalled() { return false; }
         public bool IsRunning() { return false; }
         public bool IsLoggedIn() { return false; }
-        public bool StartClientApp() { return false; }
+        public bool StartClientApp(bool minimized) { return false; }
         public void ShowLoginWindow(IntPtr owner) { }
 
         public Task PublishFileAsync(string name, string filePath, string description, Guid projectId, bool overwrite)

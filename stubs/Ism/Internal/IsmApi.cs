@@ -12,14 +12,14 @@ namespace Bentley.Structural.Ism.Api_5_0
         public IIsmGeometryApi GeometryApi { get { return geometryApi; } }
         public IIsmProjectWiseApi ProjectWiseApi { get { return new NoProjectWise(); } }
 
-        /// <summary>Repositories keep SI units: metres, newtons, radians, degrees Celsius and seconds.</summary>
-        public void GetApiUnits(out IsmLengthUnit length, out IsmForceUnit force, out IsmAngleUnit angle, out IsmTemperatureUnit temperature, out IsmTimeUnit time)
+        /// <summary>Repositories keep SI units: metres, newtons, kilograms, radians and degrees Celsius.</summary>
+        public void GetApiUnits(out IsmLengthUnit length, out IsmForceUnit force, out IsmMassUnit mass, out IsmAngleUnit angle, out IsmTemperatureUnit temperature)
         {
             length = IsmLengthUnit.LENGTH_UNIT_METER;
             force = IsmForceUnit.FORCE_UNIT_NEWTON;
+            mass = IsmMassUnit.MASS_UNIT_KILOGRAM;
             angle = IsmAngleUnit.ANGLE_UNIT_RADIAN;
             temperature = IsmTemperatureUnit.TEMPERATURE_UNIT_CELSIUS;
-            time = IsmTimeUnit.TIME_UNIT_SECOND;
         }
 
         /// <summary>iModels are made by the maker's bridges, which the stand-in does not have.</summary>

@@ -13,7 +13,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         /// <summary>The unit normal of a closed boundary (Newell's method), by the right hand along its points.</summary>
         internal static IIsmPoint3D Normal(IIsmCurve3D boundary)
         {
-            IList<IIsmPoint3D> p = boundary.ControlPoints;
+            IList<IIsmPoint3D> p = boundary.ControlPoints();
             double x = 0, y = 0, z = 0;
             for (int i = 0; i < p.Count; i++)
             {
@@ -27,24 +27,24 @@ namespace Bentley.Structural.Ism.Api_5_0
 
         internal static IIsmCurve3D Reverse(IIsmCurve3D boundary)
         {
-            List<IIsmPoint3D> points = boundary.ControlPoints.ToList();
+            List<IIsmPoint3D> points = boundary.ControlPoints().ToList();
             points.Reverse();
-            return new IsmCurve3D(((IsmCurve3D)boundary).Kind, points);
+            return IsmCurve3D.Of(((IsmCurve3D)boundary).Kind, points);
         }
 
         internal static IIsmCurve3D StartNearest(IIsmCurve3D boundary, IIsmPoint3D point)
         {
-            List<IIsmPoint3D> points = boundary.ControlPoints.ToList();
+            List<IIsmPoint3D> points = boundary.ControlPoints().ToList();
             Func<IIsmPoint3D, double> distance = p => Math.Pow(p.X - point.X, 2) + Math.Pow(p.Y - point.Y, 2) + Math.Pow(p.Z - point.Z, 2);
             int first = points.IndexOf(points.OrderBy(distance).First());
-            return new IsmCurve3D(((IsmCurve3D)boundary).Kind, points.Skip(first).Concat(points.Take(first)));
+            return IsmCurve3D.Of(((IsmCurve3D)boundary).Kind, points.Skip(first).Concat(points.Take(first)));
         }
 
         /// <summary>The boundary's points projected on the plane of the other boundary.</summary>
         internal static IIsmCurve3D ProjectOnPlaneOf(IIsmCurve3D boundary, IIsmCurve3D plane)
         {
             IIsmPoint3D n = Normal(plane), o = plane.StartPoint;
-            return new IsmCurve3D(((IsmCurve3D)boundary).Kind, boundary.ControlPoints.Select(p =>
+            return IsmCurve3D.Of(((IsmCurve3D)boundary).Kind, boundary.ControlPoints().Select(p =>
             {
                 double d = (p.X - o.X) * n.X + (p.Y - o.Y) * n.Y + (p.Z - o.Z) * n.Z;
                 return (IIsmPoint3D)new IsmPoint3D(p.X - d * n.X, p.Y - d * n.Y, p.Z - d * n.Z);

@@ -74,7 +74,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         public IIsmCartesianGrid FindCartesianGrid(string id) { return Find<IIsmCartesianGrid>(id); }
         public IList<IIsmCartesianGrid> GetCartesianGrids() { return GetAll<IIsmCartesianGrid>(); }
         public IIsmCurveMemberMaterial AddConcrete(string id) { return Add(new IsmMaterial(IsmObjectType.Concrete), id); }
-        public IIsmCurveMemberMaterial AddSteel(string id) { return Add(new IsmMaterial(IsmObjectType.SteelMaterial), id); }
+        public IIsmCurveMemberMaterial AddSteel(string id) { return Add(new IsmSteel(), id); }
         public IIsmSteelDeck AddSteelDeck(string id) { return Add(new IsmSteelDeck(), id); }
         public IIsmRebarMaterial AddRebarMaterial(string id) { return Add(new IsmRebarMaterial(), id); }
         public IList<IIsmRectangleParallelRebar> GetRectangleParallelRebars() { return GetAll<IIsmRectangleParallelRebar>(); }
@@ -134,6 +134,15 @@ namespace Bentley.Structural.Ism.Api_5_0
             section.StandardsOrganization = standardsOrganization;
             section.SectionName = sectionName;
             section.Name = sectionName;
+            return section;
+        }
+
+        /// <summary>As above, keeping the catalogue's revision and manufacturer.</summary>
+        public IIsmTableSection AddTableSection(string standardsOrganization, string revision, string manufacturer, string sectionName)
+        {
+            IsmTableSection section = (IsmTableSection)AddTableSection(standardsOrganization, sectionName);
+            section.Revision = revision;
+            section.Manufacturer = manufacturer;
             return section;
         }
 

@@ -67,7 +67,7 @@ namespace Bentley.Structural.Ism.Api_5_0
             IEnumerable<IIsmPoint2D> points2d = value as IEnumerable<IIsmPoint2D>;
             if (link != null) { element.SetAttributeValue("kind", "ref"); element.Value = string.Join(" ", link.Ids); }
             else if (points2d != null) { element.SetAttributeValue("kind", "points2d"); element.Value = string.Join(";", points2d.Select(p => string.Format(Invariant, "{0:R} {1:R}", p.X, p.Y))); }
-            else if (curve != null) { element.SetAttributeValue("kind", curve.Kind); element.Value = string.Join(";", curve.ControlPoints.Select(PointText)); }
+            else if (curve != null) { element.SetAttributeValue("kind", curve.Kind); element.Value = string.Join(";", curve.ControlPoints().Select(PointText)); }
             else if (point != null) { element.SetAttributeValue("kind", "point"); element.Value = PointText(point); }
             else
             {
@@ -116,7 +116,7 @@ namespace Bentley.Structural.Ism.Api_5_0
                 case "Arc":
                 case "LineSegment":
                 case "Polyline":
-                case "ClosedPolyline": return new IsmCurve3D(kind, text.Split(';').Select(ParsePoint));
+                case "ClosedPolyline": return IsmCurve3D.Of(kind, text.Split(';').Select(ParsePoint));
             }
             Type type = Type.GetType(kind) ?? typeof(IsmObject).Assembly.GetType(typeof(IsmObject).Namespace + "." + kind);
             return type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, Invariant);

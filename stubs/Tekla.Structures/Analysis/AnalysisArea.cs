@@ -5,6 +5,9 @@ namespace Tekla.Structures.Analysis
 {
     public class AnalysisArea
     {
+        public Identifier ID { get; set; } = new Identifier();
+        /// <summary>The model part the area comes from.</summary>
+        public Identifier FatherObjectID { get; set; } = new Identifier();
         public AnalysisAreaPolygon Area { get; set; } = new AnalysisAreaPolygon();
         public List<AnalysisAreaPolygon> AreaHoles { get; set; } = new List<AnalysisAreaPolygon>();
     }

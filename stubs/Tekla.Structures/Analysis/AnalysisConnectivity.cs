@@ -8,5 +8,6 @@ namespace Tekla.Structures.Analysis
         public enum ConnectivityEnum { NOT_DEFINED, CONNECTED, PINNED, SPRING }
 
         public List<ConnectivityEnum> Connectivity { get; set; } = new List<ConnectivityEnum>();
+        public List<double> Spring { get; set; } = new List<double>();
     }
 }

@@ -6,6 +6,9 @@ namespace Tekla.Structures.Analysis
 {
     public class AnalysisDecomposedAreaLoad : AnalysisDecomposedLoad
     {
+        /// <summary>The corners of the loaded area, one magnitude each.</summary>
+        public List<Point> Positions { get; set; } = new List<Point>();
+
         internal override AnalysisObjectEnum Kind => AnalysisObjectEnum.ANALYSISDECOMPOSEDAREALOAD;
     }
 }

@@ -6,6 +6,12 @@ namespace Tekla.Structures.Analysis
 {
     public class AnalysisDecomposedBarLoad : AnalysisDecomposedLoad
     {
+        public LoadCoordinateEnum CSCode { get; set; }
+        public double StartDistance { get; set; }
+        public double EndDistance { get; set; }
+        public double StartValue { get; set; }
+        public double EndValue { get; set; }
+
         internal override AnalysisObjectEnum Kind => AnalysisObjectEnum.ANALYSISDECOMPOSEDBARLOAD;
     }
 }

@@ -6,6 +6,10 @@ namespace Tekla.Structures.Analysis
 {
     public class AnalysisDecomposedNodeLoad : AnalysisDecomposedLoad
     {
+        /// <summary>The force and the moment on the node.</summary>
+        public Point F { get; set; } = new Point();
+        public Point M { get; set; } = new Point();
+
         internal override AnalysisObjectEnum Kind => AnalysisObjectEnum.ANALYSISDECOMPOSEDNODELOAD;
     }
 }

@@ -3,6 +3,8 @@ namespace Tekla.Structures.Analysis
 {
     public class AnalysisMember
     {
-        public int MemberID { get; set; }
+        public Identifier ID { get; set; } = new Identifier();
+        /// <summary>The model part the member comes from.</summary>
+        public Identifier FatherObjectID { get; set; } = new Identifier();
     }
 }

@@ -9,6 +9,7 @@ namespace Tekla.Structures.Analysis
         public AnalysisSupport Support { get; set; } = new AnalysisSupport();
         public bool IsUserNode { get; set; }
         public bool IsUserSupport { get; set; }
+        public CoordinateSystem CoordinateSystem { get; set; } = new CoordinateSystem();
 
         internal override AnalysisObjectEnum Kind => AnalysisObjectEnum.NODE;
     }

@@ -18,6 +18,9 @@ namespace Tekla.Structures.Analysis
         public Identifier Identifier { get; set; } = new Identifier();
         public string AnalysisModelName { get; set; } = "";
 
+        /// <summary>The object's identifier as the API names it.</summary>
+        public Identifier ID { get => Identifier; set => Identifier = value; }
+
         internal virtual AnalysisObjectEnum Kind => AnalysisObjectEnum.UNKNOWN;
 
         public virtual bool Insert()

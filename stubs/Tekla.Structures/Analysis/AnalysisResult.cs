@@ -16,9 +16,9 @@ namespace Tekla.Structures.Analysis
         public string ObjectGuid { get; set; } = "";
         public int LoadCase { get; set; }
         public ResultPositionEnum Position { get; set; }
-        public double X { get; set; }
-        public double Y { get; set; }
-        public double Z { get; set; }
+        public double PositionCoordX { get; set; }
+        public double PositionCoordY { get; set; }
+        public double PositionCoordZ { get; set; }
         public ValueTypeEnum ValueType { get; set; }
         public double Value { get; set; }
         public string Description { get; set; } = "";
@@ -44,10 +44,10 @@ namespace Tekla.Structures.Analysis
             return base.Insert();
         }
 
-        /// <summary>Deletes every result of the load case.</summary>
-        public static bool Delete(int loadCase)
+        /// <summary>Deletes every result of the object type in the load case.</summary>
+        public static bool Delete(ObjectTypeEnum objectType, int loadCase)
         {
-            foreach (AnalysisResult old in ModelFolder.Store.All<AnalysisResult>().Where(r => r.LoadCase == loadCase).ToList())
+            foreach (AnalysisResult old in ModelFolder.Store.All<AnalysisResult>().Where(r => r.ObjectType == objectType && r.LoadCase == loadCase).ToList())
                 ModelFolder.Store.Remove(old.Identifier.ID);
             return true;
         }

@@ -12,6 +12,12 @@ namespace Tekla.Structures.Catalogs
         public string ProfileName { get; set; } = "";
         public ProfileItemTypeEnum ProfileItemType { get; private set; }
 
+        public bool Select(string profileName)
+        {
+            ProfileName = profileName;
+            return Select();
+        }
+
         public bool Select()
         {
             if (Parse(ProfileName) == null) return false;

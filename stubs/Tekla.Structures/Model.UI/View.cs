@@ -3,6 +3,10 @@ namespace Tekla.Structures.Model.UI
 {
     public class View
     {
+        public double ViewDepthUp { get; set; }
+        public double ViewDepthDown { get; set; }
+
         public bool Select() => true;
+        public bool Modify() => true;
     }
 }

@@ -27,6 +27,11 @@ namespace Tekla.Structures.Model
         public ExcludeTypeEnum ExcludeType { get; set; }
         public RebarHookData StartHook { get; set; } = new RebarHookData();
         public RebarHookData EndHook { get; set; } = new RebarHookData();
+        public double StartFromPlaneOffset { get; set; }
+        public double EndFromPlaneOffset { get; set; }
+
+        /// <summary>The number of bars the spacing places along the group.</summary>
+        public int GetNumberOfRebars() => Positions().Count;
 
         /// <summary>
         /// The places of the bars along StartPoint-EndPoint, from StartPoint, by the spacing type:

@@ -12,6 +12,12 @@ namespace Tekla.Structures.Model
         public string LabelX { get; set; } = "";
         public string LabelY { get; set; } = "";
         public string LabelZ { get; set; } = "";
+        public double ExtensionLeftX { get; set; }
+        public double ExtensionLeftY { get; set; }
+        public double ExtensionLeftZ { get; set; }
+        public double ExtensionRightX { get; set; }
+        public double ExtensionRightY { get; set; }
+        public double ExtensionRightZ { get; set; }
         public bool IsMagnetic { get; set; }
 
         internal override ModelObjectEnum Kind => ModelObjectEnum.GRID;

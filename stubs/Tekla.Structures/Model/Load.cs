@@ -21,6 +21,7 @@ namespace Tekla.Structures.Model
         public string PartFilter { get; set; } = "";
         public ArrayList PartNames { get; set; } = new ArrayList();
         public Vector PrimaryAxisDirection { get; set; } = new Vector();
+        public Identifier FatherId { get; set; } = new Identifier();
         public LoadSpanningEnum Spanning { get; set; }
         public double Weight { get; set; } = 1;
 

@@ -178,6 +178,14 @@ namespace Tekla.Structures.Model
             return true;
         }
 
+        /// <summary>Every user property of the object (strings, numbers), by name.</summary>
+        public bool GetAllUserProperties(ref Hashtable values)
+        {
+            ModelObject stored = LoadGlobal(Identifier.ID);
+            foreach (var p in (stored ?? this).UserProperties) values[p.Key] = p.Value;
+            return true;
+        }
+
         public bool SetUserProperty(string name, string value) => SetStored(name, value);
         public bool SetUserProperty(string name, double value) => SetStored(name, value);
         public bool SetUserProperty(string name, int value) => SetStored(name, value);

@@ -17,7 +17,7 @@ namespace Tekla.Structures.Model
         public Position Position { get; set; } = new Position();
         public NumberingSeries PartNumber { get; set; } = new NumberingSeries();
         public NumberingSeries AssemblyNumber { get; set; } = new NumberingSeries();
-        public enum CastUnitTypeEnum { CAST_UNIT_TYPE_1, CAST_UNIT_TYPE_CAST_IN_PLACE, PRECAST }
+        public enum CastUnitTypeEnum { CAST_UNIT_TYPE_1, CAST_UNIT_TYPE_CAST_IN_PLACE, CAST_IN_PLACE = CAST_UNIT_TYPE_CAST_IN_PLACE, PRECAST }
         public CastUnitTypeEnum CastUnitType { get; set; }
 
         public Assembly GetAssembly() => Assembly.Of(this);

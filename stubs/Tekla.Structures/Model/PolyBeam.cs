@@ -9,7 +9,10 @@ namespace Tekla.Structures.Model
 {
     public class PolyBeam : Part
     {
+        public enum PolyBeamTypeEnum { BEAM, PANEL, SLAB, STRIP_FOOTING, COLUMN }
+
         public Contour Contour { get; set; } = new Contour();
+        public PolyBeamTypeEnum Type { get; set; } = PolyBeamTypeEnum.BEAM;
 
         internal override ModelObjectEnum Kind => ModelObjectEnum.POLYBEAM;
 

@@ -6,7 +6,7 @@ namespace Tekla.Structures.Solid
 {
     public class Loop
     {
-        readonly List<Point> vertices;
+        internal readonly List<Point> vertices;
         internal Loop(List<Point> vertices) { this.vertices = vertices; }
         public VertexEnumerator GetVertexEnumerator() => new VertexEnumerator(vertices);
     }

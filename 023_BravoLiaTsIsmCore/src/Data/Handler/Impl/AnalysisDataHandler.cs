@@ -2040,7 +2040,7 @@ namespace BravoLia.TsIsmCore.Data.Handler.Impl
 
         private void TestSupportConditiom(AnalysisModelSnapshot analysisSnapshot)
         {
-            List<AnalysisNode> nodes = analysisSnapshot.GetNodesWithConditions();
+            List<Tuple<AnalysisNode, AnalysisPartEnd>> nodes = analysisSnapshot.GetNodesWithConditions();
             
             List<AnalysisPart> analysisParts = analysisSnapshot.GetAnalysisParts();
             List<AnalysisPartEnd> c = new List<AnalysisPartEnd>();
