@@ -124,8 +124,15 @@ namespace TeklaStructures
                 if (input.Count > 0) PlaceDrawingPlugin(drawingPlugin, input[0]);
                 int busy = BusyWorkers();
                 ok = drawingPlugin.Run(input);
-                // What the plug-in's Run hands to worker threads goes on in the host: wait for it (a minute at most).
-                for (int i = 0; i < 1200 && BusyWorkers() > busy; i++) System.Threading.Thread.Sleep(50);
+                // What the plug-in's Run hands to worker threads goes on in the host: wait until no more worker threads
+                // are busy than before and nothing has changed for half a second (a minute at most).
+                for (int i = 0, seen = -1, quiet = 0; i < 1200 && quiet < 10; i++)
+                {
+                    System.Threading.Thread.Sleep(50);
+                    int now = ModelFolder.Changes.Count;
+                    quiet = now != seen || BusyWorkers() > busy ? 0 : quiet + 1;
+                    seen = now;
+                }
             }
             else
             {
