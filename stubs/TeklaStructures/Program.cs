@@ -27,11 +27,15 @@ namespace TeklaStructures
                     object result = AppRunner.Run(args[1], args[2], args.Skip(3).ToArray());
                     if (result != null) Console.WriteLine(result);
                     // A method that shows a modeless window (an application's dialog) keeps the host
-                    // running until that window closes or is hidden; then the model's changes are printed.
+                    // running until no window of it is shown (closed or hidden); then the model's changes are printed.
                     var window = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Visible);
                     if (window != null)
                     {
-                        window.VisibleChanged += (s, e) => { if (!window.Visible) System.Windows.Forms.Application.ExitThread(); };
+                        System.Windows.Forms.Application.Idle += (s, e) =>
+                        {
+                            if (!System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Any(f => f.Visible))
+                                System.Windows.Forms.Application.ExitThread();
+                        };
                         System.Windows.Forms.Application.Run(window);
                         foreach (string change in Tekla.Structures.ModelFolder.Changes) Console.WriteLine(change);
                     }

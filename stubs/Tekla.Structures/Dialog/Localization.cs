@@ -20,10 +20,15 @@ namespace Tekla.Structures.Dialog
         /// <summary>Loads a .ail file; a file that does not exist adds nothing.</summary>
         public void LoadFile(string file) { if (File.Exists(file)) LoadAilFile(file); }
 
-        /// <summary>Replaces the text of the control and of all controls inside it (text boxes aside) by its translation.</summary>
+        /// <summary>Replaces the text of the control and of all controls inside it (text boxes aside), a combo box's text items and a grid's column headers, by their translation.</summary>
         public void Localize(System.Windows.Forms.Control control)
         {
             if (!(control is System.Windows.Forms.TextBoxBase) && !string.IsNullOrEmpty(control.Text)) control.Text = GetText(control.Text);
+            if (control is System.Windows.Forms.ComboBox combo)
+                for (int i = 0; i < combo.Items.Count; i++)
+                    if (combo.Items[i] is string item) combo.Items[i] = GetText(item);
+            if (control is System.Windows.Forms.DataGridView grid)
+                foreach (System.Windows.Forms.DataGridViewColumn column in grid.Columns) column.HeaderText = GetText(column.HeaderText);
             foreach (System.Windows.Forms.Control inner in control.Controls) Localize(inner);
         }
 
