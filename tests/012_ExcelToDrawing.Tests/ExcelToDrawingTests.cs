@@ -59,7 +59,8 @@ namespace ExcelToDrawing.Tests
             List<string> lines = PluginRunner.Run(Dll, "ExcelToDrawing", arguments, false);
             Assert.Equal("Run returned True", lines.Last());
             ModelFolder.Open(folder);
-            return Model["Objects"].Cast<JObject>().Where(o => (int?)o["ViewId"] == 2 && (int)o["Identifier"]["ID"] >= first).ToList();
+            // The host's own record of the drawing plug-in is not one of the plug-in's objects.
+            return Model["Objects"].Cast<JObject>().Where(o => (int?)o["ViewId"] == 2 && (int)o["Identifier"]["ID"] >= first && (string)o["$type"] != "Drawing.Plugin").ToList();
         }
 
         static List<JObject> OfType(List<JObject> objects, string type) => objects.Where(o => (string)o["$type"] == "Drawing." + type).ToList();
