@@ -53,7 +53,7 @@ namespace CrankingOfOverlappingRebars {
 
         /// <summary>
         /// Computed once. Later changes to HookHeight, VerticalDistanceType or the bars do not
-        /// affect it. CenterToCenter uses the hook height as given. BendToBend adds half of each
+        /// affect it. CenterToCenter uses the hook height as given. OutToOut adds half of each
         /// bar's diameter, e.g. hook 50 with diameters 16 and 20 gives 50 + 8 + 10 = 68. Any other
         /// type leaves it at 0.
         /// </summary>
@@ -62,7 +62,7 @@ namespace CrankingOfOverlappingRebars {
                 if (!actualHookheightCounted) {
                     if (verticalDistanceType == CrackingConstants.VerticalDistanceType.CenterToCenter) {
                         actualHookHeight = hookHeight;
-                    } else if (verticalDistanceType == CrackingConstants.VerticalDistanceType.BendToBend) {
+                    } else if (verticalDistanceType == CrackingConstants.VerticalDistanceType.OutToOut) {
                         var diameter = Tools.GetRebarActualDiameter(FirstModelRebarGrade, FirstModelRebarSize,
                             FirstReinforcement.Attributes.ReinforcementRepresentation);
                         diameter *= 0.5;
@@ -287,7 +287,7 @@ namespace CrankingOfOverlappingRebars {
         public Reinforcement ModelReinforcementWithHook {
             get {
                 if (modelReinforcementWithHook == null) {
-                    if (rebarWithHook == CrackingConstants.RebarWithHookTypes.First) {
+                    if (rebarWithHook == CrackingConstants.RebarWithHookTypes.HookAtFirst) {
                         modelReinforcementWithHook = FirstModelReinforcement;
                     } else {
                         modelReinforcementWithHook = SecondModelReinforcement;
@@ -303,7 +303,7 @@ namespace CrankingOfOverlappingRebars {
         public Reinforcement ModelReinforcementWithoutHook {
             get {
                 if (modelReinforcementWithoutHook == null) {
-                    if (rebarWithHook == CrackingConstants.RebarWithHookTypes.First) {
+                    if (rebarWithHook == CrackingConstants.RebarWithHookTypes.HookAtFirst) {
                         modelReinforcementWithoutHook = SecondModelReinforcement;
                     } else {
                         modelReinforcementWithoutHook = FirstModelReinforcement;
@@ -374,7 +374,7 @@ namespace CrankingOfOverlappingRebars {
         public ReinforcementBase ReinforcementWithHook {
             get {
                 if (reinforcementWithHook == null) {
-                    if (rebarWithHook == CrackingConstants.RebarWithHookTypes.First) {
+                    if (rebarWithHook == CrackingConstants.RebarWithHookTypes.HookAtFirst) {
                         reinforcementWithHook = firstReinforcement;
                     } else {
                         reinforcementWithHook = secondReinforcement;
@@ -387,7 +387,7 @@ namespace CrankingOfOverlappingRebars {
         public ReinforcementBase ReinforcementWithoutHook {
             get {
                 if (reinforcementWithoutHook == null) {
-                    if (rebarWithHook == CrackingConstants.RebarWithHookTypes.First) {
+                    if (rebarWithHook == CrackingConstants.RebarWithHookTypes.HookAtFirst) {
                         reinforcementWithoutHook = secondReinforcement;
                     } else {
                         reinforcementWithoutHook = firstReinforcement;

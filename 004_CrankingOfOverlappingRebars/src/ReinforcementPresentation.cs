@@ -5,7 +5,8 @@ using System.Linq;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 using cs_net_lib;
-using StructuresDataPlugin;
+using static CrankingOfOverlappingRebars.StructuresDataPlugin;
+using Model = Tekla.Structures.Model.Model;
 using View = Tekla.Structures.Drawing.View;
 using ReinforcementBase = Tekla.Structures.Drawing.ReinforcementBase;
 
@@ -534,7 +535,7 @@ namespace CrankingOfOverlappingRebars
 
             if (rebarGeometries.Count > 0)
             {
-                RebarGeometry rebarGeometry = rebarGeometries[0] as RebarGeometry;
+                Tekla.Structures.Model.RebarGeometry rebarGeometry = rebarGeometries[0] as Tekla.Structures.Model.RebarGeometry;
                 ArrayList points = rebarGeometry.Shape.Points;
 
                 for (int j = 0; j < rebarGeometry.Shape.Points.Count - 1; j++)
@@ -598,10 +599,10 @@ namespace CrankingOfOverlappingRebars
                     Vector xAxis3d = Geo.GetVectorLineSegment(this.MainPoint1, point3);
 
                     // The Y axis is normal to the plane through the main segment and point3. It is
-                    // reversed for any direction other than DIRECT.
+                    // reversed for any direction other than Top.
                     Vector yAxis3d = zAxis3d.Cross(xAxis3d);
 
-                    if (direction != DirectionTypes.DIRECT)
+                    if (direction != DirectionTypes.Top)
                     {
                         yAxis3d = new Vector(-yAxis3d.X, -yAxis3d.Y, -yAxis3d.Z);
                     }

@@ -5,6 +5,7 @@ namespace CrankingOfOverlappingRebars
     using Tekla.Structures.Drawing;
     using Tekla.Structures.Drawing.Tools;
     using Tekla.Structures.Model;
+    using ModelObject = Tekla.Structures.Model.ModelObject;
     using InputDefinition =
         Tekla.Structures.Plugins.DrawingPluginBase.InputDefinition;
 

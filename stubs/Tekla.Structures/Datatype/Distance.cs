@@ -10,6 +10,8 @@ namespace Tekla.Structures.Datatype
 
         public Distance(double value) { Value = value; }
 
+        public double Millimeters => Value;
+
         public static bool TryParse(string text, out Distance result)
         {
             bool ok = double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double v);
@@ -22,14 +24,20 @@ namespace Tekla.Structures.Datatype
 
         public override string ToString() => Value.ToString(CultureInfo.InvariantCulture);
 
-        /// <summary>The unit of a text; the stand-in knows millimetres only.</summary>
-        public enum UnitType { Millimeter }
+        /// <summary>The unit of a text.</summary>
+        public enum UnitType { Millimeter, Centimeter, Meter, Foot, Inch }
+
+        /// <summary>The unit the user works in: millimetres in the stand-in.</summary>
+        public static UnitType CurrentUnitType => UnitType.Millimeter;
+
+        static double Millimetres(UnitType unit) =>
+            unit == UnitType.Centimeter ? 10 : unit == UnitType.Meter ? 1000 : unit == UnitType.Foot ? 304.8 : unit == UnitType.Inch ? 25.4 : 1;
 
         public static Distance Parse(string text, System.IFormatProvider provider, UnitType unit)
-            => new Distance(double.Parse(text, NumberStyles.Float, provider));
+            => new Distance(double.Parse(text, NumberStyles.Float, provider) * Millimetres(unit));
 
         /// <summary>A bare number in the unit (format ignored).</summary>
         public string ToString(string format, System.IFormatProvider provider, UnitType unit)
-            => Value.ToString(provider);
+            => (Value / Millimetres(unit)).ToString(provider);
     }
 }

@@ -12,5 +12,19 @@ namespace Tekla.Structures.Drawing.UI
             return new DrawingObjectEnumerator(ModelFolder.SelectedIds().Select(DatabaseObject.Load).OfType<DrawingObject>()
                 .Where(o => active != null && o.GetView() is ViewBase v && v.DrawingId == active.GetIdentifier().ID).ToList());
         }
+
+        /// <summary>Adds the object to the selection.</summary>
+        public bool SelectObject(DrawingObject drawingObject)
+        {
+            ModelFolder.WriteSelection(ModelFolder.SelectedIds().Where(id => id != drawingObject.GetIdentifier().ID).Concat(new[] { drawingObject.GetIdentifier().ID }));
+            return true;
+        }
+
+        /// <summary>Takes every drawing object out of the selection.</summary>
+        public bool UnselectAllObjects()
+        {
+            ModelFolder.WriteSelection(ModelFolder.SelectedIds().Where(id => !(DatabaseObject.Load(id) is DrawingObject)).ToList());
+            return true;
+        }
     }
 }

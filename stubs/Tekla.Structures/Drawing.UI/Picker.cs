@@ -1,6 +1,7 @@
 // Stand-in for the host API (see stubs/README.md): picking in the drawing editor. Each call takes
 // the next answer of the open model's picks.txt: "viewpoint VIEWID X Y Z" is a point in the view
-// VIEWID, in that view's coordinates. A missing or other answer is a user interrupt.
+// VIEWID, in that view's coordinates; "viewobject ID" is the drawing object ID, picked in its view. A
+// missing or other answer is a user interrupt.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -36,6 +37,14 @@ namespace Tekla.Structures.Drawing.UI
             string[] v = Next("viewpoint");
             pickedView = View(v[0]);
             pickedPoint = Point(v, 1);
+        }
+
+        public void PickObject(string prompt, out DrawingObject pickedObject, out ViewBase pickedView)
+        {
+            string[] v = Next("viewobject");
+            pickedObject = DatabaseObject.Load(int.Parse(v[0], CultureInfo.InvariantCulture)) as DrawingObject
+                ?? throw new PickerInterruptedException("no drawing object " + v[0]);
+            pickedView = pickedObject.GetView();
         }
     }
 }

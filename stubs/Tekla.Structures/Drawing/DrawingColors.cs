@@ -3,6 +3,6 @@ namespace Tekla.Structures.Drawing
 {
     public enum DrawingColors
     {
-        Invisible, Black, White, Red, Green, Blue, Cyan, Yellow, Magenta, Brown, DarkGreen, DarkBlue, DarkCyan, Orange
+        Invisible, Black, White, Red, Green, Blue, Cyan, Yellow, Magenta, Brown, DarkGreen, DarkBlue, DarkCyan, Orange, Color1
     }
 }

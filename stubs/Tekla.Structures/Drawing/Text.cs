@@ -20,6 +20,8 @@ namespace Tekla.Structures.Drawing
             public bool UseWordWrapping { get; set; }
             public PlacingAttributes PlacingAttributes { get; set; } = new PlacingAttributes();
             public PreferredPlacingType PreferredPlacing { get; set; } = PreferredTextPlacingTypes.PointPlacingType();
+            /// <summary>The text's angle in degrees, counterclockwise from the view's X axis.</summary>
+            public double Angle { get; set; }
         }
 
         /// <summary>The width of a character, as a part of the font height.</summary>
@@ -31,6 +33,11 @@ namespace Tekla.Structures.Drawing
         {
             InsertionPoint = insertionPoint;
             TextString = textString;
+        }
+
+        public Text(ViewBase view, Point insertionPoint, string textString, TextAttributes attributes) : this(view, insertionPoint, textString)
+        {
+            Attributes = attributes;
         }
 
         public Point InsertionPoint { get; set; }
@@ -48,7 +55,8 @@ namespace Tekla.Structures.Drawing
             new Point(InsertionPoint.X - FrameWidth / 2, InsertionPoint.Y - FrameHeight / 2, InsertionPoint.Z),
             new Point(InsertionPoint.X + FrameWidth / 2, InsertionPoint.Y + FrameHeight / 2, InsertionPoint.Z), FrameWidth, FrameHeight);
 
-        internal override string Describe() => base.Describe() + " \"" + TextString + "\" at=" + InsertionPoint + " font=" + Attributes.Font +
+        internal override string Describe() => base.Describe() + " \"" + TextString + "\" at=" + InsertionPoint +
+            (Attributes.Angle != 0 ? " angle=" + Attributes.Angle.ToString("0.###", CultureInfo.InvariantCulture) : "") + " font=" + Attributes.Font +
             " frame=" + FrameWidth.ToString("0.###", CultureInfo.InvariantCulture) + "x" + FrameHeight.ToString("0.###", CultureInfo.InvariantCulture);
     }
 }

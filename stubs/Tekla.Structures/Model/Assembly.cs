@@ -25,8 +25,6 @@ namespace Tekla.Structures.Model
 
         public ArrayList GetSubAssemblies() => new ArrayList(AssemblyIds.Select(ModelObject.Load).Where(o => o != null).ToList());
 
-        public ModelObjectEnumerator GetChildren() => new ModelObjectEnumerator(Children().Select(c => c.Identifier.ID).ToList());
-
         /// <summary>The assembly's parts other than its main part.</summary>
         public ArrayList GetSecondaries() => new ArrayList(PartIds.Where(id => id != MainPartId).Select(ModelObject.Load).Where(o => o != null).ToList());
 

@@ -31,7 +31,7 @@ namespace Tekla.Structures.Model
         public double EndFromPlaneOffset { get; set; }
 
         /// <summary>The number of bars the spacing places along the group.</summary>
-        public int GetNumberOfRebars() => Positions().Count;
+        public override int GetNumberOfRebars() => Positions().Count;
 
         /// <summary>
         /// The places of the bars along StartPoint-EndPoint, from StartPoint, by the spacing type:

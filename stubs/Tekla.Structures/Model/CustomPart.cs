@@ -29,8 +29,6 @@ namespace Tekla.Structures.Model
             return new CoordinateSystem(new Point(StartPoint), x, (up - x * Vector.Dot(up, x)).GetNormal());
         }
 
-        public ModelObjectEnumerator GetChildren() => new ModelObjectEnumerator(Children().Select(c => c.Identifier.ID).ToList());
-
         /// <summary>Makes this instance the father of the stored objects not in before that have none.</summary>
         internal void Adopt(HashSet<int> before)
         {

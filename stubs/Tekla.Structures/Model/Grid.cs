@@ -22,9 +22,6 @@ namespace Tekla.Structures.Model
 
         internal override ModelObjectEnum Kind => ModelObjectEnum.GRID;
 
-        public ModelObjectEnumerator GetChildren() =>
-            new ModelObjectEnumerator(Children().Select(c => c.Identifier.ID).ToList());
-
         internal override string Describe() =>
             base.Describe() + " x=" + CoordinateX + " y=" + CoordinateY + " z=" + CoordinateZ + " labelZ=" + LabelZ;
     }

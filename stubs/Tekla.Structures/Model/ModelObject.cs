@@ -3,6 +3,7 @@
 // kept in global coordinates.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Internal;
@@ -206,6 +207,9 @@ namespace Tekla.Structures.Model
             ModelFolder.Store.Put(Identifier.ID, stored);
             return true;
         }
+
+        /// <summary>The objects whose father is this object (an assembly's, a custom part's, a grid's planes).</summary>
+        public ModelObjectEnumerator GetChildren() => new ModelObjectEnumerator(Children().Select(c => c.Identifier.ID).ToList());
 
         /// <summary>The objects whose father is this object, in the current work plane.</summary>
         internal IEnumerable<ModelObject> Children()

@@ -44,6 +44,9 @@ namespace Tekla.Structures.Model
             return m.Success ? double.Parse(m.Value, CultureInfo.InvariantCulture) : 0;
         }
 
+        /// <summary>The number of bars the object holds.</summary>
+        public virtual int GetNumberOfRebars() => Bars().Count();
+
         /// <summary>One geometry per bar in the current work plane (a stored object is read again from the model); hooks are not drawn.</summary>
         public ArrayList GetRebarGeometries(bool withHooks)
         {
