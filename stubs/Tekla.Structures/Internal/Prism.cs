@@ -137,6 +137,17 @@ namespace Tekla.Structures.Internal
             return loops;
         }
 
+        /// <summary>
+        /// The prism less what lies on the side of the plane that the normal points to. Only a plane
+        /// along the sweep (a line cut of a plate) is taken; the plain solid keeps other planes' parts.
+        /// </summary>
+        internal Prism CutBy(Point origin, Vector normal)
+        {
+            double nu = Vector.Dot(normal, U), nv = Vector.Dot(normal, V), d = Vector.Dot(origin - Origin, normal);
+            if (Math.Abs(Vector.Dot(normal, W)) > 1e-9) return this;
+            return new Prism(Origin, U, V, Clip(Polygon, p => d - nu * p.X - nv * p.Y), W0, W1);
+        }
+
         /// <summary>The polygon cut down to where side(p) is not negative.</summary>
         static List<Point> Clip(List<Point> polygon, Func<Point, double> side)
         {

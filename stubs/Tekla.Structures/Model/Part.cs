@@ -53,7 +53,11 @@ namespace Tekla.Structures.Model
                 foreach (BooleanPart b in ModelFolder.Store.All<BooleanPart>())
                     if (b.FatherId == Identifier.ID && b.Type == BooleanPart.BooleanTypeEnum.BOOLEAN_CUT && b.OperativePart != null)
                         cuts.AddRange(b.OperativePart.Body());
-            return new Solid(global.Body(), cuts);
+            List<Internal.Prism> body = global.Body();
+            if (stored != null)
+                foreach (CutPlane c in ModelFolder.Store.All<CutPlane>().Where(c => c.FatherId == Identifier.ID))
+                    body = body.Select(p => p.CutBy(c.Plane.Origin, c.Plane.AxisX.Cross(c.Plane.AxisY))).Where(p => p.Polygon.Count > 2).ToList();
+            return new Solid(body, cuts);
         }
 
         public ModelObjectEnumerator GetBooleans() =>
