@@ -83,6 +83,8 @@ namespace CrankingOfOverlappingRebars {
                         if (view1 != null && view2 != null) {
                             this.inputList.Add(InputDefinitionFactory.CreateInputDefinition(view1, reinforcement1));
                             this.inputList.Add(InputDefinitionFactory.CreateInputDefinition(view2, reinforcement2));
+                            // Run keeps this list, so the picked bars are handed on here.
+                            dataPlugin.SetInputObjects(inputList);
                         }
 
                         if (!view1.IsSameDatabaseObject(view2)) {

@@ -511,8 +511,8 @@ namespace CrankingOfOverlappingRebars
 
     /// <summary>
     /// This builds the single-line crank as four points: the hooked segment's Point1, the crank
-    /// start A, the raised point D and the end point E. Points are produced only when
-    /// SpaceBetweenRebars is not 0; otherwise the list is left as it was.
+    /// start A, the raised point D and the end point E. Points are produced only when the crank
+    /// height is not 0; otherwise the list is left as it was.
     /// </summary>
     private void CountBaseHookPoints(HookInfo hookInfo, Point rebarEndPoint, Vector rebarVectorFromEndPoint, ref List<Point> baseHookPoints)
     {
@@ -575,7 +575,7 @@ namespace CrankingOfOverlappingRebars
         double rebarEndPartLength = hookInfo.SpaceBetweenRebars + hookInfo.HookLength - Math.Abs(hookStartProjValue - EndProjValue);
         Point ePoint = dEndHookPoint + (Point)(rebarVector.GetNormal() * rebarEndPartLength);
 
-        if (hookInfo.SpaceBetweenRebars != 0 && actualHookHeight != 0)
+        if (actualHookHeight != 0)
         {
           baseHookPoints.Clear();
           baseHookPoints.Add(hookInfo.SegmentLineHooked.Point1);
@@ -1651,7 +1651,7 @@ namespace CrankingOfOverlappingRebars
             dimensionValueFormats = DimensionSetBaseAttributes.DimensionValueFormats.ThreeDecimals;
             break;
           case 7:
-            dimensionValueFormats = DimensionSetBaseAttributes.DimensionValueFormats.FourOptionalDecimals;
+            dimensionValueFormats = DimensionSetBaseAttributes.DimensionValueFormats.Fractions;
             break;
         }
         switch (precision)

@@ -150,7 +150,7 @@ namespace CrankingOfOverlappingRebars
                 }
                 else pos = rebarPoints.Count - 2;
 
-                GetBendingRadiusOnPosition(DataEntities.FirstModelReinforcement, pos, ref bendingRadius);
+                GetBendingRadiusOnPosition(rebar, pos, ref bendingRadius);
                 GetThreePointsOfGeometry(rebarPoints, ref p1, ref p2, ref p3, ref isCorrect, fromStart);
 
                 // With fewer than three points, distance stays at the 0 set above.

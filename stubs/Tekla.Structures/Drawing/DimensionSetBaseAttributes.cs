@@ -6,7 +6,7 @@ namespace Tekla.Structures.Drawing
     {
         public enum DimensionValueFormats
         {
-            NoDecimals, OneOptionalDecimal, OneDecimal, TwoOptionalDecimals, TwoDecimals, ThreeOptionalDecimals, ThreeDecimals, FourOptionalDecimals, Fractions
+            NoDecimals, OneOptionalDecimal, OneDecimal, TwoOptionalDecimals, TwoDecimals, ThreeOptionalDecimals, ThreeDecimals, Fractions
         }
 
         public enum DimensionValuePrecisions

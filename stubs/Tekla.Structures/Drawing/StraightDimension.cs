@@ -53,7 +53,7 @@ namespace Tekla.Structures.Drawing
                 long g = Gcd(n, d);
                 return whole + "\\" + (n / g) + "/" + (d / g);
             }
-            string[] patterns = { "0", "0.#", "0.0", "0.##", "0.00", "0.###", "0.000", "0.####" };
+            string[] patterns = { "0", "0.#", "0.0", "0.##", "0.00", "0.###", "0.000" };
             return value.ToString(patterns[(int)format.Format], CultureInfo.InvariantCulture);
         }
 
