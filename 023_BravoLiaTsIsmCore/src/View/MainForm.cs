@@ -52,6 +52,7 @@ namespace BravoLia.TsIsmCore.View
 
             flowCase.Items.AddRange(Enum.GetNames(typeof(FlowCaseEnum)));
             flowCase.SelectedIndex = 0;
+            if (Enum.IsDefined(typeof(FlowCaseEnum), modelInformation.FlowCase)) flowCase.SelectedItem = modelInformation.FlowCase.ToString();
             foreach (Settings.Environment env in EnvironmentHandler.GetAvailableEnvironments()) environment.Items.Add(env.Name);
             Settings.Environment defaultEnvironment = EnvironmentHandler.GetDefaultEnvironment();
             if (defaultEnvironment != null) environment.SelectedItem = defaultEnvironment.Name;

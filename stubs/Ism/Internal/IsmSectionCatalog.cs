@@ -13,7 +13,8 @@ namespace Bentley.Structural.Ism.Api_5_0
         private static List<string[]> Entries()
         {
             if (entries != null) return entries;
-            string file = Path.Combine(Path.GetDirectoryName(typeof(IsmSectionCatalog).Assembly.Location), "sections.txt");
+            // CodeBase: where the library was loaded from, also when a test runner shadow-copies it.
+            string file = Path.Combine(Path.GetDirectoryName(new System.Uri(typeof(IsmSectionCatalog).Assembly.CodeBase).LocalPath), "sections.txt");
             entries = File.Exists(file)
                 ? File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")).Select(l => l.Split(new[] { ' ' }, 2)).Where(e => e.Length == 2).ToList()
                 : new List<string[]>();

@@ -26,6 +26,9 @@ namespace Tekla.Structures.Catalogs
             if (c.TryGetValue(profile.Trim().ToUpperInvariant(), out Sizes known)) return known;
             // A bare number is a plate's thickness.
             if (double.TryParse(profile.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double thickness)) return new Sizes { Height = thickness };
+            // Two bare numbers are a concrete section's height and width (500*300).
+            Match box = Regex.Match(profile.Trim(), @"^([0-9.]+)\*([0-9.]+)$");
+            if (box.Success) return new Sizes { Height = double.Parse(box.Groups[1].Value, CultureInfo.InvariantCulture), Width = double.Parse(box.Groups[2].Value, CultureInfo.InvariantCulture) };
             Match m = Regex.Match(profile.Trim().ToUpperInvariant(), @"^([A-Z]+)\s*([0-9.]+)(?:[*X/]([0-9.]+))?(?:[*X/]([0-9.]+))?$");
             if (!m.Success) return null;
             double a = double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture);

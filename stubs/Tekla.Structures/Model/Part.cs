@@ -75,6 +75,14 @@ namespace Tekla.Structures.Model
                 case "PROFILE.DIAMETER": return s != null && s.Round ? s.Height : (double?)null;
                 case "PROFILE.FLANGE_THICKNESS": return s != null && s.FlangeThickness > 0 ? s.FlangeThickness : (double?)null;
                 case "PROFILE.WEB_THICKNESS": return s != null && s.WebThickness > 0 ? s.WebThickness : (double?)null;
+                case "PROFILE_TYPE":
+                    // The kind of the section: I (flanges), L, U, solid round RU (D), hollow round RO, else a solid box B.
+                    if (s == null) return null;
+                    string letters = System.Text.RegularExpressions.Regex.Match(Profile.ProfileString.Trim().ToUpperInvariant(), "^[A-Z]+").Value;
+                    if (s.Round) return letters == "D" ? "RU" : "RO";
+                    if (letters == "L") return "L";
+                    if (letters == "C" || letters == "U" || letters == "UPN" || letters == "UPE" || letters == "PFC") return "U";
+                    return s.FlangeThickness > 0 ? "I" : "B";
                 case "PROFILE": return Profile.ProfileString;
                 case "MATERIAL": return Material.MaterialString;
                 case "NAME": return Name;
