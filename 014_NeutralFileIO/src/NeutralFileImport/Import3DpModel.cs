@@ -402,7 +402,7 @@ namespace NeutralFileIO.NeutralFileImport
             switch (currentNeutralFileSection)
             {
                 case NeutralFileSectionTitle.Level:
-                    currentNeutralFileSection = ReadLevels(sr);
+                    currentNeutralFileSection = ReadLevels(lineI, sr);
                     break;
                 case NeutralFileSectionTitle.LinearMember:
                     //Evaluate its member type now
@@ -756,14 +756,12 @@ namespace NeutralFileIO.NeutralFileImport
         /// two or more tokens gives a name (first token) and an elevation (last token). Lines
         /// beyond the count are skipped until the next title.
         /// </summary>
-        private NeutralFileSectionTitle ReadLevels(StreamReader sr)
+        private NeutralFileSectionTitle ReadLevels(string firstLine, StreamReader sr)
         {
             int numberOfLevels = -1;
             int numCurrLev = 0;
-            string line;
-            while ((line = sr.ReadLine()) != null)
+            for (string line = firstLine; line != null; line = ReadNextLine(sr))
             {
-                lineNumber++;
                 if (line.Length == 0 || line[0] == '*') continue;
                 currentLine = line;
                 // Unlike the main loop, this check compares the raw line exactly and with case, so
@@ -1006,6 +1004,7 @@ namespace NeutralFileIO.NeutralFileImport
         }
 
         /// <summary>
+        /// The values are the indices of SectionTitles; titles with no member here are read and dropped.
         /// NotFound marks a line that is not a section title. MaxId is returned only when a member
         /// block reaches the end of file.
         /// </summary>
@@ -1023,22 +1022,22 @@ namespace NeutralFileIO.NeutralFileImport
             LinearMember,
             CurvedMember,
             SlabPanel,
-            Cut,
-            Hole,
-            UserDefinedSections,
-            EffectiveLength,
-            ForceFilter,
-            Lines,
-            UserDefinedAnalysisProperties,
-            LocalMacro,
-            ExternalAnalysisBegin,
-            Arcs,
-            Polyline,
-            Parameterization,
-            IconPage,
-            HelpPage,
-            EndPage,
-            ProfileOverride,
+            Cut = 13,
+            Hole = 14,
+            UserDefinedSections = 35,
+            EffectiveLength = 38,
+            ForceFilter = 39,
+            Lines = 41,
+            UserDefinedAnalysisProperties = 45,
+            LocalMacro = 46,
+            ExternalAnalysisBegin = 47,
+            Arcs = 48,
+            Polyline = 49,
+            Parameterization = 50,
+            IconPage = 51,
+            HelpPage = 52,
+            EndPage = 53,
+            ProfileOverride = 55,
             MaxId,
             NotFound
         }
