@@ -67,6 +67,13 @@ namespace TsIsmCore.Tests
             using (var form = new MainForm(information)) return form.Synchronize();
         }
 
+        static T[] All<T>(System.Collections.IEnumerator objects)
+        {
+            var list = new System.Collections.Generic.List<T>();
+            while (objects.MoveNext()) if (objects.Current is T o) list.Add(o);
+            return list.ToArray();
+        }
+
         static XElement[] Objects(string path, string type) =>
             XDocument.Load(path).Root.Elements("Object").Where(o => (string)o.Attribute("class") == type).ToArray();
 
@@ -82,6 +89,61 @@ namespace TsIsmCore.Tests
             Assert.Single(Objects(repository, "IsmSurfaceMember"));
             Assert.Single(Objects(repository, "IsmStory"));
             Assert.Single(Objects(repository, "IsmCartesianGrid"));
+            Assert.True(File.Exists(Path.Combine(folder, "FrameTower.map")));
+        }
+
+        [Fact]
+        public void UpdateRepositoryKeepsTheMappedMember()
+        {
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
+            string id = Objects(repository, "IsmCurveMember").Single(o => Property(o, "Location") == "0 0 3;6 0 3").Attribute("id").Value;
+            var beam = new Beam { Identifier = new Identifier(5) };
+            beam.Select();
+            beam.EndPoint.X = 7000;
+            beam.Modify();
+            new Model().CommitChanges();
+
+            Assert.True(Run(FlowCaseEnum.UPDATE_REPOSITORY));
+
+            Assert.Equal("0 0 3;7 0 3", Property(Objects(repository, "IsmCurveMember").Single(o => o.Attribute("id").Value == id), "Location"));
+            Assert.Equal(4, Objects(repository, "IsmCurveMember").Length);
+        }
+
+        [Fact]
+        public void UpdateFromRepositoryMovesTheModelBeam()
+        {
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
+            XDocument document = XDocument.Load(repository);
+            XElement member = document.Root.Elements("Object").Single(o => Property(o, "Location") == "0 0 3;6 0 3");
+            member.Elements("Property").Single(p => (string)p.Attribute("name") == "Location").Value = "0 0 3;8 0 3";
+            document.Save(repository);
+
+            Assert.True(Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY));
+
+            ModelFolder.Open(model);
+            var beam = new Beam { Identifier = new Identifier(5) };
+            Assert.True(beam.Select());
+            Assert.Equal(8000, beam.EndPoint.X, 3);
+        }
+
+        [Fact]
+        public void ImportCreatesTheRepositoryObjectsInAnEmptyModel()
+        {
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
+            ModelFolder.Open(null);
+            File.WriteAllText(Path.Combine(model, "model.json"), "{\"NextId\": 1, \"Objects\": []}");
+            File.Delete(Path.Combine(folder, "FrameTower.map"));
+            ModelFolder.Open(model);
+
+            Run(FlowCaseEnum.CREATE_NEW_FROM_REPOSITORY);
+
+            ModelFolder.Open(model);
+            var selector = new Model().GetModelObjectSelector();
+            var beams = All<Beam>(selector.GetAllObjectsWithType(ModelObject.ModelObjectEnum.BEAM));
+            Assert.Equal(new[] { "500*300", "HEA300", "HEA300", "IPE300" }, beams.Select(b => b.Profile.ProfileString).OrderBy(p => p, StringComparer.Ordinal));
+            Assert.Equal("C30/37", All<ContourPlate>(selector.GetAllObjectsWithType(ModelObject.ModelObjectEnum.CONTOURPLATE)).Single().Material.MaterialString);
+            Assert.Single(All<Grid>(selector.GetAllObjectsWithType(ModelObject.ModelObjectEnum.GRID)));
+            Assert.Equal("[ISM Storey]", new Model().GetPhases().Cast<Phase>().Single(p => p.PhaseName == "Ground floor").PhaseComment);
             Assert.True(File.Exists(Path.Combine(folder, "FrameTower.map")));
         }
     }
