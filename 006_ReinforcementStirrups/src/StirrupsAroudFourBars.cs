@@ -6,7 +6,6 @@ using Tekla.Structures.Model;
 using Tekla.Structures.Model.UI;
 using Tekla.Structures.Plugins;
 using Tekla.Structures.India.Common;
-using Tekla.Structures.India.Library;
 namespace ReinforcementStirrups
 {
     /// <summary>

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Tekla.Structures;
 using Tekla.Structures.Datatype;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.India.Common;
@@ -98,8 +99,8 @@ namespace ReinforcementStirrups
 
             // dia belongs to the existing stirrup and stirrupDia to the new one. Both feed the
             // shift along the group near the end.
-            double dia = Profile.GetRebarDiameter(existingStirrup.Size, existingStirrup.Grade, true);
-            double stirrupDia = Profile.GetRebarDiameter(data.Size, data.Grade, true);
+            double dia = Tekla.Structures.India.Common.Profile.GetRebarDiameter(existingStirrup.Size, existingStirrup.Grade, true);
+            double stirrupDia = Tekla.Structures.India.Common.Profile.GetRebarDiameter(data.Size, data.Grade, true);
 
             // creating polygon points
             List<Point> points = new List<Point>();
@@ -162,7 +163,7 @@ namespace ReinforcementStirrups
 
                 // offsets may be an expression
                 DistanceList offsetList = DistanceList.Parse(this.data.OnPlaneOffsets);
-                foreach (Distance offset in offsetList)
+                foreach (Tekla.Structures.Datatype.Distance offset in offsetList)
                 {
                     stirrups.OnPlaneOffsets.Add(offset.Millimeters);
                 }

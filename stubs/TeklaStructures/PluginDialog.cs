@@ -30,12 +30,14 @@ namespace TeklaStructures
         public static List<string> Show(Type formType, string name, Dictionary<string, string> values, Func<Dictionary<string, string>, List<string>> run)
         {
             var lines = new List<string>();
+            int reported = ModelFolder.Changes.Count;
             Func<Dictionary<string, string>, bool> runAndReport = v =>
             {
                 List<string> result;
                 try { result = run(v); }
                 catch (Exception e) { result = new List<string> { "error: " + (e.InnerException ?? e).Message }; }
                 lines.AddRange(result);
+                reported = ModelFolder.Changes.Count;
                 return result.LastOrDefault() == "Run returned True";
             };
             DialogHost.Apply = (form, v) => runAndReport(Merge(values, v));
@@ -56,6 +58,18 @@ namespace TeklaStructures
                 form.PluginName = name;
                 form.Load += (s, e) => form.SetValues(values);
                 form.ShowDialog();
+            }
+            // What the dialog started on other threads (a pick cycle) goes on in the host: wait until nothing has
+            // changed for half a second (a minute at most), then commit and report it.
+            for (int i = 0, seen = -1, quiet = 0; i < 1200 && quiet < 10; i++, seen = ModelFolder.Changes.Count)
+            {
+                System.Threading.Thread.Sleep(50);
+                quiet = ModelFolder.Changes.Count != seen ? 0 : quiet + 1;
+            }
+            if (ModelFolder.Changes.Count > reported)
+            {
+                new Model().CommitChanges();
+                lines.AddRange(ModelFolder.Changes.Skip(reported));
             }
             return lines.Count == 0 ? new List<string> { "cancelled" } : lines;
         }

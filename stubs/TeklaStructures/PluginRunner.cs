@@ -23,6 +23,9 @@ namespace TeklaStructures
         public const int EmptyInt = int.MinValue;
         public const double EmptyDouble = int.MinValue;
 
+        /// <summary>Inserting a component runs its plug-in (ComponentRunner).</summary>
+        static PluginRunner() { Tekla.Structures.Internal.ComponentHost.Run = ComponentRunner.Run; }
+
         /// <summary>The plug-in class of that name (its data class may carry the same [Plugin] name).</summary>
         public static Type Find(Assembly assembly, string name) =>
             assembly.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<PluginAttribute>()?.Name == name
@@ -137,7 +140,7 @@ namespace TeklaStructures
             else
             {
                 var plugin = (PluginBase)created;
-                List<InputDefinition> input = Questions.Answer(plugin.DefineInput);
+                List<PluginBase.InputDefinition> input = Questions.Answer(plugin.DefineInput);
                 model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane());
                 ok = plugin.Run(input);
             }

@@ -14,6 +14,7 @@ namespace Tekla.Structures.Dialog.UIControls
         int pending = -1;
 
         public event EventHandler ImageListComboBoxSelectedIndexChanged;
+        public event MouseEventHandler ImageListComboBoxMouseWheel;
 
         public string DefaultValue { get; set; } = "";
         public Color HoverColor { get; set; }
@@ -27,6 +28,7 @@ namespace Tekla.Structures.Dialog.UIControls
                 if (e.Index >= 0 && images != null && e.Index < images.Images.Count) e.Graphics.DrawImage(images.Images[e.Index], e.Bounds.Location);
             };
             box.SelectedIndexChanged += (s, e) => ImageListComboBoxSelectedIndexChanged?.Invoke(this, e);
+            box.MouseWheel += (s, e) => ImageListComboBoxMouseWheel?.Invoke(this, e);
             Controls.Add(box);
         }
 

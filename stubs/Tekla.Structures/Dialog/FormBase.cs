@@ -136,5 +136,8 @@ namespace Tekla.Structures.Dialog
         }
 
         public bool GetConnectionStatus() => ModelFolder.Path != null;
+
+        /// <summary>Sets the decimals of the distances a dialog shows; the stand-in shows them as typed, in millimetres.</summary>
+        public static void InitializeDistanceUnitDecimals() { }
     }
 }

@@ -13,7 +13,7 @@ namespace Tekla.Structures.Internal
     {
         public event EventHandler SelectClicked, SelectionDone;
 
-        protected string Selected { get; set; } = "";
+        protected virtual string Selected { get; set; } = "";
 
         /// <summary>The first word of each line of the stand-in's catalog/&lt;file&gt;.</summary>
         protected static List<string> Names(string file)

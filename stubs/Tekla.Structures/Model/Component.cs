@@ -1,7 +1,10 @@
 // Stand-in for the host API (see stubs/README.md): a component (a plug-in instance named by Name and
-// Number) with its input and its attributes by name.
+// Number) with its input and its attributes by name. Inserting it runs its plug-in through the host
+// (ComponentHost), with its input and attributes.
 using System.Collections.Generic;
+using System.IO;
 using Newtonsoft.Json;
+using Tekla.Structures.Internal;
 
 namespace Tekla.Structures.Model
 {
@@ -16,6 +19,24 @@ namespace Tekla.Structures.Model
         public Component(ComponentInput input) { Input = input; }
 
         internal override ModelObjectEnum Kind => ModelObjectEnum.COMPONENT;
+
+        public void SetComponentInput(ComponentInput input) { Input = input; }
+
+        /// <summary>Takes the name=value lines of the saved set attributes/&lt;Name&gt;.&lt;set&gt; as attributes (text); false when there is none.</summary>
+        public bool LoadAttributesFromFile(string set)
+        {
+            string file = ModelFolder.AttributesFolder == null ? null : Path.Combine(ModelFolder.AttributesFolder, Name + "." + set);
+            if (file == null || !File.Exists(file)) return false;
+            foreach (string line in File.ReadAllLines(file))
+            {
+                int eq = line.IndexOf('=');
+                if (eq > 0 && !line.StartsWith("#")) Attributes[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+            }
+            return true;
+        }
+
+        /// <summary>Stores the component, then the host runs its plug-in.</summary>
+        public override bool Insert() => base.Insert() && (ComponentHost.Run == null || ComponentHost.Run(this));
 
         public void SetAttribute(string name, string value) { Attributes[name] = value; }
         public void SetAttribute(string name, double value) { Attributes[name] = value; }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Tekla.Structures.Plugins
 {
-    public abstract class PluginBase
+    public abstract partial class PluginBase
     {
         public enum CoordinateSystemType { FROM_FIRST_POINT_AND_GLOBAL, FROM_FIRST_AND_SECOND_POINT, GLOBAL, LOCAL }
         public enum InputObjectDependency { INDEPENDENT, DEPENDENT, GEOMETRICALLY_DEPENDENT, NOT_DEPENDENT }
