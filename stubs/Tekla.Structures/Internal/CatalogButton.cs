@@ -18,7 +18,7 @@ namespace Tekla.Structures.Internal
         /// <summary>The first word of each line of the stand-in's catalog/&lt;file&gt;.</summary>
         protected static List<string> Names(string file)
         {
-            string path = Path.Combine(Path.GetDirectoryName(typeof(CatalogButton).Assembly.Location), "catalog", file);
+            string path = Path.Combine(Path.GetDirectoryName(new Uri(typeof(CatalogButton).Assembly.CodeBase).LocalPath), "catalog", file);
             if (!File.Exists(path)) return new List<string>();
             return File.ReadAllLines(path).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#"))
                 .Select(l => l.Split(' ', '\t')[0]).ToList();

@@ -20,7 +20,7 @@ namespace Tekla.Structures.Model
         /// <summary>Height, width and length of the shape; null when the catalog does not know it.</summary>
         double[] ShapeSizes()
         {
-            string file = Path.Combine(Path.GetDirectoryName(typeof(Brep).Assembly.Location), "catalog", "shapes.txt");
+            string file = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Brep).Assembly.CodeBase).LocalPath), "catalog", "shapes.txt");
             if (!File.Exists(file)) return null;
             return File.ReadAllLines(file).Select(l => l.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
                 .Where(f => f.Length >= 4 && f[0].Equals(Profile.ProfileString?.Trim(), StringComparison.OrdinalIgnoreCase))
