@@ -756,8 +756,8 @@ namespace ChairBars
 		private void SetModifyPostionFlagY()
 		{
 			// Uses the first row's length for every column, since every row has BarCountInX
-			// entries. When a bar is flagged in both passes, OpeningNo keeps the value written
-			// here.
+			// entries. A bar flagged in both passes keeps the OpeningNo of the X pass, since
+			// AdjustPlacements then shifts it along X.
 			for (int i = 0; i < PlacementList[0].Count; i++)
 			{
 				for (int j = 0; j < PlacementList.Count; j++)
@@ -768,7 +768,8 @@ namespace ChairBars
 						{
 							PlacementList[j - 1][i].IsYDirShift = true;
 							PlacementList[j - 1][i].IsOnSideY = true;
-							PlacementList[j - 1][i].OpeningNo = PlacementList[j][i].OpeningNo;
+							if (!PlacementList[j - 1][i].IsXDirShift)
+								PlacementList[j - 1][i].OpeningNo = PlacementList[j][i].OpeningNo;
 
 						}
 						for (int z = j; z < PlacementList.Count; z++)
@@ -777,7 +778,8 @@ namespace ChairBars
 							{
 								PlacementList[z][i].IsYDirShift = true;
 								PlacementList[z][i].IsOnSideY = false;
-								PlacementList[z][i].OpeningNo = PlacementList[z - 1][i].OpeningNo;
+								if (!PlacementList[z][i].IsXDirShift)
+									PlacementList[z][i].OpeningNo = PlacementList[z - 1][i].OpeningNo;
 								j = z;
 								break;
 							}
@@ -953,8 +955,8 @@ namespace ChairBars
 
 		/// <summary>
 		/// Applies the recorded shifts. A bar at a row or column end moves only when the shift is
-		/// at least half BlockWidth, and then an extra bar takes its old position. Inner bars
-		/// always move. An extra bar goes midway between the new position and the neighbour on the
+		/// at least half its extent along the shift (BlockLength in X, BlockWidth in Y), and then
+		/// an extra bar takes its old position. Inner bars always move. An extra bar goes midway between the new position and the neighbour on the
 		/// far side when the clear gap is at least one block. The Y pass runs after the X pass, so
 		/// it reads neighbour positions already moved in X.
 		/// </summary>
@@ -973,7 +975,7 @@ namespace ChairBars
 							TDGeo.Vector XDir = new TDGeo.Vector(this.XVector);
 							XDir.Normalize(PlacementList[i][j].Distance);
 							PntOfIns = PntOfIns + XDir;
-							if (TDGeo.Distance.PointToPoint(PntOfIns, PlacementList[i][j].Block.InsertionPoint) >= PlacementList[i][j].Block.BlockWidth / 2)
+							if (TDGeo.Distance.PointToPoint(PntOfIns, PlacementList[i][j].Block.InsertionPoint) >= PlacementList[i][j].Block.BlockLength / 2)
 							{
 								this.ExtraBlockList.Add(PlacementList[i][j].Block.InsertionPoint);
 								PlacementList[i][j].Block.InsertionPoint = PntOfIns;
