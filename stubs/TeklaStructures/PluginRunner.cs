@@ -35,6 +35,12 @@ namespace TeklaStructures
         public static List<string> Run(string assemblyPath, string name, IList<string> arguments, bool dialog)
         {
             Assembly assembly = Assembly.LoadFrom(Path.GetFullPath(assemblyPath));
+            // The plug-in's own libraries (e.g. those its resources name) are found beside it.
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+            {
+                string file = Path.Combine(Path.GetDirectoryName(assembly.Location), new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
             Type type = Find(assembly, name);
             ConstructorInfo ctor = type.GetConstructors().First();
             Type dataType = ctor.GetParameters().Select(p => p.ParameterType).FirstOrDefault();
