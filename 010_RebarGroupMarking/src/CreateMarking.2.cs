@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using cs_net_lib;
 
 namespace RebarGroupMarking
 {

@@ -943,50 +943,6 @@ namespace RebarGroupMarking
     }
     #endregion
 
-    #region private enums
-
-    /// <summary>
-    /// Each name says where the long line starts and whether a symbol is drawn. NoLineNoSymbol and
-    /// the NoSymbol values set DrawSymbol to false.
-    /// </summary>
-    public enum SmallLineOption
-    {
-      /// <summary>
-      /// No line no symbol
-      /// </summary>
-      NoLineNoSymbol,
-
-      /// <summary>
-      /// From part no symbol
-      /// </summary>
-      FromPartNoSymbol,
-
-      /// <summary>
-      /// From line no symbol
-      /// </summary>
-      FromLineNoSymbol,
-
-      /// <summary>
-      /// From rebar no symbol
-      /// </summary>
-      FromRebarNoSymbol,
-
-      /// <summary>
-      /// From part with symbol
-      /// </summary>
-      FromPartWithSymbol,
-
-      /// <summary>
-      /// From line with symbol
-      /// </summary>
-      FromLineWithSymbol,
-
-      /// <summary>
-      /// From rebar with symbol
-      /// </summary>
-      FromRebarWithSymbol
-    }
-    #endregion
   }
 
   #endregion

@@ -8,6 +8,7 @@ using Line = Tekla.Structures.Drawing.Line;
 using GeoLine = Tekla.Structures.Geometry3d.Line;
 using Point = Tekla.Structures.Geometry3d.Point;
 using Tekla.Structures;
+using cs_net_lib;
 
 namespace RebarGroupMarking
 {
@@ -162,7 +163,7 @@ namespace RebarGroupMarking
                     }
                 }
 
-                double symbolAngle = GetSymbolAngle();
+                GetSymbolAngle();
 
                 var symbolLine = new Vector(lineA.EndPoint - lineA.StartPoint);
                 symbolLine.Normalize();
@@ -241,7 +242,7 @@ namespace RebarGroupMarking
             }
 
             var rebarList = GetRebarPoints(rebars);
-            var resultList = GetCustomizedRebarPoints(rebarList, 0, intersectParams.RebarCount - 1, intersectParams.DrawingGroup.ReinforcementCustomPosition, rebarGroup2.StartPoint, rebarGroup2.EndPoint);
+            var resultList = GetCustomizedRebarPoints(rebarList, 0, intersectParams.RebarCount - 1, intersectParams.DrawingGroup.ReinforcementCustomPosition, rebarGroup2.StartPoint, rebarGroup2.EndPoint, false);
             var resultRebarVector = intersectParams.RebarVector;
             if (resultList.Count > 0)
             {
@@ -508,7 +509,7 @@ namespace RebarGroupMarking
                     parallelLinesY = true;
                     distanceP1P3 = Math.Round(Math.Abs(line1.StartPoint.Y - line2.StartPoint.Y), 3);
                     //special checking because of rounding, if not made here, mark points might look 'wrongly'
-                    if (CompareThreePoints(maxIntersect, minIntersect, point2) != null || propertyUsage)
+                    if (CompareThreePoints(maxIntersect, minIntersect, point2, false) != null || propertyUsage)
                     {
                         // The unrounded gap is used here in place of the rounded one above.
                         distanceP1P3 = Math.Abs(point2.Y - line2.StartPoint.Y);

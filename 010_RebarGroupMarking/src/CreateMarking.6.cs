@@ -267,7 +267,7 @@ namespace RebarGroupMarking
 
         private Point SetLine1AndLine2Perpendicular(Point point2, Point point3, Vector vector, ref Point lastPoint)
         {
-            int num = SetMarkLineOrientation(point3);
+            int num = SetLeftLineOrientation(point3);
             Point result = null;
             // num is ±1 and flips the offset to the side given by SetMarkLineOrientation.
             lastPoint = new Point(point3.X + vector.X * num, point3.Y + vector.Y * num, 0.0);

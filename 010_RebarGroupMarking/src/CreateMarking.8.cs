@@ -6,16 +6,18 @@ using cs_net_lib;
 using static cs_net_lib.Drawings;
 using Tekla.Structures.Model;
 using UI = Tekla.Structures.Model.UI;
-using cs_net_lib.Global;
-using cs_net_lib.Svg;
 
 namespace RebarGroupMarking
 {
-	public class CreateMarking
+	public partial class CreateMarking
 	{
 		public enum MarkSubType
 		{
 			DefaultLine,
+			NotDefined = DefaultLine,
+			NotCreated = DefaultLine,
+			Automatic = DefaultLine,
+			NormalLine = DefaultLine,
 			DefinedByEProperty,
 			DefinedByHPropertyOrVProperty,
 			DefinedByVPropertyOrEProperty,
@@ -27,7 +29,8 @@ namespace RebarGroupMarking
 			Automatically,
 			AtLeftSideP2,
 			AtRightSideP2,
-			InTheMiddleP2
+			InTheMiddleP2,
+			UpAndLeft
 		}
 
 		public enum SmallLineOption
@@ -41,6 +44,53 @@ namespace RebarGroupMarking
 			FromRebarWithSymbol,
 			NoLineWithSymbol,
 			NoLineNoSymbolNoHelpLine
+		}
+
+		// Main type 0 is the line along the bars through P2 with the distribution line landing
+		// perpendicularly on it (the "option 0 and 4" steps pair it with LineWithAngles).
+		public enum MarkMainType
+		{
+			ParallelLine,
+			PerpendicularLine,
+			ParallelWithXAxis,
+			ParallelWithYAxis,
+			LineWithAngles,
+			ParallelAndPerpendicular,
+			Customized,
+			LineWithLandingPerpendicularlyToInput = ParallelLine,
+			LineOnRebarLine = ParallelLine
+		}
+
+		// The plain ending (0) creates no ending line.
+		public enum MarkEndingType
+		{
+			NormalEnding,
+			DefinedByNumber,
+			DefinedByAngle,
+			WithEndingLine,
+			EdgeOfProfile,
+			NotCreated = NormalEnding,
+			StandardLine = NormalEnding
+		}
+
+		public enum MarkPointsType
+		{
+			MainLineOnly,
+			LinesDecreaseToPointP2,
+			LinesIncreaseToPointP2,
+			LinesDecreaseFromPointP1,
+			LinesIncreaseFromPointP1,
+			Multiple,
+			OnlyCenter,
+			PointsAndLine,
+			DiffereBackgroundAndLeaderLineColor
+		}
+
+		public enum MarkDirection
+		{
+			Auto,
+			Right,
+			Left
 		}
 	}
 

@@ -15,6 +15,7 @@ using Distance = Tekla.Structures.Geometry3d.Distance;
 using WorkPlaneHandler = Tekla.Structures.Model.WorkPlaneHandler;
 using TransformationPlane = Tekla.Structures.Model.TransformationPlane;
 using Vector = Tekla.Structures.Geometry3d.Vector;
+using Model = Tekla.Structures.Model.Model;
 
 namespace RebarGroupMarking
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CreateMarking;
+using static RebarGroupMarking.CreateMarking;
 using Tekla.Structures.Datatype;
 using Tekla.Structures.Drawing;
 using Tekla.Structures.Geometry3d;
@@ -8,6 +8,8 @@ using Tekla.Structures.Model;
 using Tekla.Structures.Plugins;
 using DrawingObject = Tekla.Structures.Drawing.DrawingObject;
 using ModelObject = Tekla.Structures.Model.ModelObject;
+using Boolean = System.Boolean;
+using String = System.String;
 
 namespace RebarGroupMarking
 {

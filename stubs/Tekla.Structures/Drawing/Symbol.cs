@@ -13,12 +13,30 @@ namespace Tekla.Structures.Drawing
         {
             InsertionPoint = insertionPoint;
             SymbolInfo = symbolInfo;
+            Attributes = new SymbolAttributes { Height = symbolInfo.Attributes.Height, Color = symbolInfo.Attributes.Color };
         }
+
+        public Symbol(ViewBase view, Point insertionPoint, SymbolInfo symbolInfo, SymbolAttributes attributes) : this(view, insertionPoint, symbolInfo)
+        {
+            Attributes = attributes;
+        }
+
+        /// <summary>How the symbol is drawn: height (paper mm), colour, angle (degrees) and placing.</summary>
+        public class SymbolAttributes
+        {
+            public double Height { get; set; } = 2.5;
+            public DrawingColors Color { get; set; } = DrawingColors.Black;
+            public double Angle { get; set; }
+            public PreferredPlacingType PreferredPlacing { get; set; }
+        }
+
+        public SymbolAttributes Attributes { get; set; }
 
         public Point InsertionPoint { get; set; }
         public SymbolInfo SymbolInfo { get; set; }
 
         internal override string Describe() => base.Describe() + " " + SymbolInfo.SymbolFile + "#" + SymbolInfo.SymbolIndex + " at=" + InsertionPoint
-            + " height=" + SymbolInfo.Attributes.Height.ToString(CultureInfo.InvariantCulture) + " " + SymbolInfo.Attributes.Color;
+            + " height=" + Attributes.Height.ToString(CultureInfo.InvariantCulture) + " " + Attributes.Color
+            + (Attributes.Angle != 0 ? " angle=" + Attributes.Angle.ToString("0.###", CultureInfo.InvariantCulture) : "");
     }
 }

@@ -14,6 +14,9 @@ namespace Tekla.Structures.Model
 
         internal override ModelObjectEnum Kind => ModelObjectEnum.SINGLEREBAR;
 
+        /// <summary>The geometry of the bar (index 0), as GetRebarGeometries gives it.</summary>
+        public RebarGeometry GetSingleRebar(int index, bool withHooks) => GetRebarGeometries(withHooks)[index] as RebarGeometry;
+
         internal override string Describe() =>
             base.Describe() + " size=" + Size + " shape=" + string.Join(" ", Polygon.Points.Cast<object>());
 
