@@ -30,7 +30,7 @@ namespace BravoLia.TsIsmCore
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new MainForm(new ModelInformation()));
+            Application.Run(new MainForm(new ModelInformation() { IsIsmInstalled = IsmEntryPoint.IsIsmInstalled() }));
         }
     }
 }

@@ -46,12 +46,26 @@ namespace Tekla.Structures.Dialog.UIControls
             }
         }
 
+        /// <summary>Takes the images the list got after it was given (a designer gives the list before its image stream).</summary>
+        void Sync()
+        {
+            if (images == null || box.Items.Count == images.Images.Count) return;
+            ImageList = images;
+        }
+
+        protected override void OnCreateControl()
+        {
+            Sync();
+            base.OnCreateControl();
+        }
+
         /// <summary>The chosen image's index; set before the images are known, it is taken when they are.</summary>
         public int SelectedIndex
         {
-            get => box.SelectedIndex;
+            get { Sync(); return box.SelectedIndex; }
             set
             {
+                Sync();
                 pending = value;
                 if (value < box.Items.Count) box.SelectedIndex = value;
             }
