@@ -140,18 +140,18 @@ namespace RebarGroupMarking
                 DrawingMarksCreator marksUp = resultList[i].MarksUp;
                 DrawingMarksCreator marksDown = resultList[i].MarksDown;
                 DrawingMarksCreator marksEnd = resultList[i].MarksEnd;
-                // Empty mark sets are skipped, so their rows consume no offset.
-                if (Data.CreateMark1 && marksUp.TotalSize.Width > 0)
+                // Empty or missing mark sets are skipped, so their rows consume no offset.
+                if (Data.CreateMark1 && marksUp != null && marksUp.TotalSize.Width > 0)
                 {
                     marksUp.Draw(markLine, new Point(startPointOfLine + vector2 * (-textOrientation) * upOffset), true);
                     upOffset -= rowDistance + marksUp.TotalSize.Height;
                 }
-                if (Data.CreateMark2 && marksDown.TotalSize.Width > 0)
+                if (Data.CreateMark2 && marksDown != null && marksDown.TotalSize.Width > 0)
                 {
                     marksDown.Draw(markLine, new Point(startPointOfLine + vector2 * textOrientation * downOffset), true);
                     downOffset += rowDistance + marksDown.TotalSize.Height;
                 }
-                if (Data.CreateMark3 && marksEnd.TotalSize.Width > 0)
+                if (Data.CreateMark3 && marksEnd != null && marksEnd.TotalSize.Width > 0)
                 {
                     marksEnd.Draw(markLine, p + vector2 * labelOrientation * endOffset, needSetAngle);
                     endOffset -= rowDistance + marksEnd.TotalSize.Height;

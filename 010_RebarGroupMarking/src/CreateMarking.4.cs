@@ -235,7 +235,7 @@ namespace RebarGroupMarking
     {
       // Heights of MarksUp and MarksEnd are summed, while the end width is the widest entry. Gaps
       // of rowDistance go between rows only. Example: heights 10, 12 and 10 with rowDistance 5
-      // give 32 + 2 × 5 = 42. Every entry needs MarksUp and MarksEnd set. An empty list returns 0
+      // give 32 + 2 × 5 = 42. A missing MarksUp or MarksEnd counts 0. An empty list returns 0
       // for all three values.
       double markSize = 0.0;
       endHeight = 0.0;
@@ -243,15 +243,18 @@ namespace RebarGroupMarking
       bool calculateRefPoints = true;
       for (int i = 0; i < this.resultList.Count; i++)
       {
-        markSize = markSize + this.resultList[i].MarksUp.TotalSize.Height;
+        markSize = markSize + (this.resultList[i].MarksUp?.TotalSize.Height ?? 0.0);
 
         // Reference points are calculated only for the first entry; later entries call GetSize
         // with false.
-        this.resultList[i].MarksEnd.GetSize(calculateRefPoints);
-        endHeight = endHeight + this.resultList[i].MarksEnd.TotalSize.Height;
-        if (Compare.GT(this.resultList[i].MarksEnd.TotalSize.Width, endWidth))
+        if (this.resultList[i].MarksEnd != null)
         {
-          endWidth = this.resultList[i].MarksEnd.TotalSize.Width;
+          this.resultList[i].MarksEnd.GetSize(calculateRefPoints);
+          endHeight = endHeight + this.resultList[i].MarksEnd.TotalSize.Height;
+          if (Compare.GT(this.resultList[i].MarksEnd.TotalSize.Width, endWidth))
+          {
+            endWidth = this.resultList[i].MarksEnd.TotalSize.Width;
+          }
         }
 
         calculateRefPoints = false;

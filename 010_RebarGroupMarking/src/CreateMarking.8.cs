@@ -210,11 +210,10 @@ namespace RebarGroupMarking
 
 		// Set symbol and pull-out angle of the marks.
 		public void SetSymbolAndPullOutAngle(Line line) {
-			// All three creators must be set here, although the constructor accepts null for any
-			// of them.
-			this.MarksUp.SetSymbolAndPullOutAngle(line);
-			this.MarksDown.SetSymbolAndPullOutAngle(line);
-			this.MarksEnd.SetSymbolAndPullOutAngle(line);
+			// A missing creator (an empty mark) is skipped.
+			this.MarksUp?.SetSymbolAndPullOutAngle(line);
+			this.MarksDown?.SetSymbolAndPullOutAngle(line);
+			this.MarksEnd?.SetSymbolAndPullOutAngle(line);
 		}
 
 		// Compare the texts of two mark lists.
