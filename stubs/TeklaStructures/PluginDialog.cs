@@ -1,12 +1,13 @@
 // Stand-in for the host program (see stubs/README.md): a plug-in's WinForms dialog (the form class
-// that [PluginUserInterface] names) and custom part instances. The dialog opens with the starting
-// values; Apply (and OK) runs the plug-in with them, Modify runs the selected instances of a custom
-// part again with the enabled values, Get loads the selected instance's values. A custom part
+// that [PluginUserInterface] names) and custom part instances. The dialog opens with its texts
+// translated (.ail files beside the plug-in) and the starting values; Apply (and OK) runs the
+// plug-in with them, Modify runs the selected instances of a custom part again with the enabled values, Get loads the selected instance's values. A custom part
 // takes its two points from the next picks.txt answer ("points ..."); the host records the
 // instance (Model.CustomPart, with its values) and makes it the father of what its run inserts.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -56,6 +57,10 @@ namespace TeklaStructures
             using (var form = (PluginFormBase)Activator.CreateInstance(formType))
             {
                 form.PluginName = name;
+                // The dialog's texts are keys, translated from the .ail files in the plug-in's folder and below.
+                foreach (string ail in Directory.GetFiles(Path.GetDirectoryName(formType.Assembly.Location), "*.ail", SearchOption.AllDirectories))
+                    form.Localization.LoadAilFile(ail);
+                form.Load += (s, e) => form.Localization.Localize(form);
                 form.Load += (s, e) => form.SetValues(values);
                 form.ShowDialog();
             }

@@ -24,6 +24,9 @@ namespace Tekla.Structures.Dialog.UIControls
         /// <summary>Raised after a set has been loaded into the dialog.</summary>
         public event EventHandler AttributesLoaded;
 
+        /// <summary>Raised when a set is about to be saved (before the dialog's values are read).</summary>
+        public event EventHandler AttributesSaveClicked;
+
         readonly ComboBox sets = new ComboBox { Width = 150 };
         readonly TextBox saveAs = new TextBox { Width = 150 };
 
@@ -33,9 +36,9 @@ namespace Tekla.Structures.Dialog.UIControls
             var save = new Button { Text = "Save", AutoSize = true };
             var load = new Button { Text = "Load", AutoSize = true };
             var saveAsButton = new Button { Text = "Save as", AutoSize = true };
-            save.Click += (s, e) => Save(sets.Text);
-            load.Click += (s, e) => Load(sets.Text);
-            saveAsButton.Click += (s, e) => Save(saveAs.Text);
+            save.Click += (s, e) => SaveSet(sets.Text);
+            load.Click += (s, e) => LoadSet(sets.Text);
+            saveAsButton.Click += (s, e) => SaveSet(saveAs.Text);
             sets.DropDown += (s, e) => ListSets();
             row.Controls.AddRange(new Control[] { save, load, sets, saveAsButton, saveAs });
             Controls.Add(row);
@@ -56,17 +59,18 @@ namespace Tekla.Structures.Dialog.UIControls
         }
 
         /// <summary>Saves the dialog's values as the named set; false without a model folder or name.</summary>
-        public bool Save(string set)
+        public bool SaveSet(string set)
         {
             string file = File(set);
             if (file == null) return false;
+            AttributesSaveClicked?.Invoke(this, EventArgs.Empty);
             Dialog.SaveValues(file);
             sets.Text = set.Trim();
             return true;
         }
 
-        /// <summary>Loads the named set into the dialog; false when it does not exist.</summary>
-        public bool Load(string set)
+        /// <summary>Loads the named set into the dialog; false when it does not exist. (Not "Load": that is the control's Load event.)</summary>
+        public bool LoadSet(string set)
         {
             string file = File(set);
             if (file == null || !System.IO.File.Exists(file)) return false;

@@ -53,6 +53,13 @@ namespace Tekla.Structures.Dialog
             catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException) { return default(T); }
         }
 
+        /// <summary>The control's bound value as T (string, or a type made from its invariant text).</summary>
+        public T GetAttributeValue<T>(Control control)
+        {
+            object v = BoundProperty(control)?.GetValue(control);
+            return v is T t ? t : (T)System.Convert.ChangeType(System.Convert.ToString(v, CultureInfo.InvariantCulture), typeof(T), CultureInfo.InvariantCulture);
+        }
+
         /// <summary>The value of each bound attribute; with onlyEnabled, those whose filter box is unchecked are left out.</summary>
         public Dictionary<string, string> GetValues(bool onlyEnabled = false)
         {
@@ -118,8 +125,16 @@ namespace Tekla.Structures.Dialog
             foreach (CheckBox b in boxes) b.Checked = check;
         }
 
+        /// <summary>A file as given; a bare set name is attributes/&lt;AttributeFileName&gt;.&lt;set&gt; of the open model.</summary>
+        string AttributeFile(string file) => ModelFolder.AttributesFolder != null && !Path.IsPathRooted(file) && Path.GetFileName(file) == file
+            ? Path.Combine(ModelFolder.AttributesFolder, AttributeFileName + "." + file) : file;
+
+        /// <summary>Loads a saved file, or the saved set of that name.</summary>
+        public void ApplyValues(string fileOrSet) => LoadValues(AttributeFile(fileOrSet));
+
         public void SaveValues(string file)
         {
+            file = AttributeFile(file);
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
             File.WriteAllLines(file, GetValues().Select(v => v.Key + "=" + v.Value));
         }

@@ -4,12 +4,13 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 
-using LocalizeForm;
 using Tekla.Structures.Dialog;
 using Tekla.Structures.Model;
 
 namespace Tekla.Structures.Dialog.UIControls
 {
+	using LocalizeForm;
+
 	public sealed partial class CustomSaveLoad : UserControl
 	{
 		#region Public events, public properties
