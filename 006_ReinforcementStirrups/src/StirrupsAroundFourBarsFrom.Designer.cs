@@ -40,7 +40,7 @@ namespace ReinforcementStirrups
 
 		private void okApplyModifyGetOnOffCancel_OkClicked(object sender, EventArgs e)
 		{
-			this.Modify();
+			this.Apply();
 			this.Close();
 		}
 

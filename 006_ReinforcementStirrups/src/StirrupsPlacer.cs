@@ -107,7 +107,7 @@ namespace ReinforcementStirrups
             barPoints = this.Select(mainBar => mainBar.ReferencePointOnPlane(plane)).ToList();
 
             Vector subtractPoints = new Vector(barPoints[1] - barPoints[0]);
-            Vector subtractPoints2 = new Vector(barPoints.First() - this[0].ReferencePoint);
+            Vector subtractPoints2 = new Vector(plane.Normal);
             subtractPoints.Normalize(); subtractPoints2.Normalize();
 
             Vector v3 = subtractPoints.Cross(subtractPoints2);
