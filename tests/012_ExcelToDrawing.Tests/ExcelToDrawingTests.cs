@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Forms = System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
 using Tekla.Structures;
+using Tekla.Structures.Dialog;
 using TeklaStructures;
 using Xunit;
 
@@ -50,13 +52,25 @@ namespace ExcelToDrawing.Tests
         JObject Model => JObject.Parse(File.ReadAllText(Path.Combine(folder, "model.json")));
 
         /// <summary>Runs the plug-in on the workbook at the picked point (0, 0) and gives the drawing objects it left in view 2.</summary>
-        List<JObject> Run(string workbook, params string[] values)
+        List<JObject> Run(string workbook, params string[] values) => Run(workbook, null, values);
+
+        /// <summary>The same through the plug-in's dialog when act is given: act runs on the open form.</summary>
+        List<JObject> Run(string workbook, Action<PluginFormBase> act, params string[] values)
         {
             File.WriteAllText(Path.Combine(folder, "picks.txt"), "viewpoint 2 0 0 0");
             int first = (int)Model["NextId"];
             var arguments = new List<string> { "ExcelFilePath1=" + workbook, "ScaleFactor=100" };
             arguments.AddRange(values);
-            List<string> lines = PluginRunner.Run(Dll, "ExcelToDrawing", arguments, false);
+            var timer = new Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Forms.Application.OpenForms.OfType<PluginFormBase>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Stop();
+                act(form);
+            };
+            if (act != null) timer.Start();
+            List<string> lines = PluginRunner.Run(Dll, "ExcelToDrawing", arguments, act != null);
             Assert.Equal("Run returned True", lines.Last());
             ModelFolder.Open(folder);
             // The host's own record of the drawing plug-in is not one of the plug-in's objects.
@@ -231,6 +245,26 @@ namespace ExcelToDrawing.Tests
             JObject line = OfType(objects, "Line").Single();
             Assert.Equal("DarkBlue", (string)line["Attributes"]["Line"]["Color"]);
             Assert.Equal("DashedLine", (string)line["Attributes"]["Line"]["Type"]);
+        }
+
+        [Fact]
+        public void DialogOkDrawsTheTableWithTheValuesChosenInIt()
+        {
+            // The dialog starts from the example's standard values (its number boxes must hold numbers to close).
+            Directory.CreateDirectory(Path.Combine(folder, "attributes"));
+            File.Copy(Path.Combine(Root, "012_ExcelToDrawing", "example", "attributes", "ExcelToDrawing.standard"),
+                Path.Combine(folder, "attributes", "ExcelToDrawing.standard"));
+
+            List<JObject> objects = Run(Path.Combine(folder, "Schedule.xlsx"), form =>
+            {
+                // Item 3 of the font colour list is "Red".
+                ((Forms.ComboBox)form.Controls.Find("comboBoxFontColor", true).Single()).SelectedIndex = 3;
+                ((Forms.Button)form.Controls.Find("OK", true).Single()).PerformClick();
+            });
+
+            List<JObject> texts = OfType(objects, "Text");
+            Assert.Contains(texts, t => (string)t["TextString"] == "Steel schedule");
+            Assert.All(texts, t => Assert.Equal("Red", (string)t["Attributes"]["Font"]["Color"]));
         }
 
         [Fact]

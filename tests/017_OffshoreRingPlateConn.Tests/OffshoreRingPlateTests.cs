@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Tekla.Structures;
+using Tekla.Structures.Dialog;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 using TeklaStructures;
 using Xunit;
+using Forms = System.Windows.Forms;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -59,6 +61,23 @@ namespace OffshoreRingPlateConn.Tests
         List<string> Run(params string[] values)
         {
             List<string> lines = PluginRunner.Run(Dll, "OffshoreRingPlate", values, false);
+            ModelFolder.Open(folder);
+            return lines;
+        }
+
+        /// <summary>Runs the connection through its dialog (as the host's --dialog does); act runs on the open form.</summary>
+        List<string> RunWithDialog(Action<PluginFormBase> act)
+        {
+            var timer = new Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Forms.Application.OpenForms.OfType<PluginFormBase>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Stop();
+                act(form);
+            };
+            timer.Start();
+            List<string> lines = PluginRunner.Run(Dll, "OffshoreRingPlate", new string[0], true);
             ModelFolder.Open(folder);
             return lines;
         }
@@ -164,6 +183,26 @@ namespace OffshoreRingPlateConn.Tests
             Picks("object " + square, "objects 2 3 4");
 
             Assert.Equal(new[] { "Run returned False" }, Run());
+        }
+
+        [Fact]
+        public void DialogOkRunsTheConnectionWithItsFieldsAndTheGridRows()
+        {
+            List<string> lines = RunWithDialog(form =>
+            {
+                form.Controls.Find("textBoxPlateThickness", true).Single().Text = "20";
+                // On the "Beams" tab, the first row added gets the grid's defaults; its plate length along the beam is then typed.
+                ((Forms.TabControl)form.Controls.Find("tabControl1", true).Single()).SelectedIndex = 2;
+                ((Forms.Button)form.Controls.Find("addNewRowButton", true).Single()).PerformClick();
+                ((Forms.DataGridView)form.Controls.Find("dataGridView1", true).Single()).Rows[0].Cells["L"].Value = "600";
+                ((Forms.Button)form.Controls.Find("OK", true).Single()).PerformClick();
+            });
+
+            Assert.Equal("Run returned True", lines.Last());
+            List<ContourPlate> rings = RingPlates();
+            Assert.Equal(2, rings.Count);
+            Assert.All(rings, p => Assert.Equal("PL20", p.Profile.ProfileString));
+            Assert.All(rings, p => Assert.True(Has(p, 600, 90, Chamfer.ChamferTypeEnum.CHAMFER_NONE)));
         }
     }
 }
