@@ -50,7 +50,7 @@ namespace RebarGroupMarking
                 TextBox box = new TextBox { Name = name, Width = 160 };
                 structuresExtender.SetAttributeName(box, name);
                 structuresExtender.SetAttributeTypeName(box, field.FieldType == typeof(string) ? "String" : field.FieldType == typeof(int) ? "Integer" : "Distance");
-                page.Controls.Add(new Label { Text = "albl_" + name, AutoSize = true });
+                page.Controls.Add(new Label { Text = "albl_" + name, AutoSize = true, MaximumSize = new System.Drawing.Size(300, 0) });
                 if (name.StartsWith("mark") && name.EndsWith("Items"))
                 {
                     Button button = new Button { Text = "albl_Pullout_picture", AutoSize = true };
