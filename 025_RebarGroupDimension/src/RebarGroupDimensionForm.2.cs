@@ -6,7 +6,7 @@ using System.Drawing.Drawing2D;
 using Tekla.Structures.Drawing;
 using Tekla.Structures.Plugins;
 using cs_net_lib;
-using drawUtil;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace RebarGroupDimension
 {    

@@ -307,8 +307,8 @@ namespace RebarGroupDimension
             // Items are added before the style and selection are set. SelectedIndex 3 needs at
             // least four color names, or it is out of range. MaxDropDownItems accepts only 1 to
             // 100, so the name array must fit that range.
-            this.comboBoxPositionNumberFrameColour.Items.AddRange(this.symbolColorComboboxColorNames);
-            this.comboBoxPositionNumberFrameColour.MaxDropDownItems = this.symbolColorComboboxColorNames.Length;
+            this.comboBoxPositionNumberFrameColour.Items.AddRange(symbolColorComboboxColorNames);
+            this.comboBoxPositionNumberFrameColour.MaxDropDownItems = symbolColorComboboxColorNames.Length;
             // With OwnerDrawFixed the rows are painted only by a DrawItem handler; the control
             // draws no text on its own.
             this.comboBoxPositionNumberFrameColour.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
@@ -334,32 +334,32 @@ namespace RebarGroupDimension
         private void InitializeLineColorComboBoxes()
         {
             // ConsiderRebarNotVisualized
-            this.comboBoxLineColorRebarNotVisualized.Items.AddRange(this.symbolColorComboboxColorNames);
-            this.comboBoxLineColorRebarNotVisualized.MaxDropDownItems = this.symbolColorComboboxColorNames.Length;
+            this.comboBoxLineColorRebarNotVisualized.Items.AddRange(symbolColorComboboxColorNames);
+            this.comboBoxLineColorRebarNotVisualized.MaxDropDownItems = symbolColorComboboxColorNames.Length;
             this.comboBoxLineColorRebarNotVisualized.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.comboBoxLineColorRebarNotVisualized.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxLineColorRebarNotVisualized.Text = string.Empty;
             this.comboBoxLineColorRebarNotVisualized.SelectedIndex = 3;
 
             // Rebar
-            this.comboBoxLineColorRebar.Items.AddRange(this.symbolColorComboboxColorNames);
-            this.comboBoxLineColorRebar.MaxDropDownItems = this.symbolColorComboboxColorNames.Length;
+            this.comboBoxLineColorRebar.Items.AddRange(symbolColorComboboxColorNames);
+            this.comboBoxLineColorRebar.MaxDropDownItems = symbolColorComboboxColorNames.Length;
             this.comboBoxLineColorRebar.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.comboBoxLineColorRebar.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxLineColorRebar.Text = string.Empty;
             this.comboBoxLineColorRebar.SelectedIndex = 3;
 
             // RebarGroup
-            this.comboBoxLineColorGroup.Items.AddRange(this.symbolColorComboboxColorNames);
-            this.comboBoxLineColorGroup.MaxDropDownItems = this.symbolColorComboboxColorNames.Length;
+            this.comboBoxLineColorGroup.Items.AddRange(symbolColorComboboxColorNames);
+            this.comboBoxLineColorGroup.MaxDropDownItems = symbolColorComboboxColorNames.Length;
             this.comboBoxLineColorGroup.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.comboBoxLineColorGroup.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxLineColorGroup.Text = string.Empty;
             this.comboBoxLineColorGroup.SelectedIndex = 3;
 
             // Concrete
-            this.comboBoxLineColorConcrete.Items.AddRange(this.symbolColorComboboxColorNames);
-            this.comboBoxLineColorConcrete.MaxDropDownItems = this.symbolColorComboboxColorNames.Length;
+            this.comboBoxLineColorConcrete.Items.AddRange(symbolColorComboboxColorNames);
+            this.comboBoxLineColorConcrete.MaxDropDownItems = symbolColorComboboxColorNames.Length;
             this.comboBoxLineColorConcrete.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.comboBoxLineColorConcrete.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxLineColorConcrete.Text = string.Empty;
@@ -397,32 +397,32 @@ namespace RebarGroupDimension
         private void InitializeSymbolColorComboBoxes()
         {
             // ConsiderRebarNotVisualized
-            this.comboBoxSymbolColorRebarNotVisualized.Items.AddRange(this.symbolColorComboboxColorNames);
-            this.comboBoxSymbolColorRebarNotVisualized.MaxDropDownItems = this.symbolColorComboboxColorNames.Length;
+            this.comboBoxSymbolColorRebarNotVisualized.Items.AddRange(symbolColorComboboxColorNames);
+            this.comboBoxSymbolColorRebarNotVisualized.MaxDropDownItems = symbolColorComboboxColorNames.Length;
             this.comboBoxSymbolColorRebarNotVisualized.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.comboBoxSymbolColorRebarNotVisualized.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxSymbolColorRebarNotVisualized.Text = string.Empty;
             this.comboBoxSymbolColorRebarNotVisualized.SelectedIndex = 3;
 
             // Rebar
-            this.comboBoxSymbolColorRebar.Items.AddRange(this.symbolColorComboboxColorNames);
-            this.comboBoxSymbolColorRebar.MaxDropDownItems = this.symbolColorComboboxColorNames.Length;
+            this.comboBoxSymbolColorRebar.Items.AddRange(symbolColorComboboxColorNames);
+            this.comboBoxSymbolColorRebar.MaxDropDownItems = symbolColorComboboxColorNames.Length;
             this.comboBoxSymbolColorRebar.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.comboBoxSymbolColorRebar.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxSymbolColorRebar.Text = string.Empty;
             this.comboBoxSymbolColorRebar.SelectedIndex = 3;
 
             // RebarGroup
-            this.comboBoxSymbolColorGroup.Items.AddRange(this.symbolColorComboboxColorNames);
-            this.comboBoxSymbolColorGroup.MaxDropDownItems = this.symbolColorComboboxColorNames.Length;
+            this.comboBoxSymbolColorGroup.Items.AddRange(symbolColorComboboxColorNames);
+            this.comboBoxSymbolColorGroup.MaxDropDownItems = symbolColorComboboxColorNames.Length;
             this.comboBoxSymbolColorGroup.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.comboBoxSymbolColorGroup.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxSymbolColorGroup.Text = string.Empty;
             this.comboBoxSymbolColorGroup.SelectedIndex = 3;
 
             // Concrete
-            this.comboBoxSymbolColorConcrete.Items.AddRange(this.symbolColorComboboxColorNames);
-            this.comboBoxSymbolColorConcrete.MaxDropDownItems = this.symbolColorComboboxColorNames.Length;
+            this.comboBoxSymbolColorConcrete.Items.AddRange(symbolColorComboboxColorNames);
+            this.comboBoxSymbolColorConcrete.MaxDropDownItems = symbolColorComboboxColorNames.Length;
             this.comboBoxSymbolColorConcrete.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.comboBoxSymbolColorConcrete.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxSymbolColorConcrete.Text = string.Empty;

@@ -281,9 +281,9 @@ namespace RebarGroupDimension
         {
             // Get plugin file list
             Model model = new Model();
-            List<string> dimPropFiles = this.GetAttributeFilesByWildcard(model, ".dim");
+            List<string> dimPropFiles = GetAttributeFilesByWildcard(model, ".dim");
             // One .drtxt list is shared by the position combo and both extra-mark combos.
-            List<string> dimPosPropFiles = this.GetAttributeFilesByWildcard(model, ".drtxt");
+            List<string> dimPosPropFiles = GetAttributeFilesByWildcard(model, ".drtxt");
             
             // Set files in combo boxes
             this.SetPropertyFileList(this.comboBoxDimSettings, dimPropFiles);

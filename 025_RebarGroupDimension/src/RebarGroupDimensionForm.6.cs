@@ -1,7 +1,6 @@
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
-using RebarGroupDimension.Extensions;
 using Tekla.Structures;
 using Tekla.Structures.Dialog;
 using Tekla.Structures.Dialog.UIControls;

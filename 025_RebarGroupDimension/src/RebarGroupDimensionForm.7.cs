@@ -20,6 +20,7 @@ namespace RebarGroupDimension
 	public enum AngleDirectionTypes
 	{
 		ParallelWithAxis,
+		ParallelWithAxisPos = ParallelWithAxis,
 		ParallelWithAxisNeg,
 		PerpendicularToAxis,
 		AngledAxisPos,
@@ -44,6 +45,7 @@ namespace RebarGroupDimension
 		DimlinesBetweenLeftRadialLines,
 		DimlinesBetweenRightRadialLines,
 		DimlinesAllRadialLines,
+		DimlinesMark,
 	}
 	
 	// typ kotovoci car rebroveho vedeni od betonu a rebra
@@ -80,6 +82,8 @@ namespace RebarGroupDimension
 		LinesToAllRebars,
 		OneLineToGroup,
 		OneLineToGroupVisualizedOnly,
+		OneLineToRebar = LinesToAllRebars,
+		AllRadialLines = LinesToAllRebars,
 	}
 	
 	public enum ExtraMarksGroupPlacingType
@@ -105,6 +109,7 @@ namespace RebarGroupDimension
 	{
 		GroupWidth,
 		RebarDistance,
+		ModelSize = GroupWidth,
 	}
 
 	public enum LabelOrientationSourceType
@@ -113,12 +118,25 @@ namespace RebarGroupDimension
 		Radial,
 	}
 	
+	/// <summary>The mark items by their codes in the mark item strings.</summary>
+	public enum MarkItemType
+	{
+		Name,
+		Size,
+		Grade,
+		Class,
+		Length,
+		Number,
+		Position,
+	}
+
 	public enum NormalLabelOrientationType
 	{
 		ParallelBelow,
 		PerpendBelow,
 		AngledPos,
 		AngledNeg,
+		Horizontal,
 	}
 
 	public enum PlaceNotePositionNumberType
@@ -158,6 +176,8 @@ namespace RebarGroupDimension
 		PerpendBelow,
 		AngledNeg,
 		AngledPos,
+		ParallelAbove,
+		Vertical = CircleVertical,
 	}
 
 	public enum RangeReinforcementRebarType

@@ -234,7 +234,6 @@ namespace RebarGroupDimension
             Color.FromArgb(byte.MaxValue, 102, 0),
             Color.FromArgb(150, 150, 150)
         };
-        private static string[] symbolColorComboboxColorNames;
         private Size colorComboboxItemSize = new Size(47, 5);
         private int markItemParameterLength;
         private string[] separator;

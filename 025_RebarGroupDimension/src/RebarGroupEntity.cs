@@ -1,6 +1,5 @@
 namespace RebarGroupDimension
 {
-  using Constants;
   using Entities;
   using System;
   using System.Collections;

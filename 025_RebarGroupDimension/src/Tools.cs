@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
-using Tekla.Structures.Datatype;
 using cs_net_lib;
 using DrawingMark = cs_net_lib.Drawings.DrawingMark;
 using TDO = Tekla.Structures.Drawing;

@@ -13,6 +13,7 @@ namespace Tekla.Structures.Drawing
         public class ArcAttributes
         {
             public LineTypeAttributes Line { get; set; } = new LineTypeAttributes();
+            public ArrowheadAttributes Arrowhead { get; set; } = new ArrowheadAttributes();
         }
 
         [JsonConstructor] Arc() { }
@@ -22,6 +23,11 @@ namespace Tekla.Structures.Drawing
             StartPoint = startPoint;
             EndPoint = endPoint;
             Radius = radius;
+        }
+
+        public Arc(ViewBase view, Point startPoint, Point endPoint, double radius, ArcAttributes attributes) : this(view, startPoint, endPoint, radius)
+        {
+            Attributes = attributes;
         }
 
         public Point StartPoint { get; set; }

@@ -3,6 +3,6 @@ namespace Tekla.Structures.Drawing
 {
     public enum ArrowheadTypes
     {
-        NoArrow
+        NoArrow, InvisibleArrow
     }
 }

@@ -1,4 +1,6 @@
 // Stand-in for the host API (see stubs/README.md): the sheet of a drawing, of the drawing's size.
+using System.Linq;
+
 namespace Tekla.Structures.Drawing
 {
     public class ContainerView : ViewBase
@@ -12,5 +14,9 @@ namespace Tekla.Structures.Drawing
 
         public double Width { get; }
         public double Height { get; }
+
+        /// <summary>The views of the drawing, in id order.</summary>
+        public DrawingObjectEnumerator GetViews() => new DrawingObjectEnumerator(ModelFolder.Store.All<DrawingObject>()
+            .Where(o => o is View && ((View)o).DrawingId == DrawingId).OrderBy(o => o.Identifier.ID).ToList());
     }
 }

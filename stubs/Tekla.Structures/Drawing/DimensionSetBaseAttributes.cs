@@ -6,7 +6,8 @@ namespace Tekla.Structures.Drawing
     {
         public enum DimensionValueFormats
         {
-            NoDecimals, OneOptionalDecimal, OneDecimal, TwoOptionalDecimals, TwoDecimals, ThreeOptionalDecimals, ThreeDecimals, Fractions
+            NoDecimals, OneOptionalDecimal, OneDecimal, TwoOptionalDecimals, TwoDecimals, ThreeOptionalDecimals, ThreeDecimals, Fractions,
+            FractionalInches, FeetAndInches, FeetAndFractionalInches, ArchitecturalFranceFeetInches
         }
 
         public enum DimensionValuePrecisions

@@ -13,6 +13,8 @@ namespace Tekla.Structures.Drawing
 
         internal DrawingEnumerator(List<Drawing> drawings) { this.drawings = drawings; }
 
+        /// <summary>Whether the drawings are read as they are listed (they always are here).</summary>
+        public bool SelectInstances { get; set; } = true;
         public Drawing Current => index >= 0 && index < drawings.Count ? drawings[index] : null;
         object IEnumerator.Current => Current;
         public bool MoveNext() => ++index < drawings.Count;

@@ -4,8 +4,10 @@ using System.Collections.Generic;
 
 namespace Tekla.Structures.Drawing
 {
-    public class DrawingObjectEnumerator : IEnumerator
+    public class DrawingObjectEnumerator : IEnumerator, IEnumerable
     {
+        public IEnumerator GetEnumerator() => this;
+
         readonly List<DrawingObject> objects;
         int index = -1;
 

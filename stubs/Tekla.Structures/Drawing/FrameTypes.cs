@@ -3,6 +3,6 @@ namespace Tekla.Structures.Drawing
 {
     public enum FrameTypes
     {
-        None, Rectangular, Line
+        None, Rectangular, Line, Circle, Diamond, Round, Hexagon, Triangle
     }
 }

@@ -20,6 +20,11 @@ namespace Tekla.Structures.Drawing
             EndPoint = endPoint;
         }
 
+        public Line(ViewBase view, Point startPoint, Point endPoint, LineAttributes attributes) : this(view, startPoint, endPoint)
+        {
+            Attributes = attributes;
+        }
+
         public Point StartPoint { get; set; }
         public Point EndPoint { get; set; }
         public LineAttributes Attributes { get; set; } = new LineAttributes();

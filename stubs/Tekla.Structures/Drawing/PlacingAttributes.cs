@@ -4,5 +4,8 @@ namespace Tekla.Structures.Drawing
 {
     public class PlacingAttributes
     {
+        /// <summary>True when the text stays at its insertion point.</summary>
+        public bool IsFixed { get; set; }
+        public PlacingQuarterAttributes PlacingQuarter { get; set; } = new PlacingQuarterAttributes();
     }
 }

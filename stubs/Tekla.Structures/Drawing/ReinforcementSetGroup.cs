@@ -14,6 +14,8 @@ namespace Tekla.Structures.Drawing
 
         public ReinforcementSetGroup(ViewBase view, Identifier modelIdentifier) : base(view, modelIdentifier) { }
 
+        public double ReinforcementCustomPosition { get; set; }
+
         public List<Identifier> GetModelIdentifiers() => ModelIdentifiers.Select(id => new Identifier(id)).ToList();
     }
 }

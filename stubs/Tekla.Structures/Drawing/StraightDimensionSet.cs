@@ -20,6 +20,12 @@ namespace Tekla.Structures.Drawing
             public StraightDimensionSetAttributes(ModelObject modelObject, string attributesFile) { AttributesFile = attributesFile; }
 
             public string AttributesFile { get; set; } = "standard";
+            public DrawingColors Color { get; set; } = DrawingColors.Black;
+            /// <summary>The font of the values (paper mm).</summary>
+            public Text.TextAttributes Text { get; set; } = new Text.TextAttributes();
+
+            /// <summary>Loads the attributes saved under the name (the defaults here, and the name).</summary>
+            public bool LoadAttributes(string attributesFile) { AttributesFile = attributesFile; return true; }
         }
 
         [JsonConstructor] StraightDimensionSet() { }

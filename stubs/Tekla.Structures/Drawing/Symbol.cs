@@ -27,6 +27,7 @@ namespace Tekla.Structures.Drawing
             public double Height { get; set; } = 2.5;
             public DrawingColors Color { get; set; } = DrawingColors.Black;
             public double Angle { get; set; }
+            public Frame Frame { get; set; } = new Frame { Type = FrameTypes.None };
             public PreferredPlacingType PreferredPlacing { get; set; }
         }
 

@@ -17,6 +17,7 @@ namespace Tekla.Structures.Drawing
             public TextAttributes(string attributesFile) { }
 
             public FontAttributes Font { get; set; } = new FontAttributes();
+            public Frame Frame { get; set; } = new Frame { Type = FrameTypes.None };
             public bool UseWordWrapping { get; set; }
             public PlacingAttributes PlacingAttributes { get; set; } = new PlacingAttributes();
             public PreferredPlacingType PreferredPlacing { get; set; } = PreferredTextPlacingTypes.PointPlacingType();
@@ -54,6 +55,10 @@ namespace Tekla.Structures.Drawing
         public RectangleBoundingBox GetAxisAlignedBoundingBox() => new RectangleBoundingBox(
             new Point(InsertionPoint.X - FrameWidth / 2, InsertionPoint.Y - FrameHeight / 2, InsertionPoint.Z),
             new Point(InsertionPoint.X + FrameWidth / 2, InsertionPoint.Y + FrameHeight / 2, InsertionPoint.Z), FrameWidth, FrameHeight);
+
+        /// <summary>The frame's box along the text's own direction: Width along the text, Height across it.</summary>
+        public RectangleBoundingBox GetObjectAlignedBoundingBox() => new RectangleBoundingBox(
+            GetAxisAlignedBoundingBox().MinPoint, GetAxisAlignedBoundingBox().MaxPoint, FrameWidth, FrameHeight);
 
         internal override string Describe() => base.Describe() + " \"" + TextString + "\" at=" + InsertionPoint +
             (Attributes.Angle != 0 ? " angle=" + Attributes.Angle.ToString("0.###", CultureInfo.InvariantCulture) : "") + " font=" + Attributes.Font +

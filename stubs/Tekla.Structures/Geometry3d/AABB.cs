@@ -21,6 +21,9 @@ namespace Tekla.Structures.Geometry3d
             MinPoint.X <= other.MaxPoint.X && other.MinPoint.X <= MaxPoint.X && MinPoint.Y <= other.MaxPoint.Y && other.MinPoint.Y <= MaxPoint.Y
             && MinPoint.Z <= other.MaxPoint.Z && other.MinPoint.Z <= MaxPoint.Z;
 
+        /// <summary>The box grown to hold the point.</summary>
+        public static AABB operator +(AABB a, Point p) => a + new AABB(p, p);
+
         /// <summary>The box around both boxes.</summary>
         public static AABB operator +(AABB a, AABB b) => new AABB(
             new Point(System.Math.Min(a.MinPoint.X, b.MinPoint.X), System.Math.Min(a.MinPoint.Y, b.MinPoint.Y), System.Math.Min(a.MinPoint.Z, b.MinPoint.Z)),

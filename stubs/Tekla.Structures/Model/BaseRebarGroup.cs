@@ -30,6 +30,9 @@ namespace Tekla.Structures.Model
         public double StartFromPlaneOffset { get; set; }
         public double EndFromPlaneOffset { get; set; }
 
+        /// <summary>The geometry of the bar at the index, as GetRebarGeometries gives it.</summary>
+        public RebarGeometry GetSingleRebar(int index, bool withHooks) => GetRebarGeometries(withHooks)[index] as RebarGeometry;
+
         /// <summary>The number of bars the spacing places along the group.</summary>
         public override int GetNumberOfRebars() => Positions().Count;
 

@@ -12,6 +12,11 @@ namespace Tekla.Structures.Model
         public RebarHookData StartHook { get; set; } = new RebarHookData();
         public RebarHookData EndHook { get; set; } = new RebarHookData();
 
+        /// <summary>The id of the rebar set the bar belongs to (0 when none).</summary>
+        [Newtonsoft.Json.JsonProperty] internal int RebarSetId;
+
+        public RebarSet GetRebarSet() => RebarSetId != 0 ? Load(RebarSetId) as RebarSet : null;
+
         internal override ModelObjectEnum Kind => ModelObjectEnum.SINGLEREBAR;
 
         /// <summary>The geometry of the bar (index 0), as GetRebarGeometries gives it.</summary>
