@@ -8,6 +8,7 @@ using Tekla.Structures.Dialog;
 using Tekla.Structures.Dialog.UIControls;
 using Tekla.Structures.Dialog.UIControls.LocalizeForm;
 using Tekla.Structures.Model;
+using Localization = Tekla.Structures.Dialog.UIControls.LocalizeForm.Localization;
 
 namespace SurfaceGenerationBetweenPolybeam
 {

@@ -7,7 +7,7 @@ namespace SurfaceGenerationBetweenPolybeam
     using Tekla.Structures.Model.Operations;
     using Tekla.Structures.Model.UI;
     using Tekla.Structures.Plugins;
-    using LocalizationTools;
+    using static LocalizationTools;
 
     [Plugin("Surface generation between polybeams")]
     [PluginUserInterface("SurfaceGenerationBetweenPolybeam.Attributes")]

@@ -1,5 +1,6 @@
 // Stand-in for the host API (see stubs/README.md): the catalogs, read from the stand-in's catalog
-// folder beside the assembly, where it was loaded from (catalog/rebars.txt for bars).
+// folder beside the assembly, where it was loaded from (catalog/rebars.txt for bars, profiles.txt,
+// materials.txt).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -27,6 +28,23 @@ namespace Tekla.Structures.Catalogs
                         });
                 }
             return new RebarItemEnumerator(items);
+        }
+
+        /// <summary>The library profiles of catalog/profiles.txt, then the parametric prefixes the stand-in reads.</summary>
+        public ProfileItemEnumerator GetProfileItems()
+        {
+            var items = new List<ProfileItem>();
+            foreach (string name in Internal.CatalogButton.Names("profiles.txt")) items.Add(new LibraryProfileItem { ProfileName = name });
+            foreach (string prefix in new[] { "PL", "PLT", "BL", "FL", "FLT", "D", "ROD", "PD", "CHS", "TUBE" }) items.Add(new ParametricProfileItem { ProfilePrefix = prefix });
+            return new ProfileItemEnumerator(items);
+        }
+
+        /// <summary>The materials of catalog/materials.txt.</summary>
+        public MaterialItemEnumerator GetMaterialItems()
+        {
+            var items = new List<MaterialItem>();
+            foreach (string name in Internal.CatalogButton.Names("materials.txt")) { var item = new MaterialItem(); item.Select(name); items.Add(item); }
+            return new MaterialItemEnumerator(items);
         }
     }
 }

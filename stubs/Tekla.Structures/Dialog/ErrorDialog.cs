@@ -6,7 +6,7 @@ namespace Tekla.Structures.Dialog
 {
     public static class ErrorDialog
     {
-        public enum Severity { INFO, WARNING, ERROR }
+        public enum Severity { INFO, WARNING, ERROR, Ignorable, Warning = WARNING }
 
         public static void Show(string message, string details, Severity severity)
         {

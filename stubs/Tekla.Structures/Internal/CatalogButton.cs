@@ -16,7 +16,7 @@ namespace Tekla.Structures.Internal
         protected virtual string Selected { get; set; } = "";
 
         /// <summary>The first word of each line of the stand-in's catalog/&lt;file&gt;.</summary>
-        protected static List<string> Names(string file)
+        protected internal static List<string> Names(string file)
         {
             string path = Path.Combine(Path.GetDirectoryName(new Uri(typeof(CatalogButton).Assembly.CodeBase).LocalPath), "catalog", file);
             if (!File.Exists(path)) return new List<string>();

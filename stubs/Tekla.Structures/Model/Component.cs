@@ -3,6 +3,7 @@
 // (ComponentHost), with its input and attributes.
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json;
 using Tekla.Structures.Internal;
 
@@ -35,8 +36,8 @@ namespace Tekla.Structures.Model
             return true;
         }
 
-        /// <summary>Stores the component, then the host runs its plug-in.</summary>
-        public override bool Insert() => base.Insert() && (ComponentHost.Run == null || ComponentHost.Run(this));
+        /// <summary>Stores the component, then the host runs its plug-in. A system component (a number, no plug-in name) is the host's own: it is kept as it is.</summary>
+        public override bool Insert() => base.Insert() && (Name == "" || ComponentHost.Run == null || ComponentHost.Run(this));
 
         public void SetAttribute(string name, string value) { Attributes[name] = value; }
         public void SetAttribute(string name, double value) { Attributes[name] = value; }
@@ -45,6 +46,7 @@ namespace Tekla.Structures.Model
         public bool GetAttribute(string name, ref double value) { if (!Attributes.TryGetValue(name, out object v) || v is string) return false; value = System.Convert.ToDouble(v); return true; }
         public bool GetAttribute(string name, ref int value) { if (!Attributes.TryGetValue(name, out object v) || v is string) return false; value = System.Convert.ToInt32(v); return true; }
 
-        internal override string Describe() => base.Describe() + " name=" + Name + " number=" + Number;
+        internal override string Describe() => base.Describe() + " name=" + Name + " number=" + Number + " " + Input.Describe()
+            + " attributes: " + string.Join(" ", Attributes.Select(a => a.Key + "=" + System.Convert.ToString(a.Value, System.Globalization.CultureInfo.InvariantCulture)));
     }
 }

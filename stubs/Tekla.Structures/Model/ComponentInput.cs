@@ -1,5 +1,5 @@
-// Stand-in for the host API (see stubs/README.md): the input (points, and lists of objects by id)
-// of a component.
+// Stand-in for the host API (see stubs/README.md): the input (points, polygons, and lists of objects
+// by id) of a component.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,5 +17,15 @@ namespace Tekla.Structures.Model
         [JsonProperty] internal List<List<int>> Objects = new List<List<int>>();
 
         public bool AddInputObjects(ArrayList objects) { Objects.Add(objects.OfType<ModelObject>().Select(o => o.Identifier.ID).ToList()); return true; }
+
+        /// <summary>The polygons given (their points), in order.</summary>
+        [JsonProperty] internal List<Polygon> Polygons = new List<Polygon>();
+
+        public bool AddInputPolygon(Polygon polygon) { Polygons.Add(new Polygon { Points = new ArrayList(polygon.Points.OfType<Point>().Select(p => new Point(p)).ToList()) }); return true; }
+
+        /// <summary>The input for the host's report: positions, polygons, lists of object ids.</summary>
+        internal string Describe() => string.Join(" ", Positions.Select(p => "position=" + p)
+            .Concat(Polygons.Select(g => "polygon=" + string.Join("; ", g.Points.OfType<Point>())))
+            .Concat(Objects.Select(ids => "objects=" + string.Join(" ", ids))));
     }
 }
