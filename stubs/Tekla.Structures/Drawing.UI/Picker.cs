@@ -39,6 +39,19 @@ namespace Tekla.Structures.Drawing.UI
             pickedPoint = Point(v, 1);
         }
 
+        /// <summary>Takes as many "viewpoint" answers as picks; the view is the first one's.</summary>
+        public void PickPoints(int numberOfPicks, StringList prompts, out PointList pickedPoints, out ViewBase pickedView)
+        {
+            pickedPoints = new PointList();
+            pickedView = null;
+            for (int i = 0; i < numberOfPicks; i++)
+            {
+                PickPoint("", out Point point, out ViewBase view);
+                pickedView = pickedView ?? view;
+                pickedPoints.Add(point);
+            }
+        }
+
         public void PickObject(string prompt, out DrawingObject pickedObject, out ViewBase pickedView)
         {
             string[] v = Next("viewobject");

@@ -10,6 +10,9 @@ namespace Tekla.Structures.Drawing
         public class RectangleAttributes
         {
             public LineTypeAttributes Line { get; set; } = new LineTypeAttributes();
+
+            /// <summary>Takes the values of the rectangle property file &lt;name&gt;.grt (see PropertyFile); false when there is none.</summary>
+            public bool LoadAttributes(string name) => Internal.PropertyFile.Load(this, name + ".grt");
         }
 
         [JsonConstructor] Rectangle() { }

@@ -23,6 +23,9 @@ namespace Tekla.Structures.Drawing
             public PreferredPlacingType PreferredPlacing { get; set; } = PreferredTextPlacingTypes.PointPlacingType();
             /// <summary>The text's angle in degrees, counterclockwise from the view's X axis.</summary>
             public double Angle { get; set; }
+
+            /// <summary>Takes the values of the text property file &lt;name&gt;.drtxt (see PropertyFile); false when there is none.</summary>
+            public bool LoadAttributes(string name) => Internal.PropertyFile.Load(this, name + ".drtxt");
         }
 
         /// <summary>The width of a character, as a part of the font height.</summary>

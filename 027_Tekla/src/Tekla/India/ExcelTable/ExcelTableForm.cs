@@ -8,7 +8,6 @@ using Tekla.Structures.Dialog.UIControls;
 using Tekla.Structures.Model;
 using Tekla.Structures.Drawing;
 using T3D = Tekla.Structures.Geometry3d;
-using Tekla.Structures.India.Library;
 using Microsoft.Office.Interop.Excel;
 
 

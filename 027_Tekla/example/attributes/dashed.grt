@@ -1,0 +1,2 @@
+Line.Color=Red
+Line.Type=DashedLine

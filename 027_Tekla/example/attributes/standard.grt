@@ -1,0 +1,2 @@
+Line.Color=Black
+Line.Type=SolidLine
