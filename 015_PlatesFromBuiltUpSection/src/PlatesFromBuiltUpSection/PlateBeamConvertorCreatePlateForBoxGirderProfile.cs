@@ -1,7 +1,7 @@
 using System;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
-using PlatesFromBuiltUpSectionPlugin;
+using static PlatesFromBuiltUpSection.PlatesFromBuiltUpSectionPlugin;
 
 namespace PlatesFromBuiltUpSection
 {
@@ -325,7 +325,7 @@ namespace PlatesFromBuiltUpSection
 
             // The dimension order setting only swaps the two numbers in the profile string; the
             // plate size is the same either way.
-            if (platesProperties.PlateDimensionOrder == (int)DimensionOrder.WidthAndThickness)
+            if (platesProperties.PlateDimensionOrder == (int)PlateDimensionOrderEnum.WidthThickness)
             {
                 // Doubles are turned into text with the current culture, which may use a comma as
                 // the decimal separator. The Replace keeps the profile string in dot form, so a
@@ -366,7 +366,7 @@ namespace PlatesFromBuiltUpSection
 
             string prefix = platesProperties.ProfilePrefix;
 
-            if (platesProperties.PlateDimensionOrder == (int)DimensionOrder.WidthAndThickness)
+            if (platesProperties.PlateDimensionOrder == (int)PlateDimensionOrderEnum.WidthThickness)
             {
                 string profile = prefix + profileInfo.Width + "*" + profileInfo.FlangeThickness;
 
@@ -485,7 +485,7 @@ namespace PlatesFromBuiltUpSection
 
             string prefix = platesProperties.ProfilePrefix;
 
-            if (platesProperties.PlateDimensionOrder == (int)DimensionOrder.WidthAndThickness)
+            if (platesProperties.PlateDimensionOrder == (int)PlateDimensionOrderEnum.WidthThickness)
             {
                 // In the web profile the clear height takes the place of the width and the web
                 // thickness is the plate thickness. Width above is used only by the offset

@@ -2,7 +2,7 @@ using System;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 using Tekla.Structures.Model.UI;
-using PlatesFromBuiltUpSectionPlugin;
+using static PlatesFromBuiltUpSection.PlatesFromBuiltUpSectionPlugin;
 
 namespace PlatesFromBuiltUpSection
 {

@@ -3,7 +3,7 @@ namespace PlatesFromBuiltUpSection
     using Tekla.Structures.Model;
     using Tekla.Structures.Geometry3d;
     using System.Collections.Generic;
-    using LocalizationTools;
+    using static PlatesFromBuiltUpSection.LocalizationTools;
     internal static class AssociativeObjectsInsertion
     {
         public static bool InsertObjects(this BoltGroup boltGroup, List<ModelObject> createdPlatesList)

@@ -4,7 +4,7 @@ using Tekla.Structures.Plugins;
 using Tekla.Structures.Model;
 using Tekla.Structures.Model.UI;
 using Tekla.Structures.Geometry3d;
-using LocalizationTools;
+using static PlatesFromBuiltUpSection.LocalizationTools;
 
 namespace PlatesFromBuiltUpSection
 {

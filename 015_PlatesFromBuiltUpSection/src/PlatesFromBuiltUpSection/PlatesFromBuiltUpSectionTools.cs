@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using LocalizationTools;
+using static PlatesFromBuiltUpSection.LocalizationTools;
 
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;

@@ -1,6 +1,7 @@
 // Stand-in for the host API (see stubs/README.md): profile sizes, from the parametric profile
 // string (PL/PLT thickness*width, D/ROD diameter, PD/CHS diameter*wall, BL, RHS/SHS) or from the
-// stand-in's catalog file catalog/profiles.txt (name height width [flange-thickness web-thickness] per line).
+// stand-in's catalog file catalog/profiles.txt (name height width [flange-thickness web-thickness]
+// [PROPERTY=value ...] per line: other PROFILE.* report properties, TYPE= the catalog's type, e.g. HK).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,10 +12,34 @@ namespace Tekla.Structures.Catalogs
 {
     public class ProfileItem
     {
+        public enum ProfileItemTypeEnum { PROFILE_UNKNOWN, PROFILE_I, PROFILE_L, PROFILE_C, PROFILE_CU, PROFILE_U, PROFILE_T, PROFILE_P, PROFILE_HK }
+
+        public ProfileItemTypeEnum ProfileItemType { get; protected set; }
+
         internal class Sizes
         {
             internal double Height, Width, FlangeThickness, WebThickness;
             internal bool Round;
+            internal string Type;
+            internal Dictionary<string, double> More = new Dictionary<string, double>();
+        }
+
+        /// <summary>The catalog's type of the profile, else the one its name's letters give (L angle, C/U/UPN/UPE/PFC channel, T, RHS/SHS hollow P, HK box, the I-type names I).</summary>
+        internal static ProfileItemTypeEnum TypeOf(string profileName)
+        {
+            Sizes s = Parse(profileName);
+            if (s == null) return ProfileItemTypeEnum.PROFILE_UNKNOWN;
+            if (s.Type != null) return (ProfileItemTypeEnum)Enum.Parse(typeof(ProfileItemTypeEnum), "PROFILE_" + s.Type);
+            switch (Regex.Match(profileName.Trim().ToUpperInvariant(), "^[A-Z]+").Value)
+            {
+                case "L": return ProfileItemTypeEnum.PROFILE_L;
+                case "C": case "U": case "UPN": case "UPE": case "PFC": return ProfileItemTypeEnum.PROFILE_C;
+                case "T": return ProfileItemTypeEnum.PROFILE_T;
+                case "RHS": case "SHS": return ProfileItemTypeEnum.PROFILE_P;
+                case "HK": return ProfileItemTypeEnum.PROFILE_HK;
+                case "HEA": case "HEB": case "HEM": case "IPE": case "UB": case "UC": case "W": case "I": return ProfileItemTypeEnum.PROFILE_I;
+                default: return ProfileItemTypeEnum.PROFILE_UNKNOWN;
+            }
         }
 
         static Dictionary<string, Sizes> catalog;
@@ -53,15 +78,24 @@ namespace Tekla.Structures.Catalogs
             if (File.Exists(file))
                 foreach (string line in File.ReadAllLines(file))
                 {
-                    string[] f = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] all = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] f = Array.FindAll(all, t => !t.Contains("="));
                     if (f.Length >= 3 && !f[0].StartsWith("#"))
-                        catalog[f[0].ToUpperInvariant()] = new Sizes
+                    {
+                        var sizes = catalog[f[0].ToUpperInvariant()] = new Sizes
                         {
                             Height = double.Parse(f[1], CultureInfo.InvariantCulture),
                             Width = double.Parse(f[2], CultureInfo.InvariantCulture),
                             FlangeThickness = f.Length >= 5 ? double.Parse(f[3], CultureInfo.InvariantCulture) : 0,
                             WebThickness = f.Length >= 5 ? double.Parse(f[4], CultureInfo.InvariantCulture) : 0
                         };
+                        foreach (string pair in Array.FindAll(all, t => t.Contains("=")))
+                        {
+                            string[] kv = pair.Split('=');
+                            if (kv[0] == "TYPE") sizes.Type = kv[1];
+                            else sizes.More[kv[0]] = double.Parse(kv[1], CultureInfo.InvariantCulture);
+                        }
+                    }
                 }
             return catalog;
         }

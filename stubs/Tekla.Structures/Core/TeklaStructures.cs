@@ -26,6 +26,8 @@ namespace Tekla.Structures
             public string this[string name] => ModelFolder.Option(name);
             /// <summary>XS_LANGUAGE of options.txt, ENGLISH when it is not set.</summary>
             public string Language => ModelFolder.Option("XS_LANGUAGE") ?? "ENGLISH";
+            /// <summary>The host's own texts: none are loaded, so a key gives itself.</summary>
+            public Dialog.Localization Localization { get; } = new Dialog.Localization();
         }
     }
 }

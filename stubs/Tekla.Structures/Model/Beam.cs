@@ -13,6 +13,10 @@ namespace Tekla.Structures.Model
         public Point StartPoint { get; set; } = new Point();
         public Point EndPoint { get; set; } = new Point();
         public BeamTypeEnum Type { get; set; } = BeamTypeEnum.BEAM;
+        public Offset StartPointOffset { get; set; } = new Offset();
+        public Offset EndPointOffset { get; set; } = new Offset();
+
+        Point Point(bool start) => start ? StartPoint : EndPoint;
 
         public Beam() { }
         public Beam(BeamTypeEnum type) { Type = type; }
@@ -57,6 +61,7 @@ namespace Tekla.Structures.Model
 
         internal override object ReportProperty(string name) =>
             name == "LENGTH" ? Distance.PointToPoint(StartPoint, EndPoint)
+            : name == "START_Z" || name == "END_Z" ? (LoadGlobal(Identifier.ID) as Beam ?? (Beam)ToGlobalCopy()).Point(name == "START_Z").Z
             : name == "HEIGHT" ? ProfileSizes()?.Height : name == "WIDTH" ? ProfileSizes()?.Width : base.ReportProperty(name);
     }
 }

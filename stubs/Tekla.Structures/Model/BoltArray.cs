@@ -18,6 +18,12 @@ namespace Tekla.Structures.Model
         internal override ModelObjectEnum Kind => ModelObjectEnum.BOLT_ARRAY;
 
         public void AddBoltDistX(double x) => DistX.Add(x);
+        public int GetBoltDistXCount() => DistX.Count;
+        public int GetBoltDistYCount() => DistY.Count;
+        public double GetBoltDistX(int index) => DistX[index];
+        public double GetBoltDistY(int index) => DistY[index];
+
+        internal override List<Point> Centres() => BoltPositions.Cast<Point>().ToList();
         public void AddBoltDistY(double y) => DistY.Add(y);
 
         /// <summary>The bolt centres (Point), in the current work plane.</summary>

@@ -15,6 +15,18 @@ namespace Tekla.Structures.Model
         internal override ModelObjectEnum Kind => ModelObjectEnum.BOLT_XYLIST;
 
         public void AddBoltDistX(double x) => DistX.Add(x);
+        public int GetBoltDistXCount() => DistX.Count;
+        public int GetBoltDistYCount() => DistY.Count;
+        public double GetBoltDistX(int index) => DistX[index];
+        public double GetBoltDistY(int index) => DistY[index];
+
+        /// <summary>Bolt i at DistX[i] along the line and DistY[i] across it.</summary>
+        internal override List<Tekla.Structures.Geometry3d.Point> Centres()
+        {
+            var axes = Axes();
+            return Enumerable.Range(0, System.Math.Min(DistX.Count, DistY.Count))
+                .Select(i => FirstPosition + (Tekla.Structures.Geometry3d.Point)(axes[0] * DistX[i]) + (Tekla.Structures.Geometry3d.Point)(axes[1] * DistY[i])).ToList();
+        }
         public void AddBoltDistY(double y) => DistY.Add(y);
 
         internal override string Describe() => base.Describe()

@@ -22,8 +22,9 @@ namespace Tekla.Structures.Model
 
         public Assembly GetAssembly() => Assembly.Of(this);
 
-        public ModelObjectEnumerator GetWelds() =>
-            new ModelObjectEnumerator(Children().OfType<Weld>().Select(w => w.Identifier.ID).ToList());
+        /// <summary>The welds (and polygon welds) whose main or secondary part this is.</summary>
+        public ModelObjectEnumerator GetWelds() => new ModelObjectEnumerator(ModelFolder.Store.All<BaseWeld>()
+            .Where(w => Identifier.ID != 0 && (w.FatherId == Identifier.ID || w.SecondaryId == Identifier.ID)).Select(w => w.Identifier.ID).ToList());
 
         /// <summary>The part's own solid before cuts, in global coordinates.</summary>
         internal abstract List<Internal.Prism> Body();
@@ -47,6 +48,8 @@ namespace Tekla.Structures.Model
         public Solid GetSolid()
         {
             ModelObject stored = LoadGlobal(Identifier.ID);
+            // A bolt group's id (a part object standing for it) gives the group's holes.
+            if (stored is BoltGroup bolts) return new Solid(bolts.Holes(), new List<Internal.Prism>());
             Part global = stored as Part ?? (Part)ToGlobalCopy();
             var cuts = new List<Internal.Prism>();
             if (stored != null)
@@ -68,8 +71,14 @@ namespace Tekla.Structures.Model
         internal override object ReportProperty(string name)
         {
             ProfileItem.Sizes s = ProfileSizes();
+            // Other sizes of the catalog's line (PROFILE.FLANGE_THICKNESS_1, PROFILE.HEIGHT_1, ...).
+            if (s != null && name.StartsWith("PROFILE.") && s.More.TryGetValue(name.Substring(8), out double more)) return more;
             switch (name)
             {
+                case "PART_PREFIX": return PartNumber.Prefix;
+                case "PART_START_NUMBER": return PartNumber.StartNumber;
+                case "ASSEMBLY_PREFIX": return AssemblyNumber.Prefix;
+                case "ASSEMBLY_START_NUMBER": return AssemblyNumber.StartNumber;
                 case "PROFILE.HEIGHT": return s?.Height;
                 case "PROFILE.WIDTH": return s?.Width;
                 case "PROFILE.DIAMETER": return s != null && s.Round ? s.Height : (double?)null;

@@ -16,6 +16,15 @@ namespace Tekla.Structures.Model
 
         internal override ModelObjectEnum Kind => ModelObjectEnum.POLYBEAM;
 
+        /// <summary>A beam's system for each straight segment (see Beam.GetCoordinateSystem).</summary>
+        public System.Collections.ArrayList GetPolybeamCoordinateSystems()
+        {
+            List<Point> pts = Contour.ContourPoints.Cast<Point>().ToList();
+            var systems = new System.Collections.ArrayList();
+            for (int i = 0; i + 1 < pts.Count; i++) systems.Add(new Beam(pts[i], pts[i + 1]).GetCoordinateSystem());
+            return systems;
+        }
+
         public bool AddContourPoint(ContourPoint point) { Contour.AddContourPoint(point); return true; }
 
         internal override List<Prism> Body()

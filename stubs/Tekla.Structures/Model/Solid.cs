@@ -27,6 +27,7 @@ namespace Tekla.Structures.Model
             get
             {
                 var v = LocalVertices().ToList();
+                if (v.Count == 0) return new Point();
                 return new Point(v.Min(p => p.X), v.Min(p => p.Y), v.Min(p => p.Z));
             }
         }
@@ -36,6 +37,7 @@ namespace Tekla.Structures.Model
             get
             {
                 var v = LocalVertices().ToList();
+                if (v.Count == 0) return new Point();
                 return new Point(v.Max(p => p.X), v.Max(p => p.Y), v.Max(p => p.Z));
             }
         }

@@ -6,7 +6,7 @@ namespace Tekla.Structures.Plugins
     public abstract partial class PluginBase
     {
         public enum CoordinateSystemType { FROM_FIRST_POINT_AND_GLOBAL, FROM_FIRST_AND_SECOND_POINT, GLOBAL, LOCAL }
-        public enum InputObjectDependency { INDEPENDENT, DEPENDENT, GEOMETRICALLY_DEPENDENT, NOT_DEPENDENT }
+        public enum InputObjectDependency { INDEPENDENT, DEPENDENT, GEOMETRICALLY_DEPENDENT, NOT_DEPENDENT, GEOMETRY_DEPENDENT }
 
         public abstract List<InputDefinition> DefineInput();
         public abstract bool Run(List<InputDefinition> Input);

@@ -2,13 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CustomButton;
-using LocalizeForm;
 using Tekla.Structures.Dialog;
 using Tekla.Structures.Model;
-using Tekla.Structures.Internal;
 
 namespace Tekla.Structures.Dialog.UIControls
 {
+    using LocalizeForm;
+    using Tekla.Structures.Internal;
+
     /// <summary>
     /// The CustomSaveLoad control provides means to save and load attribute files in given directories.
     /// </summary>
