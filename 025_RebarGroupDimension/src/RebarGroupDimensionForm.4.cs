@@ -232,16 +232,9 @@ namespace RebarGroupDimension
 
             if (visible == true)
             {
-               // Mark 1 refreshes the first-part mark box; every other mark number refreshes the
-               // number-mark box.
-               if (markNumber == 1)
-               {
-                    this.SetTextBox(this.tBoxMarkItemsFirstPart, markNumber);
-               }
-                else
-               {
-                    this.SetTextBox(this.tBoxNumberMarkItemsFirstPart, markNumber);
-               }
+               // Each mark number refreshes its own items box.
+               System.Windows.Forms.TextBox[] boxes = { this.tBoxMarkItemsFirstPart, this.tBoxNumberMarkItemsFirstPart, this.textBoxExtraMarksFrontTextBox, this.textBoxExtraMarksBehindTextBox };
+               this.SetTextBox(boxes[markNumber - 1], markNumber);
             }
         }
 

@@ -861,9 +861,9 @@ namespace RebarGroupDimension
             //Extra notes data
 
 
-            if (this.IsDefaultValue(this.pluginData.ExtraMarkInFrontActive))
+            if (this.IsDefaultValue(this.pluginData.ExtraMarkInFrontActive) || this.pluginData.ExtraMarkInFrontActive == 0)
             {
-                // An unset attribute enables the front mark. Any stored value, whatever it is,
+                // An unset attribute or the dialog's "Yes" (index 0) enables the front mark; "No"
                 // disables it.
                 creator.BaseSettings.ExtraMarkAtFrontDimensionlineEnabled = true;
             }
@@ -871,10 +871,9 @@ namespace RebarGroupDimension
             {
                 creator.BaseSettings.ExtraMarkAtFrontDimensionlineEnabled = false;
             }
-            if (this.IsDefaultValue(this.pluginData.ExtraMarkBehindActive))
+            if (this.IsDefaultValue(this.pluginData.ExtraMarkBehindActive) || this.pluginData.ExtraMarkBehindActive == 0)
             {
-                // The same rule applies behind: unset enables the mark, and any stored value
-                // disables it.
+                // The same rule applies behind.
                 creator.BaseSettings.ExtraMarkBehindDimensionlineEnabled = true;
             }
             else
