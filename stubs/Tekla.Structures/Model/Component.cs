@@ -23,10 +23,10 @@ namespace Tekla.Structures.Model
 
         public void SetComponentInput(ComponentInput input) { Input = input; }
 
-        /// <summary>Takes the name=value lines of the saved set attributes/&lt;Name&gt;.&lt;set&gt; as attributes (text); false when there is none.</summary>
+        /// <summary>Takes the name=value lines of the saved set attributes/&lt;Name&gt;.&lt;set&gt; (a system component's: &lt;Number&gt;.&lt;set&gt;) as attributes (text); false when there is none.</summary>
         public bool LoadAttributesFromFile(string set)
         {
-            string file = ModelFolder.AttributesFolder == null ? null : Path.Combine(ModelFolder.AttributesFolder, Name + "." + set);
+            string file = ModelFolder.AttributesFolder == null ? null : Path.Combine(ModelFolder.AttributesFolder, (Name == "" ? Number.ToString() : Name) + "." + set);
             if (file == null || !File.Exists(file)) return false;
             foreach (string line in File.ReadAllLines(file))
             {
