@@ -488,7 +488,7 @@ namespace WeldPathDrawing
             // group hidden with the Show image. isFormCollapsed is true while the group is shown.
             if (sender == null && e == null)
             {
-                ColapseButtonClick(new Object(), new EventArgs());
+                ColapseButtonClick(new System.Object(), new EventArgs());
             }
             if (this.isFormCollapsed)
 			{

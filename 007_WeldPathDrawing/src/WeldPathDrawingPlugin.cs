@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Tekla.Structures.Datatype;
+using Distance = Tekla.Structures.Datatype.Distance;
 using Tekla.Structures.Drawing;
 using Tekla.Structures.Drawing.Tools;
 using Tekla.Structures.Drawing.UI;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model.Operations;
 using Tekla.Structures.Plugins;
-using Tekla.Structures.TeklaStructures;
 using System.Threading;
 
 namespace WeldPathDrawing

@@ -14,7 +14,6 @@ namespace WeldPathDrawing
 	using Tekla.Structures.Geometry3d;
 	using Tekla.Structures.Model;
 	using Tekla.Structures.Solid;
-	using Tekla.Structures.TeklaStructures;
 
 	using Distance = Tekla.Structures.Geometry3d.Distance;
 	using DrawingPart = Tekla.Structures.Drawing.Part;
@@ -24,7 +23,6 @@ namespace WeldPathDrawing
 	using Plugin = Tekla.Structures.Drawing.Plugin;
 	using Point = Tekla.Structures.Geometry3d.Point;
 	using Polygon = Tekla.Structures.Model.Polygon;
-	using TeklaStructuresEnvironment = Tekla.Structures.TeklaStructures.Environment;
 	using View = Tekla.Structures.Drawing.View;
 
 	/// <summary>
@@ -32,6 +30,22 @@ namespace WeldPathDrawing
 	/// </summary>
 	public class WeldPathDrawingTools
 	{
+		/// <summary>
+		/// What the weld paths are created for: the createWeldPath values of the dialog.
+		/// </summary>
+		public enum weldPathCreatedWithDataOptions
+		{
+			Part = 0,
+			View = 1,
+			Drawing = 2,
+			DrawingList = 3,
+		}
+
+		/// <summary>
+		/// The host's environment (its texts and localization files).
+		/// </summary>
+		private static Tekla.Structures.TeklaStructures.EnvironmentVariables TeklaStructuresEnvironment => Tekla.Structures.TeklaStructures.Environment;
+
 		/// <summary>
 		/// The epsilon one.
 		/// </summary>

@@ -16,6 +16,9 @@ namespace Tekla.Structures
 
         public static void Disconnect() { }
 
+        /// <summary>Runs an Akit script line (see Internal/AkitScript.cs); false when it holds no command the stand-in knows.</summary>
+        public static bool ExecuteScript(string script) => Internal.AkitScript.Run(script);
+
         public static IWin32Window MainWindow => null;
 
         /// <summary>The host's environment: variables are the open model's advanced options (options.txt).</summary>
@@ -26,8 +29,12 @@ namespace Tekla.Structures
             public string this[string name] => ModelFolder.Option(name);
             /// <summary>XS_LANGUAGE of options.txt, ENGLISH when it is not set.</summary>
             public string Language => ModelFolder.Option("XS_LANGUAGE") ?? "ENGLISH";
+            /// <summary>UseUSImperialUnitsInInput=TRUE in options.txt: lengths are typed in feet and inches.</summary>
+            public bool UseUSImperialUnitsInInput => (ModelFolder.Option("UseUSImperialUnitsInInput") ?? "").Trim().ToUpperInvariant() == "TRUE";
             /// <summary>The host's own texts: none are loaded, so a key gives itself.</summary>
             public Dialog.Localization Localization { get; } = new Dialog.Localization();
+            /// <summary>Adds the host's localization file of that name, from the host program's folder (where there is one).</summary>
+            public void LoadLocalizationFile(string file) => Localization.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));
         }
     }
 }

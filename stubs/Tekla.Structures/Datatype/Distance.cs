@@ -10,7 +10,7 @@ namespace Tekla.Structures.Datatype
 
         public Distance(double value) { Value = value; }
 
-        public double Millimeters => Value;
+        public double Millimeters { get => Value; set => Value = value; }
 
         public static bool TryParse(string text, out Distance result)
         {
@@ -25,10 +25,13 @@ namespace Tekla.Structures.Datatype
         public override string ToString() => Value.ToString(CultureInfo.InvariantCulture);
 
         /// <summary>The unit of a text.</summary>
-        public enum UnitType { Millimeter, Centimeter, Meter, Foot, Inch }
+        public enum UnitType { Millimeter, Centimeter, Meter, Foot, Inch, MILLIMETER = Millimeter, INCH = Inch }
 
-        /// <summary>The unit the user works in: millimetres in the stand-in.</summary>
-        public static UnitType CurrentUnitType => UnitType.Millimeter;
+        /// <summary>The unit the user works in: millimetres unless a program sets another.</summary>
+        public static UnitType CurrentUnitType { get; set; } = UnitType.Millimeter;
+
+        /// <summary>Whether inches are written with fractions (set by a program; texts here are plain numbers).</summary>
+        public static bool UseFractionalFormat { get; set; }
 
         static double Millimetres(UnitType unit) =>
             unit == UnitType.Centimeter ? 10 : unit == UnitType.Meter ? 1000 : unit == UnitType.Foot ? 304.8 : unit == UnitType.Inch ? 25.4 : 1;

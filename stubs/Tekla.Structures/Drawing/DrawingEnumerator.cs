@@ -15,6 +15,7 @@ namespace Tekla.Structures.Drawing
 
         /// <summary>Whether the drawings are read as they are listed (they always are here).</summary>
         public bool SelectInstances { get; set; } = true;
+        public int GetSize() => drawings.Count;
         public Drawing Current => index >= 0 && index < drawings.Count ? drawings[index] : null;
         object IEnumerator.Current => Current;
         public bool MoveNext() => ++index < drawings.Count;

@@ -26,6 +26,9 @@ namespace Tekla.Structures.Drawing
 
         public UI.DrawingObjectSelector GetDrawingObjectSelector() => new UI.DrawingObjectSelector();
 
+        /// <summary>The drawings selected in the drawing list.</summary>
+        public UI.DrawingSelector GetDrawingSelector() => new UI.DrawingSelector();
+
         public DrawingEnumerator GetDrawings() => new DrawingEnumerator(ModelFolder.Store.All<Drawing>().ToList());
 
         /// <summary>Opens the drawing in the editor (the one open before is closed).</summary>

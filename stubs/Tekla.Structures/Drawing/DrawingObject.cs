@@ -39,6 +39,13 @@ namespace Tekla.Structures.Drawing
             return true;
         }
 
+        public bool GetUserProperty(string name, ref int value)
+        {
+            if (!Sync().UserProperties.TryGetValue(name, out string v) || !int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) return false;
+            value = i;
+            return true;
+        }
+
         DrawingObject Sync() => Load(Identifier.ID) as DrawingObject ?? this;
 
         bool Store()

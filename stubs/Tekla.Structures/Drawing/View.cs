@@ -12,6 +12,8 @@ namespace Tekla.Structures.Drawing
         public class ViewAttributes
         {
             public double Scale { get; set; } = 1;
+            /// <summary>How far beyond its restriction box the view shows neighbouring parts (mm).</summary>
+            public double ViewExtensionForNeighbourParts { get; set; }
         }
 
         public ViewAttributes Attributes { get; set; } = new ViewAttributes();
@@ -26,7 +28,7 @@ namespace Tekla.Structures.Drawing
         public AABB RestrictionBox { get; set; } = new AABB();
 
         /// <summary>The objects in the view that are of one of the types (or derive from one).</summary>
-        public DrawingObjectEnumerator GetAllObjects(Type[] types) => new DrawingObjectEnumerator(ModelFolder.Store.All<DrawingObject>()
+        public DrawingObjectEnumerator GetAllObjects(params Type[] types) => new DrawingObjectEnumerator(ModelFolder.Store.All<DrawingObject>()
             .Where(o => o.ViewId == Identifier.ID && types.Any(t => t.IsInstanceOfType(o))).OrderBy(o => o.Identifier.ID).ToList());
 
         public DrawingObjectEnumerator GetAllObjects(Type type) => GetAllObjects(new[] { type });

@@ -20,6 +20,9 @@ namespace Tekla.Structures.Drawing
         public DrawingObjectEnumerator GetObjects(Type[] types) => new DrawingObjectEnumerator(ModelFolder.Store.All<DrawingObject>()
             .Where(o => o.ViewId == Identifier.ID && types.Any(t => t.IsInstanceOfType(o))).OrderBy(o => o.Identifier.ID).ToList());
 
+        /// <summary>The objects in the view that are of one of the types (the stand-in's views are not nested: as GetObjects).</summary>
+        public DrawingObjectEnumerator GetAllObjects(params Type[] types) => GetObjects(types);
+
         internal override string Describe() => base.Describe() + " drawing=" + DrawingId;
     }
 }

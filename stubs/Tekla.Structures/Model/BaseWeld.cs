@@ -1,7 +1,12 @@
 // Stand-in for the host API (see stubs/README.md): what a weld and a polygon weld share: the main
 // part (its father, so it goes when the main part is deleted), the secondary part and the weld's
-// symbol values above and below the line.
+// symbol values above and below the line. Its solid is plain: a square prism of its size (1 mm when
+// none) along each stretch of its geometry.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
+using Tekla.Structures.Geometry3d;
 
 namespace Tekla.Structures.Model
 {
@@ -82,6 +87,28 @@ namespace Tekla.Structures.Model
         {
             if (mainObject != null) FatherId = mainObject.Identifier.ID;
             if (secondaryObject != null) SecondaryId = secondaryObject.Identifier.ID;
+        }
+
+        /// <summary>The weld's shape: Welding.WeldGeometry objects whose polygons hold the weld's path (global); none of its own here.</summary>
+        public virtual ArrayList GetWeldGeometries() => new ArrayList();
+
+        public Solid GetSolid()
+        {
+            double size = SizeAbove > 0 ? SizeAbove : 1;
+            var prisms = new List<Internal.Prism>();
+            foreach (Welding.WeldGeometry geometry in GetWeldGeometries())
+                foreach (Polygon polygon in geometry.Polygons)
+                {
+                    List<Point> points = polygon.Points.OfType<Point>().ToList();
+                    for (int i = 0; i + 1 < points.Count; i++)
+                    {
+                        Vector along = points[i + 1] - points[i];
+                        if (along.GetLength() < 1e-9) continue;
+                        Vector u = along.Cross(System.Math.Abs(along.GetNormal().Z) < 0.9 ? new Vector(0, 0, 1) : new Vector(1, 0, 0)), v = along.Cross(u);
+                        prisms.Add(new Internal.Prism(points[i], u, v, Internal.Prism.Rectangle(-size / 2, -size / 2, size / 2, size / 2), 0, along.GetLength()));
+                    }
+                }
+            return new Solid(prisms, new List<Internal.Prism>());
         }
 
         /// <summary>A weld joins two stored parts.</summary>

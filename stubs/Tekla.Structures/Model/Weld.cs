@@ -23,7 +23,7 @@ namespace Tekla.Structures.Model
         }
 
         /// <summary>One geometry with one polygon: the weld line (global), none when the parts don't meet.</summary>
-        public ArrayList GetWeldGeometries()
+        public override ArrayList GetWeldGeometries()
         {
             var result = new ArrayList();
             var main = LoadGlobal(FatherId) as Part;
