@@ -24,7 +24,7 @@ namespace Tekla.Structures.Model
 
         internal override ModelObjectEnum Kind => ModelObjectEnum.BEAM;
 
-        /// <summary>Origin at the start, X along the beam, Y up (global X for a vertical beam).</summary>
+        /// <summary>Origin at the start, X from the start to the end point, Y up (global X for a vertical beam).</summary>
         public override CoordinateSystem GetCoordinateSystem()
         {
             // A beam without points (e.g. known only by its id, not selected) has the default system.
@@ -39,7 +39,8 @@ namespace Tekla.Structures.Model
             Vector globalUp = toPlane.TransformVector(new Vector(0, 0, 1));
             Vector up = Parallel.VectorToVector(x, globalUp) ? toPlane.TransformVector(new Vector(1, 0, 0)) : globalUp;
             Vector y = (up - x * Vector.Dot(up, x)).GetNormal();
-            return new CoordinateSystem(new Point(StartPoint), x, y);
+            // AxisX runs from the start to the end point, so its length is the beam's length.
+            return new CoordinateSystem(new Point(StartPoint), EndPoint - StartPoint, y);
         }
 
         internal override List<Prism> Body()
