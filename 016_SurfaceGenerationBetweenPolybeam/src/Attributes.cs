@@ -63,6 +63,7 @@ namespace SurfaceGenerationBetweenPolybeam
         private void AddRow(Control parent, string text, Control control, string attribute, ref int y)
         {
             parent.Controls.Add(new Label { Text = text, Location = new Point(28, y + 3), AutoSize = true });
+            control.Name = attribute;
             control.Location = new Point(200, y);
             control.Width = 100;
             structuresExtender.SetAttributeName(control, attribute);
