@@ -371,46 +371,40 @@ namespace PlatesFromBuiltUpSection
         }
 
         /// <summary>
-        /// The last X and last Y spacing are each repeated once per original entry. Example: X
-        /// spacings 50, 70, 90 become 90, 90, 90. At least one spacing is expected on each axis,
-        /// because the read index is count minus one.
+        /// Copies the X and Y spacings in order. Example: X spacings 50, 70, 90 stay 50, 70, 90.
         /// </summary>
         private static void AddBoltXyDistance(BoltArray createdBoltGroup, BoltArray boltGroupAsBoltArray)
         {
             int boltDistXCount = boltGroupAsBoltArray.GetBoltDistXCount();
-            double distX = boltGroupAsBoltArray.GetBoltDistX(boltDistXCount - 1);
             int boltDistYCount = boltGroupAsBoltArray.GetBoltDistYCount();
-            double distY = boltGroupAsBoltArray.GetBoltDistY(boltDistYCount - 1);
 
             for (int i = 0; i < boltDistXCount; i++)
             {
-                createdBoltGroup.AddBoltDistX(distX);
+                createdBoltGroup.AddBoltDistX(boltGroupAsBoltArray.GetBoltDistX(i));
             }
 
             for (int i = 0; i < boltDistYCount; i++)
             {
-                createdBoltGroup.AddBoltDistY(distY);
+                createdBoltGroup.AddBoltDistY(boltGroupAsBoltArray.GetBoltDistY(i));
             }
         }
 
         /// <summary>
-        /// Same rule as the BoltArray overload. Example: Y spacings 40, 60 become 60, 60.
+        /// Same rule as the BoltArray overload. Example: Y spacings 40, 60 stay 40, 60.
         /// </summary>
         private static void AddBoltXyDistance(BoltXYList createdBoltGroup, BoltXYList boltGroupAsBoltXyList)
         {
             int boltDistXCount = boltGroupAsBoltXyList.GetBoltDistXCount();
-            double distX = boltGroupAsBoltXyList.GetBoltDistX(boltDistXCount - 1);
             int boltDistYCount = boltGroupAsBoltXyList.GetBoltDistYCount();
-            double distY = boltGroupAsBoltXyList.GetBoltDistY(boltDistYCount - 1);
 
             for (int i = 0; i < boltDistXCount; i++)
             {
-                createdBoltGroup.AddBoltDistX(distX);
+                createdBoltGroup.AddBoltDistX(boltGroupAsBoltXyList.GetBoltDistX(i));
             }
 
             for (int i = 0; i < boltDistYCount; i++)
             {
-                createdBoltGroup.AddBoltDistY(distY);
+                createdBoltGroup.AddBoltDistY(boltGroupAsBoltXyList.GetBoltDistY(i));
             }
         }
 

@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using PlatesFromBuiltUpSection;
+using Tekla.Structures;
+using Tekla.Structures.Geometry3d;
+using Tekla.Structures.Model;
+using Tekla.Structures.Plugins;
+using TeklaStructures;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PlatesFromBuiltUpSection.Tests
+{
+    /// <summary>Runs the plug-in the way the host does, on a model folder made in each test.</summary>
+    public class PlatesFromBuiltUpSectionTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), "plates-" + Guid.NewGuid().ToString("N"));
+
+        public PlatesFromBuiltUpSectionTests()
+        {
+            Directory.CreateDirectory(folder);
+            // No language is set, so the plate names are the keys of their texts.
+            ModelFolder.Open(folder);
+        }
+
+        public void Dispose()
+        {
+            ModelFolder.Open(null);
+            Directory.Delete(folder, true);
+        }
+
+        static string Dll => typeof(PlatesFromBuiltUpSectionPlugin).Assembly.Location;
+
+        /// <summary>A member of the profile from (0, 0, 3000) along X, committed; its id.</summary>
+        int Member(string profile, params Point[] polyPoints)
+        {
+            Part part;
+            if (polyPoints.Length == 0)
+                part = new Beam(new Point(0, 0, 3000), new Point(6000, 0, 3000));
+            else
+            {
+                var poly = new PolyBeam();
+                foreach (Point p in polyPoints) poly.AddContourPoint(new ContourPoint(p, null));
+                part = poly;
+            }
+            part.Profile.ProfileString = profile;
+            part.Material.MaterialString = "S355J2";
+            part.PartNumber = new NumberingSeries("B", 10);
+            part.AssemblyNumber = new NumberingSeries("A", 20);
+            part.Insert();
+            part.SetUserProperty("comment", "grid line 1");
+            new Model().CommitChanges();
+            return part.Identifier.ID;
+        }
+
+        /// <summary>Picks the member and the origin point (0, 1000, 0), runs the plug-in and gives the new parts in the order inserted.</summary>
+        List<Part> Run(int member, params string[] values)
+        {
+            File.WriteAllLines(Path.Combine(folder, "picks.txt"), new[] { "object " + member, "point 0 1000 0" });
+            ModelFolder.Open(folder);
+            PluginRunner.Run(Dll, "Plates from built up section", values, false);
+            ModelFolder.Open(folder);
+            return new Model().GetModelObjectSelector().GetAllObjects().Cast<ModelObject>()
+                .OfType<Part>().Where(p => p.Identifier.ID > member).ToList();
+        }
+
+        static IEnumerable<T> All<T>() => new Model().GetModelObjectSelector().GetAllObjects().Cast<ModelObject>().OfType<T>();
+
+        [Fact]
+        public void HeaBeamBecomesThreePlatesBesideItAndKeepsTheBoltsOfTheWebOnly()
+        {
+            int beam = Member("HEA200");
+            var bolts = new BoltArray { PartToBeBolted = new Beam { Identifier = new Identifier(beam) }, PartToBoltTo = new Beam { Identifier = new Identifier(beam) },
+                FirstPosition = new Point(300, 0, 2950), SecondPosition = new Point(300, 0, 3050), BoltSize = 20 };
+            bolts.AddBoltDistX(50);
+            bolts.AddBoltDistX(70);
+            bolts.AddBoltDistY(60);
+            bolts.Insert();
+            new Model().CommitChanges();
+
+            List<Part> plates = Run(beam);
+
+            Assert.Equal(new[] { "albl_Top_flange", "albl_Web", "albl_Botton_flange" }, plates.Select(p => p.Name));
+            Assert.Equal(new[] { "PL200*10", "PL170*6.5", "PL200*10" }, plates.Select(p => p.Profile.ProfileString));
+            Assert.All(plates, p => Assert.Equal("B10A20S355J2", p.PartNumber.Prefix + p.PartNumber.StartNumber + p.AssemblyNumber.Prefix + p.AssemblyNumber.StartNumber + p.Material.MaterialString));
+            // The picked point shifts the copy: 1000 beside the beam, as long as the beam.
+            Beam web = (Beam)plates[1];
+            Assert.Equal(new Point(0, 1000, 3000 - 95 + 10), web.StartPoint);
+            Assert.Equal(new Point(6000, 1000, 3000 - 95 + 10), web.EndPoint);
+            BoltArray copy = All<BoltArray>().Single(b => b.Identifier.ID != bolts.Identifier.ID);
+            Assert.Equal(web.Identifier.ID, copy.PartToBeBolted.Identifier.ID);
+            Assert.Equal(new[] { 50.0, 70.0 }, new[] { copy.GetBoltDistX(0), copy.GetBoltDistX(1) });
+            Assert.False(File.Exists(Path.Combine(folder, "PlatesFromBuiltUpSection_ErrorReport.txt")));
+        }
+
+        [Fact]
+        public void DialogCarriesEveryAttributeOfThePluginData()
+        {
+            var fields = typeof(PlatesFromBuiltUpSectionPlugin.PlatesFromBuiltUpSectionaData).GetFields()
+                .Select(f => f.GetCustomAttribute<StructuresFieldAttribute>().AttributeName).OrderBy(n => n);
+            using (var dialog = new Attributes())
+            {
+                Assert.Equal(fields, dialog.GetValues().Keys.OrderBy(n => n));
+                Attributes.ShowMessage("albl_PlateBeams_created");
+                Assert.Contains(dialog.Controls.OfType<System.Windows.Forms.Label>(), l => l.Text == "albl_PlateBeams_created");
+            }
+        }
+
+        [Theory]
+        [InlineData("UPN200", "albl_Web=PL177*8.5 albl_Top_flange=PL75*11.5 albl_Botton_flange=PL75*11.5")]
+        [InlineData("T100", "albl_Web=PL89*11 albl_Top=PL100*11")]
+        [InlineData("L100*10", "albl_Long=PL90*10 albl_Short=PL100*10")]
+        [InlineData("RHS200*100*8", "albl_Top_flange=PL100*8 albl_Left=PL184*8 albl_Right=PL184*8 albl_Botton=PL100*8")]
+        [InlineData("HK500*400", "albl_Top_flange=PL400*20 albl_Left=PL460*10 albl_Right=PL460*10 albl_Botton=PL400*20")]
+        public void EachProfileTypeGivesItsPlates(string profile, string expected)
+        {
+            List<Part> plates = Run(Member(profile));
+
+            Assert.Equal(expected.Count(c => c == '='), plates.Count);
+            Assert.Equal(expected, string.Join(" ", plates.Select(p => p.Name + "=" + p.Profile.ProfileString).OrderBy(s => expected.IndexOf(s, StringComparison.Ordinal))));
+        }
+
+        [Fact]
+        public void TaperedWebIsCutAlongTheSlopingTopFlange()
+        {
+            List<Part> plates = Run(Member("HI600-400*15*10*250"));
+
+            Beam top = (Beam)plates.Single(p => p.Name == "albl_Top_flange");
+            Part web = plates.Single(p => p.Name == "albl_Web");
+            Assert.Equal("PL570*10", web.Profile.ProfileString);
+            Assert.Equal(3000 + 400, top.StartPoint.Z, 6);
+            Assert.Equal(3000 + 200, top.EndPoint.Z, 6);
+            CutPlane cut = All<CutPlane>().Single();
+            Assert.Equal(web.Identifier.ID, cut.Father.Identifier.ID);
+        }
+
+        [Fact]
+        public void PolyBeamGivesPolyBeamPlatesAlongItsContour()
+        {
+            List<Part> plates = Run(Member("HEA200", new Point(0, 0, 3000), new Point(3000, 0, 3000), new Point(6000, 0, 3500)));
+
+            Assert.Equal(3, plates.Count);
+            Assert.All(plates, p => Assert.Equal(3, ((PolyBeam)p).Contour.ContourPoints.Count));
+            Assert.Equal(new[] { "PL170*6.5", "PL200*10", "PL200*10" }, plates.Select(p => p.Profile.ProfileString).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void DimensionOrderPrefixAndCopySwitchesFollowTheDialog()
+        {
+            int beam = Member("HEA200");
+
+            List<Part> plates = Run(beam, "PlateDimensionOrder=1", "profilePrefix=FL", "Guid=0", "partMark=0", "AllUda=1", "IWebPrefix=W", "IWebStartNo=5");
+
+            Assert.Equal(new[] { "FL10*200", "FL6.5*170", "FL10*200" }, plates.Select(p => p.Profile.ProfileString));
+            Assert.Equal("W5", plates[1].PartNumber.Prefix + plates[1].PartNumber.StartNumber);
+            string guid = "", mark = "", comment = "";
+            Assert.True(plates[0].GetUserProperty("GUID", ref guid));
+            Assert.Equal(All<Beam>().Single(b => b.Identifier.ID == beam).Identifier.GUID.ToString(), guid);
+            Assert.True(plates[0].GetUserProperty("Part Mark", ref mark));
+            Assert.False(plates[0].GetUserProperty("comment", ref comment));
+        }
+
+        [Fact]
+        public void AllUdasAreCopiedByDefaultAndAnUnsupportedProfileMakesNothing()
+        {
+            string comment = "";
+            Assert.True(Run(Member("HEA200"))[0].GetUserProperty("comment", ref comment));
+            Assert.Equal("grid line 1", comment);
+
+            Assert.Empty(Run(Member("PL20*200")));
+        }
+    }
+}
