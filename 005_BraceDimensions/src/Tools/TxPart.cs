@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Tekla.Structures.Model;
 
 namespace BraceDimensions.Tools
@@ -38,6 +39,23 @@ namespace BraceDimensions.Tools
             var intResult = 0.0;
             pt.GetReportProperty("HEIGHT", ref intResult);
             return intResult;
+        }
+
+        /// <summary>
+        /// Obtains the faces of the part's solid of the given kind.
+        /// </summary>
+        /// <param name="pt">Tekla Structures part model object.</param>
+        /// <param name="solidType">The kind of solid.</param>
+        /// <returns>The faces, in the work plane.</returns>
+        public static IEnumerable<Tekla.Structures.Solid.Face> GetPartFaces(this Part pt, Solid.SolidCreationTypeEnum solidType)
+        {
+            var faces = new List<Tekla.Structures.Solid.Face>();
+            var faceEnum = pt.GetSolid(solidType).GetFaceEnumerator();
+            while (faceEnum.MoveNext())
+            {
+                faces.Add(faceEnum.Current);
+            }
+            return faces;
         }
     }
 }

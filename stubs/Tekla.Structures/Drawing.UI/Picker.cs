@@ -59,5 +59,16 @@ namespace Tekla.Structures.Drawing.UI
                 ?? throw new PickerInterruptedException("no drawing object " + v[0]);
             pickedView = pickedObject.GetView();
         }
+
+        /// <summary>"viewobject ID [X Y Z]": an object of one of the types, and where it was picked (view coordinates; the view's origin when not given).</summary>
+        public void PickObject(string prompt, Type[] typeFilter, out DrawingObject pickedObject, out ViewBase pickedView, out Point pickedPoint)
+        {
+            string[] v = Next("viewobject");
+            pickedObject = DatabaseObject.Load(int.Parse(v[0], CultureInfo.InvariantCulture)) as DrawingObject;
+            DrawingObject picked = pickedObject;
+            if (picked == null || !typeFilter.Any(t => t.IsInstanceOfType(picked))) throw new PickerInterruptedException("no drawing object of the types " + v[0]);
+            pickedView = pickedObject.GetView();
+            pickedPoint = v.Length > 3 ? Point(v, 1) : new Point();
+        }
     }
 }

@@ -7,7 +7,7 @@ using Tekla.Structures.Geometry3d;
 
 namespace Tekla.Structures.Drawing
 {
-    public class StraightDimensionSet : DrawingObject
+    public class StraightDimensionSet : DimensionSetBase
     {
         public class StraightDimensionSetAttributes : DimensionSetBaseAttributes
         {

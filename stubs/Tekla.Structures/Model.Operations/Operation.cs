@@ -101,6 +101,13 @@ namespace Tekla.Structures.Model.Operations
         {
             string name = Path.HasExtension(filterName) ? filterName : filterName + ".vf";
             FileInfo file = Dialog.UIControls.EnvironmentFiles.GetAttributeFile(Dialog.UIControls.EnvironmentFiles.GetStandardPropertyFileDirectories(), name);
+            // A selection filter's name (attributes/<name>.SObjGrp, see GetObjectsByFilterName) when no view filter has it.
+            if (file == null && modelObject != null && !Path.HasExtension(filterName) && ModelFolder.AttributesFile(filterName + ".SObjGrp") != null)
+            {
+                ModelObjectEnumerator passing = new ModelObjectSelector().GetObjectsByFilterName(filterName);
+                while (passing.MoveNext()) if (passing.Current.Identifier.ID == modelObject.Identifier.ID) return true;
+                return false;
+            }
             if (file == null || modelObject == null) return false;
             string[] lines = File.ReadAllLines(file.FullName).Select(l => l.Trim()).ToArray();
             bool? result = null;

@@ -67,6 +67,9 @@ namespace Tekla.Structures.Model
         /// <summary>The bolt centres, in the coordinates of the group's points.</summary>
         internal virtual List<Point> Centres() => new List<Point> { new Point(FirstPosition) };
 
+        /// <summary>The bolt centres (Point), in the current work plane.</summary>
+        public System.Collections.ArrayList BoltPositions => new System.Collections.ArrayList(Centres());
+
         /// <summary>The unit vectors along the line, across it (horizontal; global X for a vertical line) and along the bolts.</summary>
         internal Vector[] Axes()
         {

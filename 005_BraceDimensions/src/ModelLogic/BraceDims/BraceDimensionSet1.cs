@@ -9,7 +9,7 @@ using Tekla.Structures;
 using Tekla.Structures.Drawing;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
-using Tekla.Structures.Model.Solid;
+using static Tekla.Structures.Model.Solid;
 using Point = Tekla.Structures.Geometry3d.Point;
 namespace BraceDimensions.ModelLogic.BraceDims
 {

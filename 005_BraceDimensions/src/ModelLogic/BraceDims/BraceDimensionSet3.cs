@@ -9,7 +9,7 @@ using BraceDimensions.ViewModel;
 using Tekla.Structures.Drawing;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model.Operations;
-using Tekla.Structures.Model.Solid;
+using static Tekla.Structures.Model.Solid;
 using Tekla.Structures.Model.UI;
 
 namespace BraceDimensions.ModelLogic.BraceDims

@@ -9,12 +9,14 @@ using Tekla.Structures;
 using Tekla.Structures.Drawing;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
-using Tekla.Structures.Model.Solid;
+using static Tekla.Structures.Model.Solid;
 using Tekla.Structures.Solid;
 using Point = Tekla.Structures.Geometry3d.Point;
 
 namespace BraceDimensions.ModelLogic.BraceDims
 {
+    using View = Tekla.Structures.Drawing.View;
+
     /// <summary>
     /// Run drives a CreateDimSet call per part. Each subclass builds, tags and commits its own set,
     /// and reads the view and part from _drawingInput.
@@ -68,6 +70,8 @@ namespace BraceDimensions.ModelLogic.BraceDims
                     //set the view to drawing parts view.
                     _drawingInput.ActiveView = dwgPart.GetView() as View;
                     _drawingInput.PickedDrawingPart = dwgPart;
+                    // Each part tags only its own dimensions with its GUID.
+                    Dimensions = new List<DrawingObject>();
                     CreateDimSet(dwgPart);
                 }
             }
@@ -341,7 +345,7 @@ namespace BraceDimensions.ModelLogic.BraceDims
         }
 
 
-        internal static Face GetForwardFace(Tekla.Structures.Model.Part mdlBeam, View activeView, SolidCreationTypeEnum solidType)
+        internal static Face GetForwardFace(Tekla.Structures.Model.Part mdlBeam, View activeView, SolidCreationTypeEnum solidType = SolidCreationTypeEnum.HIGH_ACCURACY)
         {
             if (mdlBeam == null)
             {

@@ -7,6 +7,8 @@ using Tekla.Structures.Drawing.UI;
 
 namespace BraceDimensions.ModelLogic.BraceDims
 {
+    using View = Tekla.Structures.Drawing.View;
+
     public class DrawingInput
     {
         public Part PickedDrawingPart { get; set; }
