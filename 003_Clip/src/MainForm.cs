@@ -555,7 +555,7 @@ namespace Clip
           // Any other width restores a box.
           if (_offsetSides == 0)
           {
-              bool _surface = ClipActions.SetWithSurface(_CurrentModel, _origo, vectorX, vectorY, _offsetUp, ref _globalLevel);
+              ClipActions.SetWithSurface(_CurrentModel, _origo, vectorX, vectorY, _offsetUp, ref _globalLevel);
               _updateVerticalAndHorizontal = false;
               // Saved offsets are turned back into steps, e.g. 2000 mm / 500 = 4. A step outside
               // 0..Maximum throws ArgumentOutOfRangeException. The vertical bar therefore fails on
@@ -565,7 +565,7 @@ namespace Clip
           }
           else
           {
-              bool _box = ClipActions.SetBox(_CurrentModel, _origo, _offsetUp, _offsetSides, ref _globalLevel);
+              ClipActions.SetBox(_CurrentModel, _origo, _offsetUp, _offsetSides, ref _globalLevel);
               _updateVerticalAndHorizontal = false;
               hScrollBar1.Value = int.Parse(Math.Round((_offsetSides / _factor), 0).ToString());
               _updateVerticalAndHorizontal = false;

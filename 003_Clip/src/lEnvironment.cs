@@ -9,7 +9,7 @@ namespace Clip
 {
     class lEnvironment
     {
-        public static Boolean Imp = false;
+        public static bool Imp = false;
 
         /// <summary>
         /// Imp stays false, meaning metric, until this method has been called.

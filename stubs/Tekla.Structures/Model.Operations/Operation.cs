@@ -22,7 +22,8 @@ namespace Tekla.Structures.Model.Operations
 
         /// <summary>
         /// Runs a macro file, named relative to the "modeling" folder of the first XS_MACRO_DIRECTORY
-        /// entry. The stand-in runs one kind of macro, a drawing export: a macro whose text names
+        /// entry. The stand-in runs two kinds of macro: one whose Akit commands it knows (see
+        /// Internal/AkitScript.cs), and a drawing export: a macro whose text names
         /// _temp.dxf or _temp.dwg writes the drawing open in the editor to that file in the plot file
         /// folder (see Internal/DrawingExport.cs). False when the file or the open drawing is missing.
         /// </summary>
@@ -31,12 +32,16 @@ namespace Tekla.Structures.Model.Operations
             string macroDirectory = (ModelFolder.Option("XS_MACRO_DIRECTORY") ?? "").Split(';')[0];
             string file = Path.GetFullPath(Path.Combine(macroDirectory, "modeling", fileName.Replace('\\', Path.DirectorySeparatorChar)));
             if (macroDirectory.Length == 0 || !File.Exists(file)) return false;
+            if (AkitScript.Run(File.ReadAllText(file))) return true;
             Match export = Regex.Match(File.ReadAllText(file), @"_temp\.(dxf|dwg)");
             Drawing.Drawing drawing = new Drawing.DrawingHandler().GetActiveDrawing();
             if (!export.Success || drawing == null) return false;
             DrawingExport.Write(drawing, Path.Combine(DrawingExport.PlotFolder(), export.Value));
             return true;
         }
+
+        /// <summary>The stand-in runs a macro to its end before RunMacro returns.</summary>
+        public static bool IsMacroRunning() => false;
 
         /// <summary>
         /// Writes an NC file for each selected part into the folder: &lt;PART_POS or id&gt;.nc1 with the

@@ -1,6 +1,7 @@
 // Stand-in for the host API (see stubs/README.md): interactive picking. Each call takes the next
 // answer of the open model's picks.txt ("object ID", "objects ID ...", "point X Y Z",
-// "points X Y Z; X Y Z; ..."), in global coordinates, and gives it in the current work plane.
+// "points X Y Z; X Y Z; ...", "face ID; X Y Z; X Y Z; X Y Z ..." the picked object and its face's
+// corners), in global coordinates, and gives it in the current work plane.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -73,6 +74,18 @@ namespace Tekla.Structures.Model.UI
             if (list.Count < wanted || (type == PickPointEnum.PICK_POLYGON && list.Count < 3))
                 throw new ApplicationException("User interrupt");
             return list;
+        }
+
+        /// <summary>The picked object, then the corners of its face (an ArrayList of points).</summary>
+        public PickInput PickFace() => PickFace("");
+
+        public PickInput PickFace(string prompt)
+        {
+            string[] parts = Next("face")[0].Split(';');
+            var corners = new ArrayList();
+            foreach (string p in parts.Skip(1)) corners.Add(ParsePoint(p));
+            ModelObject picked = Accept(ModelObject.Load(int.Parse(parts[0].Trim(), CultureInfo.InvariantCulture)), false, false);
+            return new PickInput(new System.Collections.Generic.List<InputItem> { new InputItem(picked), new InputItem(corners) });
         }
 
         public ArrayList PickLine() => PickLine("");
