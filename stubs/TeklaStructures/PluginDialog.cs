@@ -79,6 +79,21 @@ namespace TeklaStructures
             return lines.Count == 0 ? new List<string> { "cancelled" } : lines;
         }
 
+        /// <summary>
+        /// An application dialog (not a PluginFormBase) runs the plug-in itself: its texts come from the host's
+        /// (the .ail files in the plug-in's folder and below); the form shows until it closes, then what changed is reported.
+        /// </summary>
+        public static List<string> ShowApplication(Type formType)
+        {
+            int before = ModelFolder.Changes.Count;
+            foreach (string ail in Directory.GetFiles(Path.GetDirectoryName(formType.Assembly.Location), "*.ail", SearchOption.AllDirectories))
+                Tekla.Structures.TeklaStructures.Environment.Localization.LoadAilFile(ail);
+            using (var form = (Form)Activator.CreateInstance(formType)) form.ShowDialog();
+            new Model().CommitChanges();
+            List<string> lines = ModelFolder.Changes.Skip(before).ToList();
+            return lines.Count == 0 ? new List<string> { "cancelled" } : lines;
+        }
+
         static Dictionary<string, string> Merge(Dictionary<string, string> under, Dictionary<string, string> over)
         {
             var merged = new Dictionary<string, string>(under);

@@ -50,6 +50,8 @@ namespace TeklaStructures
             {
                 string inp = type.GetCustomAttribute<PluginUserInterfaceAttribute>()?.Description;
                 Type form = inp == null ? null : assembly.GetType(inp);
+                if (form != null && !typeof(Tekla.Structures.Dialog.PluginFormBase).IsAssignableFrom(form))
+                    return PluginDialog.ShowApplication(form);
                 if (form != null)
                     return PluginDialog.Show(form, name, values, v =>
                     {

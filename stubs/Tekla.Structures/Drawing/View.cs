@@ -27,9 +27,9 @@ namespace Tekla.Structures.Drawing
         /// <summary>The part of the model that the view shows, in view coordinates.</summary>
         public AABB RestrictionBox { get; set; } = new AABB();
 
-        /// <summary>The objects in the view that are of one of the types (or derive from one).</summary>
+        /// <summary>The objects in the view that are of one of the types (or derive from one); all of them when no type is given.</summary>
         public DrawingObjectEnumerator GetAllObjects(params Type[] types) => new DrawingObjectEnumerator(ModelFolder.Store.All<DrawingObject>()
-            .Where(o => o.ViewId == Identifier.ID && types.Any(t => t.IsInstanceOfType(o))).OrderBy(o => o.Identifier.ID).ToList());
+            .Where(o => o.ViewId == Identifier.ID && (types.Length == 0 || types.Any(t => t.IsInstanceOfType(o)))).OrderBy(o => o.Identifier.ID).ToList());
 
         public DrawingObjectEnumerator GetAllObjects(Type type) => GetAllObjects(new[] { type });
 

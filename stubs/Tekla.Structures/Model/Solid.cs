@@ -88,11 +88,14 @@ namespace Tekla.Structures.Model
             foreach (Prism p in Body)
             {
                 int n = p.Polygon.Count;
-                faces.Add(face(p.Polygon.Select(q => p.ToGlobal(q.X, q.Y, p.W0)).Reverse().ToList()));
-                faces.Add(face(p.Polygon.Select(q => p.ToGlobal(q.X, q.Y, p.W1)).ToList()));
+                // The faces look outwards: the outline is walked counterclockwise about the sweep.
+                List<Point> outline = Enumerable.Range(0, n).Sum(i => p.Polygon[i].X * p.Polygon[(i + 1) % n].Y - p.Polygon[(i + 1) % n].X * p.Polygon[i].Y) < 0
+                    ? Enumerable.Reverse(p.Polygon).ToList() : p.Polygon;
+                faces.Add(face(outline.Select(q => p.ToGlobal(q.X, q.Y, p.W0)).Reverse().ToList()));
+                faces.Add(face(outline.Select(q => p.ToGlobal(q.X, q.Y, p.W1)).ToList()));
                 for (int i = 0; i < n; i++)
                 {
-                    Point a = p.Polygon[i], b = p.Polygon[(i + 1) % n];
+                    Point a = outline[i], b = outline[(i + 1) % n];
                     faces.Add(face(new List<Point> { p.ToGlobal(a.X, a.Y, p.W0), p.ToGlobal(b.X, b.Y, p.W0), p.ToGlobal(b.X, b.Y, p.W1), p.ToGlobal(a.X, a.Y, p.W1) }));
                 }
             }
