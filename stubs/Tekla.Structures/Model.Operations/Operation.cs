@@ -22,18 +22,18 @@ namespace Tekla.Structures.Model.Operations
 
         /// <summary>
         /// Runs a macro file, named relative to the "modeling" folder of the first XS_MACRO_DIRECTORY
-        /// entry. The stand-in runs two kinds of macro: one whose Akit commands it knows (see
-        /// Internal/AkitScript.cs), and a drawing export: a macro whose text names
-        /// _temp.dxf or _temp.dwg writes the drawing open in the editor to that file in the plot file
-        /// folder (see Internal/DrawingExport.cs). False when the file or the open drawing is missing.
+        /// entry. The stand-in runs two kinds of macro: a drawing export, a macro whose text names
+        /// _temp.dxf or _temp.dwg, writes the drawing open in the editor to that file in the plot file
+        /// folder (see Internal/DrawingExport.cs); another runs the Akit commands it knows (see
+        /// Internal/AkitScript.cs). False when the file, the open drawing or a known command is missing.
         /// </summary>
         public static bool RunMacro(string fileName)
         {
             string macroDirectory = (ModelFolder.Option("XS_MACRO_DIRECTORY") ?? "").Split(';')[0];
             string file = Path.GetFullPath(Path.Combine(macroDirectory, "modeling", fileName.Replace('\\', Path.DirectorySeparatorChar)));
             if (macroDirectory.Length == 0 || !File.Exists(file)) return false;
-            if (AkitScript.Run(File.ReadAllText(file))) return true;
             Match export = Regex.Match(File.ReadAllText(file), @"_temp\.(dxf|dwg)");
+            if (!export.Success) return AkitScript.Run(File.ReadAllText(file));
             Drawing.Drawing drawing = new Drawing.DrawingHandler().GetActiveDrawing();
             if (!export.Success || drawing == null) return false;
             DrawingExport.Write(drawing, Path.Combine(DrawingExport.PlotFolder(), export.Value));
