@@ -49,8 +49,8 @@ namespace PackagingTool
 
         /// <summary>
         /// Runs only when Finish is pressed. SentDate is set after SendPackage returns and before
-        /// WritePackageHeader, so the saved header includes it. If SendPackage throws, no date is
-        /// recorded and the header is not rewritten.
+        /// UpdatePackageHeader, so the saved header, in the folder and in the .tsp, includes it.
+        /// If SendPackage throws, no date is recorded and the header is not rewritten.
         /// </summary>
         private void FinishPage_WizardFinish(object sender, CancelEventArgs e)
         {
@@ -60,7 +60,7 @@ namespace PackagingTool
 
                 // This is local time, not UTC.
                 _package.SentDate = DateTime.Now;
-                _packagingLogic.WritePackageHeader(_package);
+                _packagingLogic.UpdatePackageHeader(_package);
             }
         }
 

@@ -82,14 +82,14 @@ namespace PackagingTool
 
         foreach (PackagedFile file in _package.PackagedFiles)
         {
-          // TrimStart drops any leading dots and backslashes. For example ".\Drawings\a.dwg"
+          // TrimStart drops any leading dots and separators. For example ".\Drawings\a.dwg"
           // becomes "Drawings\a.dwg", and "..\x" becomes "x".
-          file.PackagedName = _packagingLogic.GetPathRelativeToPackageFolder(file.PackagedName, _package).TrimStart('.', '\\');
+          file.PackagedName = _packagingLogic.GetPathRelativeToPackageFolder(file.PackagedName, _package).TrimStart('.', System.IO.Path.DirectorySeparatorChar);
         }
 
         foreach (PackagedFile file in _package.DeletedFiles)
         {
-          file.PackagedName = _packagingLogic.GetPathRelativeToPackageFolder(file.PackagedName, _package).TrimStart('.', '\\');
+          file.PackagedName = _packagingLogic.GetPathRelativeToPackageFolder(file.PackagedName, _package).TrimStart('.', System.IO.Path.DirectorySeparatorChar);
         }
 
         // Assigning values while enumerating a Dictionary throws, so a new dictionary is filled
@@ -99,7 +99,7 @@ namespace PackagingTool
 
         foreach (KeyValuePair<string, string> pair in oldSettings)
         {
-          _package.NcDetails.Settings.Add(pair.Key, _packagingLogic.GetPathRelativeToPackageFolder(pair.Value, _package).TrimStart('.', '\\'));
+          _package.NcDetails.Settings.Add(pair.Key, _packagingLogic.GetPathRelativeToPackageFolder(pair.Value, _package).TrimStart('.', System.IO.Path.DirectorySeparatorChar));
         }
 
         _packagingLogic.CreatePackageFile(_package, SaveProgress);
