@@ -178,6 +178,7 @@ namespace Clip
           hScrollBar1.Value = _boxDefault;
           _updateVerticalAndHorizontal = false;
           vScrollBar1.Value = _boxDefault;
+          _updateVerticalAndHorizontal = true;
           _level = false;
       }
       private void SetToSurface_button_Click(object sender, EventArgs e)
@@ -289,8 +290,9 @@ namespace Clip
       {
           // While this flag is false, the next scroll change is swallowed and the flag is set
           // again. Code that sets a scroll bar itself clears the flag first, so the clip it has
-          // just applied is not redrawn. Each assignment needs its own reset, because each one
-          // uses up the flag.
+          // just applied is not redrawn, and sets it after its last assignment (one that keeps the
+          // value fires no change). Each assignment needs its own reset, because each one uses up
+          // the flag.
           if (!_updateVerticalAndHorizontal)
           {
               _updateVerticalAndHorizontal = true;
@@ -561,6 +563,7 @@ namespace Clip
               // 0..Maximum throws ArgumentOutOfRangeException. The vertical bar therefore fails on
               // a saved depth above 50000 mm, and the horizontal bar on a width above 25000 mm.
               vScrollBar1.Value = int.Parse(Math.Round((_offsetUp / _factor), 0).ToString());
+              _updateVerticalAndHorizontal = true;
               _level = true;
           }
           else
@@ -570,6 +573,7 @@ namespace Clip
               hScrollBar1.Value = int.Parse(Math.Round((_offsetSides / _factor), 0).ToString());
               _updateVerticalAndHorizontal = false;
               vScrollBar1.Value = int.Parse(Math.Round((_offsetUp / _factor), 0).ToString());
+              _updateVerticalAndHorizontal = true;
               _level = false;
           }
 

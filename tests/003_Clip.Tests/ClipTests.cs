@@ -149,14 +149,17 @@ namespace Clip.Tests
         [Fact]
         public void TheScrollBarsResizeTheBoxInPlace()
         {
-            Start("point 3000 0 3000");
+            // The second box leaves the bars where they stand: the next scroll still resizes.
+            Start("point 1000 0 3000", "point 3000 0 3000");
+            Click("box_button");
             Click("box_button");
             Find<VScrollBar>("vScrollBar1").Value = 6;
+            Assert.Contains("7: (3000,0,6000) (0,0,1)", Clips());
             Find<HScrollBar>("hScrollBar1").Value = 2;
 
             Assert.Equal(new[] { "7: (3000,0,6000) (0,0,1)", "7: (3000,0,0) (0,0,-1)", "7: (3000,1000,3000) (0,1,0)",
                 "7: (3000,-1000,3000) (0,-1,0)", "7: (4000,0,3000) (1,0,0)", "7: (2000,0,3000) (-1,0,0)" }, Clips());
-            Assert.DoesNotContain(ModelFolder.Changes, c => c.StartsWith("deleted"));
+            Assert.Equal(6, ModelFolder.Changes.Count(c => c.StartsWith("deleted")));
         }
 
         [Fact]
