@@ -1,6 +1,6 @@
 using Tekla.Structures;
 using Tekla.Structures.Dialog;
-using Tekla.Structures.TeklaStructures;
+using static Tekla.Structures.TeklaStructures;
 using System;
 using System.IO;
 using System.Windows.Forms;

@@ -54,5 +54,45 @@ namespace PlateBeamConverter
         public int PolyBeamAssemblyNo;
         public int PolyBeamPrefixNo;
         public double PolybeamCantilever;
+
+        /// <summary>
+        /// The same values in the record of part 015, whose box-girder builder
+        /// (PlateBeamConvertorCreatePlateForBoxGirderProfile) this program calls.
+        /// </summary>
+        public static implicit operator PlatesFromBuiltUpSection.OriginalPolyBeamProperties(OriginalPolyBeamProperties beam)
+        {
+            return new PlatesFromBuiltUpSection.OriginalPolyBeamProperties
+            {
+                PolyBeamIdentifierGUID = beam.PolyBeamIdentifierGuid,
+                PolyBeamCoordinateSystem = beam.PolyBeamCoordinateSystem,
+                PolyBeamSegmentCoordinateSystems = beam.PolyBeamSegmentCoordinateSystems,
+                PolyBeamCenterLine = beam.PolyBeamCenterLine,
+                PolyBeamPrefix = beam.PolyBeamPrefix,
+                PolyBeamFinish = beam.PolyBeamFinish,
+                PolyBeamClass = beam.PolyBeamClass,
+                PolyBeamMaterial = beam.PolyBeamMaterial,
+                PolyBeamProfile = beam.PolyBeamProfile,
+                PolyBeamWebThickness = beam.PolyBeamWebThickness,
+                PolyBeamFlangeThickness = beam.PolyBeamFlangeThickness,
+                PolyBeamPlateFlangeThickness = beam.PolyBeamPlateFlangeThickness,
+                PolyBeamFlangeThickness1 = beam.PolyBeamFlangeThickness1,
+                PolyBeamFlangeThickness2 = beam.PolyBeamFlangeThickness2,
+                PolyBeamFlangeWidth1 = beam.PolyBeamFlangeWidth1,
+                PolyBeamFlangeWidth2 = beam.PolyBeamFlangeWidth2,
+                PolyBeamHeight = beam.PolyBeamHeight,
+                PolyBeamHeight1 = beam.PolyBeamHeight1,
+                PolyBeamHeight2 = beam.PolyBeamHeight2,
+                PolyBeamHeight3 = beam.PolyBeamHeight3,
+                PolyBeamHeight4 = beam.PolyBeamHeight4,
+                PolyBeamWidth = beam.PolyBeamWidth,
+                PolybeamCantilever = beam.PolybeamCantilever,
+                PolyBeamPolygonPoints = beam.PolyBeamPolygonPoints,
+                PolyBeamPosition = beam.PolyBeamPosition,
+                PolyBeamTypeEnum = beam.PolyBeamTypeEnum,
+                ColumnBottomLevel = beam.ColumnBottomLevel,
+                ColumnTopLevel = beam.ColumnTopLevel,
+                AssociativeObjects = beam.AssociativeObjects,
+            };
+        }
     }
 }

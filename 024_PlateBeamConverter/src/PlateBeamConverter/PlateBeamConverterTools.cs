@@ -3,12 +3,14 @@ using Tekla.Structures.Model;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model.UI;
 using Operation = Tekla.Structures.Model.Operations.Operation;
+using ModelObjectSelector = Tekla.Structures.Model.UI.ModelObjectSelector;
+using PlateBeamConvertorCreatePlateForBoxGirderProfile = PlatesFromBuiltUpSection.PlateBeamConvertorCreatePlateForBoxGirderProfile;
 using System;
 using System.Collections;
 using Tekla.Structures.Catalogs;
 using Tekla.Structures;
 using Tekla.Structures.Model.Operations;
-using LocalizationTools;
+using static PlateBeamConverter.LocalizationTools;
 using System.Threading;
 
 namespace PlateBeamConverter

@@ -93,6 +93,33 @@ namespace PlateBeamConverter
         public int GuidYesNo;
         public int AllUdaYesNo;
         public string WeldAttributes;
+
+        /// <summary>
+        /// The box-girder settings in the settings of part 015, whose box-girder builder
+        /// (PlateBeamConvertorCreatePlateForBoxGirderProfile) this program calls.
+        /// </summary>
+        public static implicit operator PlatesFromBuiltUpSection.PlatesFromBuiltUpSectionPlugin.PlatesFromBuiltUpSectionaData(ProfileProperties properties)
+        {
+            return new PlatesFromBuiltUpSection.PlatesFromBuiltUpSectionPlugin.PlatesFromBuiltUpSectionaData
+            {
+                BTopName = properties.BTopName,
+                BLeftName = properties.BLeftName,
+                BRightName = properties.BRightName,
+                BBottonName = properties.BBottonName,
+                BTopPartPrefix = properties.BTopPartMarkPrefix,
+                BLeftPartPrefix = properties.BLeftPartMarkPrefix,
+                BRightPartPrefix = properties.BRightPartMarkPrefix,
+                BBottonPartPrefix = properties.BBottonPartMarkPrefix,
+                BTopPartNumber = properties.BTopPartStartNumber,
+                BLeftPartNumber = properties.BLeftPartStartNumber,
+                BRightPartNumber = properties.BRightPartStartNumber,
+                BBottonPartNumber = properties.BBottonPartStartNumber,
+                AssemblyMarkPrefix = properties.AssemblyMarkPrefix,
+                AssemblyStartNumber = properties.AssemblyStartNumber,
+                PlateDimensionOrder = properties.PlateDimensionOrder,
+                ProfilePrefix = properties.ProfilePrefix,
+            };
+        }
     }
 
     /// <summary>

@@ -5,7 +5,7 @@ namespace PlateBeamConverter
   using System;
   using System.Windows.Forms;
 
-  using PlateBeamConverterTools;
+  using static PlateBeamConverter.PlateBeamConverterTools;
 
   using Tekla.Structures;
   using Tekla.Structures.Catalogs;

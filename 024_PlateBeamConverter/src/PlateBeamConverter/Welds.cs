@@ -319,7 +319,7 @@ namespace PlateBeamConverter
                     {
                         // Two points are the least that describe a weld path on the plate; a plate
                         // touched by one point or none gets no weld.
-                        CreatePolygonWelds(originalPolygonWeldOnMainPart, pointList, polyPlateBeam, 
+                        CreatePolygonWelds(originalPolygonWeldOnMainPart, pointList, GetPolygonInfo.Part, 
                                         originalMainPart, originalSecondaryPart, partIdentifierGuid);
                     }
                 }

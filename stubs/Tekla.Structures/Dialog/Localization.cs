@@ -56,7 +56,10 @@ namespace Tekla.Structures.Dialog
                 int eq = line.IndexOf('=');
                 if (eq <= 0) continue;
                 if (section == null) languages["enu"] = section = new Dictionary<string, string>();
-                section[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+                string text = line.Substring(eq + 1).Trim();
+                // A text in quotes keeps its spaces at either end.
+                if (text.Length > 1 && text[0] == '"' && text[text.Length - 1] == '"') text = text.Substring(1, text.Length - 2);
+                section[line.Substring(0, eq).Trim()] = text;
             }
         }
 

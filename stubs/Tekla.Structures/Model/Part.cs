@@ -66,6 +66,10 @@ namespace Tekla.Structures.Model
         public ModelObjectEnumerator GetBooleans() =>
             new ModelObjectEnumerator(Children().OfType<Boolean>().Select(b => b.Identifier.ID).ToList());
 
+        /// <summary>The components that take this part as input.</summary>
+        public ModelObjectEnumerator GetComponents() => new ModelObjectEnumerator(ModelFolder.Store.All<Component>()
+            .Where(c => Identifier.ID != 0 && c.Input.Objects.Any(ids => ids.Contains(Identifier.ID))).Select(c => c.Identifier.ID).ToList());
+
         internal ProfileItem.Sizes ProfileSizes() => ProfileItem.Parse(Profile.ProfileString);
 
         internal override object ReportProperty(string name)

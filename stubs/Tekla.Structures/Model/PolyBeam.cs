@@ -25,6 +25,22 @@ namespace Tekla.Structures.Model
             return systems;
         }
 
+        /// <summary>The line through the middle of the solid: each segment's middle at its start, then at the last segment's end (cuts left aside), in the work plane.</summary>
+        public System.Collections.ArrayList GetCenterLine(bool withCutsFittings)
+        {
+            var line = new System.Collections.ArrayList();
+            Matrix toLocal = WorkPlaneHandler.Current.TransformationMatrixToLocal;
+            List<Prism> segments = ((LoadGlobal(Identifier.ID) as PolyBeam) ?? (PolyBeam)ToGlobalCopy()).Body();
+            for (int i = 0; i < segments.Count; i++)
+            {
+                Prism p = segments[i];
+                double u = (p.Polygon.Min(q => q.X) + p.Polygon.Max(q => q.X)) / 2, v = (p.Polygon.Min(q => q.Y) + p.Polygon.Max(q => q.Y)) / 2;
+                line.Add(toLocal.Transform(p.ToGlobal(u, v, p.W0)));
+                if (i == segments.Count - 1) line.Add(toLocal.Transform(p.ToGlobal(u, v, p.W1)));
+            }
+            return line;
+        }
+
         public bool AddContourPoint(ContourPoint point) { Contour.AddContourPoint(point); return true; }
 
         internal override List<Prism> Body()
