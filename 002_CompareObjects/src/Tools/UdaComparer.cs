@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Tekla.Structures;
 using Tekla.Structures.Model;
-using Tekla.BIM.Toolkit.Logging;
 using System.Text.RegularExpressions;
 using Tekla.Structures.Catalogs;
 

@@ -6,6 +6,7 @@ using System.Net.Mail;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using BraceDimensions.Tools;
 using CompareObjects.Tools;
 using Tekla.Structures;
 using Tekla.Structures.Dialog;

@@ -6,6 +6,7 @@ namespace CompareObjects.UI
     using System.ComponentModel;
     using System.Linq;
     using System.Windows.Forms;
+    using BraceDimensions.Tools;
     using CompareObjects.Properties;
     using CompareObjects.Tools;
     using Tekla.BIM.Quantities;
@@ -14,10 +15,10 @@ namespace CompareObjects.UI
     using Tekla.Structures.Geometry3d;
     using Tekla.Structures.Model;
     using Tekla.Structures.Model.UI;
-    using Tekla.Structures.TeklaStructures;
-    using Tekla.Structures.TeklaStructures.Macros;
     using Boolean = Tekla.Structures.Model.Boolean;
     using Model = Tekla.Structures.Model.Model;
+    using ModelObjectSelector = Tekla.Structures.Model.UI.ModelObjectSelector;
+    using TsProfile = CMUTools.Tools.TxProfile;
 
     public partial class DiaMain : ApplicationFormBase, INotifyPropertyChanged
     {

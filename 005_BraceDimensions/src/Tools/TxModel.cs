@@ -206,6 +206,15 @@ namespace BraceDimensions.Tools
         }
         
         /// <summary>
+        /// Obtains the objects selected in the model, in the order they are selected.
+        /// </summary>
+        /// <param name="tModel"></param>
+        public static List<ModelObject> GetSelectedObjects(this Model tModel)
+        {
+            return new Tekla.Structures.Model.UI.ModelObjectSelector().GetSelectedObjects().Cast<ModelObject>().ToList();
+        }
+
+        /// <summary>
         /// Sets Tekla Structures workplane to ModelObjects coordinate system.
         /// </summary>
         /// <param name="tModel"></param>

@@ -39,6 +39,21 @@ namespace Tekla.Structures.Catalogs
             return new ProfileItemEnumerator(items);
         }
 
+        /// <summary>The user-defined attributes of catalog/udas.txt (name, type, yes when it affects numbering).</summary>
+        public List<UserPropertyItem> GetUserPropertyItems()
+        {
+            var items = new List<UserPropertyItem>();
+            string file = Path.Combine(Path.GetDirectoryName(new Uri(typeof(CatalogHandler).Assembly.CodeBase).LocalPath), "catalog", "udas.txt");
+            if (File.Exists(file))
+                foreach (string line in File.ReadAllLines(file))
+                {
+                    string[] f = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (f.Length >= 3 && !f[0].StartsWith("#"))
+                        items.Add(new UserPropertyItem { Name = f[0], Type = (PropertyTypeEnum)Enum.Parse(typeof(PropertyTypeEnum), f[1]), AffectsNumbering = f[2] == "yes" });
+                }
+            return items;
+        }
+
         /// <summary>The materials of catalog/materials.txt.</summary>
         public MaterialItemEnumerator GetMaterialItems()
         {

@@ -21,6 +21,19 @@ namespace Tekla.Structures
 
         public static IWin32Window MainWindow => null;
 
+        /// <summary>The drawing editor's opening and closing (never raised here: the host has no drawing editor window).</summary>
+        public static class Drawing
+        {
+            public static event EventHandler EditorOpened;
+            public static event EventHandler EditorClosed;
+        }
+
+        /// <summary>Another model loaded in the host (never raised here: the model folder stays open).</summary>
+        public static class Model
+        {
+            public static event EventHandler Loaded;
+        }
+
         /// <summary>The host's environment: variables are the open model's advanced options (options.txt).</summary>
         public static EnvironmentVariables Environment { get; } = new EnvironmentVariables();
 

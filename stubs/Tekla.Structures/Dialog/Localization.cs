@@ -20,7 +20,7 @@ namespace Tekla.Structures.Dialog
         /// <summary>Loads a .ail file; a file that does not exist adds nothing.</summary>
         public void LoadFile(string file) { if (File.Exists(file)) LoadAilFile(file); }
 
-        /// <summary>Replaces the text of the control and of all controls inside it (text boxes aside), a combo box's text items and a grid's column headers, by their translation.</summary>
+        /// <summary>Replaces the text of the control and of all controls inside it (text boxes aside), a combo box's text items, a grid's column headers and a menu's items, by their translation.</summary>
         public void Localize(System.Windows.Forms.Control control)
         {
             if (!(control is System.Windows.Forms.TextBoxBase) && !string.IsNullOrEmpty(control.Text)) control.Text = GetText(control.Text);
@@ -29,7 +29,18 @@ namespace Tekla.Structures.Dialog
                     if (combo.Items[i] is string item) combo.Items[i] = GetText(item);
             if (control is System.Windows.Forms.DataGridView grid)
                 foreach (System.Windows.Forms.DataGridViewColumn column in grid.Columns) column.HeaderText = GetText(column.HeaderText);
+            if (control is System.Windows.Forms.ToolStrip strip) Localize(strip.Items);
             foreach (System.Windows.Forms.Control inner in control.Controls) Localize(inner);
+        }
+
+        /// <summary>Menu and status items, with their drop-down items.</summary>
+        void Localize(System.Windows.Forms.ToolStripItemCollection items)
+        {
+            foreach (System.Windows.Forms.ToolStripItem item in items)
+            {
+                if (!string.IsNullOrEmpty(item.Text)) item.Text = GetText(item.Text);
+                if (item is System.Windows.Forms.ToolStripDropDownItem menu) Localize(menu.DropDownItems);
+            }
         }
 
         /// <summary>Replaces the tooltip of the control, and of all controls inside it, by its translation.</summary>

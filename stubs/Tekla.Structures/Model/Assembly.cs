@@ -28,6 +28,16 @@ namespace Tekla.Structures.Model
         /// <summary>The assembly's parts other than its main part.</summary>
         public ArrayList GetSecondaries() => new ArrayList(PartIds.Where(id => id != MainPartId).Select(ModelObject.Load).Where(o => o != null).ToList());
 
+        /// <summary>Whether the two would get the same number: their main parts, secondaries and sub-assemblies compare equal in order.</summary>
+        public bool CompareTo(Assembly other)
+        {
+            Assembly a = LoadGlobal(Identifier.ID) as Assembly ?? this, b = LoadGlobal(other.Identifier.ID) as Assembly ?? other;
+            return ((Part)a.GetMainPart()).CompareTo((Part)b.GetMainPart())
+                && a.GetSecondaries().Count == b.GetSecondaries().Count && a.GetSubAssemblies().Count == b.GetSubAssemblies().Count
+                && Enumerable.Range(0, a.GetSecondaries().Count).All(i => ((Part)a.GetSecondaries()[i]).CompareTo((Part)b.GetSecondaries()[i]))
+                && Enumerable.Range(0, a.GetSubAssemblies().Count).All(i => ((Assembly)a.GetSubAssemblies()[i]).CompareTo((Assembly)b.GetSubAssemblies()[i]));
+        }
+
         public override bool Modify() => ModelFolder.Store.Contains(Identifier.ID) ? base.Modify() : Insert();
 
         /// <summary>The stored assembly holding the part, or a new one with the part as its main part.</summary>

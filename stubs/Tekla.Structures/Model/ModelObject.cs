@@ -16,7 +16,7 @@ namespace Tekla.Structures.Model
         {
             UNKNOWN, BEAM, POLYBEAM, CONTOURPLATE, BOOLEANPART, FITTING, CUTPLANE, SURFACE_TREATMENT, WELD,
             ASSEMBLY, SINGLEREBAR, REBARGROUP, REBARMESH, REBARSTRAND, BOLT_ARRAY, BOLT_CIRCLE, BOLT_XYLIST,
-            COMPONENT, CONNECTION, DETAIL, SEAM, CUSTOM_PART, GRID, LOAD_POINT, LOAD_LINE, LOAD_AREA, LOAD_UNIFORM, LOAD_GROUP, CIRCLEREBAR
+            COMPONENT, CONNECTION, DETAIL, SEAM, REBAR_SPLICE, CUSTOM_PART, GRID, LOAD_POINT, LOAD_LINE, LOAD_AREA, LOAD_UNIFORM, LOAD_GROUP, CIRCLEREBAR
         }
 
         /// <summary>User-defined attributes, by name.</summary>
@@ -176,6 +176,43 @@ namespace Tekla.Structures.Model
         {
             ModelObject stored = LoadGlobal(Identifier.ID);
             foreach (var p in (stored ?? this).UserProperties) if (p.Value is string s) values[p.Key] = s;
+            return true;
+        }
+
+        /// <summary>The user properties whose value is a floating-point number, by name.</summary>
+        public bool GetDoubleUserProperties(ref Hashtable values)
+        {
+            ModelObject stored = LoadGlobal(Identifier.ID);
+            foreach (var p in (stored ?? this).UserProperties) if (p.Value is double d) values[p.Key] = d;
+            return true;
+        }
+
+        /// <summary>The user properties whose value is a whole number, by name.</summary>
+        public bool GetIntegerUserProperties(ref Hashtable values)
+        {
+            ModelObject stored = LoadGlobal(Identifier.ID);
+            foreach (var p in (stored ?? this).UserProperties) if (p.Value is long || p.Value is int) values[p.Key] = System.Convert.ToInt32(p.Value);
+            return true;
+        }
+
+        /// <summary>The text report properties of the names that have one.</summary>
+        public bool GetStringReportProperties(ArrayList names, ref Hashtable values)
+        {
+            foreach (string name in names) { object v = ReportProperty(name); if (v is string) values[name] = v; }
+            return true;
+        }
+
+        /// <summary>The numeric report properties of the names that have one.</summary>
+        public bool GetDoubleReportProperties(ArrayList names, ref Hashtable values)
+        {
+            foreach (string name in names) { object v = ReportProperty(name); if (v != null && !(v is string)) values[name] = System.Convert.ToDouble(v); }
+            return true;
+        }
+
+        /// <summary>The whole-number report properties of the names that have one.</summary>
+        public bool GetIntegerReportProperties(ArrayList names, ref Hashtable values)
+        {
+            foreach (string name in names) { object v = ReportProperty(name); if (v is int || v is long) values[name] = System.Convert.ToInt32(v); }
             return true;
         }
 

@@ -70,6 +70,18 @@ namespace Tekla.Structures.Model
         public ModelObjectEnumerator GetComponents() => new ModelObjectEnumerator(ModelFolder.Store.All<Component>()
             .Where(c => Identifier.ID != 0 && c.Input.Objects.Any(ids => ids.Contains(Identifier.ID))).Select(c => c.Identifier.ID).ToList());
 
+        /// <summary>Whether the two would get the same number: the same type, name, profile, material, finish, class,
+        /// length and user-defined attributes that affect numbering (catalog/udas.txt).</summary>
+        public bool CompareTo(Part other)
+        {
+            Part a = LoadGlobal(Identifier.ID) as Part ?? this, b = LoadGlobal(other.Identifier.ID) as Part ?? other;
+            return a.GetType() == b.GetType() && a.Name == b.Name && a.Profile.ProfileString == b.Profile.ProfileString
+                && a.Material.MaterialString == b.Material.MaterialString && a.Finish == b.Finish && a.Class == b.Class
+                && System.Math.Abs(System.Convert.ToDouble(a.ReportProperty("LENGTH") ?? 0.0) - System.Convert.ToDouble(b.ReportProperty("LENGTH") ?? 0.0)) < 0.5
+                && new CatalogHandler().GetUserPropertyItems().Where(u => u.AffectsNumbering)
+                    .All(u => Equals(a.ReportProperty(u.Name)?.ToString(), b.ReportProperty(u.Name)?.ToString()));
+        }
+
         internal ProfileItem.Sizes ProfileSizes() => ProfileItem.Parse(Profile.ProfileString);
 
         internal override object ReportProperty(string name)
