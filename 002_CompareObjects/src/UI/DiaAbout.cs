@@ -28,8 +28,8 @@ namespace CompareObjects.UI
                     + "Tekla Structures version: " + TeklaStructuresInfo.GetCurrentProgramVersion() + "\n"
                     + "Configuration: " + ModuleManager.Configuration
             };
-            var bugReport = new LinkLabel { Name = "lnk_BugReport", Text = "Report a bug...", Dock = DockStyle.Bottom, Padding = new Padding(10, 0, 0, 10) };
-            bugReport.LinkClicked += (sender, e) => new DiaBugReport().ShowDialog(this);
+            var bugReport = new Button { Name = "btn_BugReport", Text = "Report a bug...", Dock = DockStyle.Bottom };
+            bugReport.Click += (sender, e) => new DiaBugReport().ShowDialog(this);
             Controls.Add(info);
             Controls.Add(bugReport);
         }
