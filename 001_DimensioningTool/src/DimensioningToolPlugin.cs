@@ -431,6 +431,7 @@ namespace DimensioningTool
             XmlElement ruleListNode = doc.CreateElement("rules");
             ruleSetNode.AppendChild(ruleListNode);
 
+            int row = 0;
             foreach (string ruleName in ruleList)
             {
                 string path = Utils.GetRulePath(ruleName);
@@ -438,10 +439,15 @@ namespace DimensioningTool
                 // With no resolver, DTDs and external entities in rule files are not fetched while
                 // loading.
                 ruleDoc.XmlResolver = null;
-                // A rule name without a path is left out, so the rules list can be shorter than
-                // _dimDistanceList.
-                if (path != null && path.Length > 0)
+                // A rule name without a path is left out, and its spacing with it, so each rule
+                // keeps its own row's spacing.
+                if (path == null || path.Length == 0)
                 {
+                    _dimDistanceList.RemoveAt(row);
+                }
+                else
+                {
+                    row++;
                     ruleDoc.Load(path);
                     XmlDocumentFragment ruleDocFragment = doc.CreateDocumentFragment();
                     // Each rule file's root element must be named rule. Only that element is

@@ -903,16 +903,16 @@ namespace DimensioningTool
 						createDistanceToGridDim(rule, view, dimDoc);
 					else if (Utils.RuleType.Equals(Constants.WhatIsDimensioned.Filter))
 						createFilterDim(rule, view, dimDoc);
-
-					// One entry of the step list is used per rule that passed Initialize. A rule
-					// that fails uses no entry, so the next valid rule takes that entry. Once
-					// every entry is used, the remaining rules are not processed.
-					_dimDistanceListCounter++;
-					if (_dimDistanceListCounter == dimDistanceList.Count)
-						break;
 				}
 				else
 					MessageBox.Show("Error: Please update dimension rule:  " + rule.Attributes["name"].Value);
+
+				// One entry of the step list is used per rule, also by a rule that fails, so
+				// each rule keeps its own row's step. Once every entry is used, the remaining
+				// rules are not processed.
+				_dimDistanceListCounter++;
+				if (_dimDistanceListCounter == dimDistanceList.Count)
+					break;
 			}
 			return dimDoc;
 		}

@@ -1424,12 +1424,12 @@ namespace DimensioningTool
 			// With closing lines off, the last entry is dropped. That is the extent end farthest
 			// from the start side. Example: extent X 0..1000 with startX 1 gives keys 0 and 1000,
 			// so the point at 1000 goes. With startX -1 the keys are -1000 and 0, so the point at
-			// X 0 goes.
-			if (dir.Contains("X") && !closeLinesX)
+			// X 0 goes. With both ends outside the restriction box there is nothing to drop.
+			if (dir.Contains("X") && !closeLinesX && dimensionExtent.Count > 0)
 			{
 				dimensionExtent.RemoveAt(dimensionExtent.Count - 1);
 			}
-			if (dir.Contains("Y") && !closeLinesY)
+			if (dir.Contains("Y") && !closeLinesY && dimensionExtent.Count > 0)
 			{
 				dimensionExtent.RemoveAt(dimensionExtent.Count - 1);
 			}
