@@ -5,8 +5,8 @@ namespace BraceDimensions.Tools
     using System.IO;
 
     /// <summary>
-    /// Trace listener writing the application log to %AppData%\&lt;App&gt;\&lt;App&gt;_log.txt. Every line
-    /// written is also raised through WriteLineOccured, which the status bar shows. The last one
+    /// Trace listener writing the application log to %AppData%\&lt;App&gt;\&lt;App&gt;_log.txt, App being the running
+    /// program. Every line written is also raised through WriteLineOccured, which the status bar shows. The last one
     /// created is Instance.
     /// </summary>
     public class LogListener : TraceListener
@@ -16,7 +16,7 @@ namespace BraceDimensions.Tools
 
         public LogListener()
         {
-            var appName = typeof(LogListener).Assembly.GetName().Name;
+            var appName = (System.Reflection.Assembly.GetEntryAssembly() ?? typeof(LogListener).Assembly).GetName().Name;
             var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), appName);
             Directory.CreateDirectory(folder);
             LogFile = Path.Combine(folder, appName + "_log.txt");
