@@ -19,19 +19,26 @@ namespace TsIsmCore.Tests
     /// values shipped with the part (its folder "registry") are copied with their paths made
     /// absolute, and MONO_REGISTRY_PATH points the process at the copy.
     /// </summary>
-    public class TsIsmCoreTests : IDisposable
+    public abstract class IsmModelTest : IDisposable
     {
-        static readonly string Root = FindRoot();
-        readonly string folder = Path.Combine(Path.GetTempPath(), "ism-" + Guid.NewGuid().ToString("N"));
-        readonly string model;
-        readonly string repository;
+        protected static readonly string Root = FindRoot();
+        protected readonly string folder = Path.Combine(Path.GetTempPath(), "ism-" + Guid.NewGuid().ToString("N"));
+        protected readonly string model;
+        protected readonly string repository;
+        protected static readonly string Data;
 
-        static TsIsmCoreTests()
+        static IsmModelTest()
         {
             string registry = Path.Combine(Path.GetTempPath(), "ism-registry-" + Guid.NewGuid().ToString("N"));
             const string key = "LocalMachine/software/tekla/structures/plugins/analysisdotnet/ts2016_ism_link_plugin/values.xml";
             XDocument values = XDocument.Load(Path.Combine(Root, "023_BravoLiaTsIsmCore/registry", key));
-            foreach (XElement value in values.Root.Elements("value")) value.Value = Path.Combine(Root, value.Value);
+            // The data folder is copied, so that the settings a test saves (the default environment)
+            // stay out of the shipped one.
+            string data = Data = Path.Combine(registry, "data");
+            Directory.CreateDirectory(data);
+            foreach (string file in Directory.GetFiles(Path.Combine(Root, "023_BravoLiaTsIsmCore/data"))) File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+            foreach (XElement value in values.Root.Elements("value"))
+                value.Value = value.Value.StartsWith("023_BravoLiaTsIsmCore/data") ? data + value.Value.Substring(26) : Path.Combine(Root, value.Value);
             Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(registry, key)));
             values.Save(Path.Combine(registry, key));
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
@@ -44,7 +51,7 @@ namespace TsIsmCore.Tests
             return dir;
         }
 
-        public TsIsmCoreTests()
+        protected IsmModelTest()
         {
             model = Path.Combine(folder, "Tower");
             Directory.CreateDirectory(model);
@@ -60,26 +67,31 @@ namespace TsIsmCore.Tests
             Directory.Delete(folder, true);
         }
 
-        bool Run(FlowCaseEnum flow, Action<ModelInformation> set = null)
+        protected bool Run(FlowCaseEnum flow, Action<ModelInformation> set = null)
         {
             var information = new ModelInformation { IsIsmInstalled = true, RepositoryPath = repository, FlowCase = flow, IsPhysicalManagement = true, IsPhaseSynchronizationRequested = true };
             set?.Invoke(information);
             using (var form = new MainForm(information)) return form.Synchronize();
         }
 
-        static T[] All<T>(System.Collections.IEnumerator objects)
+        protected static T[] All<T>(System.Collections.IEnumerator objects)
         {
             var list = new System.Collections.Generic.List<T>();
             while (objects.MoveNext()) if (objects.Current is T o) list.Add(o);
             return list.ToArray();
         }
 
-        static XElement[] Objects(string path, string type) =>
+        protected static XElement[] Objects(string path, string type) =>
             XDocument.Load(path).Root.Elements("Object").Where(o => (string)o.Attribute("class") == type).ToArray();
 
-        static string Property(XElement o, string name) =>
+        protected static string Property(XElement o, string name) =>
             (string)o.Elements("Property").FirstOrDefault(p => (string)p.Attribute("name") == name);
 
+    }
+
+    /// <summary>One test a flow, through the main window on the example model.</summary>
+    public class TsIsmCoreTests : IsmModelTest
+    {
         [Fact]
         public void CreateRepositoryWritesTheModelAndItsMap()
         {

@@ -28,6 +28,7 @@ namespace BravoLia.TsIsmCore.View
         private readonly CheckedListBox flags = new CheckedListBox { Width = 360, Height = 170, CheckOnClick = true };
         private readonly ListBox messages = new ListBox { Width = 460, Height = 150 };
         private readonly Button run = new Button { Text = "Run", Width = 80 };
+        private readonly Button setDefault = new Button { Text = "Set as default", Width = 120 };
 
         private static readonly string[] FlagNames =
         {
@@ -44,7 +45,7 @@ namespace BravoLia.TsIsmCore.View
         {
             this.modelInformation = modelInformation;
             Text = TsIsmConstants.FormTitle;
-            ClientSize = new Size(480, 520);
+            ClientSize = new Size(480, 550);
 
             ConfigureLog();
             EnvironmentHandler.InitEnvironment();
@@ -67,12 +68,13 @@ namespace BravoLia.TsIsmCore.View
                 new Label { Text = "Repository", AutoSize = true }, repositoryPath,
                 new Label { Text = "Analysis model", AutoSize = true }, analysisModelName,
                 new Label { Text = "Flow", AutoSize = true }, flowCase,
-                new Label { Text = "Environment", AutoSize = true }, environment,
+                new Label { Text = "Environment", AutoSize = true }, environment, setDefault,
                 new Label { Text = "History message", AutoSize = true }, historyMessage,
                 flags, run, messages
             });
             Controls.Add(layout);
             run.Click += (sender, e) => Synchronize();
+            setDefault.Click += (sender, e) => EnvironmentHandler.SetAsDefaultEnvironment(environment.SelectedItem as string);
         }
 
         /// <summary>

@@ -62,7 +62,9 @@ namespace Bentley.Structural.Ism.Api_5_0
 
         public IIsmModel ReadRepositoryWithoutUi(string repositoryPath, string filterDllPath, string filterClassName, string filterInitializer)
         {
-            return IsmRepository.Read(repositoryPath, filterDllPath, filterClassName, filterInitializer);
+            IsmModel read = IsmRepository.Read(repositoryPath, filterDllPath, filterClassName, filterInitializer);
+            IsmRepository.Synchronized(repositoryPath);
+            return read;
         }
 
         public bool UpdateRepositoryWithUi(string repositoryPath, IIsmModel model, string filterDllPath, string filterClassName, string filterInitializer, string applicationName)
@@ -123,6 +125,7 @@ namespace Bentley.Structural.Ism.Api_5_0
             }
             foreach (IsmObject gone in original.Objects.Where(o => (filter == null || filter.Registers(o.IsmType)) && updated.FindObject(o.Id) == null))
                 info.RemovedObjects.Add(gone);
+            IsmRepository.Synchronized(repositoryPath);
             return info;
         }
 

@@ -15,7 +15,8 @@ namespace Bentley.Structural.Ism.Api_5_0
 
         public void LoadShadowModel(string repositoryPath, string filterDllPath, string filterClassName, string filterInitializer)
         {
-            ShadowModel = IsmRepository.Read(repositoryPath, filterDllPath, filterClassName, filterInitializer);
+            string synced = IsmRepository.SyncedPath(repositoryPath);
+            ShadowModel = IsmRepository.Read(System.IO.File.Exists(synced) ? synced : repositoryPath, filterDllPath, filterClassName, filterInitializer);
         }
 
         internal T Add<T>(T ismObject, string id) where T : IsmObject

@@ -35,6 +35,20 @@ namespace Bentley.Structural.Ism.Api_5_0
             XElement root = ToXml((IsmModel)model);
             root.SetAttributeValue("history", historyMessage);
             root.Save(path);
+            root.Save(SyncedPath(path));
+        }
+
+        /// <summary>The repository as the application last exchanged it (written, read or taken over):
+        /// its shadow model, against which the application's objects that the repository lost since
+        /// show as removed.</summary>
+        internal static string SyncedPath(string path)
+        {
+            return path + ".synced";
+        }
+
+        internal static void Synchronized(string path)
+        {
+            System.IO.File.Copy(path, SyncedPath(path), true);
         }
 
         internal static IsmModel Copy(IIsmModel model)

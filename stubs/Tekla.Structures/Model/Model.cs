@@ -30,8 +30,9 @@ namespace Tekla.Structures.Model
 
         public string GetGUIDByIdentifier(Identifier id)
         {
-            ModelObject o = id == null ? null : ModelObject.LoadGlobal(id.ID);
-            return o == null ? "" : o.Identifier.GUID.ToString();
+            object o = id == null ? null : ModelFolder.Store.Get(id.ID);
+            Identifier stored = (o as ModelObject)?.Identifier ?? (o as Analysis.AnalysisObject)?.Identifier;
+            return stored == null ? "" : stored.GUID.ToString();
         }
 
         /// <summary>The identifier of the stored object with the GUID; null when none has it.</summary>

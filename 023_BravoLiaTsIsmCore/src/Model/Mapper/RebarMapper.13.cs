@@ -211,7 +211,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             switch (lengthUnit)
             {
             case IsmLengthUnit.LENGTH_UNIT_METER:
-                length = 100;
+                length = 1000;
                 break;
                             case IsmLengthUnit.LENGTH_UNIT_FEET:
                 length = 0.0032808398950131233;
@@ -250,7 +250,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             switch (lengthUnit)
             {
             case IsmLengthUnit.LENGTH_UNIT_METER:
-                length = 100;
+                length = 1000;
                 break;
                             case IsmLengthUnit.LENGTH_UNIT_FEET:
                 length = 0.0032808398950131233;

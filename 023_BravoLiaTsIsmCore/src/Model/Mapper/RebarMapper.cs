@@ -326,7 +326,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                 var ismSpanningMember = ismObj.Members.FirstOrDefault();
                 if (ismSpanningMember != null)
                 {
-                    var gridGuid = GuidMapper.GetTeklaGridGuidByIsmGuid(ismSpanningMember.Id);
+                    var gridGuid = GuidMapper.GetTeklaMemberGuidByIsmGuid(ismSpanningMember.Id);
                     if (gridGuid != null)
                     {
                         var memberBean = analysisModelSnaphot.GetMemberBeanByPartGuid(gridGuid);
@@ -376,6 +376,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                             if (!tsRebarGuidToBeDeleted.ContainsKey(perpendicularBeanFromIsm.Rebar.Identifier.ID))
                             {
                                 tsRebarGuidToBeDeleted.Add(perpendicularBeanFromIsm.Rebar.Identifier.ID, perpendicularBeanFromIsm.Rebar);
+                                toBeDeleted.Add(perpendicularBeanFromIsm);
                             }
                         }
                         else
@@ -383,6 +384,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                             if (!tsRebarGuidToBeAsked.ContainsKey(perpendicularBeanFromIsm.Rebar.Identifier.ID))
                             {
                                 tsRebarGuidToBeAsked.Add(perpendicularBeanFromIsm.Rebar.Identifier.ID, perpendicularBeanFromIsm.Rebar);
+                                toBeAsked.Add(perpendicularBeanFromIsm);
                             }
                         }
                     }

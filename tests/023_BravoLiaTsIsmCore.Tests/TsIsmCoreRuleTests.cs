@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using BravoLia.TsIsmCore.Model.Bean;
+using BravoLia.TsIsmCore.Util;
+using BravoLia.TsIsmCore.View;
+using Tekla.Structures;
+using Tekla.Structures.Model;
+using Xunit;
+
+namespace TsIsmCore.Tests
+{
+    /// <summary>The optional content of a new repository, the settings, the mapping rules and the deletion paths.</summary>
+    public class TsIsmCoreRuleTests : IsmModelTest
+    {
+        /// <summary>Rebars are exchanged under analytical management (the filters that keep rebars).</summary>
+        static readonly Action<ModelInformation> Rebars = i => { i.IsRebarSynchronizationRequested = true; i.IsPhysicalManagement = false; };
+
+        [Fact]
+        public void CreateRepositorySendsRebarsUdasSupportsLoadCasesAndLoads()
+        {
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, i =>
+            {
+                i.AnalysisModelName = "Model 1"; i.IsAnalyticalManagement = true; i.IsRebarSynchronizationRequested = true;
+                i.IsUdaRequested = true; i.IsNodeSynchronizationRequested = true; i.IsLoadSynchronizationRequested = true;
+            }));
+
+            string concreteBeam = Objects(repository, "IsmCurveMember").Single(o => Property(o, "Location") == "0 4.2 3;6 4.2 3").Attribute("id").Value;
+            Assert.Equal("ground beam", Property(Objects(repository, "IsmCurveMember").Single(o => o.Attribute("id").Value == concreteBeam), "Custom.comment"));
+            // Each rebar kind of the concrete beam: 3 evenly spaced bars, unevenly spaced bars, one bar, stirrups.
+            XElement layer = Objects(repository, "IsmLayerParallelRebar").Single();
+            Assert.Equal("3", Property(layer, "BarCount"));
+            Assert.Equal(0.184, double.Parse(Property(layer, "Width")), 3);
+            Assert.Equal(concreteBeam, Property(Objects(repository, "IsmCustomParallelRebar").Single(), "Members"));
+            Assert.Equal("0.05 4.2 3.2;5.95 4.2 3.2", Property(Objects(repository, "IsmSingleRebar").Single(), "LayoutPath"));
+            XElement stirrups = Objects(repository, "IsmRectangleTieRebar").Single();
+            Assert.Equal(new[] { 0.22, 0.42, 0.2 }, new[] { "Depth", "Width", "Spacing" }.Select(p => Math.Round(double.Parse(Property(stirrups, p)), 3)));
+            // The fixed foot of the column and the two other key nodes, the load group and its line load.
+            XElement[] supports = Objects(repository, "IsmPointSupport");
+            Assert.Equal(new[] { "0 0 0", "0 0 3", "6 0 3" }, supports.Select(s => Property(s, "Location")));
+            Assert.Equal(new[] { "True", "False", "False" }, supports.Select(s => Property(s, "TAxisTranslationFixed")));
+            Assert.Equal("Dead", Property(Objects(repository, "IsmLoadCase").Single(), "Name"));
+            Assert.Equal("0 0 -5", Property(Objects(repository, "IsmCurveForce").Single(), "Force0"));
+        }
+
+        [Fact]
+        public void ProfilesMapToTableOrParametricSectionsAndMaterialsThroughTheEnvironmentFile()
+        {
+            var beam = new Beam { Identifier = new Identifier(5) };
+            beam.Select();
+            beam.Material.MaterialString = "S275";
+            beam.Modify();
+            new Model().CommitChanges();
+
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
+
+            Assert.Equal(new[] { "EURO/HEA300", "EURO/IPE300" }, Objects(repository, "IsmTableSection").Select(s => Property(s, "StandardsOrganization") + "/" + Property(s, "SectionName")));
+            XElement rectangle = Objects(repository, "IsmParametricSection").Single();
+            Assert.Equal(new[] { "Ism_psk_SolidRectangle", "0.5", "0.3" }, new[] { "ParametricShapeKind", "Depth", "Width" }.Select(p => Property(rectangle, p)));
+            Assert.Equal(new[] { "S355", "S275" }, Objects(repository, "IsmSteel").Select(s => Property(s, "Name")));
+            Assert.Equal("C30/37", Property(Objects(repository, "IsmMaterial").Single(), "Name"));
+            Assert.Contains("TS material S275 -> ISM STEEL S275 (not in the mapping file)", ConversionMessageCenter.GetMaterialMappingMessages());
+        }
+
+        [Fact]
+        public void GridLinesKeepTheirAxisAndCoordinates()
+        {
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
+
+            Assert.Equal(new[] { "IsmGridLineRAxisKind 0", "IsmGridLineRAxisKind 6", "IsmGridLineSAxisKind 0", "IsmGridLineSAxisKind 4.2" },
+                Objects(repository, "IsmCartesianGridLine").Select(l => Property(l, "GridLineKind") + " " + Property(l, "Coordinate")));
+        }
+
+        [Fact]
+        public void TheDefaultEnvironmentChosenInTheWindowGivesItsMaterialNames()
+        {
+            using (var form = new MainForm(new ModelInformation { IsIsmInstalled = true }))
+            {
+                form.Show();
+                Controls<ComboBox>(form).Single(c => c.Items.Contains("italy")).SelectedItem = "italy";
+                Controls<Button>(form).Single(b => b.Text == "Set as default").PerformClick();
+            }
+            try
+            {
+                Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, i => i.CurrentEnvironmentString = null));
+
+                Assert.Equal(new[] { "Fe510", "Fe360" }, Objects(repository, "IsmSteel").Select(s => Property(s, "Name")));
+                Assert.Equal("Rck37", Property(Objects(repository, "IsmMaterial").Single(), "Name"));
+            }
+            finally
+            {
+                File.Delete(Path.Combine(Data, "defaultEnvironment.xml"));
+            }
+        }
+
+        [Fact]
+        public void UpdateFromRepositoryDeletesWhatTheRepositoryLost()
+        {
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, Rebars));
+            XDocument document = XDocument.Load(repository);
+            foreach (string kind in new[] { "IsmRectangleTieRebar", "IsmLayerParallelRebar" })
+                document.Root.Elements("Object").Single(o => (string)o.Attribute("class") == kind).Remove();
+            document.Save(repository);
+            File.WriteAllText(Path.Combine(model, "picks.txt"), "answer yes\n");
+            ModelFolder.Open(model);
+
+            // The stirrups' removal asks (Yes/No) before any tie is deleted.
+            Assert.True(TeklaStructures.Questions.Answer(() => Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY, Rebars)));
+
+            ModelFolder.Open(model);
+            var selector = new Model().GetModelObjectSelector();
+            Assert.Equal(new[] { 23 }, All<RebarGroup>(selector.GetAllObjectsWithType(ModelObject.ModelObjectEnum.REBARGROUP)).Select(r => r.Identifier.ID));
+            Assert.Single(All<SingleRebar>(selector.GetAllObjectsWithType(ModelObject.ModelObjectEnum.SINGLEREBAR)));
+        }
+
+        static T[] Controls<T>(Control parent) where T : Control =>
+            parent.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(Controls<T>(c))).ToArray();
+    }
+}
