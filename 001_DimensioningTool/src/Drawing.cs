@@ -284,7 +284,7 @@ namespace DimensioningTool
             foreach (LineSegment edgeLine in edgeLines)
             {
                 // One skewed edge is enough to take the skew-section path.
-                if (LineUtils.IsSkewedLine(edgeLine, 0.26))
+                if (LineUtils.IsSkewedLine(edgeLine, Constants.SkewLineAngleTolerance * Constants.RAD_TO_DEG))
                 {
                     hasSkewSections = true;
                     break;

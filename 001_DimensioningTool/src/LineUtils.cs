@@ -18,9 +18,10 @@ namespace DimensioningTool
                 Vector yVector = new Vector(0, 1, 0);
                 double gammaX = xVector.GetAngleBetween(directionLineVector);
                 double gammaY = yVector.GetAngleBetween(directionLineVector);
-                // The angles are taken modulo π, so an angle of exactly π folds to 0.
-                gammaX %= Math.PI;
-                gammaY %= Math.PI;
+                // An angle near π is folded to its distance from π, so a line's direction does
+                // not matter.
+                gammaX = Math.Min(gammaX, Math.PI - gammaX);
+                gammaY = Math.Min(gammaY, Math.PI - gammaY);
                 // tolerance is in degrees and converted to radians; a line counts as skewed only
                 // when it is farther than that from both the X and the Y axis. A null line returns
                 // false.
@@ -673,8 +674,7 @@ namespace DimensioningTool
             List<LineInfo> lines = new List<LineInfo>(lineSegments.Count);
             foreach (LineSegment line in lineSegments)
             {
-                // 0.26 is read as degrees by IsSkewedLine, about 0.0045 rad.
-                bool isSkewed = IsSkewedLine(line, 0.26);
+                bool isSkewed = IsSkewedLine(line, Constants.SkewLineAngleTolerance * Constants.RAD_TO_DEG);
                 Vector upDirection = GetDimensionLineUpDirection(isSkewed, placing, line);
                 // The segment is copied so that later in-place transforms of the LineInfo do not
                 // move the caller's segments.

@@ -266,14 +266,16 @@ namespace DimensionCreator
 
         /// <summary>
         /// Reads a number first in the current culture, then with the decimal separator swapped.
-        /// The result is 0 when no attempt parses the text.
+        /// The first try takes no group separators, so "0.866" (the up direction, always written
+        /// with a point) is not read as 866 where the point groups thousands. The result is 0
+        /// when no attempt parses the text.
         /// </summary>
         private double CreateValue(string value)
         {
             double returnValue = 0;
             bool test = false;
             //first try current format
-            test = double.TryParse(value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture.NumberFormat, out returnValue);
+            test = double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture.NumberFormat, out returnValue);
             if (!test)
             {//second try point
                 double.TryParse(value.Replace(",", "."), out returnValue);
