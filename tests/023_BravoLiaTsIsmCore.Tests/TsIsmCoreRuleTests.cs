@@ -57,7 +57,7 @@ namespace TsIsmCore.Tests
             Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
 
             Assert.Equal(new[] { "EURO/HEA300", "EURO/IPE300" }, Objects(repository, "IsmTableSection").Select(s => Property(s, "StandardsOrganization") + "/" + Property(s, "SectionName")));
-            XElement rectangle = Objects(repository, "IsmParametricSection").Single();
+            XElement rectangle = Objects(repository, "IsmParametricSection").Single(s => Property(s, "Name") == "500*300");
             Assert.Equal(new[] { "Ism_psk_SolidRectangle", "0.5", "0.3" }, new[] { "ParametricShapeKind", "Depth", "Width" }.Select(p => Property(rectangle, p)));
             Assert.Equal(new[] { "S355", "S275" }, Objects(repository, "IsmSteel").Select(s => Property(s, "Name")));
             Assert.Equal("C30/37", Property(Objects(repository, "IsmMaterial").Single(), "Name"));
@@ -113,6 +113,48 @@ namespace TsIsmCore.Tests
             var selector = new Model().GetModelObjectSelector();
             Assert.Equal(new[] { 23 }, All<RebarGroup>(selector.GetAllObjectsWithType(ModelObject.ModelObjectEnum.REBARGROUP)).Select(r => r.Identifier.ID));
             Assert.Single(All<SingleRebar>(selector.GetAllObjectsWithType(ModelObject.ModelObjectEnum.SINGLEREBAR)));
+        }
+
+        [Fact]
+        public void FootingsKeepTheirLinksThroughUpdatesBothWays()
+        {
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
+            string[] footings = Objects(repository, "IsmCurveMember").Concat(Objects(repository, "IsmSurfaceMember"))
+                .Where(o => Property(o, "Use") == "STRIP_FOOTING" || Property(o, "Use") == "FOOTING").Select(o => o.Attribute("id").Value).ToArray();
+            Assert.Equal(2, footings.Length);
+
+            Assert.True(Run(FlowCaseEnum.UPDATE_REPOSITORY));
+            Assert.True(Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY));
+
+            // The strip footing stays the same curve member and the same beam, the pad footing the
+            // same surface, and no plate is made for it.
+            Assert.All(footings, id => Assert.Single(XDocument.Load(repository).Root.Elements("Object"), o => (string)o.Attribute("id") == id));
+            ModelFolder.Open(model);
+            Assert.Equal("FOOTING", new Model().SelectModelObject(new Identifier(25)) is Beam strip ? strip.Name : null);
+            Assert.Single(All<ContourPlate>(new Model().GetModelObjectSelector().GetAllObjectsWithType(ModelObject.ModelObjectEnum.CONTOURPLATE)));
+        }
+
+        [Fact]
+        public void AChangedPanelIsReplacedByAPlateOnlyAfterYes()
+        {
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
+            XDocument document = XDocument.Load(repository);
+            XElement wall = document.Root.Elements("Object").Single(o => Property(o, "Use") == "WALL_COLUMN");
+            wall.Elements("Property").Single(p => (string)p.Attribute("name") == "Thickness").Value = "0.25";
+            document.Save(repository);
+            File.WriteAllText(Path.Combine(model, "picks.txt"), "answer no\nanswer yes\n");
+            ModelFolder.Open(model);
+
+            // No keeps the panel; the next update asks again, and Yes puts a plate in its place.
+            Assert.True(TeklaStructures.Questions.Answer(() => Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY)));
+            Assert.NotNull(new Model().SelectModelObject(new Identifier(24)));
+            Assert.True(TeklaStructures.Questions.Answer(() => Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY)));
+
+            ModelFolder.Open(model);
+            Assert.Null(new Model().SelectModelObject(new Identifier(24)));
+            ContourPlate plate = All<ContourPlate>(new Model().GetModelObjectSelector().GetAllObjectsWithType(ModelObject.ModelObjectEnum.CONTOURPLATE)).Single(p => p.Name == "WALL");
+            Assert.Equal("PL250", plate.Profile.ProfileString);
+            Assert.Equal(new[] { 0.0, 2750 }, plate.Contour.ContourPoints.Cast<ContourPoint>().Select(p => p.Z).Distinct().OrderBy(z => z));
         }
 
         static T[] Controls<T>(Control parent) where T : Control =>

@@ -97,8 +97,9 @@ namespace TsIsmCore.Tests
         {
             Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
 
-            Assert.Equal(4, Objects(repository, "IsmCurveMember").Length);
-            Assert.Single(Objects(repository, "IsmSurfaceMember"));
+            Assert.Equal(5, Objects(repository, "IsmCurveMember").Length);
+            // The slab, the wall panel and the pad footing.
+            Assert.Equal(3, Objects(repository, "IsmSurfaceMember").Length);
             Assert.Single(Objects(repository, "IsmStory"));
             Assert.Single(Objects(repository, "IsmCartesianGrid"));
             Assert.True(File.Exists(Path.Combine(folder, "FrameTower.map")));
@@ -118,7 +119,7 @@ namespace TsIsmCore.Tests
             Assert.True(Run(FlowCaseEnum.UPDATE_REPOSITORY));
 
             Assert.Equal("0 0 3;7 0 3", Property(Objects(repository, "IsmCurveMember").Single(o => o.Attribute("id").Value == id), "Location"));
-            Assert.Equal(4, Objects(repository, "IsmCurveMember").Length);
+            Assert.Equal(5, Objects(repository, "IsmCurveMember").Length);
         }
 
         [Fact]
@@ -152,8 +153,8 @@ namespace TsIsmCore.Tests
             ModelFolder.Open(model);
             var selector = new Model().GetModelObjectSelector();
             var beams = All<Beam>(selector.GetAllObjectsWithType(ModelObject.ModelObjectEnum.BEAM));
-            Assert.Equal(new[] { "500*300", "HEA300", "HEA300", "IPE300" }, beams.Select(b => b.Profile.ProfileString).OrderBy(p => p, StringComparer.Ordinal));
-            Assert.Equal("C30/37", All<ContourPlate>(selector.GetAllObjectsWithType(ModelObject.ModelObjectEnum.CONTOURPLATE)).Single().Material.MaterialString);
+            Assert.Equal(new[] { "500*1000", "500*300", "HEA300", "HEA300", "IPE300" }, beams.Select(b => b.Profile.ProfileString).OrderBy(p => p, StringComparer.Ordinal));
+            Assert.Equal(new[] { "C30/37", "C30/37", "C30/37" }, All<ContourPlate>(selector.GetAllObjectsWithType(ModelObject.ModelObjectEnum.CONTOURPLATE)).Select(p => p.Material.MaterialString));
             Assert.Single(All<Grid>(selector.GetAllObjectsWithType(ModelObject.ModelObjectEnum.GRID)));
             Assert.Equal("[ISM Storey]", new Model().GetPhases().Cast<Phase>().Single(p => p.PhaseName == "Ground floor").PhaseComment);
             Assert.True(File.Exists(Path.Combine(folder, "FrameTower.map")));

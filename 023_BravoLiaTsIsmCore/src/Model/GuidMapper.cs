@@ -1585,7 +1585,7 @@ namespace BravoLia.TsIsmCore.Model
 
             // Collects the GUIDs that keep member links: non-panel beams, poly beams, contour
             // openings, contour plates and their modifiers. modelPanelGuids holds only PANEL and
-            // STRIP_FOOTING beams and is used as a prefix list for panel keys.
+            // PAD_FOOTING beams and is used as a prefix list for panel keys.
             List<string> modelMemberAndPanelGuids = new List<string>();
             List<string> modelPanelGuids = new List<string>();
             foreach (MemberBean memberBean in memberBeanList)
@@ -1600,10 +1600,10 @@ namespace BravoLia.TsIsmCore.Model
                 {
                     if (tsBeam != null)
                     {
-                        // PANEL and STRIP_FOOTING beams are used only as panel prefixes. Any other
-                        // beam type keeps member links.
+                        // PANEL and PAD_FOOTING beams (sent as surfaces by PanelMapper) are used only
+                        // as panel prefixes. Any other beam type keeps member links.
                         if (tsBeam.Type == Tekla.Structures.Model.Beam.BeamTypeEnum.PANEL ||
-                            tsBeam.Type == Tekla.Structures.Model.Beam.BeamTypeEnum.STRIP_FOOTING)
+                            tsBeam.Type == Tekla.Structures.Model.Beam.BeamTypeEnum.PAD_FOOTING)
                         {
                             modelPanelGuids.Add(teklaMemberGuid);
                         }
@@ -1672,7 +1672,7 @@ namespace BravoLia.TsIsmCore.Model
                 foreach (string modelPanelGuid in modelPanelGuids)
                 {
                     // Panel keys may extend the Tekla GUID with extra text, so a key is kept when
-                    // it starts with any PANEL or STRIP_FOOTING beam GUID. For example, key "G1"
+                    // it starts with any PANEL or PAD_FOOTING beam GUID. For example, key "G1"
                     // followed by a suffix survives while beam "G1" exists.
                     if (teklaPanelId.StartsWith(modelPanelGuid))
                     {
