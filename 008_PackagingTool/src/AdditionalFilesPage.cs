@@ -121,10 +121,10 @@ namespace PackagingTool
                 {
                     row.DefaultCellStyle.BackColor = System.Drawing.Color.LightGray;
                 }
-                // Stripping leading dots and backslashes leaves a path relative to the root node,
+                // Stripping leading dots and separators leaves a path relative to the root node,
                 // e.g. ".\A\B" becomes "A\B". An empty result means the file sits in the package
                 // root.
-                string folder = row.Cells["FolderColumn"].Value.ToString().TrimStart('.', '\\');
+                string folder = row.Cells["FolderColumn"].Value.ToString().TrimStart('.', System.IO.Path.DirectorySeparatorChar);
                 AddFolderToTree(folder);
             }
         }

@@ -90,10 +90,10 @@ namespace PackagingTool
                         {
                             PackagedFile newFile = new PackagedFile(filePath, string.Empty, PackagedFileType.NC);
 
-                            // All leading '.' and '\' characters are trimmed, so ".\NC\a.nc"
+                            // All leading '.' and separator characters are trimmed, so ".\NC\a.nc"
                             // becomes "NC\a.nc". This matches the form compared against the source
                             // package's names.
-                            string relPath = _packagingLogic.GetPathRelativeToPackageFolder(filePath, _package).TrimStart(new char[] { '.', '\\' });
+                            string relPath = _packagingLogic.GetPathRelativeToPackageFolder(filePath, _package).TrimStart(new char[] { '.', Path.DirectorySeparatorChar });
 
                             // A file whose relative name matches an NC file in the source package,
                             // ignoring case, is marked Repackaged.

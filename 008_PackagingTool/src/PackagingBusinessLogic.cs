@@ -1796,6 +1796,11 @@ namespace PackagingTool
                 }
             }
 
+            // PDFsharp 6 reads no system fonts by itself outside Windows: the package's fail-safe
+            // fonts serve unless a resolver is set (a PDF drawing conversion may have set one).
+            if (PdfSharp.Fonts.GlobalFontSettings.FontResolver == null && PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver == null)
+                PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver = new PdfSharp.Snippets.Font.FailsafeFontResolver();
+
             // Renders with Unicode text.
             PdfDocumentRenderer rend = new PdfDocumentRenderer(true);
             rend.Document = doc;

@@ -86,7 +86,7 @@ namespace PackagingTool
                     PackagedFile packagedFileRecord = new PackagedFile(generatedReport, String.Empty, PackagedFileType.Report);
 
                     //Find out if the file corresponds to an existing file in the source package
-                    string relPath = _packagingLogic.GetPathRelativeToPackageFolder(generatedReport, _package).TrimStart(new char[] { '.', '\\' });
+                    string relPath = _packagingLogic.GetPathRelativeToPackageFolder(generatedReport, _package).TrimStart(new char[] { '.', System.IO.Path.DirectorySeparatorChar });
                     // A report counts as repackaged when the source package held a report at the
                     // same relative path, ignoring case. The TrimStart turns ".\Reports\a.pdf"
                     // into "Reports\a.pdf".
