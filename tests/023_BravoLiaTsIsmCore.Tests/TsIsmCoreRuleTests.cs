@@ -116,6 +116,23 @@ namespace TsIsmCore.Tests
         }
 
         [Fact]
+        public void UpdateFromRepositoryDeletesTheImportedBarsOfARemovedRebar()
+        {
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, Rebars));
+            ImportIntoAnEmptyModel(Rebars);
+            XDocument document = XDocument.Load(repository);
+            document.Root.Elements("Object").Single(o => (string)o.Attribute("class") == "IsmCustomParallelRebar").Remove();
+            document.Save(repository);
+
+            // The unevenly spaced bars came in as three single bars, mapped under their GUIDs plus "_K<n>".
+            Assert.Equal(4, All<SingleRebar>(new Model().GetModelObjectSelector().GetAllObjectsWithType(ModelObject.ModelObjectEnum.SINGLEREBAR)).Length);
+            Assert.True(Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY, Rebars));
+
+            ModelFolder.Open(model);
+            Assert.Single(All<SingleRebar>(new Model().GetModelObjectSelector().GetAllObjectsWithType(ModelObject.ModelObjectEnum.SINGLEREBAR)));
+        }
+
+        [Fact]
         public void FootingsKeepTheirLinksThroughUpdatesBothWays()
         {
             Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));

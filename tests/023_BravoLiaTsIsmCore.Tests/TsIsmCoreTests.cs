@@ -74,6 +74,16 @@ namespace TsIsmCore.Tests
             using (var form = new MainForm(information)) return form.Synchronize();
         }
 
+        /// <summary>Empties the model, drops the map and imports the repository.</summary>
+        protected void ImportIntoAnEmptyModel(Action<ModelInformation> set)
+        {
+            ModelFolder.Open(null);
+            File.WriteAllText(Path.Combine(model, "model.json"), "{\"NextId\": 1, \"Objects\": []}");
+            File.Delete(Path.Combine(folder, "FrameTower.map"));
+            ModelFolder.Open(model);
+            Run(FlowCaseEnum.CREATE_NEW_FROM_REPOSITORY, set);
+        }
+
         protected static T[] All<T>(System.Collections.IEnumerator objects)
         {
             var list = new System.Collections.Generic.List<T>();
@@ -143,12 +153,8 @@ namespace TsIsmCore.Tests
         public void ImportCreatesTheRepositoryObjectsInAnEmptyModel()
         {
             Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
-            ModelFolder.Open(null);
-            File.WriteAllText(Path.Combine(model, "model.json"), "{\"NextId\": 1, \"Objects\": []}");
-            File.Delete(Path.Combine(folder, "FrameTower.map"));
-            ModelFolder.Open(model);
 
-            Run(FlowCaseEnum.CREATE_NEW_FROM_REPOSITORY);
+            ImportIntoAnEmptyModel(null);
 
             ModelFolder.Open(model);
             var selector = new Model().GetModelObjectSelector();

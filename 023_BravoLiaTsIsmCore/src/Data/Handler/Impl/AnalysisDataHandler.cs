@@ -1471,7 +1471,7 @@ namespace BravoLia.TsIsmCore.Data.Handler.Impl
 
                 if (panelGuid != null)
                 {
-                    ModelObject teklaPanel = model.SelectModelObject(model.GetIdentifierByGUID(teklaRebarGuid));
+                    ModelObject teklaPanel = model.SelectModelObject(model.GetIdentifierByGUID(panelGuid));
                     if (teklaPanel != null)
                     {
                         Logger.Debug("Removing object with teklaGuid:" + teklaRebarGuid + " " + teklaPanel.GetType());
