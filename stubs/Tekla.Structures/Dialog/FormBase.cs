@@ -1,6 +1,6 @@
 // Stand-in for the host API (see stubs/README.md): the base of the WinForms dialogs. A control that
 // structuresExtender binds to an attribute name carries that attribute's value in its bound
-// property ("Text" when none is named); a control marked IsFilter is the check box saying whether
+// property ("Text" when none is named; "SelectedIndex" for a combo box typed "Integer"); a control marked IsFilter is the check box saying whether
 // its attribute takes part in Modify. Values travel as invariant text by attribute name, and are
 // saved as name=value lines (the host's attribute file format).
 using System;
@@ -34,7 +34,8 @@ namespace Tekla.Structures.Dialog
             }
         }
 
-        PropertyInfo BoundProperty(Control c) => c.GetType().GetProperty(structuresExtender.GetBindPropertyName(c) ?? "Text");
+        PropertyInfo BoundProperty(Control c) => c.GetType().GetProperty(structuresExtender.GetBindPropertyName(c)
+            ?? (c is ComboBox && structuresExtender.GetAttributeTypeName(c) == "Integer" ? "SelectedIndex" : "Text"));
 
         /// <summary>Attributes without a control (RegisterAttribute): their types, and their values as invariant text.</summary>
         readonly Dictionary<string, Type> registered = new Dictionary<string, Type>();
