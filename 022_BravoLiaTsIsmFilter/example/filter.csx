@@ -5,10 +5,13 @@
 using Bentley.Structural.Ism.Api_5_0;
 
 var api = IsmEntryPoint.GetIsmApi();
+// A copy in the temp folder is read, so the repository's shadow copy (.synced) is written there.
+var repository = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tower.ism.dgn");
+System.IO.File.Copy("022_BravoLiaTsIsmFilter/example/tower.ism.dgn", repository, true);
 var filters = (System.Environment.GetEnvironmentVariable("FILTERS") ?? "IsmModelDataFilter,IsmModelDataFilterWithStories,IsmAnalysisDataFilterWithNodesAndStoriesAndLoadsAndResultsAndRebars").Split(',');
 foreach (var filter in filters)
 {
-    var model = api.ReadRepositoryWithoutUi("022_BravoLiaTsIsmFilter/example/tower.ism.dgn", "022_BravoLiaTsIsmFilter/bin/Debug/TsIsmFilter.dll", "BravoLia.TsIsmFilter." + filter, "Initialize");
+    var model = api.ReadRepositoryWithoutUi(repository, "022_BravoLiaTsIsmFilter/bin/Debug/TsIsmFilter.dll", "BravoLia.TsIsmFilter." + filter, "Initialize");
     print(filter + ":");
     foreach (var beam in model.GetCurveMembers())
         print("  curve member " + beam.Id + " material " + (beam.Material == null ? "-" : beam.Material.Id) + " section " + (beam.Section == null ? "-" : beam.Section.Name) + " story " + (beam.Story == null ? "-" : beam.Story.Name) + " reaction at start " + (beam.ReactionForceAtStart == null ? "-" : beam.ReactionForceAtStart.ToString()));
