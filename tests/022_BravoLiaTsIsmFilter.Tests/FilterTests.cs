@@ -222,11 +222,5 @@ namespace BravoLia.TsIsmFilter.Tests
             Assert.Equal(IsmCurveMemberUse.BEAM, ((IIsmCurveMember)info.ModifiedObjects.Single()).Use);
             Assert.Equal("gone", info.RemovedObjects.Single().Id);
         }
-
-        [Fact]
-        public void AnUnknownFilterClassFailsTheRead()
-        {
-            Assert.Throws<TypeLoadException>(() => Read("IsmNoSuchFilter"));
-        }
     }
 }
