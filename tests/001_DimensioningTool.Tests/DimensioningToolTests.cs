@@ -1,10 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using DimensioningTool;
+using Newtonsoft.Json.Linq;
 using Tekla.Structures;
 using TeklaStructures;
 using Xunit;
@@ -40,6 +45,75 @@ namespace DimensioningTool.Tests
 
         List<string> Run(params string[] values) => PluginRunner.Run(Dll, "DimensioningTool", values, false);
 
+        /// <summary>The dialog rows ("rule:spacing") the host runs with.</summary>
+        void Rows(params string[] rows)
+        {
+            var lines = new List<string> { "RowCount=" + rows.Length, "DistDef=10", "extraSpaceType=0", "extraSpaceAll=5" };
+            for (int i = 0; i < rows.Length; i++)
+                lines.AddRange(new[] { "Rule" + i + "=" + rows[i].Split(':')[0], "Distance" + i + "=" + rows[i].Split(':')[1] });
+            File.WriteAllLines(Path.Combine(folder, "attributes", "DimensioningTool.standard"), lines);
+        }
+
+        /// <summary>A rule file made from the example's Overall rule: its kind, then "path=value" changes ("placing=Above Left" sets the placings).</summary>
+        void Rule(string name, string kind, params string[] changes)
+        {
+            var doc = new XmlDocument();
+            doc.Load(Path.Combine(folder, "attributes", "Overall.DimRuleXml"));
+            XmlElement rule = doc.DocumentElement;
+            rule.SetAttribute("name", name);
+            ((XmlElement)rule.SelectSingleNode("selection")).SetAttribute("type", kind);
+            foreach (string change in changes)
+            {
+                string path = change.Split('=')[0], value = change.Split('=')[1];
+                if (path == "placing")
+                {
+                    XmlNode position = rule.SelectSingleNode("position");
+                    foreach (XmlNode placing in position.SelectNodes("placing")) position.RemoveChild(placing);
+                    foreach (string placing in value.Split(' ').Reverse())
+                        position.InsertAfter(doc.CreateElement("placing"), position.FirstChild).InnerText = placing;
+                }
+                else
+                    (rule.SelectSingleNode(path) ?? rule.SelectSingleNode(path.Split('/')[0]).AppendChild(doc.CreateElement(path.Split('/')[1]))).InnerText = value;
+            }
+            doc.Save(Path.Combine(folder, "attributes", name + ".DimRuleXml"));
+        }
+
+        /// <summary>Changes the example's model.json (its objects) and opens it again.</summary>
+        void Model(Action<JArray> change)
+        {
+            string file = Path.Combine(folder, "model.json");
+            JObject model = JObject.Parse(File.ReadAllText(file));
+            change((JArray)model["Objects"]);
+            model["NextId"] = 100;
+            File.WriteAllText(file, model.ToString());
+            ModelFolder.Open(folder);
+        }
+
+        static JObject Json(string text) => JObject.Parse(text.Replace('\'', '"'));
+
+        /// <summary>The example's beam swapped for a 20 thick plate in plan, seen from above, its contour (X Y) given.</summary>
+        void Plate(params int[] contour)
+        {
+            Model(objects =>
+            {
+                objects[0] = Json("{'$type': 'Model.ContourPlate', 'Identifier': {'ID': 1}, 'Name': 'PLATE', 'Profile': {'ProfileString': 'PL20'}, 'Material': {'MaterialString': 'S235JR'}, 'Position': {'Depth': 'FRONT'}, 'Contour': {'ContourPoints': []}}");
+                for (int i = 0; i < contour.Length; i += 2)
+                    ((JArray)objects[0]["Contour"]["ContourPoints"]).Add(Json("{'$type': 'Model.ContourPoint', 'X': " + contour[i] + ", 'Y': " + contour[i + 1] + ", 'Z': 0}"));
+                objects.RemoveAt(2);
+                objects.RemoveAt(1);
+                JToken view = objects.First(o => (string)o["$type"] == "Drawing.View");
+                view["DisplayCoordinateSystem"]["AxisY"] = Json("{'X': 0, 'Y': 1, 'Z': 0}");
+                view["ViewCoordinateSystem"]["AxisY"] = Json("{'X': 0, 'Y': 1, 'Z': 0}");
+                view["RestrictionBox"] = Json("{'MinPoint': {'X': -100, 'Y': -100, 'Z': -300}, 'MaxPoint': {'X': 2100, 'Y': 1100, 'Z': 300}}");
+            });
+        }
+
+        /// <summary>The spacing (view units) and up direction of each dimension set the run wrote to model.json.</summary>
+        List<string> Stored() => JObject.Parse(File.ReadAllText(Path.Combine(folder, "model.json")))["Objects"]
+            .Where(o => (string)o["$type"] == "Drawing.StraightDimensionSet")
+            .Select(o => string.Join(" ", new[] { o["Distance"], o["UpDirection"]["X"], o["UpDirection"]["Y"], o["UpDirection"]["Z"] }
+                .Select(v => Math.Round((double)v, 3).ToString(CultureInfo.InvariantCulture)))).ToList();
+
         static List<string> Sets(List<string> lines) =>
             lines.Where(l => l.StartsWith("inserted StraightDimensionSet")).Select(l => l.Substring(l.IndexOf("points=") + 7)).ToList();
 
@@ -47,7 +121,7 @@ namespace DimensioningTool.Tests
         static List<string> CloseMessages()
         {
             var texts = new List<string>();
-            var timer = new Timer { Interval = 300 };
+            var timer = new System.Windows.Forms.Timer { Interval = 300 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) { texts.Add(f.GetType().Name); f.Close(); }
@@ -87,6 +161,152 @@ namespace DimensioningTool.Tests
             List<string> lines = Run();
             Assert.Equal(new[] { "Run returned False" }, lines);
             Assert.NotEmpty(messages);
+        }
+
+        [Fact]
+        public void EachRuleKindDimensionsItsObjects()
+        {
+            Model(objects =>
+            {
+                // A secondary plate on top, a recess half way through the web, a grid line at each end.
+                objects.Add(Json("{'$type': 'Model.Beam', 'Identifier': {'ID': 20}, 'Name': 'PLATE', 'Profile': {'ProfileString': 'HEA100'}, 'Material': {'MaterialString': 'S235JR'}, 'StartPoint': {'X': 1500, 'Y': 0, 'Z': 145}, 'EndPoint': {'X': 1500, 'Y': 0, 'Z': 245}}"));
+                objects.First(o => (string)o["$type"] == "Model.Assembly")["PartIds"] = new JArray(1, 20);
+                objects.Add(Json("{'$type': 'Model.BooleanPart', 'Identifier': {'ID': 21}, 'FatherId': 1, 'Type': 'BOOLEAN_CUT', 'OperativePart': {'$type': 'Model.Beam', 'Name': 'RECESS', 'Profile': {'ProfileString': 'D40'}, 'StartPoint': {'X': 1000, 'Y': -200, 'Z': 0}, 'EndPoint': {'X': 1000, 'Y': 0, 'Z': 0}}}"));
+                objects.Add(Json("{'$type': 'Drawing.Grid', 'Identifier': {'ID': 30}, 'ViewId': 6}"));
+                foreach (int x in new[] { -400, 3400 })
+                    objects.Add(Json("{'$type': 'Drawing.GridLine', 'Identifier': {'ID': " + (31 + x / 1000) + "}, 'ViewId': 6, 'GridId': 30, 'StartLabel': {'GridPoint': {'X': " + x + ", 'Y': -1000, 'Z': 0}}, 'EndLabel': {'GridPoint': {'X': " + x + ", 'Y': 1000, 'Z': 0}}}"));
+            });
+            Rule("Secondaries", "SecondaryParts", "placing=Above");
+            Rule("Recesses", "Recesses", "placing=Below");
+            Rule("Grid", "DistanceToGrid", "placing=Above", "selection/filterName=standard");
+            Rule("Filter", "Filter", "placing=Left", "selection/filterName=holes");
+            var expected = new Dictionary<string, string[]>
+            {
+                // The plate's sides above, between the beam's ends.
+                { "Secondaries", new[] { "(0.000, 145.000, -150.000); (1450.000, 245.000, -50.000); (1550.000, 245.000, -50.000); (3000.000, 145.000, 150.000)" } },
+                // The recess (not through the web, unlike the holes) below.
+                { "Recesses", new[] { "(0.000, -145.000, -150.000); (980.000, -20.000, 0.000); (1020.000, -20.000, 0.000); (3000.000, -145.000, 150.000)" } },
+                // The grid lines to the ends of the parts the filter passes.
+                { "Grid", new[] { "(-400.000, 245.000, -150.000); (0.000, 245.000, -150.000); (3000.000, 245.000, -150.000); (3400.000, 245.000, -150.000)" } },
+                // Each cut the view filter passes (object type 11: both holes and the recess), on the left.
+                { "Filter", new[] {
+                    "(0.000, -145.000, -150.000); (585.000, 65.000, -200.000); (585.000, 95.000, -200.000); (1450.000, 245.000, 150.000)",
+                    "(0.000, -145.000, -150.000); (980.000, -20.000, 0.000); (980.000, 20.000, 0.000); (1450.000, 245.000, 150.000)",
+                    "(0.000, -145.000, -150.000); (2385.000, -95.000, -200.000); (2385.000, -65.000, -200.000); (1450.000, 245.000, 150.000)" } },
+            };
+            foreach (string kind in expected.Keys)
+            {
+                Rows(kind + ":10");
+                Model(objects => { foreach (JToken o in objects.Where(o => (int)o["Identifier"]["ID"] >= 100).ToList()) o.Remove(); });
+                Assert.Equal(expected[kind], Sets(Run()));
+            }
+        }
+
+        [Fact]
+        public void SkewEdgesAreDimensionedAlongThemselvesInLocalOrientation()
+        {
+            Rule("Edge", "EdgeShape", "placing=Above", "position/orientation=Local");
+            Rows("Edge:10");
+            // A 35 degree edge from (0, 300) to (1000, 1000): a set along it, its up direction square to it.
+            Plate(0, 0, 2000, 0, 2000, 1000, 1000, 1000, 0, 300);
+            Assert.Equal(new[] { "(1000.000, 1000.000, 0.000); (2000.000, 1000.000, 0.000)", "(1000.000, 1000.000, 0.000); (0.000, 300.000, 0.000)" }, Sets(Run()));
+            Assert.Equal(new[] { "150 0 1 0", "150 -0.573 0.819 -0.024" }, Stored());
+        }
+
+        [Theory]
+        // An edge within 15 degrees of the axis is straight, whichever way it runs.
+        [InlineData(550, new[] { 0, 0, 2000, 0, 2000, 1000, 0, 600 })]
+        [InlineData(150, new[] { 0, 0, 2000, 0, 2000, 600, 0, 1000 })]
+        public void EdgesCloseToAnAxisAreDimensionedStraight(int spacing, int[] contour)
+        {
+            Rule("Edge", "EdgeShape", "placing=Above", "position/orientation=Local");
+            Rows("Edge:10");
+            Plate(contour);
+            Assert.Single(Sets(Run()));
+            Assert.Equal(new[] { spacing + " 0 1 0" }, Stored());
+        }
+
+        [Fact]
+        public void UpDirectionsAreReadBackUnderACommaCulture()
+        {
+            CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
+            try
+            {
+                CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                SkewEdgesAreDimensionedAlongThemselvesInLocalOrientation();
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+                Thread.CurrentThread.CurrentCulture = culture ?? CultureInfo.InvariantCulture;
+            }
+        }
+
+        [Fact]
+        public void EachRuleKeepsItsOwnRowsSpacing()
+        {
+            // A row whose rule file is gone, then the overall rule with a spacing of 10: 5 + 10 at 1:10.
+            Rows("Gone:30", "Overall:10");
+            Assert.Equal(2, Sets(Run()).Count);
+            Assert.Equal(new[] { "150 0 -1 0", "150 1 0 0" }, Stored());
+        }
+
+        [Fact]
+        public void HolesOfAViewCuttingTheBeamsEndsAreDimensionedBetweenThemselves()
+        {
+            // Both ends of the beam outside the view's box, the lines not closed to them.
+            Model(objects => objects.First(o => (string)o["$type"] == "Drawing.View")["RestrictionBox"] =
+                Json("{'MinPoint': {'X': 500, 'Y': -300, 'Z': -300}, 'MaxPoint': {'X': 2500, 'Y': 300, 'Z': 300}}"));
+            Rule("Holes", "Holes", "placing=Above", "settings/closeLinesHorizontal=false", "selection/filterName=holes");
+            Rows("Holes:10");
+            Assert.Equal(new[] { "(585.000, 95.000, -200.000); (615.000, 95.000, -200.000)", "(2385.000, -65.000, -200.000); (2415.000, -65.000, -200.000)" }, Sets(Run()));
+        }
+
+        [Fact]
+        public void EditRuleStartsTheRuleEditorWithTheQuotedRuleName()
+        {
+            MethodInfo click(string name) => typeof(DimensioningToolForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance);
+            // XSBIN holds applications/tekla/Drawings/ with part 020's program, built beside these tests.
+            string bin = Path.Combine(folder, "xsbin"), drawings = Path.Combine(bin, "applications", "tekla", "Drawings");
+            Directory.CreateDirectory(drawings);
+            string built = Path.GetDirectoryName(new Uri(typeof(DimensioningToolTests).Assembly.CodeBase).LocalPath);
+            foreach (string file in new[] { "DrawingDimensionTool_RuleCreator.exe", "DrawingDimensionTool_RuleCreator.ail", "Tekla.Structures.dll", "Newtonsoft.Json.dll" })
+                File.Copy(Path.Combine(built, file), Path.Combine(drawings, file));
+            Environment.SetEnvironmentVariable("XSBIN", bin);
+            // Mono takes the folder of "<XSBIN>\applications\..." to be XSBIN's parent: MONO_PATH names where the editor's libraries are.
+            Environment.SetEnvironmentVariable("MONO_PATH", drawings);
+            Environment.SetEnvironmentVariable("TS_MODEL", folder);
+            try
+            {
+                Process editor;
+                int id;
+                using (var form = new DimensioningToolForm())
+                {
+                    File.SetLastWriteTime(Path.Combine(folder, "attributes", "Holes rule.DimRuleXml"), DateTime.Now.AddMinutes(1));
+                    click("addRuleBtn_Click").Invoke(form, new object[] { null, EventArgs.Empty });
+                    // The dialog names it with backslashes (MONO_IOMAP=all, as CI runs, finds it); else it shows a message.
+                    Assert.True(File.Exists(bin + @"\applications\tekla\Drawings\DrawingDimensionTool_RuleCreator.exe"), "MONO_IOMAP=all is needed");
+                    click("editRuleBtn_Click").Invoke(form, new object[] { null, EventArgs.Empty });
+                    editor = (Process)typeof(DimensioningToolForm).GetField("_ruleCreatorProcess", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    Thread.Sleep(2000);
+                    Assert.False(editor.HasExited, editor.HasExited ? "exit " + editor.ExitCode : "");
+                    id = editor.Id;
+                    string[] arguments = File.ReadAllText("/proc/" + id + "/cmdline").TrimEnd('\0').Split('\0');
+                    Assert.EndsWith("DrawingDimensionTool_RuleCreator.exe", arguments[arguments.Length - 2]);
+                    Assert.Equal("Holes rule", arguments.Last());
+                    // Closing the dialog ends the editor.
+                    click("DimensioningToolForm_FormClosing").Invoke(form, new object[] { null, new FormClosingEventArgs(CloseReason.UserClosing, false) });
+                }
+                string stat = "/proc/" + id + "/stat";
+                for (int i = 0; i < 50 && File.Exists(stat) && File.ReadAllText(stat).Split(' ')[2] != "Z"; i++) Thread.Sleep(100);
+                Assert.True(!File.Exists(stat) || File.ReadAllText(stat).Split(' ')[2] == "Z");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XSBIN", null);
+                Environment.SetEnvironmentVariable("MONO_PATH", null);
+                Environment.SetEnvironmentVariable("TS_MODEL", null);
+            }
         }
 
         [Fact]
