@@ -242,6 +242,17 @@ namespace DimensioningTool.Tests
             }
         }
 
+        [Theory]
+        // Combined, both holes stand on one line; not combined, each hole has its own.
+        [InlineData("HolesAll", "(0.000, 145.000, -150.000); (585.000, 95.000, -200.000); (615.000, 95.000, -200.000); (2385.000, -65.000, -200.000); (2415.000, -65.000, -200.000); (3000.000, 145.000, 150.000)")]
+        [InlineData("None", "(0.000, 145.000, -150.000); (585.000, 95.000, -200.000); (615.000, 95.000, -200.000); (3000.000, 145.000, 150.000) | (0.000, 145.000, -150.000); (2385.000, -65.000, -200.000); (2415.000, -65.000, -200.000); (3000.000, 145.000, 150.000)")]
+        public void HolesAreCombinedOnOneLineAsTheRuleSays(string combine, string expected)
+        {
+            Rule("Holes", "Holes", "placing=Above", "settings/combine=" + combine, "settings/combineXY=false");
+            Rows("Holes:10");
+            Assert.Equal(expected, string.Join(" | ", Sets(Run())));
+        }
+
         [Fact]
         public void EachRuleKeepsItsOwnRowsSpacing()
         {
