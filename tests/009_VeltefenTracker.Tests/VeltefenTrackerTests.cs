@@ -56,11 +56,16 @@ namespace VeltefenTracker.Tests
 
         static object Get(string field) => typeof(App).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
+        /// <summary>Waits up to 10 s for the condition; a file rewritten meanwhile may not meet it twice, so it is asked once a turn.</summary>
         static void WaitFor(Func<bool> condition)
         {
-            for (int i = 0; i < 200 && !condition(); i++)
+            bool met = condition();
+            for (int i = 0; i < 200 && !met; i++)
+            {
                 Thread.Sleep(50);
-            Assert.True(condition());
+                met = condition();
+            }
+            Assert.True(met);
         }
 
         string FilePath(string name) => Path.Combine(folder, "t", name);
