@@ -176,6 +176,27 @@ namespace CompareObjects.Tests
         }
 
         [Fact]
+        public void AboutShowsTheDayTheProgramWasBuilt()
+        {
+            Start("", "");
+            string about = null;
+            // Help -> About is modal: read its text and close it.
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (DiaAbout open in Application.OpenForms.OfType<DiaAbout>().ToList())
+                {
+                    about = open.Controls.OfType<Label>().Single().Text;
+                    open.Close();
+                }
+            };
+            timer.Start();
+            ((ToolStripMenuItem)typeof(DiaMain).GetField("mnu_About", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
+            timer.Stop();
+            Assert.Contains("Built: " + File.GetLastWriteTime(typeof(DiaMain).Assembly.Location).ToString("d/M/yyyy "), about);
+        }
+
+        [Fact]
         public void SecondaryPartsShowTheirPositionRelativeToTheMainPart()
         {
             Start("3 6", "",
