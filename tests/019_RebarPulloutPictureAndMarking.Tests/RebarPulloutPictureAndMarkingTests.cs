@@ -77,6 +77,8 @@ namespace RebarPulloutPictureAndMarking.Tests
             List<string> arcs = Of(lines, "Arc");
             Assert.Equal(4, arcs.Count);
             Assert.Equal(2, arcs.Count(a => a.Contains("radius=58 ")));
+            // Each bend is a fillet: its two arcs (58 outside, 40 inside) turn about one centre inside the bend.
+            Assert.All(arcs.Take(2), a => Assert.Matches(@"centre=\(548\.\d+, 1648\.\d+", a));
         }
 
         [Fact]

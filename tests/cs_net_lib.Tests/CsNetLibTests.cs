@@ -102,8 +102,8 @@ namespace cs_net_lib.Tests
             var framed = operation.PolygonOperations(Square(0, 0, 30), Square(10, 10, 10), PolygonOperation.PolygonOperationsEnum.Difference);
             Assert.Single(framed);
             Assert.Single(framed[0].holePolygons);
-            Assert.True(PolygonOperation.GetPolygonOrientation(new List<Point> { new Point(0, 0), new Point(0, 1), new Point(1, 0) }));
-            Assert.False(PolygonOperation.GetPolygonOrientation(new List<Point> { new Point(0, 0), new Point(1, 0), new Point(0, 1) }));
+            Assert.False(PolygonOperation.GetPolygonOrientation(new List<Point> { new Point(0, 0), new Point(0, 1), new Point(1, 0) }));
+            Assert.True(PolygonOperation.GetPolygonOrientation(new List<Point> { new Point(0, 0), new Point(1, 0), new Point(0, 1) }));
         }
 
         [Fact]
@@ -158,6 +158,18 @@ namespace cs_net_lib.Tests
             drawingGroup.ReinforcementCustomPosition = 0.6;
             var points = (List<Point>)GetVisibleRebarPositionsFromReinforcementGroup(drawingGroup, new Vector(1, 0, 0));
             Assert.True(Geo.CompareTwoPoints3D(points[0], new Point(200, 0, 0)));
+        }
+
+        [Fact]
+        public void UnfoldLaysABentBarWithoutRadiiStraight()
+        {
+            var bar = new TSM.SingleRebar { Size = "16" };
+            foreach (var p in new[] { new Point(0, 0, 120), new Point(0, 0, 0), new Point(3000, 0, 0), new Point(3000, 0, 120) })
+                bar.Polygon.Points.Add(p);
+            bar.Insert();
+            LineSegment unfolded = Unfold.RebarSingle(bar, true, new cs_net_lib.Model()).Single();
+            // Legs 120 + 3000 + 120 less two 90-degree bends of radius 8 (half the bar): 2 * (16 - 4 pi).
+            Assert.Equal(3240 - 2 * (16 - 4 * Math.PI), unfolded.Length(), 2);
         }
 
         [Fact]

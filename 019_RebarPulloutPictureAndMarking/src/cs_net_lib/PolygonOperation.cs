@@ -35,14 +35,14 @@ namespace cs_net_lib {
       return result;
     }
 
-    /// <summary>True when the polygon runs clockwise in the XY plane.</summary>
+    /// <summary>True when the polygon runs counterclockwise in the XY plane (019 takes true for a bar turning left, its outer line on the right).</summary>
     public static bool GetPolygonOrientation(List<Point> polygon) {
       double doubleArea = 0;
       for (int i = 0; i < polygon.Count; i++) {
         Point a = polygon[i], b = polygon[(i + 1) % polygon.Count];
         doubleArea += a.X * b.Y - b.X * a.Y;
       }
-      return Compare.LT(doubleArea, 0);
+      return Compare.GT(doubleArea, 0);
     }
 
     static PathD ToPath(Polygon polygon) {
