@@ -47,7 +47,10 @@ namespace Tekla.Structures.Model
         /// <summary>The number of bars the object holds.</summary>
         public virtual int GetNumberOfRebars() => Bars().Count();
 
-        /// <summary>One geometry per bar in the current work plane (a stored object is read again from the model); hooks are not drawn.</summary>
+        /// <summary>The radius of bend i (a RadiusValues entry, the last one for later bends; 0 when none is given).</summary>
+        double BendingRadius(int i) => RadiusValues.Count == 0 ? 0.0 : System.Convert.ToDouble(RadiusValues[Math.Min(i, RadiusValues.Count - 1)], CultureInfo.InvariantCulture);
+
+        /// <summary>One geometry per bar in the current work plane (a stored object is read again from the model), a bending radius for each of its bends; hooks are not drawn.</summary>
         public ArrayList GetRebarGeometries(bool withHooks)
         {
             Reinforcement stored = Identifier.ID != 0 ? LoadGlobal(Identifier.ID) as Reinforcement : null;
@@ -57,7 +60,7 @@ namespace Tekla.Structures.Model
                 result.Add(new RebarGeometry
                 {
                     Shape = new PolyLine(new ArrayList(bar.Key.Select(toLocal.Transform).ToList())),
-                    BendingRadiuses = new ArrayList(RadiusValues),
+                    BendingRadiuses = new ArrayList(Enumerable.Range(0, Math.Max(0, bar.Key.Count - 2)).Select(i => BendingRadius(i)).ToList()),
                     Diameter = Diameter(bar.Value)
                 });
             return result;
