@@ -92,6 +92,18 @@ namespace RebarPulloutPictureAndMarking.Tests
         }
 
         [Fact]
+        public void MarkDrawsItsSymbolInPlaceInItsTextStandard()
+        {
+            Directory.CreateDirectory(Path.Combine(folder, "attributes"));
+            File.WriteAllLines(Path.Combine(folder, "attributes", "big.drtxt"), new[] { "Font.Height=3.5", "Font.Color=Blue" });
+            List<string> lines = Run("mark1Items=5;;;17.xsteel.3;;;1", "createMark2=1", "textMark1=big");
+            // At 1:20 the standard's 3.5 is 70 high: "1" 42 wide, a space of 42, the symbol 70 square, a space, "16".
+            Assert.Contains("xsteel#3 at=(619.000, 1635.000, 0.000) height=3.5 Blue", Of(lines, "Symbol").Single());
+            Assert.Equal(new[] { "\"1\" at=(521.000,", "\"16\" at=(738.000," }, Of(lines, "Text").Select(t => string.Join(" ", t.Split(' ').Skip(4).Take(2))));
+            Assert.All(Of(lines, "Text"), t => Assert.Contains("font=Arial 3.5 Blue", t));
+        }
+
+        [Fact]
         public void SegmentLengthsMarkEachLegOnceInTheirUnits()
         {
             List<string> marks = Of(Run("SegLocation=1", "SegCreateType=2"), "Mark");

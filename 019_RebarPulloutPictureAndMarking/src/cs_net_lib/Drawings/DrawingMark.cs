@@ -36,6 +36,12 @@ namespace cs_net_lib {
         /// <summary>Pull-out pictures and symbols take no room in the text.</summary>
         internal bool IsText { get { return Type != AttributeTypes.PulloutPicture && Type != AttributeTypes.Symbol && Value.Length > 0; } }
 
+        /// <summary>A symbol "file.number", drawn in its place in the line.</summary>
+        internal bool IsSymbol { get { return Type == AttributeTypes.Symbol && Value.LastIndexOf('.') > 0; } }
+
+        /// <summary>Texts and symbols take room in the mark.</summary>
+        internal bool IsShown { get { return IsText || IsSymbol; } }
+
         public override string ToString() { return Value; }
       }
 
@@ -81,7 +87,7 @@ namespace cs_net_lib {
       /// <summary>The widest line and the lines' heights with rowDistance between them.</summary>
       public DrawingSize TotalSize {
         get {
-          var lines = this.Where(l => l.Any(i => i.IsText)).ToList();
+          var lines = this.Where(l => l.Any(i => i.IsShown)).ToList();
           return new DrawingSize {
             Width = lines.Count == 0 ? 0 : lines.Max(l => LineWidth(l)),
             Height = lines.Sum(l => LineHeight(l)) + Math.Max(0, lines.Count - 1) * rowDistance
@@ -100,15 +106,16 @@ namespace cs_net_lib {
 
       internal double ItemHeight(TextItem item) { return TextHeight(item.TextStandard) * Scale; }
 
-      internal double ItemWidth(TextItem item) { return item.Value.Length * CharacterWidth * ItemHeight(item); }
+      /// <summary>A text's characters, or a symbol as wide as it is high.</summary>
+      internal double ItemWidth(TextItem item) { return item.IsSymbol ? ItemHeight(item) : item.Value.Length * CharacterWidth * ItemHeight(item); }
 
       internal double LineWidth(TextLine line) {
-        var items = line.Where(i => i.IsText).ToList();
+        var items = line.Where(i => i.IsShown).ToList();
         return items.Sum(i => ItemWidth(i)) + Math.Max(0, items.Count - 1) * SpaceWidth(line);
       }
 
       internal double LineHeight(TextLine line) {
-        return line.Where(i => i.IsText).Select(i => ItemHeight(i)).DefaultIfEmpty(0).Max();
+        return line.Where(i => i.IsShown).Select(i => ItemHeight(i)).DefaultIfEmpty(0).Max();
       }
 
       internal double SpaceWidth(TextLine line) { return CharacterWidth * LineHeight(line); }

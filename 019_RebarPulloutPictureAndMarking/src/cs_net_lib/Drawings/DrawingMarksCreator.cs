@@ -9,9 +9,16 @@ namespace cs_net_lib {
     /// <summary>The width of a character as a part of the text height, as the drawing measures text.</summary>
     const double CharacterWidth = 0.6;
 
-    /// <summary>The text height on paper of a text standard (the drawing's default text attributes).</summary>
+    /// <summary>The text attributes of a text standard (its .drtxt file; the defaults when there is none).</summary>
+    static Text.TextAttributes TextAttributes(string textStandard) {
+      var attributes = new Text.TextAttributes();
+      if (!string.IsNullOrEmpty(textStandard)) attributes.LoadAttributes(textStandard);
+      return attributes;
+    }
+
+    /// <summary>The text height on paper of a text standard.</summary>
     static double TextHeight(string textStandard) {
-      return new Text.TextAttributes().Font.Height;
+      return TextAttributes(textStandard).Font.Height;
     }
 
     /// <summary>
@@ -34,7 +41,11 @@ namespace cs_net_lib {
 
         internal double Gap() {
           var first = MarkList.FirstOrDefault();
-          return first == null ? 0 : CharacterWidth * TextHeight(null) * first.Scale;
+          if (first == null) return 0;
+          ReinforcementBase owner;
+          string standard;
+          first.GetMarkInformation(out owner, out standard);
+          return CharacterWidth * TextHeight(standard) * first.Scale;
         }
       }
 
@@ -110,20 +121,34 @@ namespace cs_net_lib {
       void DrawGroup(MarkGroup group, Point corner, Vector along, Vector up, double x, double top) {
         foreach (var mark in group.MarkList.Where(m => m.TotalSize.Width > 0)) {
           double y = top;
-          foreach (var line in mark.Where(l => l.Any(i => i.IsText))) {
+          foreach (var line in mark.Where(l => l.Any(i => i.IsShown))) {
             double itemX = x;
-            foreach (var item in line.Where(i => i.IsText)) {
+            foreach (var item in line.Where(i => i.IsShown)) {
               double width = mark.ItemWidth(item), height = mark.LineHeight(line);
               var center = corner + (Point)(along * (itemX + width / 2)) - (Point)(up * (y + height / 2));
-              var text = new Text(view, center, item.Value);
-              text.Attributes.Font.Height = mark.ItemHeight(item) / mark.Scale;
-              text.Insert();
+              if (item.IsSymbol) {
+                DrawSymbol(item, center, mark.ItemHeight(item) / mark.Scale);
+              } else {
+                var text = new Text(view, center, item.Value, TextAttributes(item.TextStandard));
+                text.Attributes.Font.Height = mark.ItemHeight(item) / mark.Scale;
+                text.Insert();
+              }
               itemX += width + mark.SpaceWidth(line);
             }
             y += mark.LineHeight(line) + rowDistance;
           }
           x += mark.TotalSize.Width + group.Gap();
         }
+      }
+
+      /// <summary>The symbol "file.number" of the item, upright as the texts, as high as its text standard's text and in its colour.</summary>
+      void DrawSymbol(DrawingMark.TextItem item, Point center, double height) {
+        int split = item.Value.LastIndexOf('.'), number;
+        int.TryParse(item.Value.Substring(split + 1), out number);
+        var symbol = new Symbol(view, center, new SymbolInfo(item.Value.Substring(0, split), number));
+        symbol.Attributes.Height = height;
+        symbol.Attributes.Color = TextAttributes(item.TextStandard).Font.Color;
+        symbol.Insert();
       }
     }
   }
