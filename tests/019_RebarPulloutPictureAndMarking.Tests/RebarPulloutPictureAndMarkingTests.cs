@@ -77,6 +77,8 @@ namespace RebarPulloutPictureAndMarking.Tests
             List<string> arcs = Of(lines, "Arc");
             Assert.Equal(4, arcs.Count);
             Assert.Equal(2, arcs.Count(a => a.Contains("radius=58 ")));
+            // Each bend is a fillet: its two arcs (58 outside, 40 inside) turn about one centre inside the bend.
+            Assert.All(arcs.Take(2), a => Assert.Matches(@"centre=\(548\.\d+, 1648\.\d+", a));
         }
 
         [Fact]
@@ -87,6 +89,18 @@ namespace RebarPulloutPictureAndMarking.Tests
             // The text row's bottom is 20 above the bar (font 2.5 at 1:20 is 50 high).
             Assert.Contains("at=(515.000, 1645.000, 0.000)", texts[0]);
             Assert.Single(Of(Run("mark1Items=5", "createMark2=1", "bMark1=20"), "Line"), l => l.Contains("to=(500.000, 1620.000"));
+        }
+
+        [Fact]
+        public void MarkDrawsItsSymbolInPlaceInItsTextStandard()
+        {
+            Directory.CreateDirectory(Path.Combine(folder, "attributes"));
+            File.WriteAllLines(Path.Combine(folder, "attributes", "big.drtxt"), new[] { "Font.Height=3.5", "Font.Color=Blue" });
+            List<string> lines = Run("mark1Items=5;;;17.xsteel.3;;;1", "createMark2=1", "textMark1=big");
+            // At 1:20 the standard's 3.5 is 70 high: "1" 42 wide, a space of 42, the symbol 70 square, a space, "16".
+            Assert.Contains("xsteel#3 at=(619.000, 1635.000, 0.000) height=3.5 Blue", Of(lines, "Symbol").Single());
+            Assert.Equal(new[] { "\"1\" at=(521.000,", "\"16\" at=(738.000," }, Of(lines, "Text").Select(t => string.Join(" ", t.Split(' ').Skip(4).Take(2))));
+            Assert.All(Of(lines, "Text"), t => Assert.Contains("font=Arial 3.5 Blue", t));
         }
 
         [Fact]
