@@ -1,7 +1,9 @@
 // Stand-in for the host program (see stubs/README.md): a plug-in's WinForms dialog (the form class
 // that [PluginUserInterface] names) and custom part instances. The dialog opens with its texts
 // translated (.ail files beside the plug-in) and the starting values; Apply (and OK) runs the
-// plug-in with them, Modify runs the selected instances of a custom part again with the enabled values, Get loads the selected instance's values. A custom part
+// plug-in with them, Modify runs the selected instances (custom parts, the components that record
+// model plug-in and connection runs, drawing plug-ins) again with the enabled values, Get loads the
+// selected instance's values. A custom part
 // takes its two points from the next picks.txt answer ("points ..."); the host records the
 // instance (Model.CustomPart, with its values) and makes it the father of what its run inserts.
 using System;
@@ -23,9 +25,9 @@ namespace TeklaStructures
 {
     public static class PluginDialog
     {
-        /// <summary>The values of the custom part run now, and the instance it runs again (null: a new one).</summary>
+        /// <summary>The values of the plug-in run now, and the instance it runs again (a CustomPart, a Component or a drawing Plugin; null: a new one).</summary>
         internal static Dictionary<string, string> Values = new Dictionary<string, string>();
-        internal static CustomPart Target;
+        internal static object Target;
 
         /// <summary>Shows the form; returns what its Apply/Modify runs printed, or "cancelled".</summary>
         public static List<string> Show(Type formType, string name, Dictionary<string, string> values, Func<Dictionary<string, string>, List<string>> run)
@@ -42,14 +44,14 @@ namespace TeklaStructures
                 return result.LastOrDefault() == "Run returned True";
             };
             DialogHost.Apply = (form, v) => runAndReport(Merge(values, v));
-            DialogHost.Get = form => Selected(name).Select(c => c.Values).FirstOrDefault();
+            DialogHost.Get = form => Selected(name).Select(InstanceValues).FirstOrDefault();
             DialogHost.Modify = (form, v) =>
             {
                 bool ok = false;
-                foreach (CustomPart instance in Selected(name))
+                foreach (object instance in Selected(name))
                 {
                     Target = instance;
-                    try { ok |= runAndReport(Merge(instance.Values, v)); }
+                    try { ok |= runAndReport(Merge(InstanceValues(instance), v)); }
                     finally { Target = null; }
                 }
                 return ok;
@@ -101,14 +103,25 @@ namespace TeklaStructures
             return merged;
         }
 
-        static IEnumerable<CustomPart> Selected(string name) =>
-            ModelFolder.SelectedIds().Select(id => ModelObject.Load(id) as CustomPart).Where(c => c != null && c.Name == name).ToList();
+        /// <summary>The selected instances of the plug-in (custom parts, components, drawing plug-ins), or those that made a selected object.</summary>
+        static IEnumerable<object> Selected(string name)
+        {
+            var instances = ModelFolder.Store.All().Where(o => (o as CustomPart)?.Name == name || (o as Component)?.Name == name
+                || (o as Tekla.Structures.Drawing.Plugin)?.Name == name).ToList();
+            Func<object, int> id = o => o is ModelObject m ? m.Identifier.ID : ((Tekla.Structures.Drawing.DatabaseObject)o).GetIdentifier().ID;
+            return ModelFolder.SelectedIds().Select(s => instances.FirstOrDefault(o => id(o) == s)
+                    ?? instances.FirstOrDefault(o => ((o as Component)?.Made ?? (o as Tekla.Structures.Drawing.Plugin)?.Made)?.Contains(s) == true))
+                .Where(o => o != null).GroupBy(id).Select(g => g.First() is ModelObject m ? ModelObject.Load(id(m)) : g.First()).ToList();
+        }
+
+        static Dictionary<string, string> InstanceValues(object instance) => instance is CustomPart c ? c.Values
+            : instance is Component m ? ComponentRunner.Values(m) : ((Tekla.Structures.Drawing.Plugin)instance).UserProperties;
 
         /// <summary>Runs a custom part: a new instance from the picks, or Target again (its old children deleted).</summary>
         internal static bool Run(CustomPartBase plugin, Model model)
         {
             string name = plugin.GetType().GetCustomAttribute<PluginAttribute>()?.Name ?? "";
-            CustomPart instance = Target;
+            CustomPart instance = Target as CustomPart;
             if (instance == null)
             {
                 ArrayList points = new Picker().PickPoints(Picker.PickPointEnum.PICK_TWO_POINTS);

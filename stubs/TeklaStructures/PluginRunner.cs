@@ -3,7 +3,8 @@
 // dialog, the saved attributes (attributes/<name>.standard in the model folder) and name=value
 // arguments, in that order; then DefineInput (answered from picks.txt), Run and a commit. A
 // connection (ConnectionBase) takes its primary and secondaries from picks.txt instead of DefineInput;
-// a custom part (CustomPartBase) its two points (see PluginDialog).
+// a custom part (CustomPartBase) its two points (see PluginDialog). Each run of a model plug-in or
+// connection is recorded as a Component (ComponentRunner.Record), a drawing plug-in's as a drawing Plugin.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -119,11 +120,14 @@ namespace TeklaStructures
             model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane());
             object created = create();
             bool ok;
+            string name = created.GetType().GetCustomAttribute<PluginAttribute>()?.Name ?? "";
+            Component target = PluginDialog.Target as Component;
             if (created is ConnectionBase connection)
             {
-                Connect(connection);
+                if (target != null) ComponentRunner.Connect(connection, target.Input);
+                else Connect(connection);
                 model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane());
-                ok = connection.Run();
+                ok = ComponentRunner.Record(target ?? new Component(ComponentRunner.Input(connection)) { Name = name }, PluginDialog.Values, connection.Run);
             }
             else if (created is CustomPartBase customPart)
             {
@@ -131,8 +135,18 @@ namespace TeklaStructures
             }
             else if (created is DrawingPluginBase drawingPlugin)
             {
-                List<DrawingPluginBase.InputDefinition> input = drawingPlugin.DefineInput();
-                if (input.Count > 0) PlaceDrawingPlugin(drawingPlugin, input[0]);
+                var placed = PluginDialog.Target as Tekla.Structures.Drawing.Plugin;
+                List<DrawingPluginBase.InputDefinition> input = placed == null ? drawingPlugin.DefineInput() : placed.Inputs.Select(i => new DrawingPluginBase.InputDefinition
+                    { View = Tekla.Structures.Drawing.DatabaseObject.Load(i.ViewId) as Tekla.Structures.Drawing.ViewBase, Point = i.Point,
+                      DrawingObject = Tekla.Structures.Drawing.DatabaseObject.Load(i.ObjectId) as Tekla.Structures.Drawing.DrawingObject }).ToList();
+                if (placed != null)
+                {
+                    ComponentRunner.Delete(placed.Made);
+                    placed.UserProperties = new Dictionary<string, string>(PluginDialog.Values);
+                    placed.Modify();
+                }
+                else if (input.Count > 0) placed = PlaceDrawingPlugin(name, input);
+                HashSet<int> stored = ModelFolder.Store.Ids();
                 int busy = BusyWorkers();
                 ok = drawingPlugin.Run(input);
                 // What the plug-in's Run hands to worker threads goes on in the host: wait until no more worker threads
@@ -144,13 +158,18 @@ namespace TeklaStructures
                     quiet = now != seen || BusyWorkers() > busy ? 0 : quiet + 1;
                     seen = now;
                 }
+                if (placed != null && Tekla.Structures.Drawing.DatabaseObject.Load(placed.GetIdentifier().ID) is Tekla.Structures.Drawing.Plugin record)
+                {
+                    record.Made = ComponentRunner.Made(stored);
+                    ModelFolder.Store.Put(record.GetIdentifier().ID, record);
+                }
             }
             else
             {
                 var plugin = (PluginBase)created;
-                List<PluginBase.InputDefinition> input = Questions.Answer(plugin.DefineInput);
+                List<PluginBase.InputDefinition> input = target != null ? ComponentRunner.Inputs(target.Input) : Questions.Answer(plugin.DefineInput);
                 model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane());
-                ok = plugin.Run(input);
+                ok = ComponentRunner.Record(target ?? new Component(ComponentRunner.Input(input)) { Name = name }, PluginDialog.Values, () => plugin.Run(input));
             }
             model.CommitChanges();
             var lines = ModelFolder.Changes.Skip(before).ToList();
@@ -158,13 +177,14 @@ namespace TeklaStructures
             return lines;
         }
 
-        /// <summary>The host places a drawing plug-in in the view of its first input; its values become the object's user properties.</summary>
-        static void PlaceDrawingPlugin(DrawingPluginBase plugin, DrawingPluginBase.InputDefinition input)
+        /// <summary>The host places a drawing plug-in in the view of its first input; its values become the object's user properties, and it keeps its input.</summary>
+        static Tekla.Structures.Drawing.Plugin PlaceDrawingPlugin(string name, List<DrawingPluginBase.InputDefinition> input)
         {
-            var placed = new Tekla.Structures.Drawing.Plugin(Tekla.Structures.Drawing.Tools.InputDefinitionFactory.GetView(input),
-                plugin.GetType().GetCustomAttribute<PluginAttribute>().Name);
-            if (!placed.Insert()) return;
+            var placed = new Tekla.Structures.Drawing.Plugin(input[0].View, name) { Inputs = input.Select(i => new Tekla.Structures.Drawing.Plugin.Input
+                { ViewId = i.View?.GetIdentifier().ID ?? 0, Point = i.Point, ObjectId = i.DrawingObject?.GetIdentifier().ID ?? 0 }).ToList() };
+            if (!placed.Insert()) return null;
             foreach (var v in PluginDialog.Values) placed.SetUserProperty(v.Key, v.Value);
+            return placed;
         }
 
         static int BusyWorkers()

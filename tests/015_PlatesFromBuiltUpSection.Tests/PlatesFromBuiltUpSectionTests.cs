@@ -8,6 +8,7 @@ using Tekla.Structures;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 using Tekla.Structures.Plugins;
+using Control = System.Windows.Forms.Control;
 using TeklaStructures;
 using Xunit;
 
@@ -162,6 +163,64 @@ namespace PlatesFromBuiltUpSection.Tests
             Assert.Equal(All<Beam>().Single(b => b.Identifier.ID == beam).Identifier.GUID.ToString(), guid);
             Assert.True(plates[0].GetUserProperty("Part Mark", ref mark));
             Assert.False(plates[0].GetUserProperty("comment", ref comment));
+        }
+
+        /// <summary>Shows the dialog through the host on the member's picks; act runs on the open form, whose buttons are OK, Apply, Modify, Get, On/Off, Cancel.</summary>
+        List<string> WithDialog(int member, Action<Attributes, Control.ControlCollection> act)
+        {
+            File.WriteAllLines(Path.Combine(folder, "picks.txt"), new[] { "object " + member, "point 0 1000 0" });
+            ModelFolder.Open(folder);
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var form = System.Windows.Forms.Application.OpenForms.OfType<Attributes>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Stop();
+                act(form, form.Controls.OfType<System.Windows.Forms.FlowLayoutPanel>().Single().Controls);
+                form.Close();
+            };
+            timer.Start();
+            List<string> lines = PluginRunner.Run(Dll, "Plates from built up section", new string[0], true);
+            ModelFolder.Open(folder);
+            return lines;
+        }
+
+        static void Click(Control.ControlCollection buttons, int i) => ((System.Windows.Forms.Button)buttons[i]).PerformClick();
+
+        [Fact]
+        public void DialogApplyWithTheListsUntouchedRunsWithTheDefaults()
+        {
+            int beam = Member("HEA200");
+
+            WithDialog(beam, (form, buttons) => Click(buttons, 1));
+
+            List<Part> plates = All<Part>().Where(p => p.Identifier.ID > beam).ToList();
+            Assert.Equal(new[] { "PL200*10", "PL170*6.5", "PL200*10" }, plates.Select(p => p.Profile.ProfileString));
+            string comment = "";
+            Assert.True(plates[0].GetUserProperty("comment", ref comment));
+        }
+
+        [Fact]
+        public void DialogGetAndModifyRunTheSelectedRunAgainOnItsInput()
+        {
+            int beam = Member("HEA200");
+            List<int> old = Run(beam, "PlateDimensionOrder=0").Select(p => p.Identifier.ID).ToList();
+            File.WriteAllText(Path.Combine(folder, "selection.txt"), All<Component>().Single().Identifier.ID.ToString());
+            string got = null;
+
+            WithDialog(beam, (form, buttons) =>
+            {
+                Click(buttons, 3);
+                got = form.GetValues()["PlateDimensionOrder"];
+                form.SetValues(new Dictionary<string, string> { ["PlateDimensionOrder"] = "1" });
+                Click(buttons, 2);
+            });
+
+            List<Part> plates = All<Part>().Where(p => p.Identifier.ID > beam).ToList();
+            Assert.Equal("0", got);
+            Assert.Equal(new[] { "PL10*200", "PL6.5*170", "PL10*200" }, plates.Select(p => p.Profile.ProfileString));
+            Assert.Empty(plates.Select(p => p.Identifier.ID).Intersect(old));
+            Assert.Equal(new Point(0, 1000, 3000 - 95 + 10), ((Beam)plates[1]).StartPoint);
         }
 
         [Fact]

@@ -169,27 +169,63 @@ namespace ChairBars.Tests
             Assert.DoesNotContain(bars, b => Overlaps(b, 1106, 706, 1894, 1494));
         }
 
-        [Fact]
-        public void DialogOkRunsWithTheTypedValues()
+        /// <summary>Shows the dialog through the host; act runs on the open form.</summary>
+        List<string> WithDialog(Action<PluginFormBase> act)
         {
-            Picks();
-            Directory.CreateDirectory(Path.Combine(folder, "attributes"));
-            File.WriteAllLines(Path.Combine(folder, "attributes", "ChairBars.standard"), new[] { "ChairBarShape=0", "XSpacing=200" });
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
                 var form = Application.OpenForms.OfType<PluginFormBase>().FirstOrDefault(f => f.Visible);
                 if (form == null) return;
                 timer.Stop();
-                form.Controls.Find("rebarPrefixText", true).Single().Text = "CX";
-                form.Controls.Find("xSpacingText", true).Single().Text = "400";
-                ((Button)form.Controls.Find("OK", true).Single()).PerformClick();
+                act(form);
             };
             timer.Start();
-            List<SingleRebar> bars = Bars(PluginRunner.Run(Dll, "ChairBars", new string[0], true));
+            return PluginRunner.Run(Dll, "ChairBars", new string[0], true);
+        }
+
+        static Control Find(Control form, string name) => form.Controls.Find(name, true).Single();
+
+        [Fact]
+        public void DialogOkRunsWithTheTypedValues()
+        {
+            Picks();
+            Directory.CreateDirectory(Path.Combine(folder, "attributes"));
+            File.WriteAllLines(Path.Combine(folder, "attributes", "ChairBars.standard"), new[] { "ChairBarShape=0", "XSpacing=200" });
+            List<SingleRebar> bars = Bars(WithDialog(form =>
+            {
+                Find(form, "rebarPrefixText").Text = "CX";
+                Find(form, "xSpacingText").Text = "400";
+                ((Button)Find(form, "OK")).PerformClick();
+            }));
 
             Assert.Equal("CX", bars[0].NumberingSeries.Prefix);
             Assert.Equal(902, bars[1].Polygon.Points.Cast<Point>().Min(p => p.X), 3);
+        }
+
+        [Fact]
+        public void DialogGetAndModifyRunTheSelectedRunAgainOnItsInput()
+        {
+            Picks();
+            List<int> old = Run("XSpacing=200").Select(b => b.Identifier.ID).ToList();
+            Component run = new Model().GetModelObjectSelector().GetAllObjects().Cast<ModelObject>().OfType<Component>().Single();
+            File.WriteAllText(Path.Combine(folder, "selection.txt"), run.Identifier.ID.ToString());
+            File.WriteAllText(Path.Combine(folder, "picks.txt"), "");
+            string got = null;
+            List<SingleRebar> bars = Bars(WithDialog(form =>
+            {
+                ((Button)Find(form, "Get")).PerformClick();
+                got = Find(form, "xSpacingText").Text;
+                Find(form, "xSpacingText").Text = "400";
+                ((CheckBox)Find(form, "xSpacingCheck")).Checked = true;
+                ((Button)Find(form, "Modify")).PerformClick();
+                form.Close();
+            }));
+
+            Assert.Equal("200", got);
+            Assert.Equal(902, bars[1].Polygon.Points.Cast<Point>().Min(p => p.X), 3);
+            Assert.Empty(bars.Select(b => b.Identifier.ID).Intersect(old));
+            Assert.Single(new Model().GetModelObjectSelector().GetAllObjects().Cast<ModelObject>().OfType<Component>());
         }
     }
 }

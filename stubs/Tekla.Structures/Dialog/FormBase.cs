@@ -1,6 +1,7 @@
 // Stand-in for the host API (see stubs/README.md): the base of the WinForms dialogs. A control that
 // structuresExtender binds to an attribute name carries that attribute's value in its bound
-// property ("Text" when none is named; "SelectedIndex" for a combo box typed "Integer"); a control marked IsFilter is the check box saying whether
+// property ("Text" when none is named; "SelectedIndex" for a combo box typed "Integer"; a list with
+// nothing chosen is unset, ""); a control marked IsFilter is the check box saying whether
 // its attribute takes part in Modify. Values travel as invariant text by attribute name, and are
 // saved as name=value lines (the host's attribute file format).
 using System;
@@ -72,8 +73,10 @@ namespace Tekla.Structures.Dialog
             {
                 string name = structuresExtender.GetAttributeName(c);
                 if (structuresExtender.GetIsFilter(c) || (onlyEnabled && off.Contains(name))) continue;
-                object v = BoundProperty(c)?.GetValue(c);
-                values[name] = v is bool b ? (b ? "1" : "0") : System.Convert.ToString(v, CultureInfo.InvariantCulture) ?? "";
+                PropertyInfo p = BoundProperty(c);
+                object v = p?.GetValue(c);
+                // A list with nothing chosen (index -1) is unset: the plug-in gets the host's empty value.
+                values[name] = v is bool b ? (b ? "1" : "0") : p?.Name == "SelectedIndex" && v is int i && i < 0 ? "" : System.Convert.ToString(v, CultureInfo.InvariantCulture) ?? "";
             }
             foreach (var r in registeredValues) values[r.Key] = r.Value;
             return values;

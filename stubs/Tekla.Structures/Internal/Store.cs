@@ -28,6 +28,8 @@ namespace Tekla.Structures.Internal
 
         internal bool Contains(int id) => objects.ContainsKey(id);
 
+        internal HashSet<int> Ids() => new HashSet<int>(objects.Keys);
+
         /// <summary>Gives the identifier a new id and GUID.</summary>
         internal void NewId(Identifier identifier)
         {

@@ -1,6 +1,7 @@
 // Stand-in for the host API (see stubs/README.md): a component (a plug-in instance named by Name and
 // Number) with its input and its attributes by name. Inserting it runs its plug-in through the host
-// (ComponentHost), with its input and attributes.
+// (ComponentHost), with its input and attributes. The host records each run of a model plug-in or
+// connection as one, with what the run inserted.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -15,6 +16,8 @@ namespace Tekla.Structures.Model
         public int Number { get; set; }
         public ComponentInput Input { get; set; } = new ComponentInput();
         [JsonProperty] internal Dictionary<string, object> Attributes = new Dictionary<string, object>();
+        /// <summary>The ids of what its plug-in's last run inserted (the host deletes them before it runs it again).</summary>
+        [JsonProperty] internal List<int> Made = new List<int>();
 
         public Component() { }
         public Component(ComponentInput input) { Input = input; }
@@ -38,6 +41,9 @@ namespace Tekla.Structures.Model
 
         /// <summary>Stores the component, then the host runs its plug-in. A system component (a number, no plug-in name) is the host's own: it is kept as it is.</summary>
         public override bool Insert() => base.Insert() && (Name == "" || ComponentHost.Run == null || ComponentHost.Run(this));
+
+        /// <summary>Stores the host's record of a plug-in run that has taken place (its plug-in is not run again).</summary>
+        internal bool Record() => base.Insert();
 
         public void SetAttribute(string name, string value) { Attributes[name] = value; }
         public void SetAttribute(string name, double value) { Attributes[name] = value; }

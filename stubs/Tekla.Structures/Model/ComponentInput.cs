@@ -23,6 +23,10 @@ namespace Tekla.Structures.Model
 
         public bool AddInputPolygon(Polygon polygon) { Polygons.Add(new Polygon { Points = new ArrayList(polygon.Points.OfType<Point>().Select(p => new Point(p)).ToList()) }); return true; }
 
+        /// <summary>The kind of each input in the order given (a plug-in run that the host records: objects from Objects,
+        /// points from Positions, point lists from Polygons); empty: one input per list of objects.</summary>
+        [JsonProperty] internal List<Plugins.PluginBase.InputDefinition.InputTypeEnum> Kinds = new List<Plugins.PluginBase.InputDefinition.InputTypeEnum>();
+
         /// <summary>The input for the host's report: positions, polygons, lists of object ids.</summary>
         internal string Describe() => string.Join(" ", Positions.Select(p => "position=" + p)
             .Concat(Polygons.Select(g => "polygon=" + string.Join("; ", g.Points.OfType<Point>())))
