@@ -51,8 +51,8 @@ namespace TeklaStructures
             component.Attributes.ToDictionary(a => a.Key, a => System.Convert.ToString(a.Value, CultureInfo.InvariantCulture));
 
         /// <summary>
-        /// Runs a model plug-in or connection for its instance: a new one is recorded after the run (its name, values and
-        /// input); one run again has what it made before deleted and takes the values first.
+        /// Runs a model plug-in or connection for its instance: a new one is recorded after a run that succeeds (its name,
+        /// values and input); one run again has what it made before deleted and takes the values first.
         /// </summary>
         internal static bool Record(Component instance, Dictionary<string, string> values, Func<bool> run)
         {
@@ -64,13 +64,11 @@ namespace TeklaStructures
                 instance.Modify();
             }
             HashSet<int> before = ModelFolder.Store.Ids();
-            try { return run(); }
-            finally
-            {
-                instance.Made = Made(before);
-                if (again) ModelFolder.Store.Put(instance.Identifier.ID, instance.ToGlobalCopy());
-                else instance.Record();
-            }
+            bool ok = run();
+            instance.Made = Made(before);
+            if (again) ModelFolder.Store.Put(instance.Identifier.ID, instance.ToGlobalCopy());
+            else if (ok) instance.Record();
+            return ok;
         }
 
         /// <summary>The ids stored now that were not before.</summary>

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -125,6 +126,8 @@ namespace DimensioningTool.Tests
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) { texts.Add(f.GetType().Name); f.Close(); }
+                // Once they are closed it stops, or it would close the dialogs of the tests after.
+                if (texts.Count > 0) timer.Stop();
             };
             timer.Start();
             return texts;
@@ -161,6 +164,39 @@ namespace DimensioningTool.Tests
             List<string> lines = Run();
             Assert.Equal(new[] { "Run returned False" }, lines);
             Assert.NotEmpty(messages);
+        }
+
+        [Fact]
+        public void DialogGetAndModifyRunTheSelectedToolAgainInItsView()
+        {
+            Run();
+            ModelFolder.Open(folder);
+            string plugin = (string)JObject.Parse(File.ReadAllText(Path.Combine(folder, "model.json")))["Objects"].Single(o => (string)o["$type"] == "Drawing.Plugin")["Identifier"]["ID"];
+            File.WriteAllText(Path.Combine(folder, "selection.txt"), plugin);
+            File.WriteAllText(Path.Combine(folder, "picks.txt"), "");
+            string got = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.OfType<DimensioningToolForm>().FirstOrDefault(f => f.Visible);
+                Control find(string name) => form.Controls.Find(name, true).Single();
+                // The rule list is filled once the dialog is shown.
+                if (form == null || ((DataGridView)find("dgv")).Rows.Count == 0) return;
+                timer.Stop();
+                find("extraSpaceAllTxt").Text = "";
+                ((Button)find("getBtn")).PerformClick();
+                got = find("extraSpaceAllTxt").Text;
+                find("extraSpaceAllTxt").Text = "40";
+                ((Button)find("modifyBtn")).PerformClick();
+                form.Close();
+            };
+            timer.Start();
+            List<string> lines = PluginRunner.Run(Dll, "DimensioningTool", new string[0], true);
+
+            Assert.Equal("5", got);
+            Assert.Equal(6, lines.Count(l => l.StartsWith("deleted StraightDimensionSet")));
+            Assert.Equal(new[] { 480.0, 480, 560, 560, 500, 500 }, Stored().Select(d => double.Parse(d.Split(' ')[0], CultureInfo.InvariantCulture)));
+            Assert.Single(Regex.Matches(File.ReadAllText(Path.Combine(folder, "model.json")), "Drawing.Symbol"));
         }
 
         [Fact]

@@ -62,8 +62,9 @@ namespace SurfaceGenerationBetweenPolybeam.Tests
             return lines;
         }
 
+        /// <summary>The surface component (the host's record of the plug-in's run is a component too).</summary>
         static Component TheComponent() =>
-            new Model().GetModelObjectSelector().GetAllObjects().OfType<Component>().Single();
+            new Model().GetModelObjectSelector().GetAllObjects().OfType<Component>().Single(c => c.Number == 80000019);
 
         static int Attribute(Component component, string name)
         {
