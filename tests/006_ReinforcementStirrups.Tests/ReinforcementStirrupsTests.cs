@@ -118,6 +118,22 @@ namespace ReinforcementStirrups.Tests
             Assert.Equal("12", NewStirrups().Size);
         }
 
+        [Fact]
+        public void FourBarDialogOkLeftUntouchedRunsAsTheCommandLineDoes()
+        {
+            Run("StirrupsAroudFourBars", FourBars);
+            RebarGroup typed = NewStirrups();
+            typed.Delete();
+            new Model().CommitChanges();
+
+            WithDialog("StirrupsAroudFourBars", FourBars, form => ((Button)form.Controls.Find("OK", true).Single()).PerformClick());
+
+            RebarGroup shown = NewStirrups();
+            Assert.Equal(OnPlaneOffsets(typed), OnPlaneOffsets(shown));
+            Assert.Equal(typed.StartHook.Shape, shown.StartHook.Shape);
+            Assert.Equal(typed.StartPointOffsetValue, shown.StartPointOffsetValue);
+        }
+
         [Theory]
         [InlineData("StirrupsAroudTwoBars", "object 2\nobject 3\nobject 4\nobjects 6")]
         [InlineData("StirrupsAroudThreeBars", "object 2\nobject 3\nobjects 6")]

@@ -71,13 +71,13 @@ namespace Tekla.Structures.Dialog.UIControls
             }
         }
 
-        /// <summary>The chosen image (setting an image of the list chooses it).</summary>
+        /// <summary>The chosen image (setting an image of the list, or an item of the list, its index, chooses it).</summary>
         public object SelectedItem
         {
             get => images != null && SelectedIndex >= 0 && SelectedIndex < images.Images.Count ? images.Images[SelectedIndex] : null;
             set
             {
-                int i = images == null ? -1 : images.Images.Cast<Image>().ToList().IndexOf(value as Image);
+                int i = value is int item ? item : images == null ? -1 : images.Images.Cast<Image>().ToList().IndexOf(value as Image);
                 if (i >= 0) SelectedIndex = i;
             }
         }
