@@ -56,7 +56,7 @@ namespace CrankingOfOverlappingRebars.Tests
             new JArray(Enumerable.Range(0, xyz.Length / 3).Select(i => new JObject { ["$type"] = "Geometry3d.Point", ["X"] = xyz[3 * i], ["Y"] = xyz[3 * i + 1], ["Z"] = xyz[3 * i + 2] }));
 
         /// <summary>Both bars become groups of three (Y 500, 1000, 1500), shown all.</summary>
-        void MakeGroups()
+        void MakeGroups(string spacingType = "SPACING_TYPE_EXACT_SPACINGS", params double[] spacings)
         {
             Edit(o =>
             {
@@ -69,8 +69,8 @@ namespace CrankingOfOverlappingRebars.Tests
                     bar["Polygons"] = new JArray(new JObject { ["$type"] = "Model.Polygon", ["Points"] = shape });
                     bar["StartPoint"] = new JObject { ["X"] = shape[0]["X"], ["Y"] = 500, ["Z"] = shape[0]["Z"] };
                     bar["EndPoint"] = new JObject { ["X"] = shape[0]["X"], ["Y"] = 1500, ["Z"] = shape[0]["Z"] };
-                    bar["SpacingType"] = "SPACING_TYPE_EXACT_SPACINGS";
-                    bar["Spacings"] = new JArray(500.0, 500.0);
+                    bar["SpacingType"] = spacingType;
+                    bar["Spacings"] = new JArray(spacings.Length > 0 ? spacings : new[] { 500.0, 500.0 });
                     bar.Remove("Polygon");
                     o(id + 4)["$type"] = "Drawing.ReinforcementGroup";
                 }
@@ -157,6 +157,15 @@ namespace CrankingOfOverlappingRebars.Tests
                 Has(drawn, "2021.728, " + (y + 19) + ".000", "2500.000, " + (y + 19) + ".000") ? "up"
                 : Has(drawn, "2021.728, " + (y - 19) + ".000", "2500.000, " + (y - 19) + ".000") ? "down" : "none"));
             Assert.Equal(turns, got);
+        }
+
+        [Fact]
+        public void GroupsOfATargetSpaceCrankEachBar()
+        {
+            MakeGroups("SPACING_TYPE_TARGET_SPACE", 500);
+            List<string> drawn = Of(Run("hook_type=1", "crank_length=1"), "Line");
+            // Each of the three bars is raised from X 2021.728 to its end, 19 below its own Y.
+            Assert.All(new[] { 481, 981, 1481 }, y => Assert.True(Has(drawn, "2021.728, " + y + ".000", "2500.000, " + y + ".000")));
         }
 
         [Fact]

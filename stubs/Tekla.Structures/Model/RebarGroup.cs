@@ -11,7 +11,8 @@ namespace Tekla.Structures.Model
         public enum RebarGroupStirrupTypeEnum { STIRRUP_TYPE_POLYGONAL, STIRRUP_TYPE_TAPERED, STIRRUP_TYPE_SPIRAL, STIRRUP_TYPE_TAPERED_CURVED, STIRRUP_TYPE_TAPERED_N, GENERAL_TYPE }
 
         public ArrayList Polygons { get; set; } = new ArrayList();
-        public RebarGroupStirrupTypeEnum StirrupType { get; set; }
+        /// <summary>A group whose model gives no stirrup type is a normal group (GENERAL_TYPE).</summary>
+        public RebarGroupStirrupTypeEnum StirrupType { get; set; } = RebarGroupStirrupTypeEnum.GENERAL_TYPE;
 
         internal override ModelObjectEnum Kind => ModelObjectEnum.REBARGROUP;
 
