@@ -165,6 +165,18 @@ namespace PlatesFromBuiltUpSection.Tests
         }
 
         [Fact]
+        public void WebToFlangeWeldsTakeTheirSizesFromTheWeldAttributeFile()
+        {
+            Directory.CreateDirectory(ModelFolder.AttributesFolder);
+            File.WriteAllText(Path.Combine(ModelFolder.AttributesFolder, "fillet6.wld"), "w_Size 6\nw_Size2 6\n");
+
+            List<Part> plates = Run(Member("HEA200"), "weld=0", "weldsAttributes=fillet6");
+
+            Assert.Equal(new[] { plates[1].Identifier.ID + "-" + plates[0].Identifier.ID + " 6/6", plates[1].Identifier.ID + "-" + plates[2].Identifier.ID + " 6/6" },
+                All<Weld>().Select(w => w.MainObject.Identifier.ID + "-" + w.SecondaryObject.Identifier.ID + " " + w.SizeAbove + "/" + w.SizeBelow));
+        }
+
+        [Fact]
         public void AllUdasAreCopiedByDefaultAndAnUnsupportedProfileMakesNothing()
         {
             string comment = "";

@@ -119,13 +119,15 @@ namespace PlateBeamConverter.Tests
         }
 
         [Fact]
-        public void WeldYesWeldsTheWebToBothFlanges()
+        public void WeldYesWeldsTheWebToBothFlangesWithTheWeldAttributes()
         {
-            Convert(new[] { Member("HEA200") }, "WeldYesNo=0");
+            Directory.CreateDirectory(ModelFolder.AttributesFolder);
+            File.WriteAllText(Path.Combine(ModelFolder.AttributesFolder, "fillet6.wld"), "w_Size 6\nw_Size2 6\n");
+            Convert(new[] { Member("HEA200") }, "WeldYesNo=0", "WeldAttributes=fillet6");
 
             List<int> plates = All<Beam>().Select(p => p.Identifier.ID).ToList();
-            Assert.Equal(new[] { plates[1] + "-" + plates[0], plates[1] + "-" + plates[2] },
-                All<Weld>().Select(w => w.MainObject.Identifier.ID + "-" + w.SecondaryObject.Identifier.ID));
+            Assert.Equal(new[] { plates[1] + "-" + plates[0] + " 6/6", plates[1] + "-" + plates[2] + " 6/6" },
+                All<Weld>().Select(w => w.MainObject.Identifier.ID + "-" + w.SecondaryObject.Identifier.ID + " " + w.SizeAbove + "/" + w.SizeBelow));
         }
 
         [Fact]

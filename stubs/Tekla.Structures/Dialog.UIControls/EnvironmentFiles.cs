@@ -1,7 +1,7 @@
 // Stand-in for the host API (see stubs/README.md): the environment folders that hold property
 // files. They are the open model's attributes/ folder, then the folders named by the advanced
 // options XS_PROJECT, XS_FIRM and XS_SYSTEM in options.txt (each may list several, separated by
-// ';'; relative folders are taken from the model folder).
+// ';'; relative folders are taken from the model folder), each ending in the path separator.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,7 +23,7 @@ namespace Tekla.Structures.Dialog.UIControls
                 foreach (string folder in value.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
                     folders.Add(Path.Combine(ModelFolder.Path, folder.Trim()));
             }
-            return folders;
+            return folders.Select(f => f.TrimEnd('/', '\\') + Path.DirectorySeparatorChar).ToList();
         }
 
         /// <summary>
