@@ -195,6 +195,16 @@ namespace Clip.Tests
         }
 
         [Fact]
+        public void ACancelledPickEndsTheHostsCommandAndThePaletteStays()
+        {
+            Start();
+            Click("Basic_clipplane_button");
+
+            Assert.Empty(Clips());
+            Assert.True(form.Visible);
+        }
+
+        [Fact]
         public void ASavedSetupIsRestoredAndDeleted()
         {
             Start("point 3000 0 3000");
