@@ -321,6 +321,25 @@ namespace DimensioningTool.Tests
         }
 
         [Fact]
+        public void TheDialogShowsTheTextsOfItsMessageFile()
+        {
+            File.AppendAllText(Path.Combine(folder, "options.txt"), "\nXS_MESSAGES=" + Path.Combine(Path.GetDirectoryName(new Uri(typeof(DimensioningToolPlugin).Assembly.CodeBase).LocalPath), "messages") + "\n");
+            ModelFolder.Open(folder);
+            var texts = new List<string>();
+            void Read(Control c) { texts.Add(c.Text); foreach (Control inner in c.Controls) Read(inner); }
+            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.OfType<DimensioningToolForm>().ToList()) { Read(f); f.Close(); }
+            };
+            timer.Start();
+            Assert.Equal(new[] { "cancelled" }, PluginRunner.Run(Dll, "DimensioningTool", new string[0], true));
+            timer.Stop();
+            Assert.Contains("Add row", texts);
+            Assert.DoesNotContain(texts, t => t.StartsWith("albl_"));
+        }
+
+        [Fact]
         public void RuleListRowsBecomeTheNumberedAttributes()
         {
             using (var form = new DimensioningToolForm())

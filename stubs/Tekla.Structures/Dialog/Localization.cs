@@ -1,6 +1,7 @@
 // Stand-in for the host API (see stubs/README.md): texts of a localization (.ail) file. The file
-// has a section per language ("[enu]") and key=text lines; GetText gives the key itself when the
-// file has no text for it.
+// has a section per language ("[enu]") and key=text lines. A key that the loaded files lack is looked
+// up in the host's message files (the .ail and .xml files in the XS_MESSAGES folder and below);
+// GetText gives the key itself when none has a text for it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -74,13 +75,30 @@ namespace Tekla.Structures.Dialog
             }
         }
 
-        public string GetText(string key)
+        public string GetText(string key) => key == null ? null : Find(key, Language) ?? HostMessages().Find(key, Language) ?? key;
+
+        string Find(string key, string language)
         {
-            if (key == null) return null;
-            if (languages.TryGetValue(Language ?? "", out var texts) && texts.TryGetValue(key, out string text)) return text;
+            if (languages.TryGetValue(language ?? "", out var texts) && texts.TryGetValue(key, out string text)) return text;
             foreach (var other in languages.Values)
                 if (other.TryGetValue(key, out text)) return text;
-            return key;
+            return null;
+        }
+
+        /// <summary>The host's message files: the .ail and .xml files in the open model's XS_MESSAGES folder and below, read once a folder.</summary>
+        static Localization hostMessages = new Localization();
+        static string hostMessagesFolder;
+
+        static Localization HostMessages()
+        {
+            string folder = ModelFolder.Option("XS_MESSAGES");
+            if (folder == hostMessagesFolder) return hostMessages;
+            var messages = new Localization();
+            if (Directory.Exists(folder))
+                foreach (string file in Directory.GetFiles(folder, "*.*", SearchOption.AllDirectories))
+                    if (file.EndsWith(".ail", StringComparison.OrdinalIgnoreCase) || file.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)) messages.LoadAilFile(file);
+            hostMessagesFolder = folder;
+            return hostMessages = messages;
         }
     }
 }
