@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Tekla.Structures;
 using Tekla.Structures.Dialog.UIControls;
@@ -126,6 +127,35 @@ namespace PlateBeamConverter.Tests
             List<int> plates = All<Beam>().Select(p => p.Identifier.ID).ToList();
             Assert.Equal(new[] { plates[1] + "-" + plates[0], plates[1] + "-" + plates[2] },
                 All<Weld>().Select(w => w.MainObject.Identifier.ID + "-" + w.SecondaryObject.Identifier.ID));
+        }
+
+        [Fact]
+        public void ASetThatCanNotBeReadIsReportedInTheProgramsWords()
+        {
+            // The program adds its texts (<program>.ail beside it) to the host's, as PlateBeamConverter.exe does.
+            Tekla.Structures.TeklaStructures.Environment.LoadLocalizationFile("PlateBeamConverter.ail");
+            string message = null;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !(f is Attributes)).ToList())
+                {
+                    message = (string)open.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(open);
+                    open.Close();
+                }
+            };
+            using (var window = new Attributes())
+            {
+                window.Show();
+                Application.DoEvents();
+                var saveLoad = window.Controls.OfType<CustomSaveLoad>().Single();
+                var list = (ComboBox)saveLoad.Controls.Find("comboBoxFileList", true)[0];
+                list.SelectedIndex = list.Items.Add("mine");
+                timer.Start();
+                typeof(CustomSaveLoad).GetMethod("OnLoadClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(saveLoad, new object[] { null, EventArgs.Empty });
+                timer.Stop();
+            }
+            Assert.StartsWith("The file could not be read mine", message);
         }
 
         [Fact]

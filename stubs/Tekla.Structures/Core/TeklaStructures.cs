@@ -44,7 +44,7 @@ namespace Tekla.Structures
             public string Language => ModelFolder.Option("XS_LANGUAGE") ?? "ENGLISH";
             /// <summary>UseUSImperialUnitsInInput=TRUE in options.txt: lengths are typed in feet and inches.</summary>
             public bool UseUSImperialUnitsInInput => (ModelFolder.Option("UseUSImperialUnitsInInput") ?? "").Trim().ToUpperInvariant() == "TRUE";
-            /// <summary>The host's own texts: none are loaded but the message files of XS_MESSAGES, so another key gives itself.</summary>
+            /// <summary>The host's own texts (also Dialog.UIControls.LocalizeForm.Localization's): what programs load here, and the message files of XS_MESSAGES.</summary>
             public Dialog.Localization Localization { get; } = new Dialog.Localization();
             /// <summary>Adds the host's localization file of that name, from the host program's folder (where there is one).</summary>
             public void LoadLocalizationFile(string file) => Localization.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));

@@ -1,13 +1,14 @@
 // Stand-in for the host API (see stubs/README.md): the host's shared texts for dialog controls. One
-// set of .ail texts for the process (LoadFile adds a file); Localize and GetText work as the
-// dialog's Localization does, a key without a text giving the key.
+// set of .ail texts for the process, the host's own (TeklaStructures.Environment.Localization: what a
+// program loads there is found here too, and LoadFile adds a file to it); Localize and GetText work as
+// the dialog's Localization does, a key without a text giving the key.
 using System.Windows.Forms;
 
 namespace Tekla.Structures.Dialog.UIControls.LocalizeForm
 {
     public static class Localization
     {
-        static readonly Dialog.Localization texts = new Dialog.Localization();
+        static Dialog.Localization texts => TeklaStructures.Environment.Localization;
 
         public static void LoadFile(string file) => texts.LoadFile(file);
 
