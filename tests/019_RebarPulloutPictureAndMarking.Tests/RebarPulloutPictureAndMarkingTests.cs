@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Tekla.Structures;
 using Tekla.Structures.Drawing;
 using TeklaStructures;
@@ -125,6 +126,21 @@ namespace RebarPulloutPictureAndMarking.Tests
             ModelFolder.Open(folder);
             Assert.ThrowsAny<Exception>(() => Run());
             Assert.DoesNotContain(ModelFolder.Changes, c => c.StartsWith("inserted Line"));
+        }
+
+        [Fact]
+        public void TheDialogShowsItsLabelsBoxesAndButtonsWithinItsWidth()
+        {
+            File.WriteAllText(Path.Combine(folder, "options.txt"), "XSDATADIR=" + AppContext.BaseDirectory);
+            ModelFolder.Open(folder);
+            using (var form = new RebarPulloutPictureAndMarkingForm())
+            {
+                form.Show();
+                Application.DoEvents();
+                TableLayoutPanel table = form.Controls.OfType<TableLayoutPanel>().Single();
+                Assert.Contains(table.Controls.OfType<Label>(), l => l.Text.StartsWith("Line type (0 solid"));
+                Assert.All(table.Controls.Cast<Control>(), c => Assert.True(c.Right <= table.ClientSize.Width, c.Name + c.Text + " ends at " + c.Right));
+            }
         }
 
         [Fact]

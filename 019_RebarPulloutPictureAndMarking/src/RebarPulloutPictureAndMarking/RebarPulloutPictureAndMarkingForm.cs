@@ -39,11 +39,11 @@ namespace RebarPulloutPictureAndMarking
                 TextBox box = new TextBox { Name = name, Width = 160 };
                 structuresExtender.SetAttributeName(box, name);
                 structuresExtender.SetAttributeTypeName(box, field.FieldType == typeof(string) ? "String" : field.FieldType == typeof(int) ? "Integer" : "Distance");
-                table.Controls.Add(new Label { Text = "albl_" + name, AutoSize = true });
+                table.Controls.Add(new Label { Text = "albl_" + name, AutoSize = true, MaximumSize = new System.Drawing.Size(180, 0) });
                 table.Controls.Add(box);
                 if (name == "mark1Items" || name == "mark2Items")
                 {
-                    FlowLayoutPanel buttons = new FlowLayoutPanel { AutoSize = true };
+                    FlowLayoutPanel buttons = new FlowLayoutPanel { AutoSize = true, FlowDirection = FlowDirection.TopDown, WrapContents = false };
                     buttons.Controls.Add(ItemButton("albl_Symbol_define", box, SymbolCode));
                     buttons.Controls.Add(ItemButton("albl_User_defined", box, UserDefinedCode));
                     table.Controls.Add(buttons);
