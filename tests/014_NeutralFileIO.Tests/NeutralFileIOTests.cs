@@ -134,6 +134,21 @@ namespace NeutralFileIO.Tests
             form.Hide();
         }
 
+        [Fact]
+        public void ImportDialogTextsAndTooltipsReadAsMessages()
+        {
+            EmptyModel();
+            Assert.Equal(1, PluginMethods.Import("ImportFromTSD"));
+            var form = (Form)Field(typeof(PluginMethods), "importForm");
+            var tips = (ToolTip)Field(form, "toolTip1");
+            var texts = new List<string>();
+            void Read(Control c) { texts.Add(c.Text); texts.Add(tips.GetToolTip(c)); foreach (Control inner in c.Controls) Read(inner); }
+            Read(form);
+            form.Hide();
+            Assert.Contains("Browse for the CXL file to import", texts);
+            Assert.DoesNotContain(texts, t => t.StartsWith("albl_") || t.IndexOf("tooltip", StringComparison.OrdinalIgnoreCase) >= 0);
+        }
+
         static bool Export(ExportSettings settings)
         {
             var args = new object[] { new Localization(), settings, 0, 0, 0, Path.ChangeExtension(settings.ExportFile, null) + "_log.txt" };
