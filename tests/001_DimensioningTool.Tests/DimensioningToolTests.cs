@@ -35,8 +35,12 @@ namespace DimensioningTool.Tests
             ModelFolder.Open(folder);
         }
 
+        /// <summary>The timer of CloseMessages, stopped when the test ends.</summary>
+        System.Windows.Forms.Timer closer;
+
         public void Dispose()
         {
+            closer?.Dispose();
             ModelFolder.Open(null);
             Directory.Delete(folder, true);
         }
@@ -118,10 +122,10 @@ namespace DimensioningTool.Tests
             lines.Where(l => l.StartsWith("inserted StraightDimensionSet")).Select(l => l.Substring(l.IndexOf("points=") + 7)).ToList();
 
         /// <summary>Closes the message boxes the plug-in shows, and lists them.</summary>
-        static List<string> CloseMessages()
+        List<string> CloseMessages()
         {
             var texts = new List<string>();
-            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            var timer = closer = new System.Windows.Forms.Timer { Interval = 300 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) { texts.Add(f.GetType().Name); f.Close(); }

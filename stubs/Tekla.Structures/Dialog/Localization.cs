@@ -97,8 +97,9 @@ namespace Tekla.Structures.Dialog
             if (Directory.Exists(folder))
                 foreach (string file in Directory.GetFiles(folder, "*.*", SearchOption.AllDirectories))
                     if (file.EndsWith(".ail", StringComparison.OrdinalIgnoreCase) || file.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)) messages.LoadAilFile(file);
+            hostMessages = messages;
             hostMessagesFolder = folder;
-            return hostMessages = messages;
+            return messages;
         }
     }
 }
