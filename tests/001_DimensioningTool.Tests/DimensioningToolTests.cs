@@ -36,8 +36,12 @@ namespace DimensioningTool.Tests
             ModelFolder.Open(folder);
         }
 
+        /// <summary>The timer of CloseMessages, stopped when the test ends.</summary>
+        System.Windows.Forms.Timer closer;
+
         public void Dispose()
         {
+            closer?.Dispose();
             ModelFolder.Open(null);
             Directory.Delete(folder, true);
         }
@@ -119,10 +123,10 @@ namespace DimensioningTool.Tests
             lines.Where(l => l.StartsWith("inserted StraightDimensionSet")).Select(l => l.Substring(l.IndexOf("points=") + 7)).ToList();
 
         /// <summary>Closes the message boxes the plug-in shows, and lists them.</summary>
-        static List<string> CloseMessages()
+        List<string> CloseMessages()
         {
             var texts = new List<string>();
-            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            var timer = closer = new System.Windows.Forms.Timer { Interval = 300 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) { texts.Add(f.GetType().Name); f.Close(); }
@@ -354,6 +358,25 @@ namespace DimensioningTool.Tests
                 Environment.SetEnvironmentVariable("MONO_PATH", null);
                 Environment.SetEnvironmentVariable("TS_MODEL", null);
             }
+        }
+
+        [Fact]
+        public void TheDialogShowsTheTextsOfItsMessageFile()
+        {
+            File.AppendAllText(Path.Combine(folder, "options.txt"), "\nXS_MESSAGES=" + Path.Combine(Path.GetDirectoryName(new Uri(typeof(DimensioningToolPlugin).Assembly.CodeBase).LocalPath), "messages") + "\n");
+            ModelFolder.Open(folder);
+            var texts = new List<string>();
+            void Read(Control c) { texts.Add(c.Text); foreach (Control inner in c.Controls) Read(inner); }
+            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.OfType<DimensioningToolForm>().ToList()) { Read(f); f.Close(); }
+            };
+            timer.Start();
+            Assert.Equal(new[] { "cancelled" }, PluginRunner.Run(Dll, "DimensioningTool", new string[0], true));
+            timer.Stop();
+            Assert.Contains("Add row", texts);
+            Assert.DoesNotContain(texts, t => t.StartsWith("albl_"));
         }
 
         [Fact]
