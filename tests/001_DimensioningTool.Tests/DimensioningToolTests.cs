@@ -130,8 +130,6 @@ namespace DimensioningTool.Tests
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) { texts.Add(f.GetType().Name); f.Close(); }
-                // Once they are closed it stops, or it would close the dialogs of the tests after.
-                if (texts.Count > 0) timer.Stop();
             };
             timer.Start();
             return texts;
