@@ -90,7 +90,20 @@ namespace VeltefenTracker.Tests
         [Fact]
         public void StartTracksEventsAndStopsWithTheKeyRefused()
         {
-            var client = Start(NewConfig());
+            // One more event is tracked while the first sync's log upload waits for its answer.
+            bool uploading = false;
+            server.Log = line =>
+            {
+                if (line.StartsWith("log from") && !uploading)
+                {
+                    uploading = true;
+                    App.EventTrack("Export", 7.0);
+                    Thread.Sleep(1000);
+                }
+            };
+            App.Start(NewConfig());
+            WaitFor(() => App.StartStatus != StartStatusEnum.Loading);
+            var client = server.Clients["1"];
             App.EventTrack("Open", null);
             App.EventTrack("Export", 3.0);
             App.Sync();
@@ -107,6 +120,7 @@ namespace VeltefenTracker.Tests
             Assert.Contains(" :> 0010 :> Open ", log);
             Assert.Contains(" :> 0014 :> Export :> 3 ", log);
             Assert.Contains(" :> 0013", client.Logs.Last());
+            Assert.Contains(" :> 0014 :> Export :> 7 ", log);
         }
 
         [Fact]

@@ -86,14 +86,28 @@ namespace Veltefen.Tracker.Transmit
                             {
                                 if (verified && sessionCookie != null)
                                 {
-                                    string secondResp = DoSecondRequest(httpString, sessionCookie);
-                                    string logfilepath;
-                                    if (App.tbc.FilePath.Equals(String.Empty))
-                                        logfilepath = "tblog.log";
-                                    else
-                                        logfilepath = App.tbc.FilePath + "tblog.log";
-                                    if (secondResp.Trim().ToLower().Equals("accepted"))
-                                        FileHandler.CreateLogFile(logfilepath);
+                                    // The log mutex is held from the upload until the log is emptied,
+                                    // so no event is written in between and lost.
+                                    using (System.Threading.Mutex Umutex = new System.Threading.Mutex(false, "Global\\VeltefenLogMutex" + App.HashedFilePath))
+                                    {
+                                        App.SetAccessControl(Umutex);
+                                        Umutex.WaitOne();
+                                        try
+                                        {
+                                            string secondResp = DoSecondRequest(httpString, sessionCookie);
+                                            string logfilepath;
+                                            if (App.tbc.FilePath.Equals(String.Empty))
+                                                logfilepath = "tblog.log";
+                                            else
+                                                logfilepath = App.tbc.FilePath + "tblog.log";
+                                            if (secondResp.Trim().ToLower().Equals("accepted"))
+                                                FileHandler.CreateLogFile(logfilepath);
+                                        }
+                                        finally
+                                        {
+                                            Umutex.ReleaseMutex();
+                                        }
+                                    }
                                 }
                             }
                         }
