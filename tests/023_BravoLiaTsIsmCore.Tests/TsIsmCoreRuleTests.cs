@@ -173,8 +173,5 @@ namespace TsIsmCore.Tests
             Assert.Equal("PL250", plate.Profile.ProfileString);
             Assert.Equal(new[] { 0.0, 2750 }, plate.Contour.ContourPoints.Cast<ContourPoint>().Select(p => p.Z).Distinct().OrderBy(z => z));
         }
-
-        static T[] Controls<T>(Control parent) where T : Control =>
-            parent.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(Controls<T>(c))).ToArray();
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using BravoLia.TsIsmCore.Model.Bean;
 using BravoLia.TsIsmCore.Util;
@@ -67,12 +69,31 @@ namespace TsIsmCore.Tests
             Directory.Delete(folder, true);
         }
 
-        protected bool Run(FlowCaseEnum flow, Action<ModelInformation> set = null)
+        /// <summary>
+        /// Runs the flow as the program does: the main window shown with the given values, Run pressed.
+        /// True when the progress view (the tracker's window, on its own thread) is up and reports
+        /// the flow complete.
+        /// </summary>
+        protected bool Run(FlowCaseEnum flow, Action<ModelInformation> set = null, Action<MainForm> check = null)
         {
             var information = new ModelInformation { IsIsmInstalled = true, RepositoryPath = repository, FlowCase = flow, IsPhysicalManagement = true, IsPhaseSynchronizationRequested = true };
             set?.Invoke(information);
-            using (var form = new MainForm(information)) return form.Synchronize();
+            using (var form = new MainForm(information))
+            {
+                form.Show();
+                Controls<Button>(form).Single(b => b.Text == "Run").PerformClick();
+                check?.Invoke(form);
+                for (int wait = 0; wait < 200; wait++, Thread.Sleep(50))
+                {
+                    ProgressSyncView view = Application.OpenForms.OfType<ProgressSyncView>().FirstOrDefault(v => v.Visible);
+                    if (view != null && Controls<Button>(view).Single(b => b.Text == "Done").Enabled) return true;
+                }
+                return false;
+            }
         }
+
+        protected static T[] Controls<T>(Control parent) where T : Control =>
+            parent.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(Controls<T>(c))).ToArray();
 
         /// <summary>Empties the model, drops the map and imports the repository.</summary>
         protected void ImportIntoAnEmptyModel(Action<ModelInformation> set)
