@@ -24,6 +24,7 @@ namespace Bentley.Structural.Ism.Api_5_0
         public string SectionName { get { return Get<string>("SectionName"); } internal set { Set("SectionName", value); } }
         public string Manufacturer { get { return Get<string>("Manufacturer"); } internal set { Set("Manufacturer", value); } }
         public string Revision { get { return Get<string>("Revision"); } internal set { Set("Revision", value); } }
+        internal override string[] Identity { get { return new[] { "StandardsOrganization", "SectionName", "Manufacturer", "Revision" }; } }
 
         /// <summary>A catalogue section carries no parametric shape in the stand-in.</summary>
         public IsmParametricShapeKind? ParametricShapeKind() { return null; }

@@ -1,6 +1,7 @@
 // Stand-in for the ISM SDK's map filter: the base of the filters that read and update calls load by
 // class name. It keeps the registered object types, and of each type the registered property names
-// (all of its properties when none is registered for it).
+// (all of its properties when none is registered for it), and always those that identify the object
+// (a table section's catalogue name).
 using System.Collections.Generic;
 using System.Linq;
 

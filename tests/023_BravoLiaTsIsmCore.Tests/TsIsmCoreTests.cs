@@ -141,6 +141,10 @@ namespace TsIsmCore.Tests
         {
             Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
             string id = Objects(repository, "IsmCurveMember").Single(o => Property(o, "Location") == "0 0 3;6 0 3").Attribute("id").Value;
+            // Each member's section, a catalogue one by its standards organisation and name.
+            Func<string[]> sections = () => Objects(repository, "IsmCurveMember").Select(m => XDocument.Load(repository).Root.Elements("Object")
+                .Single(o => (string)o.Attribute("id") == Property(m, "Section"))).Select(o => Property(o, "StandardsOrganization") + " " + Property(o, "Name")).ToArray();
+            string[] before = sections();
             var beam = new Beam { Identifier = new Identifier(5) };
             beam.Select();
             beam.EndPoint.X = 7000;
@@ -151,6 +155,8 @@ namespace TsIsmCore.Tests
 
             Assert.Equal("0 0 3;7 0 3", Property(Objects(repository, "IsmCurveMember").Single(o => o.Attribute("id").Value == id), "Location"));
             Assert.Equal(5, Objects(repository, "IsmCurveMember").Length);
+            Assert.Equal(before, sections());
+            Assert.Contains("EURO IPE300", before);
         }
 
         [Fact]

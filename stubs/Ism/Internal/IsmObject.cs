@@ -102,10 +102,13 @@ namespace Bentley.Structural.Ism.Api_5_0
             Set(name, new IsmRef((link == null ? new string[0] : link.Ids).Concat(new[] { id }).ToArray()));
         }
 
-        /// <summary>Drops every property whose name is not in the list.</summary>
+        /// <summary>The properties that say which object this is (e.g. a catalogue section's name), which no filter drops.</summary>
+        internal virtual string[] Identity { get { return new string[0]; } }
+
+        /// <summary>Drops every property whose name is not in the list, except those of the object's identity.</summary>
         internal void KeepOnly(ICollection<string> names)
         {
-            foreach (string name in Properties.Keys.Where(n => !names.Contains(n)).ToList())
+            foreach (string name in Properties.Keys.Where(n => !names.Contains(n) && !Identity.Contains(n)).ToList())
                 Properties.Remove(name);
         }
 
