@@ -7,6 +7,7 @@ using BravoLia.TsIsmCore.Model.Bean;
 using BravoLia.TsIsmCore.Util;
 using BravoLia.TsIsmCore.View;
 using Tekla.Structures;
+using Tekla.Structures.Analysis;
 using Tekla.Structures.Model;
 using Xunit;
 
@@ -149,6 +150,34 @@ namespace TsIsmCore.Tests
             ModelFolder.Open(model);
             Assert.Equal("FOOTING", new Model().SelectModelObject(new Identifier(25)) is Beam strip ? strip.Name : null);
             Assert.Single(All<ContourPlate>(new Model().GetModelObjectSelector().GetAllObjectsWithType(ModelObject.ModelObjectEnum.CONTOURPLATE)));
+        }
+
+        [Fact]
+        public void EndReactionsOfTheRepositoryReachTheModelAndLeaveWithIt()
+        {
+            Action<ModelInformation> reactions = i => { i.IsEndReactionRequested = true; i.IsPhysicalManagement = false; };
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
+            XDocument document = XDocument.Load(repository);
+            XElement member = document.Root.Elements("Object").Single(o => Property(o, "Location") == "0 0 3;6 0 3");
+            foreach (var reaction in new[] { "ReactionForceAtStart 12.5", "ReactionMomentAtStart 2" }.Select(r => r.Split(' ')))
+                member.Add(new XElement("Property", new XAttribute("name", reaction[0]), new XAttribute("kind", "System.Double"), reaction[1]));
+            document.Save(repository);
+            ImportIntoAnEmptyModel(reactions);
+            int beam = All<Beam>(new Model().GetModelObjectSelector().GetAllObjectsWithType(ModelObject.ModelObjectEnum.BEAM)).Single(b => b.Profile.ProfileString == "IPE300").Identifier.ID;
+            Func<AnalysisResult.ValueTypeEnum, double?> result = type =>
+            {
+                ModelFolder.Open(model);
+                var stored = new AnalysisResult { ObjectType = AnalysisResult.ObjectTypeEnum.PART_TYPE_BEAM, ObjectId = beam, LoadCase = -2, ValueType = type };
+                return stored.QueryAnalysisResult() ? stored.Value : (double?)null;
+            };
+            Assert.Equal(new double?[] { 12.5, 2 }, new[] { result(AnalysisResult.ValueTypeEnum.AXIAL_FORCE), result(AnalysisResult.ValueTypeEnum.MOMENT) });
+
+            // The moment gone from the repository goes from the model too.
+            document = XDocument.Load(repository);
+            document.Root.Elements("Object").Single(o => Property(o, "Location") == "0 0 3;6 0 3").Elements("Property").Single(p => (string)p.Attribute("name") == "ReactionMomentAtStart").Remove();
+            document.Save(repository);
+            Assert.True(Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY, reactions));
+            Assert.Equal(new double?[] { 12.5, null }, new[] { result(AnalysisResult.ValueTypeEnum.AXIAL_FORCE), result(AnalysisResult.ValueTypeEnum.MOMENT) });
         }
 
         [Fact]

@@ -23,10 +23,12 @@ namespace Tekla.Structures.Analysis
 
         internal virtual AnalysisObjectEnum Kind => AnalysisObjectEnum.UNKNOWN;
 
+        /// <summary>An analysis object is written to the model folder when inserted: no commit follows it.</summary>
         public virtual bool Insert()
         {
             ModelFolder.Store.NewId(Identifier);
             ModelFolder.Store.Put(Identifier.ID, this);
+            ModelFolder.Store.Save();
             return true;
         }
 

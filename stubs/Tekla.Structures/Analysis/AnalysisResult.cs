@@ -44,11 +44,12 @@ namespace Tekla.Structures.Analysis
             return base.Insert();
         }
 
-        /// <summary>Deletes every result of the object type in the load case.</summary>
-        public static bool Delete(ObjectTypeEnum objectType, int loadCase)
+        /// <summary>Deletes every result of the object (its type and id), written at once as inserts are.</summary>
+        public static bool Delete(ObjectTypeEnum objectType, int objectId)
         {
-            foreach (AnalysisResult old in ModelFolder.Store.All<AnalysisResult>().Where(r => r.ObjectType == objectType && r.LoadCase == loadCase).ToList())
+            foreach (AnalysisResult old in ModelFolder.Store.All<AnalysisResult>().Where(r => r.ObjectType == objectType && r.ObjectId == objectId).ToList())
                 ModelFolder.Store.Remove(old.Identifier.ID);
+            ModelFolder.Store.Save();
             return true;
         }
     }
