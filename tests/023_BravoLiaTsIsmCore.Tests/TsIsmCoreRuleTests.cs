@@ -83,12 +83,18 @@ namespace TsIsmCore.Tests
                 Controls<ComboBox>(form).Single(c => c.Items.Contains("italy")).SelectedItem = "italy";
                 Controls<Button>(form).Single(b => b.Text == "Set as default").PerformClick();
             }
+            // C25/30, absent from italy's mapping file, is concrete by the material catalogue.
+            var beam = new Beam { Identifier = new Identifier(6) };
+            beam.Select();
+            beam.Material.MaterialString = "C25/30";
+            beam.Modify();
+            new Model().CommitChanges();
             try
             {
                 Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, i => i.CurrentEnvironmentString = null));
 
                 Assert.Equal(new[] { "Fe510", "Fe360" }, Objects(repository, "IsmSteel").Select(s => Property(s, "Name")));
-                Assert.Equal("Rck37", Property(Objects(repository, "IsmMaterial").Single(), "Name"));
+                Assert.Equal(new[] { "C25/30", "Rck37" }, Objects(repository, "IsmMaterial").Select(s => Property(s, "Name")));
             }
             finally
             {

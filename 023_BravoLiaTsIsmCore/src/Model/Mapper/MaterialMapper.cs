@@ -3,6 +3,7 @@ using System.Globalization;
 using Bentley.Structural.Ism.Api_5_0;
 using BravoLia.TsIsmCore.Settings;
 using BravoLia.TsIsmCore.Util;
+using Tekla.Structures.Catalogs;
 using Tekla.Structures.Model;
 
 namespace BravoLia.TsIsmCore.Model.Mapper
@@ -10,8 +11,9 @@ namespace BravoLia.TsIsmCore.Model.Mapper
     /// <summary>
     /// Maps host materials to ISM materials through the environment's material mapping file, whose
     /// lines read "tsName|TYPE:ismName" (TYPE is STEEL or CONCRETE, as MaterialEnum), and the rebar
-    /// entries "tsGrade|ismName". One ISM material is made per host material name; its id is kept in
-    /// the GuidMapper's material maps, so that an update finds the same material again.
+    /// entries "tsGrade|ismName"; an unmapped material is concrete when the catalogue says so, else
+    /// steel. One ISM material is made per host material name; its id is kept in the GuidMapper's
+    /// material maps, so that an update finds the same material again.
     /// </summary>
     public static class MaterialMapper
     {
@@ -30,6 +32,10 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                 ismName = entry.Substring(colon + 1).Trim();
                 mapped = true;
             }
+            // An unmapped grade takes its type from the model's material catalogue.
+            MaterialItem catalogItem = new MaterialItem();
+            if (!mapped && catalogItem.Select(tsName) && catalogItem.Type == MaterialItem.MaterialItemTypeEnum.MATERIAL_CONCRETE)
+                type = MaterialEnum.CONCRETE;
 
             string ismGuid = GuidMapper.GetIsmMaterialGuidByTeklaGuid(tsName);
             IIsmMaterial ismMaterial = ismGuid == null ? null : ismModel.FindObject(ismGuid) as IIsmMaterial;
