@@ -55,14 +55,19 @@ namespace TsIsmCore.Tests
             beam.Modify();
             new Model().CommitChanges();
 
-            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
+            // The window lists the mapping messages where they can be read.
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, null, form =>
+            {
+                ListBox messages = Controls<ListBox>(form).Single(l => !(l is CheckedListBox));
+                Assert.Contains("TS material S275 -> ISM STEEL S275 (not in the mapping file)", messages.Items.Cast<string>());
+                Assert.True(messages.Parent.ClientRectangle.Contains(messages.Bounds), messages.Bounds.ToString());
+            }));
 
             Assert.Equal(new[] { "EURO/HEA300", "EURO/IPE300" }, Objects(repository, "IsmTableSection").Select(s => Property(s, "StandardsOrganization") + "/" + Property(s, "SectionName")));
             XElement rectangle = Objects(repository, "IsmParametricSection").Single(s => Property(s, "Name") == "500*300");
             Assert.Equal(new[] { "Ism_psk_SolidRectangle", "0.5", "0.3" }, new[] { "ParametricShapeKind", "Depth", "Width" }.Select(p => Property(rectangle, p)));
             Assert.Equal(new[] { "S355", "S275" }, Objects(repository, "IsmSteel").Select(s => Property(s, "Name")));
             Assert.Equal("C30/37", Property(Objects(repository, "IsmMaterial").Single(), "Name"));
-            Assert.Contains("TS material S275 -> ISM STEEL S275 (not in the mapping file)", ConversionMessageCenter.GetMaterialMappingMessages());
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace BravoLia.TsIsmCore.View
         private readonly ComboBox flowCase = new ComboBox { Width = 360, DropDownStyle = ComboBoxStyle.DropDownList };
         private readonly ComboBox environment = new ComboBox { Width = 360, DropDownStyle = ComboBoxStyle.DropDownList };
         private readonly CheckedListBox flags = new CheckedListBox { Width = 360, Height = 170, CheckOnClick = true };
-        private readonly ListBox messages = new ListBox { Width = 460, Height = 150 };
+        private readonly ListBox messages = new ListBox { Width = 460, Height = 150, HorizontalScrollbar = true };
         private readonly Button run = new Button { Text = "Run", Width = 80 };
         private readonly Button setDefault = new Button { Text = "Set as default", Width = 120 };
 
@@ -45,7 +45,7 @@ namespace BravoLia.TsIsmCore.View
         {
             this.modelInformation = modelInformation;
             Text = TsIsmConstants.FormTitle;
-            ClientSize = new Size(480, 550);
+            ClientSize = new Size(480, 610);
 
             ConfigureLog();
             EnvironmentHandler.InitEnvironment();
@@ -62,7 +62,7 @@ namespace BravoLia.TsIsmCore.View
             analysisModelName.Text = modelInformation.AnalysisModelName ?? string.Empty;
             run.Enabled = modelInformation.IsIsmInstalled;
 
-            var layout = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, Padding = new Padding(8) };
+            var layout = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true, Padding = new Padding(8) };
             layout.Controls.AddRange(new Control[]
             {
                 new Label { Text = "Repository", AutoSize = true }, repositoryPath,
