@@ -82,12 +82,10 @@ namespace TsIsmCore.Tests
         [Fact]
         public void TheDefaultEnvironmentChosenInTheWindowGivesItsMaterialNames()
         {
-            using (var form = new MainForm(new ModelInformation { IsIsmInstalled = true }))
-            {
-                form.Show();
-                Controls<ComboBox>(form).Single(c => c.Items.Contains("italy")).SelectedItem = "italy";
-                Controls<Button>(form).Single(b => b.Text == "Set as default").PerformClick();
-            }
+            MainForm form = Show(new ModelInformation { IsIsmInstalled = true });
+            Controls<ComboBox>(form).Single(c => c.Items.Contains("italy")).SelectedItem = "italy";
+            Controls<Button>(form).Single(b => b.Text == "Set as default").PerformClick();
+            form.Hide();
             // C25/30, absent from italy's mapping file, is concrete by the material catalogue.
             var beam = new Beam { Identifier = new Identifier(6) };
             beam.Select();

@@ -70,6 +70,22 @@ namespace TsIsmCore.Tests
         }
 
         /// <summary>
+        /// The main windows shown, kept open (hidden) as the program keeps its window until it ends: the
+        /// progress view's thread reads the X events of every window, and Mono's X11 driver fails on an
+        /// event of a window destroyed meanwhile on another thread, which ends the view's thread.
+        /// </summary>
+        static readonly System.Collections.Generic.List<Form> Windows = new System.Collections.Generic.List<Form>();
+
+        /// <summary>A main window on the given values, shown.</summary>
+        protected static MainForm Show(ModelInformation information)
+        {
+            var form = new MainForm(information);
+            Windows.Add(form);
+            form.Show();
+            return form;
+        }
+
+        /// <summary>
         /// Runs the flow as the program does: the main window shown with the given values, Run pressed.
         /// True when the progress view (the tracker's window, on its own thread) is up and reports
         /// the flow complete.
@@ -78,9 +94,9 @@ namespace TsIsmCore.Tests
         {
             var information = new ModelInformation { IsIsmInstalled = true, RepositoryPath = repository, FlowCase = flow, IsPhysicalManagement = true, IsPhaseSynchronizationRequested = true };
             set?.Invoke(information);
-            using (var form = new MainForm(information))
+            MainForm form = Show(information);
+            try
             {
-                form.Show();
                 Controls<Button>(form).Single(b => b.Text == "Run").PerformClick();
                 check?.Invoke(form);
                 for (int wait = 0; wait < 200; wait++, Thread.Sleep(50))
@@ -89,6 +105,10 @@ namespace TsIsmCore.Tests
                     if (view != null && Controls<Button>(view).Single(b => b.Text == "Done").Enabled) return true;
                 }
                 return false;
+            }
+            finally
+            {
+                form.Hide();
             }
         }
 
