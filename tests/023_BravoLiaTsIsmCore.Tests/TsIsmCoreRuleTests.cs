@@ -7,6 +7,7 @@ using BravoLia.TsIsmCore.Model.Bean;
 using BravoLia.TsIsmCore.Util;
 using BravoLia.TsIsmCore.View;
 using Tekla.Structures;
+using Tekla.Structures.Analysis;
 using Tekla.Structures.Model;
 using Xunit;
 
@@ -54,14 +55,19 @@ namespace TsIsmCore.Tests
             beam.Modify();
             new Model().CommitChanges();
 
-            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
+            // The window lists the mapping messages where they can be read.
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, null, form =>
+            {
+                ListBox messages = Controls<ListBox>(form).Single(l => !(l is CheckedListBox));
+                Assert.Contains("TS material S275 -> ISM STEEL S275 (not in the mapping file)", messages.Items.Cast<string>());
+                Assert.True(messages.Parent.ClientRectangle.Contains(messages.Bounds), messages.Bounds.ToString());
+            }));
 
             Assert.Equal(new[] { "EURO/HEA300", "EURO/IPE300" }, Objects(repository, "IsmTableSection").Select(s => Property(s, "StandardsOrganization") + "/" + Property(s, "SectionName")));
             XElement rectangle = Objects(repository, "IsmParametricSection").Single(s => Property(s, "Name") == "500*300");
             Assert.Equal(new[] { "Ism_psk_SolidRectangle", "0.5", "0.3" }, new[] { "ParametricShapeKind", "Depth", "Width" }.Select(p => Property(rectangle, p)));
             Assert.Equal(new[] { "S355", "S275" }, Objects(repository, "IsmSteel").Select(s => Property(s, "Name")));
             Assert.Equal("C30/37", Property(Objects(repository, "IsmMaterial").Single(), "Name"));
-            Assert.Contains("TS material S275 -> ISM STEEL S275 (not in the mapping file)", ConversionMessageCenter.GetMaterialMappingMessages());
         }
 
         [Fact]
@@ -76,18 +82,22 @@ namespace TsIsmCore.Tests
         [Fact]
         public void TheDefaultEnvironmentChosenInTheWindowGivesItsMaterialNames()
         {
-            using (var form = new MainForm(new ModelInformation { IsIsmInstalled = true }))
-            {
-                form.Show();
-                Controls<ComboBox>(form).Single(c => c.Items.Contains("italy")).SelectedItem = "italy";
-                Controls<Button>(form).Single(b => b.Text == "Set as default").PerformClick();
-            }
+            MainForm form = Show(new ModelInformation { IsIsmInstalled = true });
+            Controls<ComboBox>(form).Single(c => c.Items.Contains("italy")).SelectedItem = "italy";
+            Controls<Button>(form).Single(b => b.Text == "Set as default").PerformClick();
+            form.Hide();
+            // C25/30, absent from italy's mapping file, is concrete by the material catalogue.
+            var beam = new Beam { Identifier = new Identifier(6) };
+            beam.Select();
+            beam.Material.MaterialString = "C25/30";
+            beam.Modify();
+            new Model().CommitChanges();
             try
             {
                 Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, i => i.CurrentEnvironmentString = null));
 
                 Assert.Equal(new[] { "Fe510", "Fe360" }, Objects(repository, "IsmSteel").Select(s => Property(s, "Name")));
-                Assert.Equal("Rck37", Property(Objects(repository, "IsmMaterial").Single(), "Name"));
+                Assert.Equal(new[] { "C25/30", "Rck37" }, Objects(repository, "IsmMaterial").Select(s => Property(s, "Name")));
             }
             finally
             {
@@ -152,6 +162,34 @@ namespace TsIsmCore.Tests
         }
 
         [Fact]
+        public void EndReactionsOfTheRepositoryReachTheModelAndLeaveWithIt()
+        {
+            Action<ModelInformation> reactions = i => { i.IsEndReactionRequested = true; i.IsPhysicalManagement = false; };
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
+            XDocument document = XDocument.Load(repository);
+            XElement member = document.Root.Elements("Object").Single(o => Property(o, "Location") == "0 0 3;6 0 3");
+            foreach (var reaction in new[] { "ReactionForceAtStart 12.5", "ReactionMomentAtStart 2" }.Select(r => r.Split(' ')))
+                member.Add(new XElement("Property", new XAttribute("name", reaction[0]), new XAttribute("kind", "System.Double"), reaction[1]));
+            document.Save(repository);
+            ImportIntoAnEmptyModel(reactions);
+            int beam = All<Beam>(new Model().GetModelObjectSelector().GetAllObjectsWithType(ModelObject.ModelObjectEnum.BEAM)).Single(b => b.Profile.ProfileString == "IPE300").Identifier.ID;
+            Func<AnalysisResult.ValueTypeEnum, double?> result = type =>
+            {
+                ModelFolder.Open(model);
+                var stored = new AnalysisResult { ObjectType = AnalysisResult.ObjectTypeEnum.PART_TYPE_BEAM, ObjectId = beam, LoadCase = -2, ValueType = type };
+                return stored.QueryAnalysisResult() ? stored.Value : (double?)null;
+            };
+            Assert.Equal(new double?[] { 12.5, 2 }, new[] { result(AnalysisResult.ValueTypeEnum.AXIAL_FORCE), result(AnalysisResult.ValueTypeEnum.MOMENT) });
+
+            // The moment gone from the repository goes from the model too.
+            document = XDocument.Load(repository);
+            document.Root.Elements("Object").Single(o => Property(o, "Location") == "0 0 3;6 0 3").Elements("Property").Single(p => (string)p.Attribute("name") == "ReactionMomentAtStart").Remove();
+            document.Save(repository);
+            Assert.True(Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY, reactions));
+            Assert.Equal(new double?[] { 12.5, null }, new[] { result(AnalysisResult.ValueTypeEnum.AXIAL_FORCE), result(AnalysisResult.ValueTypeEnum.MOMENT) });
+        }
+
+        [Fact]
         public void AChangedPanelIsReplacedByAPlateOnlyAfterYes()
         {
             Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
@@ -173,8 +211,5 @@ namespace TsIsmCore.Tests
             Assert.Equal("PL250", plate.Profile.ProfileString);
             Assert.Equal(new[] { 0.0, 2750 }, plate.Contour.ContourPoints.Cast<ContourPoint>().Select(p => p.Z).Distinct().OrderBy(z => z));
         }
-
-        static T[] Controls<T>(Control parent) where T : Control =>
-            parent.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(Controls<T>(c))).ToArray();
     }
 }

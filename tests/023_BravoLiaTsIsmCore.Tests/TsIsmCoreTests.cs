@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using BravoLia.TsIsmCore.Model.Bean;
 using BravoLia.TsIsmCore.Util;
@@ -67,12 +69,51 @@ namespace TsIsmCore.Tests
             Directory.Delete(folder, true);
         }
 
-        protected bool Run(FlowCaseEnum flow, Action<ModelInformation> set = null)
+        /// <summary>
+        /// The main windows shown, kept open (hidden) as the program keeps its window until it ends: the
+        /// progress view's thread reads the X events of every window, and Mono's X11 driver fails on an
+        /// event of a window destroyed meanwhile on another thread, which ends the view's thread.
+        /// </summary>
+        static readonly System.Collections.Generic.List<Form> Windows = new System.Collections.Generic.List<Form>();
+
+        /// <summary>A main window on the given values, shown.</summary>
+        protected static MainForm Show(ModelInformation information)
+        {
+            var form = new MainForm(information);
+            Windows.Add(form);
+            form.Show();
+            return form;
+        }
+
+        /// <summary>
+        /// Runs the flow as the program does: the main window shown with the given values, Run pressed.
+        /// True when the progress view (the tracker's window, on its own thread) is up and reports
+        /// the flow complete.
+        /// </summary>
+        protected bool Run(FlowCaseEnum flow, Action<ModelInformation> set = null, Action<MainForm> check = null)
         {
             var information = new ModelInformation { IsIsmInstalled = true, RepositoryPath = repository, FlowCase = flow, IsPhysicalManagement = true, IsPhaseSynchronizationRequested = true };
             set?.Invoke(information);
-            using (var form = new MainForm(information)) return form.Synchronize();
+            MainForm form = Show(information);
+            try
+            {
+                Controls<Button>(form).Single(b => b.Text == "Run").PerformClick();
+                check?.Invoke(form);
+                for (int wait = 0; wait < 200; wait++, Thread.Sleep(50))
+                {
+                    ProgressSyncView view = Application.OpenForms.OfType<ProgressSyncView>().FirstOrDefault(v => v.Visible);
+                    if (view != null && Controls<Button>(view).Single(b => b.Text == "Done").Enabled) return true;
+                }
+                return false;
+            }
+            finally
+            {
+                form.Hide();
+            }
         }
+
+        protected static T[] Controls<T>(Control parent) where T : Control =>
+            parent.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(Controls<T>(c))).ToArray();
 
         /// <summary>Empties the model, drops the map and imports the repository.</summary>
         protected void ImportIntoAnEmptyModel(Action<ModelInformation> set)
@@ -120,6 +161,10 @@ namespace TsIsmCore.Tests
         {
             Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
             string id = Objects(repository, "IsmCurveMember").Single(o => Property(o, "Location") == "0 0 3;6 0 3").Attribute("id").Value;
+            // Each member's section, a catalogue one by its standards organisation and name.
+            Func<string[]> sections = () => Objects(repository, "IsmCurveMember").Select(m => XDocument.Load(repository).Root.Elements("Object")
+                .Single(o => (string)o.Attribute("id") == Property(m, "Section"))).Select(o => Property(o, "StandardsOrganization") + " " + Property(o, "Name")).ToArray();
+            string[] before = sections();
             var beam = new Beam { Identifier = new Identifier(5) };
             beam.Select();
             beam.EndPoint.X = 7000;
@@ -130,6 +175,8 @@ namespace TsIsmCore.Tests
 
             Assert.Equal("0 0 3;7 0 3", Property(Objects(repository, "IsmCurveMember").Single(o => o.Attribute("id").Value == id), "Location"));
             Assert.Equal(5, Objects(repository, "IsmCurveMember").Length);
+            Assert.Equal(before, sections());
+            Assert.Contains("EURO IPE300", before);
         }
 
         [Fact]
