@@ -101,8 +101,9 @@ namespace TsIsmCore.Tests
                 check?.Invoke(form);
                 for (int wait = 0; wait < 200; wait++, Thread.Sleep(50))
                 {
-                    ProgressSyncView view = Application.OpenForms.OfType<ProgressSyncView>().FirstOrDefault(v => v.Visible);
-                    if (view != null && Controls<Button>(view).Single(b => b.Text == "Done").Enabled) return true;
+                    // One progress view, which shows the flow complete.
+                    ProgressSyncView[] views = Application.OpenForms.OfType<ProgressSyncView>().Where(v => v.Visible).ToArray();
+                    if (views.Length == 1 && Controls<Button>(views[0]).Single(b => b.Text == "Done").Enabled) return true;
                 }
                 return false;
             }

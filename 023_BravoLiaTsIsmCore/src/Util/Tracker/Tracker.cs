@@ -116,6 +116,11 @@ namespace BravoLia.TsIsmCore.Util.Tracker
             // on exit.
             Thread thread = new Thread(CreateProgressWindowAndShow) {IsBackground = true};
             thread.Start(defaultLocation);
+            // Waits until the window is up, so that the message is shown and no second window starts.
+            while ((progressSyncView == null || !progressSyncView.IsHandleCreated) && thread.IsAlive)
+            {
+                Thread.Sleep(10);
+            }
         }
 
         private void CreateProgressWindowAndShow(Object data)
