@@ -59,9 +59,12 @@ namespace TeklaStructures
             using (var form = (PluginFormBase)Activator.CreateInstance(formType))
             {
                 form.PluginName = name;
-                // The dialog's texts are keys, translated from the .ail files in the plug-in's folder and below.
+                // The dialog's texts are keys, translated from the .ail files in the plug-in's folder and below; the host's texts have them too.
                 foreach (string ail in Directory.GetFiles(Path.GetDirectoryName(formType.Assembly.Location), "*.ail", SearchOption.AllDirectories))
+                {
                     form.Localization.LoadAilFile(ail);
+                    Tekla.Structures.TeklaStructures.Environment.Localization.LoadAilFile(ail);
+                }
                 form.Load += (s, e) => form.Localization.Localize(form);
                 form.Load += (s, e) => form.SetValues(values);
                 form.ShowDialog();

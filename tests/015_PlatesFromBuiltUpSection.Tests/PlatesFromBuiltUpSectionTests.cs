@@ -224,6 +224,31 @@ namespace PlatesFromBuiltUpSection.Tests
         }
 
         [Fact]
+        public void ASetSavedFromTheBarIsListedAndChoosingItBringsItsValuesBack()
+        {
+            object listed = null;
+            string loaded = null;
+
+            WithDialog(Member("HEA200"), (form, buttons) =>
+            {
+                var bar = form.Controls.OfType<Tekla.Structures.Dialog.UIControls.CustomSaveLoad>().Single();
+                var list = (System.Windows.Forms.ComboBox)bar.Controls.Find("comboBoxFileList", true).Single();
+                Action<string> click = handler => bar.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, new object[] { null, EventArgs.Empty });
+                form.SetValues(new Dictionary<string, string> { ["IWebName"] = "SAVED" });
+                list.Text = "mine";
+                click("OnSaveClicked");
+                listed = list.Items.Cast<object>().SingleOrDefault();
+                form.SetValues(new Dictionary<string, string> { ["IWebName"] = "CHANGED" });
+                list.SelectedItem = listed;
+                click("OnLoadClicked");
+                loaded = form.GetValues()["IWebName"];
+            });
+
+            Assert.Equal("mine", listed);
+            Assert.Equal("SAVED", loaded);
+        }
+
+        [Fact]
         public void WebToFlangeWeldsTakeTheirSizesFromTheWeldAttributeFile()
         {
             Directory.CreateDirectory(ModelFolder.AttributesFolder);

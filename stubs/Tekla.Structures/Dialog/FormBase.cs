@@ -129,12 +129,18 @@ namespace Tekla.Structures.Dialog
             foreach (CheckBox b in boxes) b.Checked = check;
         }
 
-        /// <summary>A file as given; a bare set name is attributes/&lt;AttributeFileName&gt;.&lt;set&gt; of the open model.</summary>
-        string AttributeFile(string file) => ModelFolder.AttributesFolder != null && !Path.IsPathRooted(file) && Path.GetFileName(file) == file
-            ? Path.Combine(ModelFolder.AttributesFolder, AttributeFileName + "." + file) : file;
+        /// <summary>A file as given; a bare set name is &lt;set&gt;.&lt;form's full type name&gt;.xml (what a save/load bar lists) in
+        /// attributes/ of the open model, or, to load, in the first of the environment's property folders that has it.</summary>
+        string AttributeFile(string file, bool load = false)
+        {
+            if (ModelFolder.AttributesFolder == null || Path.IsPathRooted(file) || Path.GetFileName(file) != file) return file;
+            string name = file + "." + GetType().FullName + ".xml";
+            return (load ? EnvironmentFiles.GetAttributeFile(EnvironmentFiles.GetStandardPropertyFileDirectories(), name)?.FullName : null)
+                ?? Path.Combine(ModelFolder.AttributesFolder, name);
+        }
 
         /// <summary>Loads a saved file, or the saved set of that name.</summary>
-        public void ApplyValues(string fileOrSet) => LoadValues(AttributeFile(fileOrSet));
+        public void ApplyValues(string fileOrSet) => LoadValues(fileOrSet);
 
         public void SaveValues(string file)
         {
@@ -146,7 +152,7 @@ namespace Tekla.Structures.Dialog
         public void LoadValues(string file)
         {
             var values = new Dictionary<string, string>();
-            foreach (string line in File.ReadAllLines(file))
+            foreach (string line in File.ReadAllLines(AttributeFile(file, true)))
             {
                 int eq = line.IndexOf('=');
                 if (eq > 0 && !line.StartsWith("#")) values[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
