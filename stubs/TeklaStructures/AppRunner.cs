@@ -18,6 +18,9 @@ namespace TeklaStructures
                 string file = System.IO.Path.Combine(folder, new AssemblyName(e.Name).Name + ".dll");
                 return System.IO.File.Exists(file) ? Assembly.LoadFrom(file) : null;
             };
+            // The host's texts have the application's (the .ail files in its folder and below), as for a shown application dialog.
+            foreach (string ail in System.IO.Directory.GetFiles(folder, "*.ail", System.IO.SearchOption.AllDirectories))
+                Tekla.Structures.TeklaStructures.Environment.Localization.LoadAilFile(ail);
             int dot = method.LastIndexOf('.');
             Type type = assembly.GetType(method.Substring(0, dot), true);
             MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
