@@ -65,6 +65,15 @@ namespace RebarGroupDimension.Tests
         }
 
         [Fact]
+        public void LabelsTakeTheNamedTextProperties()
+        {
+            File.WriteAllText(Path.Combine(folder, "attributes", "big.drtxt"), "Font.Name=Courier\nFont.Height=5\nFont.Color=Red\n");
+            List<string> labels = Of(Run("note_props=big"), "Text");
+            Assert.Equal(6, labels.Count);
+            Assert.All(labels, l => Assert.Contains("font=Courier 5 Red", l));
+        }
+
+        [Fact]
         public void AnnotationTypesChooseTheSets()
         {
             // Between groups only: no borders to the part.

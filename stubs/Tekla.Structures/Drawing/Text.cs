@@ -13,8 +13,8 @@ namespace Tekla.Structures.Drawing
         {
             public TextAttributes() { }
 
-            /// <summary>The attributes saved under the name (the defaults here).</summary>
-            public TextAttributes(string attributesFile) { }
+            /// <summary>The attributes saved under the name: the defaults, then the file's values (LoadAttributes).</summary>
+            public TextAttributes(string attributesFile) { LoadAttributes(attributesFile); }
 
             public FontAttributes Font { get; set; } = new FontAttributes();
             public Frame Frame { get; set; } = new Frame { Type = FrameTypes.None };
