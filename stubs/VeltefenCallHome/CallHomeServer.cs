@@ -1,6 +1,7 @@
 // Stand-in for the call-home server of 009_VeltefenTracker, on 127.0.0.1: registers clients,
 // checks their request signatures, takes syncs and log uploads, answers version and message
-// checks, and refuses every licence key. Each answer is signed with the server's own RSA key.
+// checks, sends a reach-out window with a sync, and refuses every licence key. Each answer is
+// signed with the server's own RSA key.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,6 +48,8 @@ namespace VeltefenCallHome
         public string LatestVersion = "";
         /// <summary>Waiting messages as "type:text"; a message check hands out the first that fits.</summary>
         public List<string> Messages = new List<string>();
+        /// <summary>A reach-out window's "title|text", sent as "2|title|text" (2: show) with the next sync that asks for one (SendReachOut:1).</summary>
+        public string ReachOut = "";
         public Action<string> Log = s => { };
         public string Url { get; private set; }
 
@@ -162,7 +165,13 @@ namespace VeltefenCallHome
                         sessions[session] = clientID;
                     response.AppendCookie(new Cookie("tbsession", session, "/", "127.0.0.1"));
                     Log("sync from client " + clientID + ": " + reqdata.Replace("\n", " "));
-                    return Sign(Url + "/upload\n\n****CONFIG\nftwhitelist:" + String.Join(";", FeatureWhitelist));
+                    string reachOut = "";
+                    if (ReachOut != "" && reqdata.Contains("SendReachOut:1"))
+                    {
+                        reachOut = "\n\n****REACHOUT\n2|" + ReachOut;
+                        ReachOut = "";
+                    }
+                    return Sign(Url + "/upload\n\n****CONFIG\nftwhitelist:" + String.Join(";", FeatureWhitelist) + reachOut);
                 case "keycheck":
                 case "keychange":
                     Pkcs1Encoding rsa = new Pkcs1Encoding(new RsaEngine());

@@ -7,8 +7,8 @@ namespace VeltefenCallHome
     static class Program
     {
         /// <summary>
-        /// VeltefenCallHome.exe [port] [latestVersion] [whitelisted;features]: prints the server
-        /// address, then each request.
+        /// VeltefenCallHome.exe [port] [latestVersion] [whitelisted;features] [reach-out title|text]:
+        /// prints the server address, then each request.
         /// </summary>
         static void Main(string[] args)
         {
@@ -18,6 +18,8 @@ namespace VeltefenCallHome
                 server.LatestVersion = args[1];
             if (args.Length > 2)
                 server.FeatureWhitelist.AddRange(args[2].Split(';'));
+            if (args.Length > 3)
+                server.ReachOut = args[3];
             server.Start(args.Length > 0 ? int.Parse(args[0]) : 0);
             Console.WriteLine("call-home server at " + server.Url);
             // Without a console (stdin closed) it serves until the process is ended.
