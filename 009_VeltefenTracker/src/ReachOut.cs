@@ -1,13 +1,12 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Veltefen.Tracker
 {
     /// <summary>
-    /// The window a sync's REACHOUT section opens: features[0] is "2" (show), then the title, the
-    /// message and an optional link.
+    /// The window a sync's REACHOUT section opens: features[0] is "2" (show), then the title and the
+    /// message.
     /// </summary>
     static class ReachOut
     {
@@ -28,14 +27,6 @@ namespace Veltefen.Tracker
                 message.Text = parts.Length > 2 ? parts[2] : "";
                 message.Dock = DockStyle.Fill;
                 window.Controls.Add(message);
-                if (parts.Length > 3 && parts[3].Length > 0)
-                {
-                    LinkLabel link = new LinkLabel();
-                    link.Text = parts[3];
-                    link.Dock = DockStyle.Bottom;
-                    link.LinkClicked += (s, e) => Process.Start(parts[3]);
-                    window.Controls.Add(link);
-                }
                 WindowOpened = true;
                 Application.Run(window);
             }

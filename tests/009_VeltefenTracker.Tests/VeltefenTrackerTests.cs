@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Veltefen.Tracker;
 using VeltefenCallHome;
 using Xunit;
@@ -168,6 +169,19 @@ namespace VeltefenTracker.Tests
             Assert.Matches(" :> s1 :> \\d+ :> 0013", log);
             Assert.DoesNotContain("Export", log);
             Assert.Contains("SESSIONS:1", client.Syncs.Last());
+        }
+
+        [Fact]
+        public void ASyncsReachOutShowsItsWindowUntilStop()
+        {
+            server.ReachOut = "Version 2.0|Version 2.0 is out";
+            Start(NewConfig());
+            Form window = null;
+            WaitFor(() => (window = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible)) != null);
+            Assert.Equal("Version 2.0", window.Text);
+            Assert.Equal("Version 2.0 is out", window.Controls[0].Text);
+            App.Stop();
+            WaitFor(() => window.IsDisposed);
         }
 
         [Fact]
