@@ -82,10 +82,15 @@ namespace TsIsmCore.Tests
         [Fact]
         public void TheDefaultEnvironmentChosenInTheWindowGivesItsMaterialNames()
         {
-            MainForm form = Show(new ModelInformation { IsIsmInstalled = true });
-            Controls<ComboBox>(form).Single(c => c.Items.Contains("italy")).SelectedItem = "italy";
-            Controls<Button>(form).Single(b => b.Text == "Set as default").PerformClick();
-            form.Hide();
+            OnUi(() =>
+            {
+                using (var form = new MainForm(new ModelInformation { IsIsmInstalled = true }))
+                {
+                    form.Show();
+                    Controls<ComboBox>(form).Single(c => c.Items.Contains("italy")).SelectedItem = "italy";
+                    Controls<Button>(form).Single(b => b.Text == "Set as default").PerformClick();
+                }
+            });
             // C25/30, absent from italy's mapping file, is concrete by the material catalogue.
             var beam = new Beam { Identifier = new Identifier(6) };
             beam.Select();
@@ -117,7 +122,7 @@ namespace TsIsmCore.Tests
             ModelFolder.Open(model);
 
             // The stirrups' removal asks (Yes/No) before any tie is deleted.
-            Assert.True(TeklaStructures.Questions.Answer(() => Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY, Rebars)));
+            Assert.True(Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY, Rebars));
 
             ModelFolder.Open(model);
             var selector = new Model().GetModelObjectSelector();
@@ -201,9 +206,9 @@ namespace TsIsmCore.Tests
             ModelFolder.Open(model);
 
             // No keeps the panel; the next update asks again, and Yes puts a plate in its place.
-            Assert.True(TeklaStructures.Questions.Answer(() => Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY)));
+            Assert.True(Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY));
             Assert.NotNull(new Model().SelectModelObject(new Identifier(24)));
-            Assert.True(TeklaStructures.Questions.Answer(() => Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY)));
+            Assert.True(Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY));
 
             ModelFolder.Open(model);
             Assert.Null(new Model().SelectModelObject(new Identifier(24)));

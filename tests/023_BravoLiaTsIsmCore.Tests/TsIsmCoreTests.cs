@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -70,47 +71,62 @@ namespace TsIsmCore.Tests
         }
 
         /// <summary>
-        /// The main windows shown, kept open (hidden) as the program keeps its window until it ends: the
-        /// progress view's thread reads the X events of every window, and Mono's X11 driver fails on an
-        /// event of a window destroyed meanwhile on another thread, which ends the view's thread.
+        /// The windows' thread, as the program's main thread: the main windows and the progress view
+        /// live on it, and its message loop alone pumps their X events (Mono's X11 driver allows one
+        /// such thread). The tests hand it their window work.
         /// </summary>
-        static readonly System.Collections.Generic.List<Form> Windows = new System.Collections.Generic.List<Form>();
+        static readonly Control Ui = StartUi();
 
-        /// <summary>A main window on the given values, shown.</summary>
-        protected static MainForm Show(ModelInformation information)
+        static Control StartUi()
         {
-            var form = new MainForm(information);
-            Windows.Add(form);
-            form.Show();
-            return form;
+            Control ui = null;
+            var ready = new ManualResetEventSlim();
+            var thread = new Thread(() => { ui = new Control(); ui.CreateControl(); ready.Set(); Application.Run(); }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            if (!ready.Wait(TimeSpan.FromMinutes(1))) throw new TimeoutException("The windows' thread did not start");
+            return ui;
+        }
+
+        /// <summary>Does window work on the windows' thread; a minute at most, so that a fault fails the test instead of hanging the run.</summary>
+        protected static void OnUi(Action work)
+        {
+            ExceptionDispatchInfo error = null;
+            var done = new ManualResetEventSlim();
+            Ui.BeginInvoke((Action)(() =>
+            {
+                try { work(); }
+                catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+                finally { done.Set(); }
+            }));
+            if (!done.Wait(TimeSpan.FromMinutes(1))) throw new TimeoutException("The work on the windows' thread did not end within a minute");
+            error?.Throw();
         }
 
         /// <summary>
-        /// Runs the flow as the program does: the main window shown with the given values, Run pressed.
-        /// True when the progress view (the tracker's window, on its own thread) is up and reports
-        /// the flow complete.
+        /// Runs the flow as the program does: the main window shown with the given values, Run pressed,
+        /// the questions the flow asks answered from picks.txt. True when the progress view (the
+        /// tracker's window) is up and reports the flow complete; Done then hides it, as the user does.
         /// </summary>
         protected bool Run(FlowCaseEnum flow, Action<ModelInformation> set = null, Action<MainForm> check = null)
         {
             var information = new ModelInformation { IsIsmInstalled = true, RepositoryPath = repository, FlowCase = flow, IsPhysicalManagement = true, IsPhaseSynchronizationRequested = true };
             set?.Invoke(information);
-            MainForm form = Show(information);
-            try
+            bool complete = false;
+            OnUi(() =>
             {
-                Controls<Button>(form).Single(b => b.Text == "Run").PerformClick();
-                check?.Invoke(form);
-                for (int wait = 0; wait < 200; wait++, Thread.Sleep(50))
+                using (var form = new MainForm(information))
                 {
+                    form.Show();
+                    TeklaStructures.Questions.Answer(() => { Controls<Button>(form).Single(b => b.Text == "Run").PerformClick(); return true; });
+                    check?.Invoke(form);
                     // One progress view, which shows the flow complete.
-                    ProgressSyncView[] views = Application.OpenForms.OfType<ProgressSyncView>().Where(v => v.Visible).ToArray();
-                    if (views.Length == 1 && Controls<Button>(views[0]).Single(b => b.Text == "Done").Enabled) return true;
+                    Button[] done = Application.OpenForms.OfType<ProgressSyncView>().Where(v => v.Visible).Select(v => Controls<Button>(v).Single(b => b.Text == "Done")).ToArray();
+                    complete = done.Length == 1 && done[0].Enabled;
+                    if (complete) done[0].PerformClick();
                 }
-                return false;
-            }
-            finally
-            {
-                form.Hide();
-            }
+            });
+            return complete;
         }
 
         protected static T[] Controls<T>(Control parent) where T : Control =>

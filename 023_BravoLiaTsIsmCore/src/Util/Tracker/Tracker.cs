@@ -111,22 +111,17 @@ namespace BravoLia.TsIsmCore.Util.Tracker
 
         private void CreateProgressSyncView()
         {
-            // The window runs its own message loop on a background thread, so it keeps repainting
-            // while processing blocks the calling thread. It also does not keep the process alive
-            // on exit.
-            Thread thread = new Thread(CreateProgressWindowAndShow) {IsBackground = true};
-            thread.Start(defaultLocation);
-            // Waits until the window is up, so that the message is shown and no second window starts.
-            while ((progressSyncView == null || !progressSyncView.IsHandleCreated) && thread.IsAlive)
-            {
-                Thread.Sleep(10);
-            }
+            // The window is shown on the calling thread (the main window's), whose message loop
+            // serves it once the processing hands the thread back: Mono's X11 driver reads the
+            // events of every window on whichever thread pumps, so a second UI thread races the
+            // first and ends the program.
+            CreateProgressWindowAndShow(defaultLocation);
         }
 
         private void CreateProgressWindowAndShow(Object data)
         {
             progressSyncView = new ProgressSyncView((Point)data);
-            Application.Run(progressSyncView);
+            progressSyncView.Show();
 
         }
     }
