@@ -25,6 +25,20 @@ namespace NeutralFileIO.Tests
         static readonly System.Reflection.Assembly Part = typeof(PluginMethods).Assembly;
         static readonly string PartFolder = Path.Combine(Path.GetDirectoryName(new Uri(Part.CodeBase).LocalPath), "../../../../014_NeutralFileIO");
 
+        /// <summary>
+        /// Each test starts as the host's first call: the dialogs of an earlier test, made on its thread (which
+        /// no longer pumps), are forgotten and no longer listen to the logic's static events, whose Invoke would
+        /// wait for that thread forever.
+        /// </summary>
+        public NeutralFileIOTests()
+        {
+            foreach (Type type in Part.GetTypes())
+                foreach (EventInfo e in type.GetEvents(BindingFlags.Public | BindingFlags.Static))
+                    type.GetField(e.Name, Any).SetValue(null, null);
+            typeof(PluginMethods).GetField("exportForm", Any).SetValue(null, null);
+            typeof(PluginMethods).GetField("importForm", Any).SetValue(null, null);
+        }
+
         /// <summary>A temp model folder holding the given model.json (the example's by default), opened as the host's model.</summary>
         static string Model(string modelJson = null)
         {
