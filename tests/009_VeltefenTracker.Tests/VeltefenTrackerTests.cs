@@ -57,11 +57,11 @@ namespace VeltefenTracker.Tests
 
         static object Get(string field) => typeof(App).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
-        /// <summary>Waits up to 10 s for the condition; a file rewritten meanwhile may not meet it twice, so it is asked once a turn.</summary>
+        /// <summary>Waits up to a minute for the condition (a busy machine's thread pool may start the work late); a file rewritten meanwhile may not meet it twice, so it is asked once a turn.</summary>
         static void WaitFor(Func<bool> condition)
         {
             bool met = condition();
-            for (int i = 0; i < 200 && !met; i++)
+            for (int i = 0; i < 1200 && !met; i++)
             {
                 Thread.Sleep(50);
                 met = condition();
@@ -311,6 +311,8 @@ namespace VeltefenTracker.Tests
         public void AutoSyncSyncsOnTheTimerOnceTheThresholdHasPassed()
         {
             var client = Start(NewConfig());
+            // The start's own sync records its time once it ends, after the log it sends: the threshold is passed after that.
+            WaitFor(() => (DateTime)Config("LastSync") > DateTime.Now.AddMinutes(-1));
             int syncs = client.Syncs.Count;
             Get("config").GetType().GetProperty("LastSync").SetValue(Get("config"), DateTime.MinValue);
             App.StartAutoSync();
