@@ -2,6 +2,8 @@
 LoadAssembly("009_VeltefenTracker/bin/Debug/VeltefenTracker.dll");
 using System.Threading;
 using Veltefen.Tracker;
+// An empty folder each run: a client registered there is known only to the server that ran then.
+if (System.IO.Directory.Exists("/tmp/tracker")) System.IO.Directory.Delete("/tmp/tracker", true);
 var folder = System.IO.Directory.CreateDirectory("/tmp/tracker");
 App.Start(new TBConfig("http://127.0.0.1:8765/kt.req", "demo", "1.0", "7", false).SetFilePath("/tmp/tracker"));
 while (App.StartStatus == StartStatusEnum.Loading) Thread.Sleep(100);

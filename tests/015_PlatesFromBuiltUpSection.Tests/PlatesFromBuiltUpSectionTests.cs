@@ -24,7 +24,9 @@ namespace PlatesFromBuiltUpSection.Tests
         public PlatesFromBuiltUpSectionTests()
         {
             Directory.CreateDirectory(folder);
-            // No language is set, so the plate names are the keys of their texts.
+            // As in the README: options.txt names where the texts (.ail) are, and no language, which is then the host's default (English).
+            string dll = Path.GetDirectoryName(new Uri(typeof(PlatesFromBuiltUpSectionPlugin).Assembly.CodeBase).LocalPath);
+            File.WriteAllLines(Path.Combine(folder, "options.txt"), new[] { "XSDATADIR=" + dll });
             ModelFolder.Open(folder);
         }
 
@@ -85,7 +87,7 @@ namespace PlatesFromBuiltUpSection.Tests
 
             List<Part> plates = Run(beam);
 
-            Assert.Equal(new[] { "albl_Top_flange", "albl_Web", "albl_Botton_flange" }, plates.Select(p => p.Name));
+            Assert.Equal(new[] { "Top flange", "Web", "Bottom flange" }, plates.Select(p => p.Name));
             Assert.Equal(new[] { "PL200*10", "PL170*6.5", "PL200*10" }, plates.Select(p => p.Profile.ProfileString));
             Assert.All(plates, p => Assert.Equal("B10A20S355J2", p.PartNumber.Prefix + p.PartNumber.StartNumber + p.AssemblyNumber.Prefix + p.AssemblyNumber.StartNumber + p.Material.MaterialString));
             // The picked point shifts the copy: 1000 beside the beam, as long as the beam.
@@ -112,11 +114,11 @@ namespace PlatesFromBuiltUpSection.Tests
         }
 
         [Theory]
-        [InlineData("UPN200", "albl_Web=PL177*8.5 albl_Top_flange=PL75*11.5 albl_Botton_flange=PL75*11.5")]
-        [InlineData("T100", "albl_Web=PL89*11 albl_Top=PL100*11")]
-        [InlineData("L100*10", "albl_Long=PL90*10 albl_Short=PL100*10")]
-        [InlineData("RHS200*100*8", "albl_Top_flange=PL100*8 albl_Left=PL184*8 albl_Right=PL184*8 albl_Botton=PL100*8")]
-        [InlineData("HK500*400", "albl_Top_flange=PL400*20 albl_Left=PL460*10 albl_Right=PL460*10 albl_Botton=PL400*20")]
+        [InlineData("UPN200", "Web=PL177*8.5 Top flange=PL75*11.5 Bottom flange=PL75*11.5")]
+        [InlineData("T100", "Web=PL89*11 Top=PL100*11")]
+        [InlineData("L100*10", "Long=PL90*10 Short=PL100*10")]
+        [InlineData("RHS200*100*8", "Top flange=PL100*8 Left=PL184*8 Right=PL184*8 Bottom=PL100*8")]
+        [InlineData("HK500*400", "Top flange=PL400*20 Left=PL460*10 Right=PL460*10 Bottom=PL400*20")]
         public void EachProfileTypeGivesItsPlates(string profile, string expected)
         {
             List<Part> plates = Run(Member(profile));
@@ -130,8 +132,8 @@ namespace PlatesFromBuiltUpSection.Tests
         {
             List<Part> plates = Run(Member("HI600-400*15*10*250"));
 
-            Beam top = (Beam)plates.Single(p => p.Name == "albl_Top_flange");
-            Part web = plates.Single(p => p.Name == "albl_Web");
+            Beam top = (Beam)plates.Single(p => p.Name == "Top flange");
+            Part web = plates.Single(p => p.Name == "Web");
             Assert.Equal("PL570*10", web.Profile.ProfileString);
             Assert.Equal(3000 + 400, top.StartPoint.Z, 6);
             Assert.Equal(3000 + 200, top.EndPoint.Z, 6);

@@ -59,10 +59,12 @@ namespace Tekla.Structures
 
         internal static Internal.Store Store { get { Load(); return store; } }
 
+        /// <summary>The option of options.txt; null when it is not set, but the host always has a language (XS_LANGUAGE, ENGLISH by default).</summary>
         public static string Option(string name)
         {
             Load();
-            return options.TryGetValue(name, out string v) ? v : null;
+            if (options.TryGetValue(name, out string v)) return v;
+            return string.Equals(name, "XS_LANGUAGE", StringComparison.OrdinalIgnoreCase) ? "ENGLISH" : null;
         }
 
         /// <summary>The next answer in picks.txt; the user interrupts when none is left.</summary>

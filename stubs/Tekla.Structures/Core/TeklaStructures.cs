@@ -41,7 +41,7 @@ namespace Tekla.Structures
         {
             public string this[string name] => ModelFolder.Option(name);
             /// <summary>XS_LANGUAGE of options.txt, ENGLISH when it is not set.</summary>
-            public string Language => ModelFolder.Option("XS_LANGUAGE") ?? "ENGLISH";
+            public string Language => ModelFolder.Option("XS_LANGUAGE");
             /// <summary>UseUSImperialUnitsInInput=TRUE in options.txt: lengths are typed in feet and inches.</summary>
             public bool UseUSImperialUnitsInInput => (ModelFolder.Option("UseUSImperialUnitsInInput") ?? "").Trim().ToUpperInvariant() == "TRUE";
             /// <summary>The host's own texts (also Dialog.UIControls.LocalizeForm.Localization's): what programs load here, and the message files of XS_MESSAGES.</summary>
