@@ -53,20 +53,26 @@ namespace DimensionCreator
                     // The current message mode is saved and restored afterwards; BY_COMMIT holds
                     // the edits below until CommitChanges.
                     TSDrawing.DrawingHandler.MessageExecutionModeEnum MessageMode = TSDrawing.DrawingHandler.GetMessageExecutionStatus();
-                    TSDrawing.DrawingHandler.SetMessageExecutionStatus(TSDrawing.DrawingHandler.MessageExecutionModeEnum.BY_COMMIT);
-                    CreateDimensions(dimDoc, PBar);
-                    // Modify and CommitChanges come after all creation and linking so the held
-                    // edits reach the drawing together.
-                    drawing.Modify();
-                    drawing.CommitChanges();
-                    if (!this.activeDrawing)
+                    try
                     {
-                        drawingHandler.SaveActiveDrawing();
+                        TSDrawing.DrawingHandler.SetMessageExecutionStatus(TSDrawing.DrawingHandler.MessageExecutionModeEnum.BY_COMMIT);
+                        CreateDimensions(dimDoc, PBar);
+                        // Modify and CommitChanges come after all creation and linking so the held
+                        // edits reach the drawing together.
+                        drawing.Modify();
+                        drawing.CommitChanges();
+                        if (!this.activeDrawing)
+                        {
+                            drawingHandler.SaveActiveDrawing();
+                        }
                     }
-                    //reset message status
-                    TSDrawing.DrawingHandler.SetMessageExecutionStatus(MessageMode);
-                    //clean exit
-                    PBar.Close();
+                    finally
+                    {
+                        //reset message status
+                        TSDrawing.DrawingHandler.SetMessageExecutionStatus(MessageMode);
+                        //clean exit
+                        PBar.Close();
+                    }
                 }
             }
             else
