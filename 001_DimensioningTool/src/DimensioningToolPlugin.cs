@@ -96,7 +96,7 @@ namespace DimensioningTool
                     if (partDec.GetSize() > 0)
                     {
                         Assembly modelAssembly = GetAssemblyFromDrawing();
-                        Tekla.Structures.Model.Part modelAssemblyMainPart = modelAssembly.GetMainPart() as Tekla.Structures.Model.Part;
+                        Tekla.Structures.Model.Part modelAssemblyMainPart = modelAssembly != null ? modelAssembly.GetMainPart() as Tekla.Structures.Model.Part : null;
                         Tekla.Structures.Drawing.Part drawingPart = null;
 
                         if (modelAssemblyMainPart != null)
@@ -196,7 +196,7 @@ namespace DimensioningTool
         public override bool Run(List<InputDefinition> inputs)
         {
             bool result;
-            if (inputs.ToArray().Length < 1)
+            if (inputs.ToArray().Length < 1 || GetAssemblyFromDrawing() == null)
             {
                 result = false;
                 return result;
