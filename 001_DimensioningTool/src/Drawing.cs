@@ -75,9 +75,9 @@ namespace DimensioningTool
 		    foreach (Point point in points)
 		    {
 		        XmlNode pointElement = pointsElement.AppendChild(parentElement.OwnerDocument.CreateElement("point"));
-		        pointElement.AppendChild(parentElement.OwnerDocument.CreateElement("X")).InnerText = Math.Round(point.X, 3).ToString();
-		        pointElement.AppendChild(parentElement.OwnerDocument.CreateElement("Y")).InnerText = Math.Round(point.Y, 3).ToString();
-		        pointElement.AppendChild(parentElement.OwnerDocument.CreateElement("Z")).InnerText = Math.Round(point.Z, 3).ToString();
+		        pointElement.AppendChild(parentElement.OwnerDocument.CreateElement("X")).InnerText = Math.Round(point.X, 3).ToString(System.Globalization.CultureInfo.InvariantCulture);
+		        pointElement.AppendChild(parentElement.OwnerDocument.CreateElement("Y")).InnerText = Math.Round(point.Y, 3).ToString(System.Globalization.CultureInfo.InvariantCulture);
+		        pointElement.AppendChild(parentElement.OwnerDocument.CreateElement("Z")).InnerText = Math.Round(point.Z, 3).ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
 
 		    parentElement.AppendChild(dimElement);
