@@ -263,11 +263,18 @@ namespace CompareObjects.UI
 
                 // Sending is asynchronous and Close follows at once; an exception raised while
                 // building the message is caught and the dialog still closes.
+                client.SendCompleted += (o, args) =>
+                    {
+                        if (args.Error != null)
+                        {
+                            MessageBox.Show("Bug report could not be sent: " + args.Error.Message);
+                        }
+                    };
                 client.SendAsync(msg, null);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                
+                MessageBox.Show("Bug report could not be sent: " + ex.Message);
             }
 
             Close();
