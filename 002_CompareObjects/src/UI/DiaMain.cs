@@ -900,7 +900,7 @@ namespace CompareObjects.UI
             {
                 Name = mainNodeText,
             };
-            this.BuildTreePart(mop, tv, tn2, mainNodeText);
+            this.BuildTreePart(mop, tv, tn2, "Main Part: ");
 
             if (!mainTn.Nodes.Contains(tn2))
             {
@@ -918,7 +918,7 @@ namespace CompareObjects.UI
                 {
                     Name = nodebase,
                 };
-                this.BuildTreePart(currentSecAssem, tv, tnSubPart, nodebase);
+                this.BuildTreePart(currentSecAssem, tv, tnSubPart, "Secondary Part: ");
 
                 if (!mainTn.Nodes.Contains(tnSubPart))
                 {
@@ -1098,8 +1098,8 @@ namespace CompareObjects.UI
 
             // Name omits the ID and Text adds it. Text follows the " (ID)" convention used for
             // model selection and comparison.
-            mainTn.Name = nodeText + ht["PART_POS"];
-            mainTn.Text = nodeText + ht["PART_POS"] + @" (" + mo.Identifier.ID + @")";
+            mainTn.Name = nodeText + partPos;
+            mainTn.Text = nodeText + partPos + @" (" + mo.Identifier.ID + @")";
         }
 
         /// <summary>
@@ -1821,20 +1821,20 @@ namespace CompareObjects.UI
             string s2 = tn2.Text;
 
             // Text up to the " (ID)" suffix is compared, so the same position with different model
-            // IDs counts as equal. Substring stops one character before "(", dropping the space
-            // the tree builders write. For example, "Beam: B1 (1234)" and "Beam: B1 (5678)" both
+            // IDs counts as equal. Only a trailing integer in parentheses is cut, together with the
+            // space the tree builders write before it. For example, "Beam: B1 (1234)" and "Beam: B1 (5678)" both
             // become "Beam: B1".
-            int d1 = s1.IndexOf("(", StringComparison.Ordinal);
-            int d2 = s2.IndexOf("(", StringComparison.Ordinal);
+            int d1 = s1.LastIndexOf(" (", StringComparison.Ordinal);
+            int d2 = s2.LastIndexOf(" (", StringComparison.Ordinal);
 
-            if (d1 != -1)
+            if (d1 != -1 && s1.EndsWith(")", StringComparison.Ordinal) && int.TryParse(s1.Substring(d1 + 2, s1.Length - d1 - 3), out _))
             {
-                s1 = s1.Substring(0, d1 - 1);
+                s1 = s1.Substring(0, d1);
             }
 
-            if (d2 != -1)
+            if (d2 != -1 && s2.EndsWith(")", StringComparison.Ordinal) && int.TryParse(s2.Substring(d2 + 2, s2.Length - d2 - 3), out _))
             {
-                s2 = s2.Substring(0, d2 - 1);
+                s2 = s2.Substring(0, d2);
             }
 
             if (s1 == s2)
