@@ -713,13 +713,13 @@ namespace Clip
                                 clipPL.Delete();
                             }
                             Tekla.Structures.Model.UI.ClipPlane level1Clip = new Tekla.Structures.Model.UI.ClipPlane();
-                            level1Clip.Location = new Point(origo.X, origo.Y, depth);
+                            level1Clip.Location = new Point(origo.X, origo.Y, origo.Z + depth);
                             level1Clip.UpVector = new Vector(0, 0, 1);
                             level1Clip.View = view;
                             level1Clip.Insert();
 
                             Tekla.Structures.Model.UI.ClipPlane level2Clip = new Tekla.Structures.Model.UI.ClipPlane();
-                            level2Clip.Location = new Point(origo.X, origo.Y, -depth);
+                            level2Clip.Location = new Point(origo.X, origo.Y, origo.Z - depth);
                             level2Clip.UpVector = new Vector(0, 0, -1);
                             level2Clip.View = view;
                             level2Clip.Insert();
