@@ -68,12 +68,12 @@ namespace Clip
             
             theView.Name = my;  
 
-            // When the origin lies on the global Z axis, its Z is dropped and the view origin sits
-            // at Z 0.
+            // When the origin lies on the global Z axis, its Z is kept and the view origin sits
+            // at the work plane elevation.
             if (origin.X == 0 && origin.Y == 0)
             {
-                theView.ViewCoordinateSystem.Origin = new Point(origin.X, origin.Y, 0);
-                theView.DisplayCoordinateSystem.Origin = new Point(origin.X, origin.Y, 0);
+                theView.ViewCoordinateSystem.Origin = new Point(origin.X, origin.Y, origin.Z);
+                theView.DisplayCoordinateSystem.Origin = new Point(origin.X, origin.Y, origin.Z);
             }
             else
             {
