@@ -161,6 +161,7 @@ namespace CrankingOfOverlappingRebars
             Tools.DataEntities.Settings.Properties[CrackingConstants.NumberOfRowsPropertyName] = numberOfRows.ToString();
             Tools.DataEntities.Settings.Properties[CrackingConstants.RowSpacingPropertyName] = rowSpacing.ToString();
             Tools.DataEntities.Settings.Properties[CrackingConstants.InvisibleGumGapPropertyName] = invisibleGumGap.ToString();
+            Tools.DataEntities.Settings.Properties[CrackingConstants.CrankingSetupRadioBtnName] = crankingSetupRadioBtnId.ToString();
         }
 
         /// <summary>
