@@ -259,6 +259,7 @@ namespace CrankingOfOverlappingRebars
               // overlapping.
               if (Compare.GT(verticalDistanceFromEdgesOfRebars, Math.Abs(distanceTolerance)))
               {
+                planeSetter.End();
                 return result;
               }
               Vector interProjPointsVector = new Vector(intersects2Points[1] - intersects2Points[0]);
