@@ -66,7 +66,7 @@ namespace CrankingOfOverlappingRebars {
                     }
                 }
             }
-            return true;
+            return result;
         }
 
         private bool InsertBending(Arc bending) {
