@@ -915,7 +915,7 @@ namespace CrankingOfOverlappingRebars {
             double maxLength = Double.MinValue;
             int returnIndex = startRebarIndex;
 
-            for (int i = startRebarIndex; i < endRebarIndex; i++) {
+            for (int i = startRebarIndex; i <= endRebarIndex; i++) {
                 double curRebarLenght = Distance.PointToPoint(pointList[i][0], pointList[i][pointList[i].Count - 1]);
 
                 if (curRebarLenght > maxLength) {
