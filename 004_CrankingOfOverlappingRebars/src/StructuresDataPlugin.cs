@@ -185,7 +185,7 @@ namespace CrankingOfOverlappingRebars
 
         public ReinforcementBase SecondReinforcement { get; set; }
 
-        public ModelObject SelectedObject { get; protected set; }
+        public Tekla.Structures.Model.ModelObject SelectedObject { get; protected set; }
 
         public bool ShowCrankingLength { get; set; }
 
