@@ -95,10 +95,12 @@ namespace BraceDimensions.Extensions
         {
             var pt2 = obj as TxPoint;
             if (pt2 == null) return -1;
-            // Returns 0 within the same tolerance as Equals and 1 otherwise, so this ranks only
-            // "same" or "different"; anything that is not a TxPoint gives -1.
+            // Returns 0 within the same tolerance as Equals and otherwise orders by X, then Y,
+            // then Z; anything that is not a TxPoint gives -1.
             if (Distance.PointToPoint(this.ToPoint().Round(3), pt2.ToPoint()) < PointComparisonTolerance) return 0;
-            else return 1;
+            if (X != pt2.X) return X.CompareTo(pt2.X);
+            if (Y != pt2.Y) return Y.CompareTo(pt2.Y);
+            return Z.CompareTo(pt2.Z);
         }
 
         public virtual void Translate(double x, double y, double z)
