@@ -258,6 +258,7 @@ namespace BraceDimensions.ModelLogic.BraceDims
                 leftpt.Translate(0, 0, 25.4);
                 TxGeometry.Translate(leftpt, modelPart.GetCoordinateSystem().AxisY * -1 * widthCompensation * 0.5);
                 var rightpt = new Point(nearPt);
+                rightpt.Translate(0, 0, 25.4);
                 TxGeometry.Translate(rightpt, modelPart.GetCoordinateSystem().AxisY * widthCompensation * 0.5);
                 var intersects = modelPart.GetSolid().Intersect(new LineSegment(leftpt, rightpt));
 
