@@ -117,12 +117,13 @@ namespace BraceDimensions.Extensions
         }
         public static List<Point> GetFilteredPoints(this IEnumerable<Point> tempPoints)
         {
-            // A null sequence throws; an empty one returns an empty list.
+            // A null sequence throws and null entries are left out; an empty one returns an empty list.
             if (tempPoints == null) throw new ArgumentNullException();
 
             var filteredPoints = new List<TxPoint>();
             foreach (var point in tempPoints)
             {
+                if (point == null) continue;
                 var thisPoint = new TxPoint(point);
                 // List.Contains calls Equals(TxPoint), so the 0.01 tolerance applies here, not
                 // operator ==. The first point of each near-duplicate group is kept and the input

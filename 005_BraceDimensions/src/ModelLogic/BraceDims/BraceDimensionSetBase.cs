@@ -154,7 +154,7 @@ namespace BraceDimensions.ModelLogic.BraceDims
 
             var angDim = new AngleDimension(view, p1, p2, p3, 0.0, dimAttributes)
             {
-                Distance = 5.0
+                Distance = offset
             };
             if (!angDim.Insert())
             {
@@ -432,8 +432,8 @@ namespace BraceDimensions.ModelLogic.BraceDims
 
             // filter out nullpoints and sort as X increase.
             // sort now so comparisons are easier.
-            var ptOrderedSet1 = pts1.OrderBy(f => f.X).ThenBy(f => f.Y).ToList();
-            var ptOrderedSet2 = pts2.OrderBy(f => f.X).ThenBy(f => f.Y).ToList();
+            var ptOrderedSet1 = pts1.GetFilteredPoints().OrderBy(f => f.X).ThenBy(f => f.Y).ToList();
+            var ptOrderedSet2 = pts2.GetFilteredPoints().OrderBy(f => f.X).ThenBy(f => f.Y).ToList();
             pts1 = ptOrderedSet1.GetFilteredPoints();
             pts2 = ptOrderedSet2.GetFilteredPoints();
 
