@@ -228,6 +228,18 @@ namespace BraceDimensions.Tests
         }
 
         [Fact]
+        public void Without_an_open_drawing_a_style_makes_nothing()
+        {
+            var drawing = DrawingInput.ActiveDrawing;
+            new DrawingHandler().CloseActiveDrawing(false);
+
+            new BraceDimensionHandler().CreateDim2(CurrentSetting, true);
+
+            new DrawingHandler().SetActiveDrawing(drawing, false);
+            Assert.Empty(Dimensions());
+        }
+
+        [Fact]
         public void Without_a_selection_or_a_pick_nothing_is_made()
         {
             File.WriteAllText(Path.Combine(folder, "selection.txt"), "");

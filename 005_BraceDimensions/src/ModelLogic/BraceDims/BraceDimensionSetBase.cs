@@ -62,7 +62,7 @@ namespace BraceDimensions.ModelLogic.BraceDims
 
             // Each selected part gets its own view and picked part before CreateDimSet, because
             // the subclasses read both from _drawingInput.
-            if (_drawingInput.SelectedDrawingParts.Any())
+            if (_drawingInput.SelectedDrawingParts?.Any() == true)
             {
                 // loop through all parts build dimensions for each part.
                 foreach (var dwgPart in _drawingInput.SelectedDrawingParts)

@@ -86,7 +86,9 @@ namespace BraceDimensions.ModelLogic.BraceDims
         {
             // The picker opens only when nothing is selected, so an existing selection takes
             // precedence.
-            if(!SelectedDrawingParts.Any())
+            var selectedParts = SelectedDrawingParts;
+            if (selectedParts == null) return;
+            if(!selectedParts.Any())
             {
                 GetSingleUserInput();
             }
