@@ -100,7 +100,7 @@ namespace BraceDimensions.Tools
             get
             {
                 var settingWindow = TxAdvancedOptions.XsImperial;
-                if (string.IsNullOrEmpty(settingWindow) && string.CompareOrdinal(settingWindow, "1") != 0)
+                if (string.IsNullOrEmpty(settingWindow) || (string.CompareOrdinal(settingWindow, "1") != 0 && !string.Equals(settingWindow, "TRUE", System.StringComparison.OrdinalIgnoreCase)))
                 {
                     return false;
                 }
