@@ -89,7 +89,13 @@ namespace BraceDimensions.View {
 		}
 
 		private void OkButton_Click( object sender, RoutedEventArgs e ) {
-			SendSmtpEmail();
+			try {
+				SendSmtpEmail();
+			}
+			catch( Exception ex ) {
+				MessageBox.Show( ex.Message );
+				return;
+			}
 			Close();
 		}
 
@@ -123,8 +129,14 @@ namespace BraceDimensions.View {
 			message.Body = StringFromRichTextBox( TbxEmailBody );
 			message.Attachments.Add( new Attachment( logFileCopy ) );
 			message.Attachments.Add( new Attachment( appDataPath + assemblyName + "_references.txt" ) );
-			// SendAsync returns before delivery, and the dialog closes right after.
-			smtp.SendAsync( message, null );
+			// Send returns once the server has accepted the message, and the dialog closes after that.
+			try {
+				smtp.Send( message );
+			}
+			finally {
+				message.Dispose();
+				smtp.Dispose();
+			}
 		}
 
 		private void GenerateReferencesTextFile( string appDataPath, string assemblyName, Assembly entryAssembly) {
