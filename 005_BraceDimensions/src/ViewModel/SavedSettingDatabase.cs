@@ -348,7 +348,7 @@ namespace BraceDimensions.ViewModel
                 throw new ArgumentNullException();
             // SaveSetting can be called before the collection was ever read from disk.
             if (_savedSettingFiles == null)
-                _savedSettingFiles = new ObservableCollection<SavedSetting>();
+                DeserializeObjects();
             if (_savedSettingFiles.Contains(newItem))
             {
                 // An entry with the same name is replaced in place, keeping its position. The
