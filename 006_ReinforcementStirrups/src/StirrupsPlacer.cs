@@ -23,8 +23,8 @@ namespace ReinforcementStirrups
             // Select loads the bar's stored properties from the model so Size and Grade can be
             // read.
             rebar.Select();
-            // If the diameter lookup or the geometry read throws, the error is swallowed: Diameter
-            // stays 0 and ReferencePoint stays null.
+            // If the diameter lookup or the geometry read throws, the error is passed on to the
+            // caller.
             try
             {
                 diameter = Tekla.Structures.India.Common.Profile.GetRebarDiameter(rebar.Size, rebar.Grade, true);
@@ -32,6 +32,7 @@ namespace ReinforcementStirrups
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
