@@ -29,7 +29,7 @@ namespace WeldPathDrawing
 			public int sizeOptions;
 
 			[StructuresField("lineSizeTextBox")]
-			public Distance lineSizeTextBox;
+			public Tekla.Structures.Datatype.Distance lineSizeTextBox;
 
 			[StructuresField("seamVisibleShopComboBox")]
 			public String seamVisibleShop;
