@@ -1922,7 +1922,7 @@ namespace WeldPathDrawing
 				{
 					for (int i = 1; i < partWelds.Count; i++)
 					{
-						for (int j = 0; j < lineSegmentDifference.Count; j++)
+						for (int j = lineSegmentDifference.Count - 1; j >= 0; j--)
 						{
 							LineSegment difference;
 							LineSegment difference2;
@@ -3599,7 +3599,7 @@ namespace WeldPathDrawing
 						}
 					}
 
-					returnProperties = FilterWeldDesignPropertiesList(lineSegmentToViewTransformed, weldDesignPropertiesTotalVisible, partWeldDesignPropertiesList, isVisibleGlobal, listOfPartWeldDesignPropertiesList);
+					returnProperties.AddRange(FilterWeldDesignPropertiesList(lineSegmentToViewTransformed, weldDesignPropertiesTotalVisible, partWeldDesignPropertiesList, isVisibleGlobal, listOfPartWeldDesignPropertiesList));
 				}
 				else
 				{
