@@ -196,7 +196,12 @@ namespace PackagingTool
 
         private void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Cancelled)
+            if (e.Error != null)
+            {
+                ProgressTextBox.AppendText("*** " + e.Error.Message + Environment.NewLine);
+                SetWizardButtons(Wizard.UI.WizardButtons.Back);
+            }
+            else if (e.Cancelled)
             {
                 SetWizardButtons(Wizard.UI.WizardButtons.Back);
             }
