@@ -346,6 +346,8 @@ namespace Veltefen.Tracker
                     App.SetAccessControl(ConfigMutex);
                     ConfigMutex.WaitOne();
 
+                    try
+                    {
                     if (((TBConfig)configObj).FilePath.Equals(string.Empty))
                     {                        
                         debugFilepath = "tbDebug.log";
@@ -387,6 +389,11 @@ namespace Veltefen.Tracker
                             ConfigMutex.ReleaseMutex();
                             return;
                         }
+                        catch (Exception)
+                        {
+                            DebugMutex.ReleaseMutex();
+                            throw;
+                        }
                         //Test to see if dir is inaccessible for debug file and then return PathInaccessible
                         DebugMutex.ReleaseMutex();
                     }
@@ -419,6 +426,12 @@ namespace Veltefen.Tracker
                     else
                     {
                         startStatus = StartStatusEnum.OK;
+                    }
+                    }
+                    catch
+                    {
+                        ConfigMutex.ReleaseMutex();
+                        throw;
                     }
                     ConfigMutex.ReleaseMutex();
                     StartTimer();
@@ -1403,7 +1416,7 @@ namespace Veltefen.Tracker
         /// </summary>
         public static void SessionStart(string sessionID)
         {
-            if(tbc.MultiSessionEnabled == false)
+            if(tbc != null && tbc.MultiSessionEnabled == false)
             {
                 FileHandler.LogError("App.SessionStart was called but MultiSessionEnabled was set to false. This function is only available for applications supporting multiple sessions.");
                 return;
@@ -1446,7 +1459,7 @@ namespace Veltefen.Tracker
         /// </summary>
         public static void SessionStop(string sessionID)
         {
-            if (tbc.MultiSessionEnabled == false)
+            if (tbc != null && tbc.MultiSessionEnabled == false)
             {
                 FileHandler.LogError("App.SessionStop was called but MultiSessionEnabled was set to false. This function is only available for applications supporting multiple sessions.");
                 return;
