@@ -153,11 +153,24 @@ namespace Veltefen.Tracker
             // at most 22 characters before it.
             Encoding.Unicode.GetBytes(intNewVer + "\0").CopyTo(internalNewVersion, 0);
             Encoding.Unicode.GetBytes(userNewVer + "\0").CopyTo(userFriendlyNewVersion, 0);
-            Encoding.Unicode.GetBytes(dURL + "\0").CopyTo(downloadURL, 0);
-            Encoding.Unicode.GetBytes(cURL + "\0").CopyTo(changelogURL, 0);
+            CopyTerminated(dURL, downloadURL);
+            CopyTerminated(cURL, changelogURL);
 
             return (Int32)status;
 		}
+
+        private static void CopyTerminated(string text, byte[] buffer)
+        {
+            // Cut the text so the UTF-16 bytes and the two-byte terminator fit in the buffer.
+            int maxChars = Math.Max(0, buffer.Length / 2 - 1);
+            if (text != null && text.Length > maxChars)
+            {
+                if (maxChars > 0 && char.IsHighSurrogate(text[maxChars - 1]))
+                    maxChars--;
+                text = text.Substring(0, maxChars);
+            }
+            Encoding.Unicode.GetBytes(text + "\0").CopyTo(buffer, 0);
+        }
 
         [DllExport("_tbConnectionCheck", System.Runtime.InteropServices.CallingConvention.Cdecl)]
         internal static Int32 ConnectionCheck([MarshalAs(UnmanagedType.LPWStr)]string url)
