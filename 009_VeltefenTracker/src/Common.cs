@@ -48,7 +48,7 @@ namespace Veltefen.Tracker
             try
             {
                 XmlSerializer serializer = new XmlSerializer(objType);
-                fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open);
+                fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 reader = new System.Xml.XmlTextReader(fs);
                 object retVal = serializer.Deserialize(reader);
                 return retVal;
@@ -242,7 +242,7 @@ namespace Veltefen.Tracker
                         partToEncrypt = new byte[100];
                         for (int i1 = 0; i1 < 100; i1++)
                         {
-                            partToEncrypt[i1] = allData[i1];
+                            partToEncrypt[i1] = allData[i2 + i1];
                         }
                         i2 += 100;
                     }
@@ -262,7 +262,7 @@ namespace Veltefen.Tracker
                     Cryptography.PKCSPad pdp = new Cryptography.PKCSPad(1024);
                     byte[] padDataArray = pdp.PadData(partToEncrypt);
                     byte[] result1 = rsaEngine.ProcessBlock(padDataArray, 0, padDataArray.Length);
-                    retVal = Convert.ToBase64String(result1);
+                    retVal += Convert.ToBase64String(result1);
                 }
 
             }
@@ -454,7 +454,7 @@ namespace Veltefen.Tracker
             {
                 FileHandler.LogError("CreateSignature(byte[] s)", ex.Message);
             }
-            return Convert.ToBase64String(signedbytes);
+            return signedbytes == null ? "" : Convert.ToBase64String(signedbytes);
         }
 
         // Verify string and signature
