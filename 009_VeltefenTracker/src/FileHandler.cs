@@ -297,6 +297,8 @@ namespace Veltefen.Tracker
                 {
                     App.SetAccessControl(SSmutex);
                     SSmutex.WaitOne();
+                    try
+                    {
                     if (!File.Exists(filepath))
                     {
                         using (File.Create(filepath))
@@ -310,7 +312,11 @@ namespace Veltefen.Tracker
                         sessionID = App.config.SessionID;
                     }
                     writer.WriteLine(string.Format("{0} :> {1} :> Erro: {2} ", DateTime.Now.ToString("s"), sessionID, errorText));
-                    SSmutex.ReleaseMutex();
+                    }
+                    finally
+                    {
+                        SSmutex.ReleaseMutex();
+                    }
                 }
             }
             catch
@@ -344,6 +350,8 @@ namespace Veltefen.Tracker
                 {
                     App.SetAccessControl(SSmutex);
                     SSmutex.WaitOne();
+                    try
+                    {
                     if (!File.Exists(filepath))
                     {
                         using (File.Create(filepath))
@@ -359,7 +367,11 @@ namespace Veltefen.Tracker
                     }
                     writer.WriteLine(string.Format("{0} :> {1} :> Method: {2} :> Error Message: {3}", System.DateTime.Now.ToString("s"),
                                                                                                         sessionID, method, errMsg));
-                    SSmutex.ReleaseMutex();
+                    }
+                    finally
+                    {
+                        SSmutex.ReleaseMutex();
+                    }
 
                 }
             }
@@ -686,7 +698,7 @@ namespace Veltefen.Tracker
 
                                 //eliminate the application sessions AppID, App_TIMESTAMP (0017)ApplicationStop and (0018)System shut down do not count
                                 if (words.Length >= 4 &&
-                                    words[3] != "0017" && words[3] != "0018" && words[3] != "0001" && words[3] != "0002")
+                                    words[3] != "0017" && words[3] != "0018" && words[3] != "0001" && words[3] != "0002" && words[3] != "9001")
                                 {
 
                                     if (sessionids.ContainsKey(words[1]))
@@ -939,21 +951,33 @@ namespace Veltefen.Tracker
                     {
                         App.SetAccessControl(DIfmutex);
                         DIfmutex.WaitOne();
-                        if (File.Exists(SysInfoLocation))
+                        try
                         {
-                            File.Delete(SysInfoLocation);
+                            if (File.Exists(SysInfoLocation))
+                            {
+                                File.Delete(SysInfoLocation);
+                            }
                         }
-                        DIfmutex.ReleaseMutex();
+                        finally
+                        {
+                            DIfmutex.ReleaseMutex();
+                        }
                     }
                     using (Mutex DCfmutex = new Mutex(false, "Global\\VeltefenConfigMutex" + App.HashedFilePath))
                     {
                         App.SetAccessControl(DCfmutex);
                         DCfmutex.WaitOne();
-                        if (File.Exists(LogLocation))
+                        try
                         {
-                            File.Delete(LogLocation);
+                            if (File.Exists(LogLocation))
+                            {
+                                File.Delete(LogLocation);
+                            }
                         }
-                        DCfmutex.ReleaseMutex();
+                        finally
+                        {
+                            DCfmutex.ReleaseMutex();
+                        }
                     }
                 }
                 finally
