@@ -584,7 +584,7 @@ namespace RebarGroupMarking
                 // D2 is the other leg of a right triangle with hypotenuse H and leg D1. H 5 and D1
                 // 3 give 4.
                 Data.PropertyD2 = Math.Sqrt(num4 - num3);
-                if (Compare.ZR(Data.PropertyD2) || Compare.GT(Data.PropertyD2, num2))
+                if (double.IsNaN(Data.PropertyD2) || Compare.ZR(Data.PropertyD2) || Compare.GT(Data.PropertyD2, num2))
                 {
                     // The fallback is a 45° split, so both legs become H·sin45°. H 10 gives 7.071.
                     Data.PropertyD1 = Math.Sin(RadianAngle45Degrees) * Data.PropertyH;
