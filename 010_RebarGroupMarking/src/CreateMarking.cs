@@ -148,9 +148,12 @@ namespace RebarGroupMarking
                                     else if (j == LineList.Count - 1)
                                     {
                                         li = Intersection.LineToLine(lineC, lastGoodLine);
-                                        lineB = new DrawingLine(view, li.Point1, pointNew);
-                                        endPointLine2 = new Point(li.Point1);
-                                        lastPoint = lineB.StartPoint;
+                                        if (li != null)
+                                        {
+                                            lineB = new DrawingLine(view, li.Point1, pointNew);
+                                            endPointLine2 = new Point(li.Point1);
+                                            lastPoint = lineB.StartPoint;
+                                        }
                                     }
                                 }
                                 else if (j == LineList.Count - 1)
