@@ -23,7 +23,8 @@ namespace CMUTools.CMUWall
         /// </summary>
         public const string MainInpDefn = @"page(""TeklaStructures"","""")
 {
-    plugin(1, CMUWall)\n    {
+    plugin(1, CMUWall)
+    {
 helpurl(""ext_cmu_tools"")
         tab_page(""tab0"", "" Wall Parameters"", 1)
         {
