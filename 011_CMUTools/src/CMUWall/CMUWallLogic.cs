@@ -128,7 +128,7 @@ namespace CMUTools.CMUWall
         /// Returns one start/end pair for every second row of startPoints. Each pair begins
         /// endBlockShift along X from the row point and runs blkLength further. uiOddEvenOpt 0
         /// picks rows 1, 3, 5…, 1 picks rows 0, 2, 4…, and -1 works the choice out from the first
-        /// two points. An empty list or any other option returns null.
+        /// two points. An empty list returns no pairs, and any other option returns null.
         /// </summary>
         private static List<Tuple<TSG.Point, TSG.Point>> PositionHalfBlocks(List<TSG.Point> startPoints,
                                                                             double blkLength,
@@ -138,7 +138,7 @@ namespace CMUTools.CMUWall
             if (startPoints.Count <= 0)
             {
                 Trace.WriteLine("Error: PositionHalfBlocks() empty row positions list passed.");
-                return null;
+                return new List<Tuple<TSG.Point, TSG.Point>>();
             }
             int offset = 0;
             // GetBlockPositions shifts rows 1, 3, 5… for option 0 and rows 0, 2, 4… for option 1.
