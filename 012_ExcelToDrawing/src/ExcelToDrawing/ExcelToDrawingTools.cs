@@ -678,7 +678,7 @@ namespace ExcelToDrawing
 			{
 				if (isNumeric)
 				{
-					textHorizontalAlignment = Cell.TextHorizontalAlignment.Right;
+					textHorizontalAlignment = Cell.TextHorizontalAlignment.Left;
 					textVerticalAlinment = Cell.TextVerticalAlignment.Middle;
 				}
 				else
@@ -977,6 +977,7 @@ namespace ExcelToDrawing
 			CellList cellList = new CellList();
 
 			object listAdditionLock = new object();
+			double?[] rowHeights = new double?[rowCount];
 
 			Parallel.For(1, rowCount + 1, (i) =>
 					{
@@ -1030,7 +1031,7 @@ namespace ExcelToDrawing
 								//to get only first column of the cell row
 								if (j == 1)
 								{
-									cellList.RowHeightList.Add(currCell.Height);
+									rowHeights[i - 1] = currCell.Height;
 								}
 							}
 
@@ -1104,6 +1105,11 @@ namespace ExcelToDrawing
 							}
 						}
 					});
+			foreach (double? rowHeight in rowHeights)
+			{
+				if (rowHeight.HasValue)
+					cellList.RowHeightList.Add(rowHeight.Value);
+			}
 			return cellList;
 		}
 	}
