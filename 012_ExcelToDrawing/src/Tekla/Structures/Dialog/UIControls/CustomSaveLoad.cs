@@ -276,7 +276,7 @@ namespace Tekla.Structures.Dialog.UIControls
 				this.AttributesLoadClicked(null, null);
 			}
 
-			string optionSelected = this.comboBoxFileList.SelectedItem.ToString().Trim();
+			string optionSelected = this.comboBoxFileList.SelectedItem != null ? this.comboBoxFileList.SelectedItem.ToString().Trim() : String.Empty;
 			try
 			{
 				if (optionSelected != String.Empty)
