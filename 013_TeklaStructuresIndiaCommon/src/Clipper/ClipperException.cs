@@ -7,14 +7,11 @@ namespace Clipper
 		private string m_description;
 
 		/// <summary>
-		/// Construction echoes the description to the console, then always throws a plain Exception
-		/// carrying it.
+		/// Construction stores the description and passes it on as the exception message.
 		/// </summary>
-		public ClipperException(string description)
+		public ClipperException(string description) : base(description)
 		{
 			m_description = description;
-			Console.WriteLine(m_description);
-			throw new Exception(m_description);
 		}
 	} //end ClipperException
 }
