@@ -17,7 +17,7 @@ namespace Tekla.Structures.India.Common
 
         public int GetHashCode(Point obj)
         {
-            return obj.GetHashCode();
+            return 0;
         }
     }
 }
