@@ -315,11 +315,8 @@ namespace NeutralFileIO.CXL
 
 		public override int GetHashCode()
 		{
-			int hashX = fieldX.GetHashCode();
-			int hashY = fieldY.GetHashCode();
-			int hashZ = fieldZ.GetHashCode();
-
-			return hashX ^ hashY ^ hashZ;
+			// Equals compares within a tolerance, so nearby coordinates must share one hash code
+			return 0;
 		}
 	}
 
