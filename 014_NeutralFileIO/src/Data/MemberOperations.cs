@@ -239,7 +239,7 @@ namespace NeutralFileIO.Data
         /// </summary>
         public void AdjustClosedPolyline(double maxlength)
         {
-            if (Type == MemberOperationType.Cut)
+            if (Type == MemberOperationType.Hole)
             {
                 AdjustCircularHole();
             }
@@ -328,10 +328,10 @@ namespace NeutralFileIO.Data
         {
             //Construct a new polyline
             pp[0] += new Vector(-dx * maxLength, -dy * maxLength, 0.0);
-            pp[1] += new Vector(-dx * maxLength, dy * maxLength, 0.0);
+            pp[1] += new Vector(dx * maxLength, dy * maxLength, 0.0);
 
-            Point p2 = pp[0] + new Vector(dy * maxLength, dx * maxLength, 0.0);
-            Point p3 = pp[1] + new Vector(dy * maxLength, dx * maxLength, 0.0);
+            Point p2 = pp[0] + new Vector(-dy * maxLength, dx * maxLength, 0.0);
+            Point p3 = pp[1] + new Vector(-dy * maxLength, dx * maxLength, 0.0);
 
             // The two original vertices are replaced by the four corners in this order.
             polyline.ClearPoints();
@@ -363,8 +363,8 @@ namespace NeutralFileIO.Data
             dy2 = dy2 / d;
 
             //Set the new first and last point for the polyline
-            polyline.ModifyVertI(0, pp[0] + new Vector(dx * maxLength, -dy * maxLength, 0.0));
-            polyline.ModifyVertI(n - 1, p[1] + new Vector(-dx2 * maxLength, dy2 * maxLength, 0.0));
+            polyline.ModifyVertI(0, pp[0] + new Vector(-dx * maxLength, -dy * maxLength, 0.0));
+            polyline.ModifyVertI(n - 1, p[1] + new Vector(dx2 * maxLength, dy2 * maxLength, 0.0));
 
             //If the hole polyline is not closed, we add two points
             //so that the polyline is closed
