@@ -103,8 +103,8 @@ namespace NeutralFileIO.Data
 
             polyline.GetVertexI(0, out Point p0);
             polyline.GetVertexI(1, out Point p1);
-            p0.Z = 0;
-            p1.Z = 0;
+            p0 = new Point(p0.X, p0.Y, 0);
+            p1 = new Point(p1.X, p1.Y, 0);
             double rad = Distance.PointToPoint(p1, p0);
             circularPoints.AddPolyVertex(new Point(p0 + new Vector(rad, 0, 0)), 0);
             // Example with rad 100: this point is about (99.98, 2.00) from p0.
@@ -195,8 +195,10 @@ namespace NeutralFileIO.Data
             {
                 if (polygon3Dn.IsCircle())
                 {
-                    // This replaces usePoly, so the result has no UCS points set.
-                    usePoly = MakeCircularPolyline(polygon3Dn);
+                    // This replaces usePoly, so the UCS points are carried over to the result.
+                    Polygon3Dn circlePoly = MakeCircularPolyline(polygon3Dn);
+                    circlePoly.SetUCS3Dp(usePoly.UcsOrigin, usePoly.UcsPointX, usePoly.UcsPointY);
+                    usePoly = circlePoly;
                 }
                 else
                 {
@@ -313,8 +315,8 @@ namespace NeutralFileIO.Data
         }
 
         /// <summary>
-        /// Returns nsegs+1 points from the previous vertex to the next. i must be at least 1,
-        /// because polyline[i-1] is read without wrapping.
+        /// Returns nsegs+1 points from the previous vertex to the next. Neighbours wrap only on a
+        /// closed polyline.
         /// </summary>
         public Point[] FacetArcI(int i, int numseg)
         {
@@ -346,7 +348,8 @@ namespace NeutralFileIO.Data
              */
             Point pmid = GetPointOnArcI(i, 0.5);
             double radius = Distance.PointToPoint(pmid, polyline[i]);
-            double len = Distance.PointToPoint(polyline[i - 1], pmid);
+            GetNextAndPreviousPoints(i, out Point prevVert, out Point _);
+            double len = Distance.PointToPoint(prevVert, pmid);
             // len spans half the arc, so the full angle is 4·asin(len/2r).
             double theta = 4.0 * Math.Asin(len / 2.0 / radius);
             // numseg is the count per full circle. Example: a half circle with numseg 16 gives 8.
