@@ -3,12 +3,12 @@ using System;
 namespace NeutralFileIO.Data
 {
     /// <summary>
-    /// Pairs a new and an old value of one named user attribute. Only the OldValue setter records
+    /// Pairs a new and an old value of one named user attribute. The NewValue and OldValue setters record
     /// that a value was set.
     /// </summary>
     public class UserArributesComparison
     {
-        private readonly bool newValueSet;
+        private bool newValueSet;
         private string newValue;
         private string oldValue;
         private bool oldValueSet;
@@ -39,7 +39,11 @@ namespace NeutralFileIO.Data
         public string NewValue
         {
             get { return newValue; }
-            set { newValue = value; }
+            set
+            {
+                newValue = value;
+                newValueSet = true;
+            }
         }
 
         public string OldValue
@@ -59,21 +63,21 @@ namespace NeutralFileIO.Data
         }
 
         /// <summary>
-        /// Returns false unless both values are marked as set. Once they are, a non-empty new value
-        /// or an empty old value gives true; otherwise the two values are compared ignoring case.
+        /// Returns false unless both values are marked as set. Once they are, an empty new or old value
+        /// gives true; otherwise the two values are compared ignoring case.
         /// </summary>
         public bool Changed()
         {
             bool retVal = false;
             if (newValueSet && oldValueSet)
             {
-                if (!string.IsNullOrEmpty(newValue) || string.IsNullOrEmpty(oldValue))
+                if (string.IsNullOrEmpty(newValue) || string.IsNullOrEmpty(oldValue))
                 {
                     retVal = true;
                 }
                 else
                 {
-                    retVal = string.Compare(newValue, oldValue, StringComparison.OrdinalIgnoreCase) == 0;
+                    retVal = string.Compare(newValue, oldValue, StringComparison.OrdinalIgnoreCase) != 0;
                 }
             }
 
