@@ -68,7 +68,8 @@ namespace NeutralFileIO.MaterialsAndProfiles
                 {
                     profilesFrom3DPlusToTeklaTable = new SortedList<string, ProfData>();
 
-                    var sr = new StreamReader(filePath);
+                    using (var sr = new StreamReader(filePath))
+                    {
                     string s = string.Empty;
                     // The loop starts on an empty string, which splits into no parts and is
                     // skipped, so nothing is parsed until the first line is read. The loop ends
@@ -92,6 +93,7 @@ namespace NeutralFileIO.MaterialsAndProfiles
                         }
 
                         s = sr.ReadLine();
+                    }
                     }
                 }
             }
