@@ -658,6 +658,13 @@ namespace NeutralFileIO.NeutralFileExport
         /// <param name="e">Any Events that happened to produce this result</param>
         private void ExportAllClicked(object sender, EventArgs e)
         {
+            // Enter can press this button while the export box is still being edited, so the
+            // typed path is read before it is shortened or the box is disabled.
+            if (!this.showFullPathOnClick)
+            {
+                this.ValidateFileLocation();
+            }
+
             // Returns false when the user declines to create a missing directory, and no export
             // starts.
             if (this.GetDirectoryOk())
