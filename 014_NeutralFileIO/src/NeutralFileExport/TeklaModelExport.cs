@@ -504,7 +504,7 @@ namespace NeutralFileIO.NeutralFileExport
             var newLevel = new Level
             {
                 Name = "Foundation",
-                ZLevel = 0,
+                ZLevel = levelHeight,
                 Floor = 2,
                 ExtraLevel = true,
                 HasMembers = true,
