@@ -577,7 +577,7 @@ namespace NeutralFileIO.NeutralFileImport
 
                 // Rows with a fixed status have a read-only text cell in column 4 instead of a
                 // combo box, so clicking them changes nothing.
-                if (clickedCellTemp == null)
+                if (clickedCellTemp == null || this.currentMember == null)
                 {
                     return;
                 }
