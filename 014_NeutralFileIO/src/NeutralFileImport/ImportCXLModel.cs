@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using NeutralFileIO.CXL;
@@ -1011,7 +1012,7 @@ namespace NeutralFileIO.NeutralFileImport
                             {
                                 foreach (XmlElement param in section.Parameters.ParameterList)
                                 {
-                                    userProfile.AddNewParam(param.Name, Convert.ToDouble(param.InnerText));
+                                    userProfile.AddNewParam(param.Name, Convert.ToDouble(param.InnerText, CultureInfo.InvariantCulture));
                                 }
                             }
                             AdduserDefinedSection(userProfile);
