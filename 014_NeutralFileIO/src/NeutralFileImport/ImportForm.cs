@@ -414,6 +414,7 @@ namespace NeutralFileIO.NeutralFileImport
 			// RunWorkerCompleted reads it to choose between showing results and stopping.
 			exceptionOccurred = NeutralFileImportLogic.ImportNewModel(importRunType, ImportType, teklaModelImport, conversionFile, materialConversionFile, importFile, updateSectionAndGrade,
 				deleteGrids, importGrids, logFilePath1.Text);
+			e.Cancel = importNeutralFileWorker.CancellationPending;
 		}
 
 		/// <summary>
@@ -439,7 +440,7 @@ namespace NeutralFileIO.NeutralFileImport
 					break;
 
 				default:
-					if (exceptionOccurred)
+					if (exceptionOccurred || e.Cancelled)
 					{
 						ShowLogFileLinkIfFileExists();
 						cleanupAndExit = true;
@@ -695,7 +696,8 @@ namespace NeutralFileIO.NeutralFileImport
 
 		private void ImportFileLocationLeave(object sender, EventArgs e)
 		{
-			importFile = string.Copy(importFileLocation.Text);		// set this before the "GetEllipsisPath" method
+			if (string.CompareOrdinal(importFileLocation.Text, NeutralFileIOLogic.GetEllipsisPath(importFileLocation.Font, new Size(importFileLocation.Width, importFileLocation.Height), importFile)) != 0)
+				importFile = string.Copy(importFileLocation.Text);		// set this before the "GetEllipsisPath" method
 			importFileLocation.Text = NeutralFileIOLogic.GetEllipsisPath(importFileLocation.Font, new Size(importFileLocation.Width, importFileLocation.Height), importFile);
 			//  Enable the Import buttons and set text fields...
 			EnableDialogImportFunctionality(!string.IsNullOrEmpty(importFile) && File.Exists(importFile));
