@@ -1146,7 +1146,7 @@ namespace NeutralFileIO.NeutralFileImport
                 {
                     previouslyImported.Remove(uuid);
                 }
-                MakePolyMember(importModel, poly, conversionData.TeklaStructuresProfileName, errLog);
+                MakePolyMember(importModel, poly, conversionData != null ? conversionData.TeklaStructuresProfileName : string.Empty, errLog);
                 // Poly members return before the flag below, so their sizeMatched keeps the
                 // profile match result. Panels, walls and other types always count as matched.
                 return;
