@@ -408,7 +408,7 @@ namespace NeutralFileIO.Tools
 
                 // The flag must be read before it is cleared below, otherwise no member would ever
                 // count as imported before.
-                if (modelObjects.Current.GetUserProperty("BIM_STATUS", ref guidPrevious) || modelObjects.Current.GetUserProperty("BIM_STATUS", ref guid2Previous))
+                if (modelObjects.Current.GetUserProperty("BIM_STATUS", ref guidPrevious) || modelObjects.Current.GetUserProperty("TSD_STATUS", ref guid2Previous))
                 {
                     previouslyImportedMembers.Add(uuid.ToUpper());
                 }
