@@ -111,7 +111,7 @@ namespace NeutralFileIO.Tools
             minX = 0;
             maxY = 0;
             minY = 0;
-            if ((Size > 1) || (Size == 1 && GetItem(0).GetType() == typeof(GarvanexLine)))
+            if (Size > 0)
             {
                 Xyz point = GetItem(0).GetEndPoint(0);
                 maxX = point.X;
