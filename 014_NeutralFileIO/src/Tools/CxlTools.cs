@@ -217,7 +217,7 @@ namespace NeutralFileIO.Tools
                     double strVal = 0;
                     double douVal = 0;
                     if (teklaPart.GetUserProperty(item.Key, ref strVal))
-                        value = strVal.ToString("f3");
+                        value = strVal.ToString("f3", CultureInfo.InvariantCulture);
                     else if (teklaPart.GetUserProperty(item.Key, ref douVal))
                         value = douVal.ToString(CultureInfo.InvariantCulture);
                 }
