@@ -154,7 +154,7 @@ namespace NeutralFileIO.Tools
         internal static void SetRotation(bool updateMember, string memberUuid, Position oldPosition, ref Position newPosition,
                                         Part newPart, bool flipped, MemberComparison comparisonChecks)
         {
-            string uuid = memberUuid;
+            string uuid = memberUuid.ToUpper();
             if (updateMember)
             {
                 comparisonChecks.OldRotation = new string(oldPosition.Rotation.ToString().ToCharArray());
