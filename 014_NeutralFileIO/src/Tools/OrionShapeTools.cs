@@ -279,7 +279,8 @@ namespace NeutralFileIO.Tools
         private static bool AnglesEqual(double thisAng, double testAng)
         {
             // Both angles are normalised first, so -π/2 and 3π/2 compare equal.
-            return Math.Abs(NormalizeAngle(thisAng) - NormalizeAngle(testAng)) < AngleTolerance;
+            var diff = Math.Abs(NormalizeAngle(thisAng) - NormalizeAngle(testAng));
+            return diff < AngleTolerance || Math.PI*2 - diff < AngleTolerance;
         }
 
         /// <summary>
@@ -445,7 +446,7 @@ namespace NeutralFileIO.Tools
                 // Only Hexagon produces a name; every other type returns an empty string.
                 case RegularPolygonType.Hexagon: // HEX
                     // Get the diameter
-                    var d = regLength*Math.Tan((360/6)*Math.PI/360);
+                    var d = regLength*Math.Tan((360/6)*Math.PI/180);
                     profile = "HEX" + d.ToString("0.##");
                     break;
             }
@@ -477,7 +478,7 @@ namespace NeutralFileIO.Tools
                     var nextChange = dirChange[(ii + 1)%8];
                     if (AnglesEqual(nextChange, required))
                     {
-                        startEdge = ii + 1;
+                        startEdge = (ii + 1)%8;
                         break;
                     }
                 }
