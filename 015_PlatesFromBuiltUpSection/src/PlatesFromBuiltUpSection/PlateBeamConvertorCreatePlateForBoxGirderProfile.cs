@@ -242,7 +242,7 @@ namespace PlatesFromBuiltUpSection
 
             if (profileInfo.FlangeThickness == 0)
             {
-                profileInfo.FlangeThickness= (beam.PolyBeamFlangeThickness != 0) ?
+                profileInfo.FlangeThickness= (beam.PolyBeamPlateFlangeThickness != 0) ?
                     beam.PolyBeamPlateFlangeThickness : beam.PolyBeamFlangeThickness1;
             }
 
@@ -275,7 +275,7 @@ namespace PlatesFromBuiltUpSection
 
             if (profileInfo.FlangeThickness == 0)
             {
-                profileInfo.FlangeThickness = (beam.PolyBeamFlangeThickness != 0) ?
+                profileInfo.FlangeThickness = (beam.PolyBeamPlateFlangeThickness != 0) ?
                     beam.PolyBeamPlateFlangeThickness : beam.PolyBeamFlangeThickness2;
             }
 
@@ -447,7 +447,7 @@ namespace PlatesFromBuiltUpSection
 
             if (profileInfo.FlangeThickness == 0)
             {
-                if (beam.PolyBeamFlangeThickness != 0)
+                if (beam.PolyBeamPlateFlangeThickness != 0)
                 {
                     profileInfo.FlangeThickness = beam.PolyBeamPlateFlangeThickness;
                     height = beam.PolyBeamHeight - profileInfo.FlangeThickness * 2;
