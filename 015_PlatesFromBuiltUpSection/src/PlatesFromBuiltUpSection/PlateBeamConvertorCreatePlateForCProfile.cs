@@ -292,7 +292,7 @@ namespace PlatesFromBuiltUpSection
                     }
                     else
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight+tempWidth;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight-tempWidth;
                     }
                 }
 
