@@ -181,7 +181,7 @@ namespace PlatesFromBuiltUpSection
 
             if (profileInfo.FlangeThickness == 0)
             {
-                if (beam.PolyBeamFlangeThickness != 0)
+                if (beam.PolyBeamPlateFlangeThickness != 0)
                 {
                     profileInfo.FlangeThickness = beam.PolyBeamPlateFlangeThickness;
                 }
@@ -223,7 +223,7 @@ namespace PlatesFromBuiltUpSection
 
             if (profileInfo.FlangeThickness == 0)
             {
-                if (beam.PolyBeamFlangeThickness != 0)
+                if (beam.PolyBeamPlateFlangeThickness != 0)
                 {
                     profileInfo.FlangeThickness = beam.PolyBeamPlateFlangeThickness;
                 }
@@ -335,7 +335,7 @@ namespace PlatesFromBuiltUpSection
 
             if (profileInfo.FlangeThickness == 0)
             {
-                if (beam.PolyBeamFlangeThickness != 0)
+                if (beam.PolyBeamPlateFlangeThickness != 0)
                 {
                     profileInfo.FlangeThickness = beam.PolyBeamPlateFlangeThickness;
                     profileInfo.Height = beam.PolyBeamHeight - profileInfo.FlangeThickness * 2;
