@@ -927,9 +927,9 @@ namespace PlatesFromBuiltUpSection
             }
 
             // A positive PolyBeamPlateFlangeThickness overrides the section's own thicknesses, and
-            // zero or a negative value falls back to them. In the fallback the profile is sized
-            // with FlangeThickness1, while the flangeThickness handed back for positioning is
-            // FlangeThickness2.
+            // zero or a negative value falls back to them. In the fallback the profile length
+            // deducts FlangeThickness1, the short plate's thickness, and the plate is as thick as
+            // FlangeThickness2, the same flangeThickness handed back for positioning.
             if (beam.PolyBeamPlateFlangeThickness <= 0)
             {
                 flangeThickness = beam.PolyBeamFlangeThickness2;
@@ -942,7 +942,7 @@ namespace PlatesFromBuiltUpSection
                     // The long plate spans the width minus the thickness taken by the short plate
                     // at the corner. Width 150 and thickness 10 give "140*10" after the prefix, or
                     // "10*140" when PlateDimensionOrder is not 0.
-                    var profileString = profile + (width - thickness) + "*" + thickness;
+                    var profileString = profile + (width - thickness) + "*" + flangeThickness;
 
                     // Concatenating a double uses the current culture, so 12.5 can print as
                     // "12,5"; commas are turned into dots before the string is used as a profile.
@@ -952,7 +952,7 @@ namespace PlatesFromBuiltUpSection
                 else
                 {
                     var profileString = profile +
-                                        thickness + "*" + (width - thickness);
+                                        flangeThickness + "*" + (width - thickness);
 
                     longPlate.Profile.ProfileString = profileString.Replace(",", ".");
                 }
