@@ -87,10 +87,10 @@ namespace PlatesFromBuiltUpSection
                         bottonFlange.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset;
                         bottonFlange.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
-                        // For MIDDLE depth the depth offset moves by -(400/2 + 20/2) = -210. For
+                        // For MIDDLE depth the depth offset moves by -(400/2 - 20/2) = -190. For
                         // any other depth it stays as on the original.
                         if (bottonFlange.Position.Depth == Position.DepthEnum.MIDDLE)
-                            bottonFlange.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - height/2.0 -
+                            bottonFlange.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - height/2.0 +
                                                                 flangeThickness/2.0;
                         else
                             bottonFlange.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset;
@@ -222,6 +222,7 @@ namespace PlatesFromBuiltUpSection
                         // Unlike the flanges, the webs keep the original member's rotation.
                         leftPlate.Position.Rotation = beam.PolyBeamPosition.Rotation;
                         leftPlate.Position.Depth = beam.PolyBeamPosition.Depth;
+                        leftPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset;
                         leftPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
                         // For MIDDLE depth the depth offset moves by -(width/2 - webThickness/2).
