@@ -246,13 +246,13 @@ namespace PlatesFromBuiltUpSection
                 {
                     shortPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset;
                     shortPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
-                    // MIDDLE moves the plate down by 190 (400 and 20). BEHIND adds 400/2 − 20 =
-                    // 180 on the left plane, but 380 on the right and middle planes. FRONT keeps
+                    // MIDDLE moves the plate down by 190 (400 and 20). BEHIND adds 400 − 20 =
+                    // 380 on the left, right and middle planes. FRONT keeps
                     // the member's depth offset.
                     if (shortPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                         shortPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - height / 2 + thickness / 2;
                     else if (shortPlate.Position.Depth == Position.DepthEnum.BEHIND)
-                        shortPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + height / 2 - thickness;
+                        shortPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + height - thickness;
                     else
                         shortPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset;
                 }
