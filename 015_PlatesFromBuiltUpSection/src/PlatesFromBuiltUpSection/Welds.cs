@@ -319,6 +319,7 @@ namespace PlatesFromBuiltUpSection
         Placement = weld.Placement,
         PrefixAboveLine = weld.PrefixAboveLine,
         PrefixBelowLine = weld.PrefixBelowLine,
+        Preparation = weld.Preparation,
         ProcessType = weld.ProcessType,
         ReferenceText = weld.ReferenceText,
         RootFaceAbove = weld.RootFaceAbove,
