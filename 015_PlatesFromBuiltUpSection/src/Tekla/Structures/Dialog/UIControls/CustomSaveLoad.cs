@@ -312,9 +312,8 @@ namespace Tekla.Structures.Dialog.UIControls
                 AttributesLoadClicked(null, null);
             }
 
-            // Uses the selected item, not typed text. This runs outside the try block, so a
-            // failure here does not reach the warning dialog.
-            string fileName = comboBoxFileList.SelectedItem.ToString().Trim();
+            // Uses the selected item, not typed text; with no item selected nothing is loaded.
+            string fileName = comboBoxFileList.SelectedItem != null ? comboBoxFileList.SelectedItem.ToString().Trim() : string.Empty;
 
             try
             {
