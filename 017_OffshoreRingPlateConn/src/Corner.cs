@@ -438,7 +438,6 @@ namespace OffshoreRingPlateConn
         /// </summary>
         CoordinateSystem GetBeamCentredSystem(Beam beam)
         {
-            var solid = beam.GetSolid();
             var direction = Utilities.Direction(beam);
             var ax = beam.GetCoordinateSystem().AxisX * direction;
             var xVector = Column.GetCoordinateSystem().AxisX;
@@ -450,6 +449,7 @@ namespace OffshoreRingPlateConn
             // caller's work plane is restored before returning.
             workPlaneHandler.SetCurrentTransformationPlane(new TransformationPlane(newCs));
             Column.Select();
+            var solid = beam.GetSolid();
             var originBeam = new Point(Column.EndPoint.X, 0, solid.MaximumPoint.Z);
             newCs.Origin = newCsMatrix.Transform(originBeam);
             workPlaneHandler.SetCurrentTransformationPlane(currentPlane);
