@@ -192,7 +192,7 @@ namespace OffshoreRingPlateConn
             // Projects the chord midpoint radially onto the plate circle. For example, a midpoint
             // 400 from the origin with PlateRadius 500 gives ratio 1.25.
             var ratio = PlateRadius / Utilities.Get2DDistance(pMidArc.X, pMidArc.Y, ColumnOrigin1.X, ColumnOrigin1.Y);
-            midArcPoint = new Point( ratio * pMidArc.X, ColumnOrigin1.Y + ratio * (pMidArc.Y - ColumnOrigin1.Y), ColumnOrigin1.Y + ratio * (pMidArc.Y - ColumnOrigin1.Y));
+            midArcPoint = new Point( ratio * pMidArc.X, ColumnOrigin1.Y + ratio * (pMidArc.Y - ColumnOrigin1.Y), 0d);
             return pMidArc;
         }
 
