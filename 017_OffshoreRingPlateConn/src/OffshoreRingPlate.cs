@@ -392,7 +392,7 @@ namespace OffshoreRingPlateConn
                 }
 
                 // The j < 9 bound limits one click to at most nine inserts.
-                for (int j = 0; (j < this.dataGridView1.SelectedRows.Count) && (j < 9); j++)
+                for (int j = 0; (j < this.dataGridView1.SelectedRows.Count) && (j < 9) && (this.dataGridView1.Rows.Count < 10); j++)
                 {
                     // there are spare rows - add another
 
