@@ -86,6 +86,12 @@ namespace OffshoreRingPlateConn
 
                 var sector = CreateCornerObject(leftBeamIndex, rightBeamIndex, flangeTopOrBot);
 
+                if (sector == null)
+                {
+                    weldingLugsCreated = WeldingLugsCount >= weldingLugExpectedCount;
+                    return;
+                }
+
                 sectors.Add(sector);
             }
 
@@ -751,14 +757,6 @@ namespace OffshoreRingPlateConn
 
                 if (ShapeEndsIn == Location.RightBeam)
                 {
-                    AddPoint(plate, sector.FromLeftBeamTM, sector.TabEndFaceEndPoint, null);
-                    AddPoint(plate, sector.FromLeftBeamTM, sector.TabRightChamferEndPoint, null);
-
-                    foreach (var fPoint in sector.FacetPoints)
-                    {
-                        AddPoint(plate, sector.FromLeftBeamTM, fPoint, null);
-                    }
-
                     if (shapeEndFace == 1)
                     {
                         AddPoint(plate, sector.FromRightBeamTM, sector.TabLeftChamferEndPoint, null);
@@ -1264,7 +1262,7 @@ namespace OffshoreRingPlateConn
 
             thePlate.AddContourPoint(platePoint);
 
-            lastInnerPlatePoint = thePoint;
+            lastInnerPlatePoint = platePoint;
         }
 
         /// <summary>
