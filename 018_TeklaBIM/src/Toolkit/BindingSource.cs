@@ -59,7 +59,11 @@ namespace Tekla.BIM.Toolkit
             this.AreNotificationsSuppressed = true;
             return new DisposableToken(() =>
             {
-                this.AreNotificationsSuppressed = false;
+                lock (this.pendingNotifications)
+                {
+                    this.AreNotificationsSuppressed = false;
+                }
+
                 this.OnNotificationsReEnabled();
             });
         }
@@ -72,10 +76,13 @@ namespace Tekla.BIM.Toolkit
         {
             // While suppressed, names are only collected. The set keeps one entry per name, so a
             // property changed many times is raised once on re-enable.
-            if (this.AreNotificationsSuppressed)
+            lock (this.pendingNotifications)
             {
-                this.pendingNotifications.Add(propertyName);
-                return;
+                if (this.AreNotificationsSuppressed)
+                {
+                    this.pendingNotifications.Add(propertyName);
+                    return;
+                }
             }
 
             this.PropertyChanged.Raise(this, propertyName);
@@ -250,7 +257,13 @@ namespace Tekla.BIM.Toolkit
         {
             // Runs only after the flag is cleared, so these names are raised rather than collected
             // again.
-            foreach (var propertyName in this.pendingNotifications.RemoveAll())
+            var names = new List<string>();
+            lock (this.pendingNotifications)
+            {
+                names.AddRange(this.pendingNotifications.RemoveAll());
+            }
+
+            foreach (var propertyName in names)
             {
                 this.PropertyChanged.Raise(this, propertyName);
             }
