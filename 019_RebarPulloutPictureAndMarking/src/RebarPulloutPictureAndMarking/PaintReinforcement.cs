@@ -355,7 +355,7 @@ namespace RebarPulloutPictureAndMarking
                     up = new Vector(dir.Y, -dir.X, dir.Z);
 
                     set.AddPoints(new[] { l1.Point1, l2.Point1, l1.Point2, l2.Point2 });
-                    set.Begin(previousPoint, dir, up);
+                    set.Begin(new Point(previousPoint), dir, up);
 
                     l1.Point1.Y += dataPlugin.RebarHalfDiameter;
                     l1.Point2.Y += dataPlugin.RebarHalfDiameter;
