@@ -201,6 +201,7 @@ namespace RebarPulloutPictureAndMarking
             Predicate<SegmentData> findSegment = null;
             for (int i = segments.Count - 1; i > -1; i--)
             {
+                if (i >= segments.Count) continue;
                 findSegment = segment => segment.IsSameSegment(segments[i]);
                 List<SegmentData> segementsSameSegment = segments.FindAll(findSegment);
                 if (segementsSameSegment.Count > 1)
