@@ -1110,7 +1110,7 @@ namespace BravoLia.TsIsmCore.Data.Handler.Impl
                             // how many times this panel is referenced. If it is need to be delete just one time.
                             //
 
-                            if (!panelsThatNeedToBeModified.Contains(teklaPanel))
+                            if (!panelsThatNeedToBeModified.Any(p => p.Identifier.ID == teklaPanelIdentifier.ID))
                             {
                                 panelsThatNeedToBeModified.Add(teklaPanel);
                             }
@@ -1186,7 +1186,7 @@ namespace BravoLia.TsIsmCore.Data.Handler.Impl
                         {
                             // Only loads attached to the part are cloned onto the new plate. Loads
                             // with other attachment modes are not cloned.
-                            if (load.LoadAttachment == Load.LoadAttachmentEnum.LOAD_ATTACHMENT_ATTACH_TO_PART)
+                            if (load.LoadAttachment == Load.LoadAttachmentEnum.LOAD_ATTACHMENT_ATTACH_TO_PART && firstSurface != null)
                             {
                                 Load attachedLoad = LoadMapper.CloneAttachedLoad(load);
                                 attachedLoad.FatherId = firstSurface.Identifier;
