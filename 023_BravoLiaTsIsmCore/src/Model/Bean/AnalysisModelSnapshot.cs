@@ -1034,6 +1034,10 @@ namespace BravoLia.TsIsmCore.Model.Bean
             modelCartesiaGridsById.Clear();
             modelRadialGridsById.Clear();
             modelSurfaceBeanById.Clear();
+            modelContourOpeningById.Clear();
+            modelReinforcementGroupById.Clear();
+            modelLoadById.Clear();
+            analysisPartsByMemberId.Clear();
 
             mapOfPartsUnderTheNodesById.Clear();
             nodesById.Clear();
