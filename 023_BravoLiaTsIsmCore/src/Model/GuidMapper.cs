@@ -565,10 +565,10 @@ namespace BravoLia.TsIsmCore.Model
                 return GuidMapper.bentleyToTeklaRebarIds[ismGuid];
             }
 
-            // With no exact key, this falls back to every key of the ISM-keyed table that contains
-            // the given text as a substring. The result is a new list and is empty rather than
-            // null when nothing matches.
-            List<string> tsIdList = GuidMapper.bentleyToTeklaRebarIds.Keys.Where(o => o.Contains(ismGuid)).ToList();
+            // With no exact key, this falls back to the Tekla ids linked to every key of the
+            // ISM-keyed table that contains the given text as a substring. The result is a new list
+            // and is empty rather than null when nothing matches.
+            List<string> tsIdList = GuidMapper.bentleyToTeklaRebarIds.Where(o => o.Key.Contains(ismGuid)).SelectMany(o => o.Value).ToList();
 
             return tsIdList;
         }
@@ -889,6 +889,11 @@ namespace BravoLia.TsIsmCore.Model
             // one-to-one Add method below.
             if (GuidMapper.teklaToBentleyMemberIds.ContainsKey(teklaGuid))
             {
+                string oldIsmGuid = GuidMapper.teklaToBentleyMemberIds[teklaGuid];
+                if (GuidMapper.bentleyToTeklaMemberIds.ContainsKey(oldIsmGuid) && GuidMapper.bentleyToTeklaMemberIds[oldIsmGuid] == teklaGuid)
+                {
+                    GuidMapper.bentleyToTeklaMemberIds.Remove(oldIsmGuid);
+                }
                 GuidMapper.teklaToBentleyMemberIds.Remove(teklaGuid);
             }
 
