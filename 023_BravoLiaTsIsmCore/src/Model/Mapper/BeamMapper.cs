@@ -300,9 +300,10 @@ namespace BravoLia.TsIsmCore.Model.Mapper
 
             // The Tekla part is found through the GUID mapping, and then the snapshot entry with
             // the same ID is used.
-            MemberBean memberBean = analysisModelSnaphot.GetMemberBeanById(tsModel.SelectModelObject(tsModel.GetIdentifierByGUID(tsGuid)).Identifier.ID);
-            ModelObject tsObj = memberBean.ModelPart;
-            AnalysisPart analysisPart = memberBean.AnalysisPart;
+            ModelObject selectedObj = tsGuid == null ? null : tsModel.SelectModelObject(tsModel.GetIdentifierByGUID(tsGuid));
+            MemberBean memberBean = selectedObj == null ? null : analysisModelSnaphot.GetMemberBeanById(selectedObj.Identifier.ID);
+            ModelObject tsObj = memberBean == null ? null : memberBean.ModelPart;
+            AnalysisPart analysisPart = memberBean == null ? null : memberBean.AnalysisPart;
             Beam tsbeam = tsObj as Beam;
             PolyBeam tspolybeam = tsObj as PolyBeam;
             // The plane is built from the ISM start point, the start-to-end direction and the
@@ -352,7 +353,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                 tsModel.GetWorkPlaneHandler().SetCurrentTransformationPlane(localTransformationPlane);
             }
 
-            Logger.Debug("tsGuid: " + tsGuid + " tsObj: " + tsObj.ToString());
+            Logger.Debug("tsGuid: " + tsGuid + " tsObj: " + tsObj);
         }
 
         /// <summary>
