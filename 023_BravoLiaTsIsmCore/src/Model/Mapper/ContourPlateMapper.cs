@@ -269,6 +269,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                         // This runs after Insert, so the plate already exists in the model when
                         // its phase is set.
                         SetPhase(tsModel, tsObj, ismObj);
+                        tsObj.Modify();
                     }
                 }
             }
