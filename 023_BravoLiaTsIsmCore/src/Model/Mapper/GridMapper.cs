@@ -515,6 +515,10 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                     labels += gridLine.Name;
                 }
             }
+            // A single circle gets a "0 " start entry in its spacing string, so an empty label
+            // is put in front to keep label positions in step with the spacings.
+            if (axisGridLines.Count == 1)
+                labels = " " + labels;
             return labels;
         }
 
