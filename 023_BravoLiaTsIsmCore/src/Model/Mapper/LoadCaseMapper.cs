@@ -325,8 +325,8 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             string tsLoadCaseGuid = modelLoadGroup.Identifier.ID.ToString();
             string ismLoadCaseGuid = null;
 
-            // The stored mapping is looked up only to decide below whether to record one. It is
-            // not used to choose the target ID. That ID comes from the shadow model name match.
+            // The stored mapping decides below whether to record one. The target ID comes from
+            // the shadow model name match, or from the stored mapping when there is no match.
             ismLoadCaseGuid = GuidMapper.GetIsmLoadCaseGuidByTeklaGuid(tsLoadCaseGuid);
             // Matching is by name, so two groups with the same name resolve to the same shadow
             // case ID.
@@ -340,8 +340,9 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                 id = new string(isLoadCase.Id.ToCharArray());
             }
 
-            // The id is null when there is no shadow model or no same-named case.
-            ismLoadcase = ismModel.AddLoadCase(id);
+            // The id is null when there is no shadow model or no same-named case; the recorded
+            // mapping is then used, if any.
+            ismLoadcase = ismModel.AddLoadCase(id ?? ismLoadCaseGuid);
 
             // Only a source ID with no mapping gets one. It points at the case just returned,
             // whose ID may be the reused shadow ID.
