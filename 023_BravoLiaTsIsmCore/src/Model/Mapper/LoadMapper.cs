@@ -150,12 +150,12 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             {
                 var area = loadsPerArea.Key;
                 var loadsOnArea = loadsPerArea.Value;
+                coordinateSystem = teklaObjectLocalCoordinateSystem;
                 // if it's a point load
                 if (area.Count == 1)
                 {
-                     // Point loads take the model load's own coordinate system. This assignment is
-                     // never reset, so any line or area group handled later in this loop also uses
-                     // the load's system rather than the object's.
+                     // Point loads take the model load's own coordinate system. The object's system
+                     // is restored at the start of each group, so line and area groups keep using it.
                      coordinateSystem = modelLoad.GetCoordinateSystem();
                      var forceVector = new Vector();
                      var momentVector = new Vector();
@@ -200,7 +200,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                      // newly created force is recorded in the mapper.
                      var ismLoadGuid = GuidMapper.GetIsmLoadGuidByTeklaGuid(partBarLoadGuid);
                      var ismPointForce = AddPointForceToLoadCase(ismLoadCase, ismLoadGuid, ismMember, area[0], forceVector, momentVector);
-                     if (ismLoadGuid == null)
+                     if (ismLoadGuid == null && ismPointForce != null)
                          GuidMapper.AddLoadMapping(partBarLoadGuid, ismPointForce.Id);
                     
                 }
@@ -274,9 +274,8 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                         momentsVector.Add(new Vector());
                     }
 
-                    // The force key is built and a surface force added once per load, not once per
-                    // area. Each call therefore carries the identifier and per-vertex vectors
-                    // accumulated over the loads seen so far on this area.
+                    // The force key and per-vertex vectors are accumulated over every load on this
+                    // area, and one surface force is added for the area afterwards.
                     foreach (var load in loadsOnArea)
                     {
                         // Not sure why Tekla returns 0 for SetArea loads, so deactivating this.
@@ -316,17 +315,17 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                                 }
                             }
                         }
-
-                        // the unique name accounts for the part, bar and load guids
-                        var partBarLoadGuid = BuildUniqueForceIdentifier(teklaModelObjectGuid, forceIdentifier, tsLoadGuid, LoadTypeArea);
-                        var ismLoadGuid = GuidMapper.GetIsmLoadGuidByTeklaGuid(partBarLoadGuid);
-
-                        // The "as" cast yields null when the mapped member is a curve member
-                        // rather than a surface member.
-                        var ismSurfaceForce = AddSurfaceForceToLoadCase(ismLoadCase, ismLoadGuid, ismMember as IIsmSurfaceMember, area, forcesVector, momentsVector);
-                        if (ismLoadGuid == null)
-                            GuidMapper.AddLoadMapping(partBarLoadGuid, ismSurfaceForce.Id);
                     }
+
+                    // the unique name accounts for the part, bar and load guids
+                    var partBarLoadGuid = BuildUniqueForceIdentifier(teklaModelObjectGuid, forceIdentifier, tsLoadGuid, LoadTypeArea);
+                    var ismLoadGuid = GuidMapper.GetIsmLoadGuidByTeklaGuid(partBarLoadGuid);
+
+                    // The "as" cast yields null when the mapped member is a curve member
+                    // rather than a surface member.
+                    var ismSurfaceForce = AddSurfaceForceToLoadCase(ismLoadCase, ismLoadGuid, ismMember as IIsmSurfaceMember, area, forcesVector, momentsVector);
+                    if (ismLoadGuid == null)
+                        GuidMapper.AddLoadMapping(partBarLoadGuid, ismSurfaceForce.Id);
                 }
             }
         }
