@@ -97,39 +97,45 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             {
                 switch (i)
                 {
-                    // SPRING directions are left untouched here. FIXED sets both Fixed and
+                    // SPRING sets Fixed to true and FullyFixed to false. FIXED sets both Fixed and
                     // FullyFixed to true, and any other value sets both to false.
                     case 0: if (support != AnalysisSupport.SupportEnum.SPRING)
                         {
                             ismNode.RAxisTranslationFixed = (support == AnalysisSupport.SupportEnum.FIXED); ismNode.RAxisTranslationFullyFixed = (support == AnalysisSupport.SupportEnum.FIXED);
                         }
+                        else { ismNode.RAxisTranslationFixed = true; ismNode.RAxisTranslationFullyFixed = false; }
                         break;
                     case 1:
                         if (support != AnalysisSupport.SupportEnum.SPRING)
                         {
                             ismNode.SAxisTranslationFixed = (support == AnalysisSupport.SupportEnum.FIXED); ismNode.SAxisTranslationFullyFixed = (support == AnalysisSupport.SupportEnum.FIXED);
                         }
+                        else { ismNode.SAxisTranslationFixed = true; ismNode.SAxisTranslationFullyFixed = false; }
                         break;
                     case 2:
                         if (support != AnalysisSupport.SupportEnum.SPRING)
                         {
                             ismNode.TAxisTranslationFixed = (support == AnalysisSupport.SupportEnum.FIXED); ismNode.TAxisTranslationFullyFixed = (support == AnalysisSupport.SupportEnum.FIXED);
                         }
+                        else { ismNode.TAxisTranslationFixed = true; ismNode.TAxisTranslationFullyFixed = false; }
                         break;
                     case 3: if (support != AnalysisSupport.SupportEnum.SPRING)
                         {
                             ismNode.RAxisRotationFixed = (support == AnalysisSupport.SupportEnum.FIXED); ismNode.RAxisRotationFullyFixed = (support == AnalysisSupport.SupportEnum.FIXED);
                         }
+                        else { ismNode.RAxisRotationFixed = true; ismNode.RAxisRotationFullyFixed = false; }
                         break;
                     case 4: if (support != AnalysisSupport.SupportEnum.SPRING)
                         {
                             ismNode.SAxisRotationFixed = (support == AnalysisSupport.SupportEnum.FIXED); ismNode.SAxisRotationFullyFixed = (support == AnalysisSupport.SupportEnum.FIXED);
                         }
+                        else { ismNode.SAxisRotationFixed = true; ismNode.SAxisRotationFullyFixed = false; }
                         break;
                     case 5: if (support != AnalysisSupport.SupportEnum.SPRING)
                         {
                             ismNode.TAxisRotationFixed = (support == AnalysisSupport.SupportEnum.FIXED); ismNode.TAxisRotationFullyFixed = (support == AnalysisSupport.SupportEnum.FIXED);
                         }
+                        else { ismNode.TAxisRotationFixed = true; ismNode.TAxisRotationFullyFixed = false; }
                         break;
 
                 }
