@@ -240,9 +240,9 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             double thickness = 0;
             physicalBeam.GetReportProperty("PROFILE.WIDTH", ref thickness);
 
-            // The solid is read only when there is no analysis part at all; a panel with an
-            // analysis part but no areas leaves the contour empty.
-            if (memberBean.AnalysisPart == null)
+            // The solid is read when there is no analysis part or the analysis part has no
+            // areas.
+            if (memberBean.AnalysisPart == null || memberBean.AnalysisPart.AnalysisAreas.Count == 0)
             {
                 Solid numericalSolid = physicalBeam.GetSolid();
                 CoordinateSystem coordinateSystemOfSimplyfiedAnalysisBeam = physicalBeam.GetCoordinateSystem();
