@@ -316,13 +316,13 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                         tsPosition.Plane = Position.PlaneEnum.RIGHT;
                         break;
                     
-                    // The position snaps to the nearest Tekla plane edge. PlaneOffset then carries
+                    // The position snaps to the nearest Tekla plane edge. DepthOffset then carries
                     // the X distance from the ISM point to the centroid.
                     case IsmSectionPlacementPoint.BOTTOM_MIDDLE_OFFSET: 
                         Logger.Debug("position mapped to TS Middle Behind + offset"); 
                         tsPosition.Depth = Position.DepthEnum.MIDDLE;
                         tsPosition.Plane = Position.PlaneEnum.RIGHT;
-                        usePlaneOffset = true;
+                        useDepthOffset = true;
                         break;
                     
                     case IsmSectionPlacementPoint.BOTTOM_MIDDLE: 
@@ -337,13 +337,13 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                         tsPosition.Plane = Position.PlaneEnum.RIGHT;
                         break;    
                     
-                    // This snaps to the BEHIND depth edge. DepthOffset then carries the Y distance
+                    // This snaps to the BEHIND depth edge. PlaneOffset then carries the Y distance
                     // from the ISM point to the centroid.
                     case IsmSectionPlacementPoint.LEFT_MIDDLE_OFFSET:
                         Logger.Debug("position mapped to TS Left Middle + offset"); 
                         tsPosition.Depth = Position.DepthEnum.BEHIND;
                         tsPosition.Plane = Position.PlaneEnum.MIDDLE;
-                        useDepthOffset = true;
+                        usePlaneOffset = true;
                         break;
                     
                     case IsmSectionPlacementPoint.LEFT_MIDDLE:
@@ -383,7 +383,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                         Logger.Debug("position mapped to TS Middle Front + offset"); 
                         tsPosition.Depth = Position.DepthEnum.MIDDLE;
                         tsPosition.Plane = Position.PlaneEnum.LEFT;
-                        usePlaneOffset = true;
+                        useDepthOffset = true;
                         break;
                     
                     case IsmSectionPlacementPoint.TOP_MIDDLE:
@@ -405,16 +405,16 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             if (offsetForCentroidFromMiddlePosition != null)
             {
                // The offset is scaled by 1000. For example, (0.05, -0.12) becomes X 50 and Y -120.
-               // X can only feed PlaneOffset and Y can only feed DepthOffset, and only the flagged
+               // X can only feed DepthOffset and Y can only feed PlaneOffset, and only the flagged
                // one is written.
                var p =  PointMapper.IsmToTs(offsetForCentroidFromMiddlePosition, 1000d);
                 if (useDepthOffset)
                 {
-                    tsPosition.DepthOffset = p.Y;
+                    tsPosition.DepthOffset = p.X;
                 }
                 if (usePlaneOffset)
                 {
-                    tsPosition.PlaneOffset = p.X;
+                    tsPosition.PlaneOffset = p.Y;
                 }
             }
             
@@ -460,7 +460,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             TransformationPlane trasformationPlane = new TransformationPlane(coords);
             // The orientation vector is expressed in the member's local system. A negative Z means
             // the turn goes the other way. For example, 90 becomes 270.
-            Point ry1 = trasformationPlane.TransformationMatrixToLocal.Transform(ry);
+            Point ry1 = trasformationPlane.TransformationMatrixToLocal.Transform(new Point(coords.Origin.X + ry.X, coords.Origin.Y + ry.Y, coords.Origin.Z + ry.Z));
             if (ry1.Z < 0)
             {
                 angle = 360 - angle;
