@@ -56,6 +56,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                             (sectionShadow as IIsmTableSection).Manufacturer,
                             (sectionShadow as IIsmTableSection).SectionName);
 
+                    GuidMapper.AddSectionMapping(key, section.Id);
                     return section;
                 }
             }
