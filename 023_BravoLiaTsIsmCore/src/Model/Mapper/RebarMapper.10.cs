@@ -88,9 +88,9 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                 fromTS.Rebars.Father = fromISM.Rebars.Father;
                 fromTS.Rebars.FromPlaneOffset = fromISM.Rebars.FromPlaneOffset;
                 fromTS.Rebars.Grade = fromISM.Rebars.Grade;
-                fromTS.Rebars.OnPlaneOffsets = new ArrayList() { fromISM.Rebars.OnPlaneOffsets };
+                fromTS.Rebars.OnPlaneOffsets = new ArrayList(fromISM.Rebars.OnPlaneOffsets);
                 fromTS.Rebars.Polygons = fromISM.Rebars.Polygons;
-                fromTS.Rebars.RadiusValues = new ArrayList() { fromISM.Rebars.RadiusValues };
+                fromTS.Rebars.RadiusValues = new ArrayList(fromISM.Rebars.RadiusValues);
                 fromTS.Rebars.Size = fromISM.Rebars.Size;
                 fromTS.Rebars.StartPointOffsetType = fromISM.Rebars.StartPointOffsetType;
                 fromTS.Rebars.StartPointOffsetValue = fromISM.Rebars.StartPointOffsetValue;
@@ -130,9 +130,9 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                     tsSingleRebar.Father = ismSingleRebar.Father;
                     tsSingleRebar.FromPlaneOffset = ismSingleRebar.FromPlaneOffset;
                     tsSingleRebar.Grade = ismSingleRebar.Grade;
-                    tsSingleRebar.OnPlaneOffsets = new ArrayList() { ismSingleRebar.OnPlaneOffsets };
+                    tsSingleRebar.OnPlaneOffsets = new ArrayList(ismSingleRebar.OnPlaneOffsets);
                     tsSingleRebar.Polygon = ismSingleRebar.Polygon;
-                    tsSingleRebar.RadiusValues = new ArrayList() { ismSingleRebar.RadiusValues };
+                    tsSingleRebar.RadiusValues = new ArrayList(ismSingleRebar.RadiusValues);
                     tsSingleRebar.Size = ismSingleRebar.Size;
                     tsSingleRebar.StartPointOffsetType = ismSingleRebar.StartPointOffsetType;
                     tsSingleRebar.StartPointOffsetValue = ismSingleRebar.StartPointOffsetValue;
@@ -158,9 +158,9 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                 fromTS.Rebars.Father = fromISM.Rebars.Father;
                 fromTS.Rebars.FromPlaneOffset = fromISM.Rebars.FromPlaneOffset;
                 fromTS.Rebars.Grade = fromISM.Rebars.Grade;
-                fromTS.Rebars.OnPlaneOffsets = new ArrayList() { fromISM.Rebars.OnPlaneOffsets };
+                fromTS.Rebars.OnPlaneOffsets = new ArrayList(fromISM.Rebars.OnPlaneOffsets);
                 fromTS.Rebars.Polygons = fromISM.Rebars.Polygons;
-                fromTS.Rebars.RadiusValues = new ArrayList() { fromISM.Rebars.RadiusValues };
+                fromTS.Rebars.RadiusValues = new ArrayList(fromISM.Rebars.RadiusValues);
                 fromTS.Rebars.Size = fromISM.Rebars.Size;
                 fromTS.Rebars.StartPointOffsetType = fromISM.Rebars.StartPointOffsetType;
                 fromTS.Rebars.StartPointOffsetValue = fromISM.Rebars.StartPointOffsetValue;
@@ -195,9 +195,9 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                         tsSingleRebar.Father = ismSingleRebar.Father;
                         tsSingleRebar.FromPlaneOffset = ismSingleRebar.FromPlaneOffset;
                         tsSingleRebar.Grade = ismSingleRebar.Grade;
-                        tsSingleRebar.OnPlaneOffsets = new ArrayList() { ismSingleRebar.OnPlaneOffsets };
+                        tsSingleRebar.OnPlaneOffsets = new ArrayList(ismSingleRebar.OnPlaneOffsets);
                         tsSingleRebar.Polygon = ismSingleRebar.Polygon;
-                        tsSingleRebar.RadiusValues = new ArrayList() { ismSingleRebar.RadiusValues };
+                        tsSingleRebar.RadiusValues = new ArrayList(ismSingleRebar.RadiusValues);
                         tsSingleRebar.Size = ismSingleRebar.Size;
                         tsSingleRebar.StartPointOffsetType = ismSingleRebar.StartPointOffsetType;
                         tsSingleRebar.StartPointOffsetValue = ismSingleRebar.StartPointOffsetValue;
@@ -226,9 +226,9 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                         tsSingleRebar.Father = ismSingleRebar.Father;
                         tsSingleRebar.FromPlaneOffset = ismSingleRebar.FromPlaneOffset;
                         tsSingleRebar.Grade = ismSingleRebar.Grade;
-                        tsSingleRebar.OnPlaneOffsets = new ArrayList() { ismSingleRebar.OnPlaneOffsets };
+                        tsSingleRebar.OnPlaneOffsets = new ArrayList(ismSingleRebar.OnPlaneOffsets);
                         tsSingleRebar.Polygon = ismSingleRebar.Polygon;
-                        tsSingleRebar.RadiusValues = new ArrayList() { ismSingleRebar.RadiusValues };
+                        tsSingleRebar.RadiusValues = new ArrayList(ismSingleRebar.RadiusValues);
                         tsSingleRebar.Size = ismSingleRebar.Size;
                         tsSingleRebar.StartPointOffsetType = ismSingleRebar.StartPointOffsetType;
                         tsSingleRebar.StartPointOffsetValue = ismSingleRebar.StartPointOffsetValue;
@@ -564,6 +564,10 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                 return false;
             }
             bool propertiesAreNotCoherent = CheckTeklaRebarCommonProperties(rebarGroupList);
+            if (propertiesAreNotCoherent)
+            {
+                return false;
+            }
             if (!propertiesAreNotCoherent)
             {
                 //partie 2: verification de l'equidistance
