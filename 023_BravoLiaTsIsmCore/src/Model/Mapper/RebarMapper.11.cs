@@ -59,10 +59,11 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             if (circleRebarBean.Rebars.Count == 0)
                 return false;
 
-            bool hasCommonProperties = CheckTeklaRebarCommonProperties(circleRebarBean.Rebars);
+            bool hasCommonProperties = !CheckTeklaRebarCommonProperties(circleRebarBean.Rebars);
             if (!hasCommonProperties)
-                if (!CheckCircleCommonCenterAndAngles(circleRebarBean))
-                    return false;
+                return false;
+            if (!CheckCircleCommonCenterAndAngles(circleRebarBean))
+                return false;
 
             return true;
         }
