@@ -55,7 +55,9 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                 Ism.IIsmRebarMaterial ismRebarMaterial = newIsmRebars[i].Material;
                 Ism.IIsmPoint3D ismTAxis = newIsmRebars[i].TAxis;
 
-                if (oldIsmRebarMaterial.Id != ismRebarMaterial.Id || oldIsmTAxis != ismTAxis)
+                if (oldIsmRebarMaterial.Id != ismRebarMaterial.Id ||
+                    (oldIsmTAxis != ismTAxis && (oldIsmTAxis == null || ismTAxis == null ||
+                     Distance.PointToPoint(PointMapper.IsmToTs(oldIsmTAxis, 1000), PointMapper.IsmToTs(ismTAxis, 1000)) > 0.001)))
                 {
                     Logger.Debug("materials and sizes of group of rebars are not the same");
 
@@ -132,7 +134,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
 
 			Point p1 = PointMapper.IsmToTs(newIsmPerpendicularRebarSample.LayoutPath.StartPoint, 1000);
 			Point p2 = PointMapper.IsmToTs(newIsmPerpendicularRebarSample.LayoutPath.EndPoint, 1000);
-			Vector v1 = new Vector(PointMapper.IsmToTs(newIsmPerpendicularRebarSample.LayoutPath.EndPoint, 1000));
+			Vector v1 = new Vector(PointMapper.IsmToTs(newTAxis, 1000));
 			Vector v2 = new Vector(p2 - p1);
 			Vector v3 = v1.Cross(v2);
 
