@@ -275,10 +275,10 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                         if (firstValue)
                         {
                             firstValue = false;
-                            Point startPoint2 = new Point(initialDisplacement, (double)assemblyGroup.OnPlaneOffsets[0]);
+                            Point startPoint2 = new Point(initialDisplacement, 0);
                             rebar.BarPositions.Add(PointMapper.TsToIsm2D(startPoint2, 0.001));
                         }
-                        Point endPoin3 = new Point(initialDisplacement + value, (double)assemblyGroup.OnPlaneOffsets[0]);
+                        Point endPoin3 = new Point(initialDisplacement + value, 0);
                         rebar.BarPositions.Add(PointMapper.TsToIsm2D(endPoin3, 0.001));
                         initialDisplacement += value;
                     }
