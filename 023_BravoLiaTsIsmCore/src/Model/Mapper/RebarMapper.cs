@@ -138,7 +138,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
 
             // looks for ISM rebar that matches uuid of rebar read for ISM
             var rebarBeanGroup = rebarGroupsBeanFromIsm
-                .Where(o => o.IsmRebar.Id == ismObj.Id)
+                .Where(o => o.IsmRebar != null && o.IsmRebar.Id == ismObj.Id)
                 .FirstOrDefault();
             // A missing match is reported as a CREATION failure, not as an UPDATE failure.
             if (rebarBeanGroup == null)
@@ -367,7 +367,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                     }
 
                     // check if it has been changed
-                    if (oldRebarIsmGuidList.Count == foundRebarIsmGuidList.Count)
+                    if (foundRebarIsmGuidList.Count > 0)
                     {
                         var deletedRebar = oldRebarIsmGuidList.Where(o => !foundRebarIsmGuidList.Contains(o)).ToList();
 
