@@ -344,6 +344,10 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                     // larger one.
                     surfaceBeanList.Remove(smallCp.Identifier.ID);
                     surfaceBeanList[bigCp.Identifier.ID].ModifierList.Add(smallCp);
+                    if (smallCp == cp1)
+                    {
+                        break;
+                    }
                 }
             }
             
