@@ -72,13 +72,21 @@ namespace BravoLia.TsIsmCore {
 
                 bool isIsmInstalled = Bentley.Structural.Ism.Api_5_0.IsmEntryPoint.IsIsmInstalled();
 
-                // Both calls must come before any window is created.
+                // Both calls only take full effect before any window is created.
                 // SetCompatibleTextRenderingDefault throws if a window already exists.
                 Application.EnableVisualStyles();
-                Application.SetCompatibleTextRenderingDefault(false);
+                try {
+                    Application.SetCompatibleTextRenderingDefault(false);
+                } catch (InvalidOperationException) {
+                }
                 // Blocks until the form closes. The install flag is handed to the form, so Run
                 // goes on even when ISM is missing.
-                Application.Run(new MainForm(new ModelInformation() { IsIsmInstalled = isIsmInstalled }));
+                MainForm mainForm = new MainForm(new ModelInformation() { IsIsmInstalled = isIsmInstalled });
+                if (Application.MessageLoop) {
+                    mainForm.ShowDialog();
+                } else {
+                    Application.Run(mainForm);
+                }
 
             } catch (System.Exception ex) {
                 MessageBox.Show(ex.ToString());
