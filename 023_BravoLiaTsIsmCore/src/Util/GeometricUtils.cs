@@ -157,12 +157,17 @@ namespace BravoLia.TsIsmCore.Util
         list3.Add(pointsList1[j]);
       }
       i = 0;
+      bool sameForward = true;
+      bool sameBackward = true;
       for (; i < list3.Count; i++) {
         if (!list3[i].Equals(pointsList2[i])) {
-          return false;
+          sameForward = false;
+        }
+        if (!list3[(list3.Count - i) % list3.Count].Equals(pointsList2[i])) {
+          sameBackward = false;
         }
       }
-      return true;
+      return sameForward || sameBackward;
     }
 
     /// <summary>
@@ -385,18 +390,18 @@ namespace BravoLia.TsIsmCore.Util
       TransformationPlane tsPlaneCp2 = new TransformationPlane(firstPointCp2, directionX, directionY);
       List<Point> polygon = new List<Point>();
       foreach (Point pointCp2 in cp2.Contour.ContourPoints) {
-        polygon.Add(pointCp2);
+        polygon.Add(tsPlaneCp2.TransformationMatrixToLocal.Transform(pointCp2));
       }
       // Transform ContourPoints of cp1 in local ref
       foreach (Point pointCp1 in cp1.Contour.ContourPoints) {
         // Setting local Z to 0 projects the cp1 point onto cp2's plane. The inclusion test then
-        // uses its global X and Y, and the first point outside returns false.
+        // uses its local X and Y, and the first point outside returns false.
         Point pointCp1LocalRef = tsPlaneCp2.TransformationMatrixToLocal.Transform(pointCp1);
         // the plate is planar so Z is supposed to be 0
         pointCp1LocalRef.Z = 0;
         Point pointCp1GlobalRef = tsPlaneCp2.TransformationMatrixToGlobal.Transform(pointCp1LocalRef);
         // PointInPolygon2D
-        if (!PointInPolygon2D(pointCp1GlobalRef, polygon))
+        if (!PointInPolygon2D(pointCp1LocalRef, polygon))
           return false;
       }
       return true;
@@ -771,7 +776,7 @@ namespace BravoLia.TsIsmCore.Util
       var distance = Distance.PointToPoint(flatP1, flatP2);
       var height = Math.Abs(p1.Z - p2.Z);
       var angle = Math.Abs(Math.Atan2(height, distance));
-      return Math.Abs(angle - HorizontalAngleTolerance) < Tolerance;
+      return angle <= HorizontalAngleTolerance;
     }
 
 	/// <summary>
@@ -814,7 +819,7 @@ namespace BravoLia.TsIsmCore.Util
 	/// <returns></returns>
     public static bool AreOpposite(Vector v1, Vector v2) {
       if (AreVectorParallel(v1, v2)) {
-        Point difference = v1 - v2;
+        Point difference = v1 + v2;
         if (Math.Abs(difference.X) + Math.Abs(difference.Y) + Math.Abs(difference.Z) < 0.001)
           return true;
       }
