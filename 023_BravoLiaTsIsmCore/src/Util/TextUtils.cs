@@ -16,7 +16,8 @@ namespace BravoLia.TsIsmCore.Util
         {
             var values = new List<string>();
 
-            var pattern = new Regex("(?:^|" + separator + ")(\"(?:[^\"]+|\"\")*\"|[^" + separator + "]*)", RegexOptions.Compiled);
+            var escapedSeparator = Regex.Escape(separator.ToString());
+            var pattern = new Regex("(?:^|" + escapedSeparator + ")(\"(?:[^\"]+|\"\")*\"|[^" + escapedSeparator + "]*)", RegexOptions.Compiled);
 
             foreach (Match match in pattern.Matches(input))
             {
