@@ -1021,40 +1021,35 @@ namespace PlateBeamConverter
 		{
 			//add data of bolts passed into boltGroup object into created bolt group
 			int numberOfBoltDistXs = boltGroupAsBoltArray.GetBoltDistXCount();
-			// The last entry is read at index count-1, so the original must hold at least one X
-			// and one Y distance. Every slot of the new group gets that last value. For example,
-			// original X distances 50, 75, 100 give 100, 100, 100, and a single Y distance of 40
+			// Every slot of the new group gets the original value at the same index. For example,
+			// original X distances 50, 75, 100 give 50, 75, 100, and a single Y distance of 40
 			// gives 40.
-			double lastInputDistX = boltGroupAsBoltArray.GetBoltDistX(numberOfBoltDistXs - 1);
 			int numberOfBoltDistYs = boltGroupAsBoltArray.GetBoltDistYCount();
-			double lastInputDistY = boltGroupAsBoltArray.GetBoltDistY(numberOfBoltDistYs - 1);
 
 			for (int i = 0; i < numberOfBoltDistXs; i++)
 			{
-				createdBoltGroup.AddBoltDistX(lastInputDistX);
+				createdBoltGroup.AddBoltDistX(boltGroupAsBoltArray.GetBoltDistX(i));
 			}
 			for (int i = 0; i < numberOfBoltDistYs; i++)
 			{
-				createdBoltGroup.AddBoltDistY(lastInputDistY);
+				createdBoltGroup.AddBoltDistY(boltGroupAsBoltArray.GetBoltDistY(i));
 			}
 		}
 		private static void AddBoltXyDistance(BoltXYList createdBoltGroup, BoltXYList boltGroupAsBoltXyList)
 		{
 			//add data of bolts passed into boltGroup object into created bolt group
 			int numberOfBoltDistXs = boltGroupAsBoltXyList.GetBoltDistXCount();
-			// Same rule as the BoltArray overload: each of the count slots gets the value at index
-			// count-1, so at least one X and one Y entry is required.
-			double lastInputDistX = boltGroupAsBoltXyList.GetBoltDistX(numberOfBoltDistXs - 1);
+			// Same rule as the BoltArray overload: each of the count slots gets the value at the
+			// same index.
 			int numberOfBoltDistYs = boltGroupAsBoltXyList.GetBoltDistYCount();
-			double lastInputDistY = boltGroupAsBoltXyList.GetBoltDistY(numberOfBoltDistYs - 1);
 
 			for (int i = 0; i < numberOfBoltDistXs; i++)
 			{
-				createdBoltGroup.AddBoltDistX(lastInputDistX);
+				createdBoltGroup.AddBoltDistX(boltGroupAsBoltXyList.GetBoltDistX(i));
 			}
 			for (int i = 0; i < numberOfBoltDistYs; i++)
 			{
-				createdBoltGroup.AddBoltDistY(lastInputDistY);
+				createdBoltGroup.AddBoltDistY(boltGroupAsBoltXyList.GetBoltDistY(i));
 			}
 		}
 		#endregion
