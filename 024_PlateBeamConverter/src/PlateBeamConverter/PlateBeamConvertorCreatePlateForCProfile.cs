@@ -14,7 +14,7 @@ namespace PlateBeamConverter
     {
         /// <summary>
         /// Web plate for a member with FRONT rotation. The web keeps the member's plane offset and
-        /// moves only along the depth axis, by an amount set by width and flange thickness.
+        /// moves only along the depth axis, by an amount set by width and web thickness.
         /// </summary>
         private static PolyBeam CreateWebPlateForFront(OriginalPolyBeamProperties beam,
                                                       ProfileProperties platesProperties, ref bool isCreated)
@@ -31,7 +31,7 @@ namespace PlateBeamConverter
                 // This helper returns flangeThickness, height, width in that order, while the
                 // flange helpers return width before height. The names at each call site must
                 // match the out order, or the two dimensions swap silently.
-                AddPropertiesToWeb(beam, platesProperties, ref webPlate, out flangeThickness, out height, out width);
+                AddPropertiesToWeb(beam, platesProperties, ref webPlate, out flangeThickness, out height, out width, out double webThickness);
                 // All three plates get the member's polygon points, so every plate follows the
                 // same bent path and differs only by its offsets.
                 webPlate.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
@@ -48,16 +48,16 @@ namespace PlateBeamConverter
                     if (webPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
                         // Depth MIDDLE puts the member centre on the reference line, so the web
-                        // moves half of (width - flangeThickness): DepthOffset - 40 + 5 =
-                        // DepthOffset - 35.
-                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - width / 2 + flangeThickness / 2;
+                        // moves half of (width - webThickness): with a 6 web, DepthOffset - 40 + 3 =
+                        // DepthOffset - 37.
+                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - width / 2 + webThickness / 2;
                     }
                     else if (webPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        // Depth BEHIND moves the web across the full (width - flangeThickness):
-                        // DepthOffset + 80 - 10 = DepthOffset + 70. This is twice the MIDDLE shift
+                        // Depth BEHIND moves the web across the full (width - webThickness):
+                        // with a 6 web, DepthOffset + 80 - 6 = DepthOffset + 74. This is twice the MIDDLE shift
                         // with the opposite sign.
-                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width - flangeThickness;
+                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width - webThickness;
                     }
                     else
                     {
@@ -76,11 +76,11 @@ namespace PlateBeamConverter
 
                     if (webPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - width / 2 + flangeThickness / 2;
+                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - width / 2 + webThickness / 2;
                     }
                     else if (webPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width - flangeThickness;
+                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width - webThickness;
                     }
                     else
                     {
@@ -97,11 +97,11 @@ namespace PlateBeamConverter
 
                     if (webPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - width / 2 + flangeThickness / 2;
+                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - width / 2 + webThickness / 2;
                     }
                     else if (webPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width - flangeThickness;
+                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width - webThickness;
                     }
                     else
                     {
@@ -132,7 +132,7 @@ namespace PlateBeamConverter
                 double height;
                 double width;
                 double flangeThickness;
-                AddPropertiesToWeb(beam, platesProperties, ref webPlate, out flangeThickness, out height, out width);
+                AddPropertiesToWeb(beam, platesProperties, ref webPlate, out flangeThickness, out height, out width, out double webThickness);
                 webPlate.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.MIDDLE)
                 {
@@ -140,7 +140,7 @@ namespace PlateBeamConverter
                     webPlate.Position.Rotation = (beam.PolyBeamPosition.Rotation);
                     webPlate.Position.Depth = beam.PolyBeamPosition.Depth;
                     // Plane MIDDLE: PlaneOffset + 40 - 5 = PlaneOffset + 35.
-                    webPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + width / 2 - flangeThickness / 2;
+                    webPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + width / 2 - webThickness / 2;
                     webPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
                     if (webPlate.Position.Depth == Position.DepthEnum.MIDDLE)
@@ -185,7 +185,7 @@ namespace PlateBeamConverter
                     webPlate.Position.Depth = beam.PolyBeamPosition.Depth;
                     // Plane LEFT, the remaining PlaneEnum value, moves the full distance:
                     // PlaneOffset + 80 - 10 = PlaneOffset + 70.
-                    webPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + width - flangeThickness;
+                    webPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + width - webThickness;
                     webPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
                     if (webPlate.Position.Depth == Position.DepthEnum.MIDDLE)
@@ -223,7 +223,7 @@ namespace PlateBeamConverter
                 double height;
                 double width;
                 double flangeThickness;
-                AddPropertiesToWeb(beam, platesProperties, ref webPlate, out flangeThickness, out height, out width);
+                AddPropertiesToWeb(beam, platesProperties, ref webPlate, out flangeThickness, out height, out width, out double webThickness);
                 webPlate.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.MIDDLE)
                 {
@@ -237,7 +237,7 @@ namespace PlateBeamConverter
                     {
                         // Depth MIDDLE: DepthOffset + 40 - 5 = DepthOffset + 35, the negative of
                         // the FRONT-rotation value.
-                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width / 2 - flangeThickness / 2;
+                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width / 2 - webThickness / 2;
                     }
                     else if (webPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -247,7 +247,7 @@ namespace PlateBeamConverter
                     else
                     {
                         // Depth FRONT moves the full distance: DepthOffset + 70.
-                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width - flangeThickness;
+                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width - webThickness;
                     }
                 }
                 else if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.RIGHT)
@@ -260,7 +260,7 @@ namespace PlateBeamConverter
 
                     if (webPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width / 2 - flangeThickness / 2;
+                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width / 2 - webThickness / 2;
                     }
                     else if (webPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -268,7 +268,7 @@ namespace PlateBeamConverter
                     }
                     else
                     {
-                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width - flangeThickness;
+                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width - webThickness;
                     }
                 }
                 else
@@ -281,7 +281,7 @@ namespace PlateBeamConverter
 
                     if (webPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width / 2 - flangeThickness / 2;
+                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width / 2 - webThickness / 2;
                     }
                     else if (webPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -289,7 +289,7 @@ namespace PlateBeamConverter
                     }
                     else
                     {
-                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width - flangeThickness;
+                        webPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + width - webThickness;
                     }
                 }
                 if (!webPlate.Insert())
@@ -314,7 +314,7 @@ namespace PlateBeamConverter
                 double height;
                 double width;
                 double flangeThickness;
-                AddPropertiesToWeb(beam, platesProperties, ref webPlate, out flangeThickness, out height, out width);
+                AddPropertiesToWeb(beam, platesProperties, ref webPlate, out flangeThickness, out height, out width, out double webThickness);
                 webPlate.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.MIDDLE)
                 {
@@ -322,7 +322,7 @@ namespace PlateBeamConverter
                     webPlate.Position.Rotation = (beam.PolyBeamPosition.Rotation);
                     webPlate.Position.Depth = beam.PolyBeamPosition.Depth;
                     // Plane MIDDLE: PlaneOffset - 40 + 5 = PlaneOffset - 35.
-                    webPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset - width / 2 + flangeThickness / 2;
+                    webPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset - width / 2 + webThickness / 2;
                     webPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
                     if (webPlate.Position.Depth == Position.DepthEnum.MIDDLE)
@@ -344,7 +344,7 @@ namespace PlateBeamConverter
                     webPlate.Position.Rotation = (beam.PolyBeamPosition.Rotation);
                     webPlate.Position.Depth = beam.PolyBeamPosition.Depth;
                     // Plane RIGHT moves the full distance: PlaneOffset + 70.
-                    webPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + width - flangeThickness;
+                    webPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + width - webThickness;
                     webPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
                     if (webPlate.Position.Depth == Position.DepthEnum.MIDDLE)
@@ -405,7 +405,7 @@ namespace PlateBeamConverter
                 double height;
                 double flangeThickness;
                 AddPropertiesToBottonFlnage(beam, platesProperties, ref bottonPlate, out flangeThickness, out width,
-                                            out height);
+                                            out height, out double webThickness);
                 bottonPlate.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 bottonPlate.Position.Plane = beam.PolyBeamPosition.Plane;
                 // The flange takes a rotation a quarter turn from the member's, so its thickness
@@ -422,9 +422,9 @@ namespace PlateBeamConverter
                     bottonPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        // In every plane branch the depth shift depends only on flange thickness:
-                        // MIDDLE +5, BEHIND 0, FRONT +10.
-                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness / 2;
+                        // In every plane branch the depth shift depends only on web thickness:
+                        // with a 6 web, MIDDLE +3, BEHIND 0, FRONT +6.
+                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness / 2;
                     }
                     else if (bottonPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -432,7 +432,7 @@ namespace PlateBeamConverter
                     }
                     else
                     {
-                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness;
+                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness;
                     }
                 }
                 else if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.RIGHT)
@@ -443,7 +443,7 @@ namespace PlateBeamConverter
                     bottonPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness / 2;
+                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness / 2;
                     }
                     else if (bottonPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -451,7 +451,7 @@ namespace PlateBeamConverter
                     }
                     else
                     {
-                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness;
+                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness;
                     }
                 }
                 else
@@ -462,7 +462,7 @@ namespace PlateBeamConverter
                     bottonPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness / 2;
+                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness / 2;
                     }
                     else if (bottonPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -470,7 +470,7 @@ namespace PlateBeamConverter
                     }
                     else
                     {
-                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness;
+                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness;
                     }
                 }
                 if (!bottonPlate.Insert())
@@ -497,7 +497,7 @@ namespace PlateBeamConverter
                 double height;
                 double flangeThickness;
                 AddPropertiesToBottonFlnage(beam, platesProperties, ref bottonPlate, out flangeThickness, out width,
-                                            out height);
+                                            out height, out double webThickness);
                 bottonPlate.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 bottonPlate.Position.Plane = beam.PolyBeamPosition.Plane;
                 // See the rotation note in CreateBottonPlateForFront. A TOP member gets a
@@ -507,7 +507,7 @@ namespace PlateBeamConverter
                 if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.MIDDLE)
                 {
                     // Plane shifts in this method: MIDDLE -5, RIGHT +10, LEFT 0.
-                    bottonPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset - flangeThickness / 2;
+                    bottonPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset - webThickness / 2;
                     bottonPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -528,7 +528,7 @@ namespace PlateBeamConverter
                 }
                 else if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.RIGHT)
                 {
-                    bottonPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + flangeThickness;
+                    bottonPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + webThickness;
                     bottonPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -583,7 +583,7 @@ namespace PlateBeamConverter
                 double height;
                 double flangeThickness;
                 AddPropertiesToBottonFlnage(beam, platesProperties, ref bottonPlate, out flangeThickness, out width,
-                                            out height);
+                                            out height, out double webThickness);
                 bottonPlate.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 bottonPlate.Position.Plane = beam.PolyBeamPosition.Plane;
                 bottonPlate.Position.Rotation = Position.RotationEnum.TOP;
@@ -598,11 +598,11 @@ namespace PlateBeamConverter
                     {
                         // Depth shifts here: MIDDLE -5, BEHIND +10, FRONT 0. These are the reverse
                         // of the FRONT-rotation case.
-                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - flangeThickness / 2;
+                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - webThickness / 2;
                     }
                     else if (bottonPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness;
+                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness;
                     }
                     else
                     {
@@ -615,11 +615,11 @@ namespace PlateBeamConverter
                     bottonPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - flangeThickness / 2;
+                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - webThickness / 2;
                     }
                     else if (bottonPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness;
+                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness;
                     }
                     else
                     {
@@ -634,11 +634,11 @@ namespace PlateBeamConverter
                     bottonPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - flangeThickness / 2;
+                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - webThickness / 2;
                     }
                     else if (bottonPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness;
+                        bottonPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness;
                     }
                     else
                     {
@@ -668,7 +668,7 @@ namespace PlateBeamConverter
                 double height;
                 double flangeThickness;
                 AddPropertiesToBottonFlnage(beam, platesProperties, ref bottonPlate, out flangeThickness, out width,
-                                            out height);
+                                            out height, out double webThickness);
                 bottonPlate.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 bottonPlate.Position.Plane = beam.PolyBeamPosition.Plane;
                 bottonPlate.Position.Rotation = Position.RotationEnum.FRONT;
@@ -676,7 +676,7 @@ namespace PlateBeamConverter
                 if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.MIDDLE)
                 {
                     // Plane shifts here: MIDDLE +5, RIGHT 0, LEFT +10.
-                    bottonPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + flangeThickness / 2;
+                    bottonPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + webThickness / 2;
                     bottonPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -713,7 +713,7 @@ namespace PlateBeamConverter
                 }
                 else
                 {
-                    bottonPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + flangeThickness;
+                    bottonPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + webThickness;
                     bottonPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -752,7 +752,7 @@ namespace PlateBeamConverter
                 double width;
                 double height;
                 double flangeThickness;
-                AddPropertiesToTopFlange(beam, platesProperties, ref topPlate, out flangeThickness, out width, out height);
+                AddPropertiesToTopFlange(beam, platesProperties, ref topPlate, out flangeThickness, out width, out height, out double webThickness);
                 topPlate.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 topPlate.Position.Plane = beam.PolyBeamPosition.Plane;
                 topPlate.Position.Rotation = Position.RotationEnum.TOP;
@@ -765,7 +765,7 @@ namespace PlateBeamConverter
                     topPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness / 2;
+                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness / 2;
                     }
                     else if (topPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -773,7 +773,7 @@ namespace PlateBeamConverter
                     }
                     else
                     {
-                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness;
+                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness;
                     }
                 }
                 else if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.RIGHT)
@@ -784,7 +784,7 @@ namespace PlateBeamConverter
                     topPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness / 2;
+                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness / 2;
                     }
                     else if (topPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -792,7 +792,7 @@ namespace PlateBeamConverter
                     }
                     else
                     {
-                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness;
+                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness;
                     }
                 }
                 else
@@ -802,7 +802,7 @@ namespace PlateBeamConverter
                     topPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness / 2;
+                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness / 2;
                     }
                     else if (topPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -810,7 +810,7 @@ namespace PlateBeamConverter
                     }
                     else
                     {
-                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness;
+                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness;
                     }
                 }
                 if (!topPlate.Insert())
@@ -835,7 +835,7 @@ namespace PlateBeamConverter
                 double width;
                 double height;
                 double flangeThickness;
-                AddPropertiesToTopFlange(beam, platesProperties, ref topPlate, out flangeThickness, out width, out height);
+                AddPropertiesToTopFlange(beam, platesProperties, ref topPlate, out flangeThickness, out width, out height, out double webThickness);
                 topPlate.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 topPlate.Position.Plane = beam.PolyBeamPosition.Plane;
                 topPlate.Position.Rotation = Position.RotationEnum.FRONT;
@@ -844,7 +844,7 @@ namespace PlateBeamConverter
                 {
                     // Plane shifts here are the same as for the bottom flange: MIDDLE -5, RIGHT
                     // +10, LEFT 0.
-                    topPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset - flangeThickness / 2;
+                    topPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset - webThickness / 2;
                     topPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -864,7 +864,7 @@ namespace PlateBeamConverter
                 }
                 else if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.RIGHT)
                 {
-                    topPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + flangeThickness;
+                    topPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + webThickness;
                     topPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -917,7 +917,7 @@ namespace PlateBeamConverter
                 double width;
                 double height;
                 double flangeThickness;
-                AddPropertiesToTopFlange(beam, platesProperties, ref topPlate, out flangeThickness, out width, out height);
+                AddPropertiesToTopFlange(beam, platesProperties, ref topPlate, out flangeThickness, out width, out height, out double webThickness);
                 topPlate.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 topPlate.Position.Plane = beam.PolyBeamPosition.Plane;
                 topPlate.Position.Rotation = Position.RotationEnum.TOP;
@@ -931,11 +931,11 @@ namespace PlateBeamConverter
                     {
                         // Depth shifts match the bottom flange for BACK rotation: MIDDLE -5,
                         // BEHIND +10, FRONT 0.
-                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - flangeThickness / 2;
+                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - webThickness / 2;
                     }
                     else if (topPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness;
+                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness;
                     }
                     else
                     {
@@ -948,11 +948,11 @@ namespace PlateBeamConverter
                     topPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - flangeThickness / 2;
+                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - webThickness / 2;
                     }
                     else if (topPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness;
+                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness;
                     }
                     else
                     {
@@ -965,11 +965,11 @@ namespace PlateBeamConverter
                     topPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - flangeThickness / 2;
+                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - webThickness / 2;
                     }
                     else if (topPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + flangeThickness;
+                        topPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + webThickness;
                     }
                     else
                     {
@@ -997,7 +997,7 @@ namespace PlateBeamConverter
                 double width;
                 double height;
                 double flangeThickness;
-                AddPropertiesToTopFlange(beam, platesProperties, ref topPlate, out flangeThickness, out width, out height);
+                AddPropertiesToTopFlange(beam, platesProperties, ref topPlate, out flangeThickness, out width, out height, out double webThickness);
                 topPlate.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 topPlate.Position.Plane = beam.PolyBeamPosition.Plane;
                 topPlate.Position.Rotation = Position.RotationEnum.FRONT;
@@ -1006,7 +1006,7 @@ namespace PlateBeamConverter
                 {
                     // Plane shifts match the bottom flange for BELOW rotation: MIDDLE +5, RIGHT 0,
                     // LEFT +10.
-                    topPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + flangeThickness / 2;
+                    topPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + webThickness / 2;
                     topPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -1041,7 +1041,7 @@ namespace PlateBeamConverter
                 }
                 else
                 {
-                    topPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + flangeThickness;
+                    topPlate.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset + webThickness;
                     topPlate.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlate.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -1143,11 +1143,11 @@ namespace PlateBeamConverter
 
         /// <summary>
         /// Sets numbering, profile, material, name and class on the bottom flange plate. It returns
-        /// the thickness and section sizes that the placement code uses for its offsets.
+        /// the thicknesses and section sizes that the placement code uses for its offsets.
         /// </summary>
         private static void AddPropertiesToBottonFlnage(OriginalPolyBeamProperties beam,
                                                         ProfileProperties platesProperties, ref PolyBeam bottonPlate,
-                                                        out double flangeThickness, out double width, out double height)
+                                                        out double flangeThickness, out double width, out double height, out double webThickness)
         {
             // Each plate type has its own part prefix and start number, so web, top and bottom
             // plates number separately. All three share the assembly prefix and start number.
@@ -1156,7 +1156,7 @@ namespace PlateBeamConverter
             bottonPlate.AssemblyNumber.Prefix = platesProperties.AssemblyMarkPrefix;
             bottonPlate.AssemblyNumber.StartNumber = platesProperties.AssemblyStartNumber;
             flangeThickness = beam.PolyBeamFlangeThickness;
-            double webThickness = flangeThickness;
+            webThickness = flangeThickness;
             // A positive plate thickness replaces both flange and web thickness. A value of zero
             // or less keeps the section's own thicknesses.
             if (beam.PolyBeamPlateFlangeThickness > 0)
@@ -1200,14 +1200,14 @@ namespace PlateBeamConverter
         /// height by web thickness: 200 and 6 give the prefix followed by 200*6, or 6*200 when
         /// PlateDimensionOrder is not 0.
         /// </summary>
-        private static void AddPropertiesToWeb(OriginalPolyBeamProperties beam, ProfileProperties platesProperties, ref PolyBeam webPlate, out double flangeThickness, out double height, out double width)
+        private static void AddPropertiesToWeb(OriginalPolyBeamProperties beam, ProfileProperties platesProperties, ref PolyBeam webPlate, out double flangeThickness, out double height, out double width, out double webThickness)
         {
             webPlate.PartNumber.Prefix = platesProperties.CWebPartMarkPrefix;
             webPlate.PartNumber.StartNumber = platesProperties.CWebPartStartNumber;
             webPlate.AssemblyNumber.Prefix = platesProperties.AssemblyMarkPrefix;
             webPlate.AssemblyNumber.StartNumber = platesProperties.AssemblyStartNumber;
             flangeThickness = beam.PolyBeamFlangeThickness;
-            double webThickness = flangeThickness;
+            webThickness = flangeThickness;
             if (beam.PolyBeamPlateFlangeThickness > 0)
             {
                 flangeThickness = beam.PolyBeamPlateFlangeThickness;
@@ -1242,7 +1242,7 @@ namespace PlateBeamConverter
         /// thickness.
         /// </summary>
         private static void AddPropertiesToTopFlange(OriginalPolyBeamProperties beam, ProfileProperties platesProperties,
-                                         ref PolyBeam topPlate, out double flangeThickness, out double width, out double height)
+                                         ref PolyBeam topPlate, out double flangeThickness, out double width, out double height, out double webThickness)
         {
             topPlate.PartNumber.Prefix = platesProperties.CTopPartMarkPrefix;
             topPlate.PartNumber.StartNumber = platesProperties.CTopPartStartNumber;
@@ -1250,7 +1250,6 @@ namespace PlateBeamConverter
             topPlate.AssemblyNumber.StartNumber = platesProperties.AssemblyStartNumber;
             height = beam.PolyBeamHeight;
             width = beam.PolyBeamWidth;
-            double webThickness;
             // A positive plate thickness sets both thicknesses, so the flange width becomes 80 -
             // 12 = 68 with a 12 plate, against 74 with the section's 6 web.
             if (beam.PolyBeamPlateFlangeThickness > 0)
