@@ -134,7 +134,7 @@ namespace PlateBeamConverter
 
 		/// <summary>
 		/// Upper flange data. When the profile gives no single flange thickness, the thickness
-		/// falls back to PolyBeamFlangeThickness1. A non-positive PolyBeamWidth means the flanges
+		/// falls back to PolyBeamPlateFlangeThickness, or to PolyBeamFlangeThickness1 when that is zero. A non-positive PolyBeamWidth means the flanges
 		/// differ in width, so the plate takes PolyBeamFlangeWidth1. WidthDifference is set only
 		/// when this flange is the narrower one, so the offset code can centre it on the wider
 		/// flange.
@@ -145,7 +145,7 @@ namespace PlateBeamConverter
 			profileInfo.FlangeThickness = beam.PolyBeamFlangeThickness;
 			if (profileInfo.FlangeThickness == 0)
 			{
-				if (beam.PolyBeamFlangeThickness != 0)
+				if (beam.PolyBeamPlateFlangeThickness != 0)
 					profileInfo.FlangeThickness = beam.PolyBeamPlateFlangeThickness;
 				else
 					profileInfo.FlangeThickness = beam.PolyBeamFlangeThickness1;
@@ -173,7 +173,7 @@ namespace PlateBeamConverter
 			profileInfo.FlangeThickness = beam.PolyBeamFlangeThickness;
 			if (profileInfo.FlangeThickness == 0)
 			{
-				if (beam.PolyBeamFlangeThickness != 0)
+				if (beam.PolyBeamPlateFlangeThickness != 0)
 					profileInfo.FlangeThickness = beam.PolyBeamPlateFlangeThickness;
 				else
 					profileInfo.FlangeThickness = beam.PolyBeamFlangeThickness2;
@@ -259,7 +259,7 @@ namespace PlateBeamConverter
 			profileInfo.Height = beam.PolyBeamHeight - profileInfo.FlangeThickness * 2;
 			if (profileInfo.FlangeThickness == 0)
 			{
-				if (beam.PolyBeamFlangeThickness != 0)
+				if (beam.PolyBeamPlateFlangeThickness != 0)
 				{
 					profileInfo.FlangeThickness = beam.PolyBeamPlateFlangeThickness;
 					profileInfo.Height = beam.PolyBeamHeight - profileInfo.FlangeThickness * 2;
