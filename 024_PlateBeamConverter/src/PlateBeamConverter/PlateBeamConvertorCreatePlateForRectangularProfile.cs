@@ -122,7 +122,7 @@ namespace PlateBeamConverter
                         bottonFlange.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                         if (bottonFlange.Position.Depth == Position.DepthEnum.MIDDLE)
                         {
-                            bottonFlange.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + (-(height / 2)) - flangeThickness / 2;
+                            bottonFlange.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + (-(height / 2)) + flangeThickness / 2;
                         }
                         else
                         {
