@@ -303,10 +303,10 @@ namespace PlateBeamConverter
                     }
                     else if (shortPlate.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        // With the MIDDLE plane, BEHIND depth adds half the height less the whole
-                        // flange, +88 for 200 and 12. The RIGHT and LEFT planes below add the full
-                        // 188 instead.
-                        shortPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + (tHeight / 2) - tFlangeThickness;
+                        // With the MIDDLE plane, BEHIND depth adds the full height less the
+                        // flange, +188 for 200 and 12. The RIGHT and LEFT planes below add the same
+                        // 188.
+                        shortPlate.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset + tHeight - tFlangeThickness;
                     }
                     else
                     {
