@@ -346,7 +346,7 @@ namespace RebarGroupDimension
             PointList returnList = new PointList();
             double referenceOffset = axis.GetNormal().Dot(new Vector(referencePoint));
             // Start point of visualized rebar
-            Point startRebarPoint = new Point(referencePoint + (axis.GetNormal() * axis.Dot(new Vector(StartPoint))));
+            Point startRebarPoint = new Point(referencePoint + (axis.GetNormal() * axis.GetNormal().Dot(new Vector(StartPoint))));
             Point visualizationPoint = new Point();
 
             if (baseSetting.IrregularSpacesAsSeparateGroups)
