@@ -693,7 +693,7 @@ namespace RebarGroupDimension
                         }
                         else
                         {
-                            secondKovPoint = tempCenter + (Point)(upVector.GetNormal() * height) - (Point)(upVector * settings.ConcreteLineSettingItem.DistanceAboveDimlineValue);
+                            secondKovPoint = tempCenter + (Point)(upVector.GetNormal() * height) - (Point)(upVector.GetNormal() * settings.ConcreteLineSettingItem.DistanceAboveDimlineValue);
                         }
 
                         curKovLineSegment = new LineSegment(firstKovPoint, secondKovPoint);
@@ -1335,12 +1335,15 @@ namespace RebarGroupDimension
                     baseSetting.AnnotationType == AnnotationTypes.DimlinesAll)
                 {
                     DimensionLineData firstGroupData = this.DimensionLineDatas[0];
-                    pl = new PointList();
-                    pl.Add(modelExteremaMinPoint);
-                    pl.Add(firstGroupData.PointList[0]);
+                    if (firstGroupData.PointList.Count > 0)
+                    {
+                        pl = new PointList();
+                        pl.Add(modelExteremaMinPoint);
+                        pl.Add(firstGroupData.PointList[0]);
 
-                    DimensionLineData tDLD2 = new DimensionLineData(pl, distance, referencePoint, directionUp, baseSetting.AttributesForDimLine);
-                    tempDimensionDatasForBorders.Add(tDLD2);
+                        DimensionLineData tDLD2 = new DimensionLineData(pl, distance, referencePoint, directionUp, baseSetting.AttributesForDimLine);
+                        tempDimensionDatasForBorders.Add(tDLD2);
+                    }
                 }
 
                 if (baseSetting.AnnotationType == AnnotationTypes.DimlinesBetweenRight || 
