@@ -49,6 +49,7 @@ namespace RebarGroupDimension
             this.VLinesToRebarTypeTypes = set.VLinesToRebarTypeTypes;
             this.IsPositionItemInMarkItemsCollection = set.IsPositionItemInMarkItemsCollection;
             this.MarkItemsCollection = set.MarkItemsCollection;
+            this.NumberMarkItemsCollection = set.NumberMarkItemsCollection;
             this.ExtraMarkInFrontItemsCollection = set.ExtraMarkInFrontItemsCollection;
             this.ExtraMarkBehindItemsCollection = set.ExtraMarkBehindItemsCollection;
             this.GroupNumber = set.GroupNumber;
