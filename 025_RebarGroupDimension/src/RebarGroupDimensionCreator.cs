@@ -3031,6 +3031,9 @@ namespace RebarGroupDimension
                     //    <--->
                     if ((rebarPositions0[iMin0] < rebarPositions1[iMin1]) && (rebarPositions0[iMax0] > rebarPositions1[iMax1]))
                     {
+                        minimumCoor = rebarPositions1[iMin1] - this.BaseSettings.GroupingDeltaTolerance;
+                        maximumCoor = rebarPositions1[iMax1] + this.BaseSettings.GroupingDeltaTolerance;
+
                         for (int i = 0; i < rebarPositions0.Count; i++)
                         {
                             if (rebarPositions0[i] <= minimumCoor)
