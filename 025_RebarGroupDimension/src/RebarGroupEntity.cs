@@ -690,7 +690,10 @@ namespace RebarGroupDimension
                 modelPoint, 
                 vectorUp, 
                 ref listOfRebars);
-              upwardsVectorOfRebar.Z = 0;
+              if (upwardsVectorOfRebar != (Point)null)
+              {
+                upwardsVectorOfRebar.Z = 0;
+              }
 
               var point1 = new Point(modelPoint);
               point1 -= (Point)(vectorUpWithoutHeight.GetNormal()
@@ -738,7 +741,10 @@ namespace RebarGroupDimension
                 }
               }
               
-              completeLine = new LineSegment(point1, point2);
+              if (point2 != (Point)null)
+              {
+                completeLine = new LineSegment(point1, point2);
+              }
             }
             else if (settings.GroupLineSettingLineDistanceToType == RebarGroupLineDistanceTypes.FromConcreteL ||
                 settings.GroupLineSettingLineDistanceToType == RebarGroupLineDistanceTypes.FromConcreteLS)
@@ -1672,7 +1678,10 @@ namespace RebarGroupDimension
           linesToObjectEntity.PointOnDimLine, 
           vectorUp, 
           ref listOfRebars);
-        upwardsVectorOfRebar.Z = 0;
+        if (upwardsVectorOfRebar != (Point)null)
+        {
+          upwardsVectorOfRebar.Z = 0;
+        }
 
         if (intersectionFlag)
         {
@@ -1709,6 +1718,11 @@ namespace RebarGroupDimension
               + (Point)(linesToObjectEntity.VectorFromDimlineToObject.GetNormal()
               * (rebarHeight - linesToObjectEntity.DistanceAboveDimline));
           }
+        }
+
+        if (pointAtRebarPosition == (Point)null)
+        {
+          return returnedLineSegment;
         }
 
         var isRadialLinesFlag = false;
