@@ -22,7 +22,7 @@ namespace RebarGroupDimension
 	{
 		#region Fields
 
-		private readonly TypingStructureComponent.AlignType alignment;
+		private TypingStructureComponent.AlignType alignment;
 		private readonly List<TypingStructureComponent> childItems;
 
 		#endregion
@@ -43,8 +43,8 @@ namespace RebarGroupDimension
 
 		public TypingStructureComponent.AlignType Alignment
 		{
-			get;
-			set;
+			get { return this.alignment; }
+			set { this.alignment = value; }
 		}
 
 		/// <summary>
@@ -336,11 +336,11 @@ namespace RebarGroupDimension
 						child.InsertionPoint = movingPoint;
 						child.CountInsertionPoints();
 
+						child.Height = height;
+
 						double offsetX = child.GetDimenionInOrientation(this.Orientation) + this.SpaceBetweenItems;
 
 						movingPoint = movingPoint + this.GetDirectionByOrientation(this.Orientation).GetNormal() * offsetX;
-
-						child.Height = height;
 					}
 				}
 
