@@ -20,6 +20,10 @@ namespace SerializableList
             // comes back at its end tag. Each item's element name must be a type name in this
             // class's namespace.
             string lastTypeName = inputStream.Name;
+            if (inputStream.IsEmptyElement)
+            {
+                return;
+            }
             inputStream.Read();//move to first item
             while (lastTypeName != inputStream.Name) 
             {
