@@ -148,6 +148,23 @@ namespace TsIsmCore.Tests
         }
 
         [Fact]
+        public void AnImportedGridRebarGetsItsNumberOfBarsPerLayer()
+        {
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, Rebars));
+            XDocument document = XDocument.Load(repository);
+            XElement grid = document.Root.Elements("Object").Single(o => (string)o.Attribute("class") == "IsmLayerParallelRebar");
+            grid.SetAttributeValue("class", "IsmGridParallelRebar");
+            grid.Elements("Property").Single(p => (string)p.Attribute("name") == "BarCount").SetAttributeValue("name", "BarsPerLayer");
+            grid.Add(new XElement("Property", new XAttribute("name", "LayerCount"), new XAttribute("kind", "System.Int32"), "1"));
+            document.Save(repository);
+            ImportIntoAnEmptyModel(Rebars);
+
+            // 3 bars a layer, spread over the grid, not 3 mm apart.
+            RebarGroup bars = All<RebarGroup>(new Model().GetModelObjectSelector().GetAllObjectsWithType(ModelObject.ModelObjectEnum.REBARGROUP)).Single();
+            Assert.Equal(new[] { 4050.0, 4200, 4350 }, bars.GetRebarGeometries(false).Cast<RebarGeometry>().Select(b => Math.Round(((Tekla.Structures.Geometry3d.Point)b.Shape.Points[0]).Y)));
+        }
+
+        [Fact]
         public void FootingsKeepTheirLinksThroughUpdatesBothWays()
         {
             Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
