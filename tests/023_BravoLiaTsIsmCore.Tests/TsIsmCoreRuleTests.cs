@@ -47,6 +47,19 @@ namespace TsIsmCore.Tests
         }
 
         [Fact]
+        public void ASpringSupportDirectionReachesTheRepositoryAsFixedButNotFully()
+        {
+            ModelFolder.Open(null);
+            string file = Path.Combine(model, "model.json");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("[\"FIXED\", \"FIXED\", \"FIXED\",", "[\"FIXED\", \"FIXED\", \"SPRING\","));
+            ModelFolder.Open(model);
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, i => { i.AnalysisModelName = "Model 1"; i.IsAnalyticalManagement = true; i.IsNodeSynchronizationRequested = true; }));
+
+            XElement foot = Objects(repository, "IsmPointSupport").Single(s => Property(s, "Location") == "0 0 0");
+            Assert.Equal(new[] { "True", "False" }, new[] { "TAxisTranslationFixed", "TAxisTranslationFullyFixed" }.Select(p => Property(foot, p)));
+        }
+
+        [Fact]
         public void ProfilesMapToTableOrParametricSectionsAndMaterialsThroughTheEnvironmentFile()
         {
             var beam = new Beam { Identifier = new Identifier(5) };
