@@ -223,8 +223,8 @@ namespace BraceDimensions.Tests
             var tees = new SavedSetting { SaveName = Constants.DefaultSettingFileName, TeePartsFilter = "Tees" };
             File.WriteAllText(Path.Combine(folder, "attributes", "Tees.SObjGrp"), "PROFILE=L*");
             new BraceDimensionHandler().CreateDim4(tees, true);
-            // probe across the part, lifted 25.4 at one end: it leaves the solid at the far edge
-            Assert.EndsWith("(-40.000, 30.000, 4.233)", Points(Dimensions()[2]));
+            // probe across the part, lifted 25.4: it leaves the solid at the far edge
+            Assert.EndsWith("(-40.000, 30.000, 25.400)", Points(Dimensions()[2]));
         }
 
         [Fact]
