@@ -85,6 +85,19 @@ namespace CompareObjects.Tests
         }
 
         [Fact]
+        public void PartPositionsAndValuesInParenthesesAreComparedWhole()
+        {
+            Start("1 2", "", Beam(1, "HEA200", 0, 0, 6000, "\"PART_POS\": \"B1\", \"USER_FIELD_1\": \"x (north)\""),
+                Beam(2, "HEA200", 0, 900, 6000, "\"PART_POS\": \"B2\", \"USER_FIELD_1\": \"x (south)\""));
+            form.HideUdasThatDoNotAffectNumbering = false;
+            Compare();
+
+            List<string> right = Rows("treeView2");
+            Assert.Equal("Beam: B2 (2)", right[0]);
+            Assert.Contains("USER_FIELD_1: x (south)*", right);
+        }
+
+        [Fact]
         public void OnlyTwoObjectsOfOneTypeAreCompared()
         {
             Start("1 2", "", Beam(1, "HEA200", 0, 0, 6000, ""), Plate(2));
