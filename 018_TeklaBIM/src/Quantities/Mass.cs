@@ -544,6 +544,10 @@ namespace Tekla.BIM.Quantities
 
                 reader.ReadEndElement();
             }
+            else
+            {
+                reader.Read();
+            }
         }
 
         void IXmlSerializable.WriteXml(XmlWriter writer)
