@@ -113,6 +113,18 @@ namespace CMUTools.Tests
         }
 
         [Fact]
+        public void EndClosureOnRowsOfOneBlockRunsWithoutAnError()
+        {
+            // an error shows in a message box: close it
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
+            timer.Start();
+            List<string> lines = Run("CMUWall", "points 0 0 0; 600 0 0", Wall.Concat(new[] { "EndClosureOpt=2" }).ToArray());
+            timer.Stop();
+            Assert.Equal("Run returned True", lines.Last());
+        }
+
+        [Fact]
         public void WallItemsAreShapesAlongTheRows()
         {
             Run("CMUWall", WallLine, Wall.Concat(new[] { "TypeSwitch=1" }).ToArray());
