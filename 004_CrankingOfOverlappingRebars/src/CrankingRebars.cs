@@ -184,6 +184,7 @@ namespace CrankingOfOverlappingRebars
         // direction, is not reported as a collision.
         if (TwoLineSegmentsEqual(new LineSegment(firstLineSegmPointStart, firstLineSegmPointEnd), lineSegmentSecondInXPlane))
         {
+          planeSetter.End();
           return result;
         }
 
