@@ -255,6 +255,17 @@ namespace Clip.Tests
         }
 
         [Fact]
+        public void AViewOfALevelClipSitsAtThatLevel()
+        {
+            Start();
+            ClickRow("dataGridView1", 1);
+            Click("createView_button");
+
+            JToken view = JObject.Parse(File.ReadAllText(Path.Combine(folder, "model.json")))["Objects"].Last(o => (string)o["$type"] == "Model.UI.View");
+            Assert.Equal("(0,0,3000)", P(view["ViewCoordinateSystem"]["Origin"]));
+        }
+
+        [Fact]
         public void RefreshReadsTheLevelsAndSetupsAgain()
         {
             Start();
