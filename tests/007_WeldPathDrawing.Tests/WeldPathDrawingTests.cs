@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using Tekla.Structures;
@@ -159,6 +160,18 @@ namespace WeldPathDrawing.Tests
             string line = Assert.Single(Inserted(Press("createButton", 1, Styles), "Plugin"));
             Assert.Contains("points=(0.000, 0.000, 0.000); (1000.000, 0.000, 0.000); (0.000, 0.000, 0.000) cLImageComboBox=Weld hidden", line);
             Assert.Contains("textBoxSize=8", line);
+        }
+
+        [Fact]
+        public void EachVisiblePieceLosesEveryHiddenStretch()
+        {
+            // A weld from 0 to 1000 seen behind parts that hide 200..300 and 600..700.
+            Func<double, double, WeldDesignProperties> hidden = (from, to) => new WeldDesignProperties
+                { LineSegment = new LineSegment(new Point(from, 0, 0), new Point(to, 0, 0)), Visibility = Visibility.Hide };
+            var pieces = (List<WeldDesignProperties>)typeof(WeldPathDrawingTools).GetMethod("CombineLineSegments", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { new LineSegment(new Point(0, 0, 0), new Point(1000, 0, 0)), new List<WeldDesignProperties> { hidden(200, 300), hidden(600, 700) } });
+            Assert.Equal(new[] { "0-200", "300-600", "700-1000" }, pieces.Where(p => p.Visibility == Visibility.Visible)
+                .Select(p => Math.Min(p.LineSegment.Point1.X, p.LineSegment.Point2.X) + "-" + Math.Max(p.LineSegment.Point1.X, p.LineSegment.Point2.X)).OrderBy(r => double.Parse(r.Split('-')[0])));
         }
 
         [Fact]
