@@ -335,7 +335,7 @@ namespace SurfaceGenerationBetweenPolybeam
             if (AttributesLoadClicked != null) AttributesLoadClicked(null, null);
 
             // Loading uses the selected list item, while saving uses the typed text.
-            string fileName = comboBoxFileList.SelectedItem.ToString().Trim();
+            string fileName = comboBoxFileList.SelectedItem != null ? comboBoxFileList.SelectedItem.ToString().Trim() : string.Empty;
             try
             {
                 if (fileName != string.Empty)
