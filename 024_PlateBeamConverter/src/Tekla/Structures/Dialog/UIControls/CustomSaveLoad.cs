@@ -293,7 +293,7 @@ namespace Tekla.Structures.Dialog.UIControls
 
             // The selected entry is used, not typed text. An empty name skips loading and the
             // loaded event.
-            string fileName = comboBoxFileList.SelectedItem.ToString().Trim();
+            string fileName = comboBoxFileList.SelectedItem != null ? comboBoxFileList.SelectedItem.ToString().Trim() : string.Empty;
             try
             {
                 if (fileName != String.Empty)
