@@ -676,8 +676,9 @@ namespace PlateBeamConverter
             }
             double plateThickness;
             // A plate flange thickness of zero or less means none was given, so the profile's own
-            // flange thicknesses are used. In that case, placement uses flange thickness 2 and the
-            // profile text uses flange thickness 1. When a positive value is given, both use it.
+            // flange thicknesses are used. In that case the plate is as thick as flange thickness 2,
+            // which placement uses too, and its length deducts flange thickness 1, the short plate's
+            // thickness. When a positive value is given, both use it.
             if (beam.PolyBeamPlateFlangeThickness <= 0)
             {
                 flangeThickness = beam.PolyBeamFlangeThickness2;
@@ -696,7 +697,7 @@ namespace PlateBeamConverter
                 // counted once, inside the short-flange plate's full height. Example: width 100
                 // and thickness 10 give "90*10" after the prefix, or "10*90" when the order is not
                 // 0.
-                var profile = profileString + (width - plateThickness) + "*" + plateThickness;
+                var profile = profileString + (width - plateThickness) + "*" + flangeThickness;
                 // Joining a double to a string uses the current culture, which may write the
                 // decimal separator as a comma. Replacing it gives a value like "7.5" whatever the
                 // regional settings are.
@@ -704,7 +705,7 @@ namespace PlateBeamConverter
             }
             else
             {
-                var profile = profileString + plateThickness + "*" + (width - plateThickness);
+                var profile = profileString + flangeThickness + "*" + (width - plateThickness);
                 longPlate.Profile.ProfileString = profile.Replace(",", ".");
             }
             longPlate.Material = beam.PolyBeamMaterial;
