@@ -14,7 +14,8 @@ namespace PlatesFromBuiltUpSection
     /// Splits a C-profile PolyBeam into web, top flange and bottom flange PolyBeams. Each part has
     /// one method per beam rotation. Inside each method, the beam's Plane and Depth settings decide
     /// how far the plate is shifted so it lands where that part of the section lay. All shifts are
-    /// built from the beam height H, the beam width W and the thickness t.
+    /// built from the beam height H, the beam width W and the thickness t: the flange thickness
+    /// across the height, the web thickness across the width.
     /// </summary>
     public class PlateBeamConvertorCreatePlateForCProfile
     {
@@ -30,10 +31,10 @@ namespace PlatesFromBuiltUpSection
                 PolyBeam webPlatePoly = new PolyBeam();
                 double tempHeight, tempWidth, tempFlengeThlickenss;
                 // Out arguments bind by position, not by name. tempWidth receives the flange
-                // thickness t, tempFlengeThlickenss the beam height, and tempHeight the beam width
-                // W. So every offset in this method works with W and t, not with H.
+                // thickness, tempFlengeThlickenss the beam height, and tempHeight the beam width
+                // W. So every offset in this method works with W and the web thickness t, not with H.
                 AddPropertiesToWeb(beam, platesProperties, ref webPlatePoly, out tempWidth, out tempFlengeThlickenss,
-                    out tempHeight);
+                    out tempHeight, out double webThickness);
                 // Every plate follows the beam's own polygon points. The three plates differ only
                 // in profile, rotation and offsets.
                 webPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
@@ -51,13 +52,13 @@ namespace PlatesFromBuiltUpSection
                     {
                         // MIDDLE depth shifts by -W/2 + t/2. With W = 100 and t = 12 that is -50 +
                         // 6 = -44.
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - tempHeight/2d + tempWidth/2d;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - tempHeight/2d + webThickness/2d;
                     }
                     else if (webPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
                         // BEHIND shifts by the full W - t, which is 88 in the same example. FRONT
                         // keeps the beam's depth offset.
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight- tempWidth;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight- webThickness;
                     }
                     else
                     {
@@ -74,11 +75,11 @@ namespace PlatesFromBuiltUpSection
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset -  tempHeight/2d +tempWidth/2d;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset -  tempHeight/2d +webThickness/2d;
                     }
                     else if (webPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight- tempWidth;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight- webThickness;
                     }
                     else
                     {
@@ -95,11 +96,11 @@ namespace PlatesFromBuiltUpSection
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - tempHeight/2d + tempWidth/2d;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - tempHeight/2d + webThickness/2d;
                     }
                     else if (webPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight- tempWidth;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight- webThickness;
                     }
                     else
                     {
@@ -130,10 +131,10 @@ namespace PlatesFromBuiltUpSection
             {
                 PolyBeam webPlatePoly = new PolyBeam();
                 double tempHeight, tempWidth, tempFlengeThlickenss;
-                // As in the FRONT case, tempHeight holds the width W and tempWidth the thickness
-                // t, because the out arguments bind by position.
+                // As in the FRONT case, tempHeight holds the width W, because the out arguments
+                // bind by position, and webThickness the thickness t.
                 AddPropertiesToWeb(beam, platesProperties, ref webPlatePoly, out tempWidth, out tempFlengeThlickenss,
-                    out tempHeight);
+                    out tempHeight, out double webThickness);
                 webPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.MIDDLE)
                 {
@@ -141,7 +142,7 @@ namespace PlatesFromBuiltUpSection
                     webPlatePoly.Position.Rotation = beam.PolyBeamPosition.Rotation;
                     webPlatePoly.Position.Depth = beam.PolyBeamPosition.Depth;
                     // MIDDLE plane shifts by W/2 - t/2, which is 44 with W = 100 and t = 12.
-                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempHeight/2d-tempWidth/2d;
+                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempHeight/2d-webThickness/2d;
                     webPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
@@ -185,7 +186,7 @@ namespace PlatesFromBuiltUpSection
                     webPlatePoly.Position.Rotation = beam.PolyBeamPosition.Rotation;
                     webPlatePoly.Position.Depth = beam.PolyBeamPosition.Depth;
                     // The LEFT plane shifts by the full W - t, which is 88 in the same example.
-                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempHeight-tempWidth;
+                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempHeight-webThickness;
                     webPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
@@ -225,10 +226,10 @@ namespace PlatesFromBuiltUpSection
             {
                 PolyBeam webPlatePoly = new PolyBeam();
                 double tempHeight, tempWidth, tempFlengeThlickenss;
-                // tempHeight holds the width W and tempWidth the thickness t, because the out
-                // arguments bind by position.
+                // tempHeight holds the width W, because the out arguments bind by position, and
+                // webThickness the thickness t.
                 AddPropertiesToWeb(beam, platesProperties, ref webPlatePoly, out tempWidth, out tempFlengeThlickenss,
-                    out tempHeight);
+                    out tempHeight, out double webThickness);
                 webPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.MIDDLE)
                 {
@@ -242,7 +243,7 @@ namespace PlatesFromBuiltUpSection
                     {
                         // MIDDLE depth shifts by +W/2 - t/2, which is +44 with W = 100 and t = 12.
                         // FRONT depth shifts by W - t, which is 88.
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight/2d-tempWidth/2d;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight/2d-webThickness/2d;
                     }
                     else if (webPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -250,7 +251,7 @@ namespace PlatesFromBuiltUpSection
                     }
                     else
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight-tempWidth;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight-webThickness;
                     }
                 }
                 else if(beam.PolyBeamPosition.Plane == Position.PlaneEnum.RIGHT)
@@ -263,7 +264,7 @@ namespace PlatesFromBuiltUpSection
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight/2d-tempWidth/2d;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight/2d-webThickness/2d;
                     }
                     else if (webPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -271,7 +272,7 @@ namespace PlatesFromBuiltUpSection
                     }
                     else
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight-tempWidth;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight-webThickness;
                     }
                 }
                 else
@@ -284,7 +285,7 @@ namespace PlatesFromBuiltUpSection
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight/2d-tempWidth/2d;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight/2d-webThickness/2d;
                     }
                     else if (webPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -292,7 +293,7 @@ namespace PlatesFromBuiltUpSection
                     }
                     else
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight-tempWidth;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight-webThickness;
                     }
                 }
 
@@ -319,10 +320,10 @@ namespace PlatesFromBuiltUpSection
             {
                 PolyBeam webPlatePoly = new PolyBeam();
                 double tempHeight, tempWidth, tempFlengeThlickenss;
-                // tempHeight holds the width W and tempWidth the thickness t, because the out
-                // arguments bind by position.
+                // tempHeight holds the width W, because the out arguments bind by position, and
+                // webThickness the thickness t.
                 AddPropertiesToWeb(beam, platesProperties, ref webPlatePoly, out tempWidth, out tempFlengeThlickenss,
-                    out tempHeight);
+                    out tempHeight, out double webThickness);
                 webPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.MIDDLE)
                 {
@@ -330,7 +331,7 @@ namespace PlatesFromBuiltUpSection
                     webPlatePoly.Position.Rotation = beam.PolyBeamPosition.Rotation;
                     webPlatePoly.Position.Depth = beam.PolyBeamPosition.Depth;
                     // With W = 100 and t = 12 this shift is -44.
-                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset-tempHeight/2d +tempWidth/2d;
+                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset-tempHeight/2d +webThickness/2d;
                     webPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
@@ -351,7 +352,7 @@ namespace PlatesFromBuiltUpSection
                     webPlatePoly.Position.Plane = beam.PolyBeamPosition.Plane;
                     webPlatePoly.Position.Rotation = beam.PolyBeamPosition.Rotation;
                     webPlatePoly.Position.Depth = beam.PolyBeamPosition.Depth;
-                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempHeight-tempWidth;
+                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempHeight-webThickness;
                     webPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
@@ -415,7 +416,7 @@ namespace PlatesFromBuiltUpSection
                 // The flange helper returns thickness, width and height in that order, so here the
                 // local names match their values.
                 AddPropertiesToBottonFlnage(beam, platesProperties, ref bottonPlatePoly, out tempFlengeThlickenss,
-                    out tempWidth, out tempHeight);
+                    out tempWidth, out tempHeight, out double webThickness);
                 bottonPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 bottonPlatePoly.Position.Plane = beam.PolyBeamPosition.Plane;
                 bottonPlatePoly.Position.Rotation = Position.RotationEnum.TOP;
@@ -432,7 +433,7 @@ namespace PlatesFromBuiltUpSection
                         // MIDDLE depth shifts by +t/2. The FRONT depth (else branch) shifts by +t,
                         // and BEHIND keeps the beam's offset. The top flange uses the same depth
                         // shifts.
-                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss/2d;
+                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness/2d;
                     }
                     else if (bottonPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -440,7 +441,7 @@ namespace PlatesFromBuiltUpSection
                     }
                     else
                     {
-                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss;
+                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness;
                     }
                 }
                 else if(beam.PolyBeamPosition.Plane == Position.PlaneEnum.RIGHT)
@@ -451,7 +452,7 @@ namespace PlatesFromBuiltUpSection
                     bottonPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss/2d;
+                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness/2d;
                     }
                     else if (bottonPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -459,7 +460,7 @@ namespace PlatesFromBuiltUpSection
                     }
                     else
                     {
-                        bottonPlatePoly.Position.DepthOffset =beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss;
+                        bottonPlatePoly.Position.DepthOffset =beam.PolyBeamPosition.DepthOffset+webThickness;
                     }
                 }
                 else
@@ -468,7 +469,7 @@ namespace PlatesFromBuiltUpSection
                     bottonPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss/2d;
+                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness/2d;
                     }
                     else if (bottonPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -476,7 +477,7 @@ namespace PlatesFromBuiltUpSection
                     }
                     else
                     {
-                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss;
+                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness;
                     }
                 }
 
@@ -503,7 +504,7 @@ namespace PlatesFromBuiltUpSection
                 PolyBeam bottonPlatePoly = new PolyBeam();
                 double tempHeight, tempWidth, tempFlengeThlickenss;
                 AddPropertiesToBottonFlnage(beam, platesProperties, ref bottonPlatePoly, out tempFlengeThlickenss,
-                    out tempWidth, out tempHeight);
+                    out tempWidth, out tempHeight, out double webThickness);
                 bottonPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 bottonPlatePoly.Position.Plane = beam.PolyBeamPosition.Plane;
                 bottonPlatePoly.Position.Rotation = Position.RotationEnum.FRONT;
@@ -512,7 +513,7 @@ namespace PlatesFromBuiltUpSection
                 {
                     // The plane shifts by -t/2 for MIDDLE, +t for RIGHT and nothing for LEFT. The
                     // top flange uses the same values.
-                    bottonPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset-tempFlengeThlickenss/2d;
+                    bottonPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset-webThickness/2d;
                     bottonPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -532,7 +533,7 @@ namespace PlatesFromBuiltUpSection
                 }
                 else if(beam.PolyBeamPosition.Plane == Position.PlaneEnum.RIGHT)
                 {
-                    bottonPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempFlengeThlickenss;
+                    bottonPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+webThickness;
                     bottonPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -589,7 +590,7 @@ namespace PlatesFromBuiltUpSection
                 PolyBeam bottonPlatePoly = new PolyBeam();
                 double tempHeight, tempWidth, tempFlengeThlickenss;
                 AddPropertiesToBottonFlnage(beam, platesProperties, ref bottonPlatePoly, out tempFlengeThlickenss,
-                    out tempWidth, out tempHeight);
+                    out tempWidth, out tempHeight, out double webThickness);
                 bottonPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 bottonPlatePoly.Position.Plane = beam.PolyBeamPosition.Plane;
                 bottonPlatePoly.Position.Rotation = Position.RotationEnum.TOP;
@@ -604,11 +605,11 @@ namespace PlatesFromBuiltUpSection
                         // The depth shifts by -t/2 for MIDDLE, +t for BEHIND and nothing for
                         // FRONT. This is the reverse of the FRONT-beam case and matches the top
                         // flange.
-                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset-tempFlengeThlickenss/2d;
+                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset-webThickness/2d;
                     }
                     else if (bottonPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss;
+                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness;
                     }
                     else
                     {
@@ -621,11 +622,11 @@ namespace PlatesFromBuiltUpSection
                     bottonPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset-tempFlengeThlickenss/2d;
+                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset-webThickness/2d;
                     }
                     else if (bottonPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss;
+                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness;
                     }
                     else
                     {
@@ -638,11 +639,11 @@ namespace PlatesFromBuiltUpSection
                     bottonPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset-tempFlengeThlickenss/2d;
+                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset-webThickness/2d;
                     }
                     else if (bottonPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss;
+                        bottonPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness;
                     }
                     else
                     {
@@ -674,7 +675,7 @@ namespace PlatesFromBuiltUpSection
                 PolyBeam bottonPlatePoly = new PolyBeam();
                 double tempHeight, tempWidth, tempFlengeThlickenss;
                 AddPropertiesToBottonFlnage(beam, platesProperties, ref bottonPlatePoly, out tempFlengeThlickenss,
-                    out tempWidth, out tempHeight);
+                    out tempWidth, out tempHeight, out double webThickness);
                 bottonPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 bottonPlatePoly.Position.Plane = beam.PolyBeamPosition.Plane;
                 bottonPlatePoly.Position.Rotation = Position.RotationEnum.FRONT;
@@ -683,7 +684,7 @@ namespace PlatesFromBuiltUpSection
                 {
                     // The plane shifts by +t/2 for MIDDLE, nothing for RIGHT and +t for LEFT.
                     // These values are shared with the top flange.
-                    bottonPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempFlengeThlickenss/2d;
+                    bottonPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+webThickness/2d;
                     bottonPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -720,7 +721,7 @@ namespace PlatesFromBuiltUpSection
                 }
                 else
                 {
-                    bottonPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempFlengeThlickenss;
+                    bottonPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+webThickness;
                     bottonPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (bottonPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -760,7 +761,7 @@ namespace PlatesFromBuiltUpSection
                 PolyBeam topPlatePoly = new PolyBeam();
                 double tempHeight, tempWidth, tempFlengeThlickenss;
                 AddPropertiesToTopFlange(beam, platesProperties, ref topPlatePoly, out tempFlengeThlickenss,
-                    out tempWidth, out tempHeight);
+                    out tempWidth, out tempHeight, out double webThickness);
                 topPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 topPlatePoly.Position.Plane = beam.PolyBeamPosition.Plane;
                 topPlatePoly.Position.Rotation = Position.RotationEnum.TOP;
@@ -772,7 +773,7 @@ namespace PlatesFromBuiltUpSection
                     topPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss/2d;
+                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness/2d;
                     }
                     else if (topPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -780,7 +781,7 @@ namespace PlatesFromBuiltUpSection
                     }
                     else
                     {
-                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss;
+                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness;
                     }
                 }
                 else if(beam.PolyBeamPosition.Plane == Position.PlaneEnum.RIGHT)
@@ -791,7 +792,7 @@ namespace PlatesFromBuiltUpSection
                     topPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss/2d;
+                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness/2d;
                     }
                     else if (topPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -799,7 +800,7 @@ namespace PlatesFromBuiltUpSection
                     }
                     else
                     {
-                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss;
+                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness;
                     }
                 }
                 else
@@ -808,7 +809,7 @@ namespace PlatesFromBuiltUpSection
                     topPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss/2d;
+                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness/2d;
                     }
                     else if (topPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -816,7 +817,7 @@ namespace PlatesFromBuiltUpSection
                     }
                     else
                     {
-                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss;
+                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness;
                     }
                 }
 
@@ -843,14 +844,14 @@ namespace PlatesFromBuiltUpSection
                 PolyBeam topPlatePoly = new PolyBeam();
                 double tempHeight, tempWidth, tempFlengeThlickenss;
                 AddPropertiesToTopFlange(beam, platesProperties, ref topPlatePoly, out tempFlengeThlickenss,
-                    out tempWidth, out tempHeight);
+                    out tempWidth, out tempHeight, out double webThickness);
                 topPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 topPlatePoly.Position.Plane = beam.PolyBeamPosition.Plane;
                 topPlatePoly.Position.Rotation = Position.RotationEnum.FRONT;
                 topPlatePoly.Position.Depth = beam.PolyBeamPosition.Depth;
                 if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.MIDDLE)
                 {
-                    topPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset-tempFlengeThlickenss/2d;
+                    topPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset-webThickness/2d;
                     topPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -869,7 +870,7 @@ namespace PlatesFromBuiltUpSection
                 }
                 else if(beam.PolyBeamPosition.Plane == Position.PlaneEnum.RIGHT)
                 {
-                    topPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempFlengeThlickenss;
+                    topPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+webThickness;
                     topPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -925,7 +926,7 @@ namespace PlatesFromBuiltUpSection
                 PolyBeam topPlatePoly = new PolyBeam();
                 double tempHeight, tempWidth, tempFlengeThlickenss;
                 AddPropertiesToTopFlange(beam, platesProperties, ref topPlatePoly, out tempFlengeThlickenss,
-                    out tempWidth, out tempHeight);
+                    out tempWidth, out tempHeight, out double webThickness);
                 topPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 topPlatePoly.Position.Plane = beam.PolyBeamPosition.Plane;
                 topPlatePoly.Position.Rotation = Position.RotationEnum.TOP;
@@ -938,11 +939,11 @@ namespace PlatesFromBuiltUpSection
                     topPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset-tempFlengeThlickenss/2d;
+                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset-webThickness/2d;
                     }
                     else if (topPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss;
+                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness;
                     }
                     else
                     {
@@ -955,11 +956,11 @@ namespace PlatesFromBuiltUpSection
                     topPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset-tempFlengeThlickenss/2d;
+                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset-webThickness/2d;
                     }
                     else if (topPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss;
+                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness;
                     }
                     else
                     {
@@ -972,11 +973,11 @@ namespace PlatesFromBuiltUpSection
                     topPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset-tempFlengeThlickenss/2d;
+                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset-webThickness/2d;
                     }
                     else if (topPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempFlengeThlickenss;
+                        topPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+webThickness;
                     }
                     else
                     {
@@ -1007,14 +1008,14 @@ namespace PlatesFromBuiltUpSection
                 PolyBeam topPlatePoly = new PolyBeam();
                 double tempHeight, tempWidth, tempFlengeThlickenss;
                 AddPropertiesToTopFlange(beam, platesProperties, ref topPlatePoly, out tempFlengeThlickenss,
-                    out tempWidth, out tempHeight);
+                    out tempWidth, out tempHeight, out double webThickness);
                 topPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 topPlatePoly.Position.Plane = beam.PolyBeamPosition.Plane;
                 topPlatePoly.Position.Rotation = Position.RotationEnum.FRONT;
                 topPlatePoly.Position.Depth = beam.PolyBeamPosition.Depth;
                 if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.MIDDLE)
                 {
-                    topPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempFlengeThlickenss/2d;
+                    topPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+webThickness/2d;
                     topPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -1050,7 +1051,7 @@ namespace PlatesFromBuiltUpSection
                 }
                 else
                 {
-                    topPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempFlengeThlickenss;
+                    topPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+webThickness;
                     topPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
                     if (topPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
@@ -1167,7 +1168,7 @@ namespace PlatesFromBuiltUpSection
         /// the thickness, width and height that the placement methods need.
         /// </summary>
         private static void AddPropertiesToBottonFlnage(OriginalPolyBeamProperties beam, PlatesFromBuiltUpSectionPlugin.PlatesFromBuiltUpSectionaData platesProperties, ref PolyBeam bottonPlate,
-            out double flangeThickness, out double width, out double height)
+            out double flangeThickness, out double width, out double height, out double webThic)
         {
             // The part prefix and start number are set per plate role. The assembly prefix and
             // start number are the same for all three plates.
@@ -1176,7 +1177,7 @@ namespace PlatesFromBuiltUpSection
             bottonPlate.AssemblyNumber.Prefix = platesProperties.AssemblyMarkPrefix;
             bottonPlate.AssemblyNumber.StartNumber = platesProperties.AssemblyStartNumber;
             flangeThickness = beam.PolyBeamFlangeThickness;
-            double webThic = flangeThickness;
+            webThic = flangeThickness;
             // A positive PolyBeamPlateFlangeThickness sets both the flange and the web thickness
             // to that one value. A value of zero or less falls back to the beam's separate flange
             // and web thicknesses.
@@ -1220,14 +1221,14 @@ namespace PlatesFromBuiltUpSection
         /// under differently named locals.
         /// </summary>
         private static void AddPropertiesToWeb(OriginalPolyBeamProperties beam, PlatesFromBuiltUpSectionPlugin.PlatesFromBuiltUpSectionaData platesProperties,
-            ref PolyBeam webPlate, out double flangeThickness, out double height, out double width)
+            ref PolyBeam webPlate, out double flangeThickness, out double height, out double width, out double webThic)
         {
             webPlate.PartNumber.Prefix = platesProperties.CWebPartMarkPrefix;
             webPlate.PartNumber.StartNumber = platesProperties.CWebPartStartNumber;
             webPlate.AssemblyNumber.Prefix = platesProperties.AssemblyMarkPrefix;
             webPlate.AssemblyNumber.StartNumber = platesProperties.AssemblyStartNumber;
             flangeThickness = beam.PolyBeamFlangeThickness;
-            double webThic = flangeThickness;
+            webThic = flangeThickness;
             if (beam.PolyBeamPlateFlangeThickness > 0)
             {
                 flangeThickness = beam.PolyBeamPlateFlangeThickness;
@@ -1266,7 +1267,7 @@ namespace PlatesFromBuiltUpSection
         /// numbering and name settings differ.
         /// </summary>
         private static void AddPropertiesToTopFlange(OriginalPolyBeamProperties beam, PlatesFromBuiltUpSectionPlugin.PlatesFromBuiltUpSectionaData platesProperties,
-            ref PolyBeam topPlate, out double flangeThickness, out double width, out double height)
+            ref PolyBeam topPlate, out double flangeThickness, out double width, out double height, out double webThic)
         {
             topPlate.PartNumber.Prefix = platesProperties.CTopPartMarkPrefix;
             topPlate.PartNumber.StartNumber = platesProperties.CTopPartStartNumber;
@@ -1274,7 +1275,6 @@ namespace PlatesFromBuiltUpSection
             topPlate.AssemblyNumber.StartNumber = platesProperties.AssemblyStartNumber;
             height = beam.PolyBeamHeight;
             width = beam.PolyBeamWidth;
-            double webThic;
             if (beam.PolyBeamPlateFlangeThickness > 0)
             {
                 flangeThickness = beam.PolyBeamPlateFlangeThickness;
