@@ -151,6 +151,25 @@ namespace PlatesFromBuiltUpSection.Tests
             Assert.Equal(new[] { "PL170*6.5", "PL200*10", "PL200*10" }, plates.Select(p => p.Profile.ProfileString).OrderBy(s => s));
         }
 
+        [Theory]
+        [InlineData("UPN200", Position.RotationEnum.FRONT, Position.PlaneEnum.MIDDLE, Position.DepthEnum.MIDDLE, "Web", -33.25)]
+        [InlineData("UPN200", Position.RotationEnum.BACK, Position.PlaneEnum.LEFT, Position.DepthEnum.FRONT, "Web", 66.5)]
+        [InlineData("T100", Position.RotationEnum.BELOW, Position.PlaneEnum.LEFT, Position.DepthEnum.BEHIND, "Top", 89)]
+        [InlineData("RHS200*100*8", Position.RotationEnum.TOP, Position.PlaneEnum.LEFT, Position.DepthEnum.MIDDLE, "Bottom", -96)]
+        [InlineData("RHS200*100*8", Position.RotationEnum.FRONT, Position.PlaneEnum.MIDDLE, Position.DepthEnum.MIDDLE, "Left", -46)]
+        public void PolyBeamPlatesLieWhereTheirPartOfTheSectionWas(string profile, Position.RotationEnum rotation, Position.PlaneEnum plane, Position.DepthEnum depth, string plate, double depthOffset)
+        {
+            Member(profile, new Point(0, 0, 3000), new Point(3000, 0, 3000), new Point(6000, 0, 3500));
+            PolyBeam member = All<PolyBeam>().Single();
+            member.Position = new Position { Rotation = rotation, Plane = plane, Depth = depth, PlaneOffset = 10 };
+            member.Modify();
+            new Model().CommitChanges();
+
+            Position placed = Run(member.Identifier.ID).Single(p => p.Name == plate).Position;
+
+            Assert.Equal(new[] { 10, depthOffset }, new[] { placed.PlaneOffset, placed.DepthOffset });
+        }
+
         [Fact]
         public void DimensionOrderPrefixAndCopySwitchesFollowTheDialog()
         {
