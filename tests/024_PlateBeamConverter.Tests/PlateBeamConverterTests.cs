@@ -109,6 +109,28 @@ namespace PlateBeamConverter.Tests
             Assert.Equal(plates, string.Join(" ", All<Beam>().Select(p => p.Name + "=" + p.Profile.ProfileString)));
         }
 
+        [Theory]
+        [InlineData("UPN200", "FRONT MIDDLE MIDDLE", "albl_Web", -33.25)]
+        [InlineData("T100", "BELOW MIDDLE BEHIND", "albl_Top", 89)]
+        [InlineData("RHS200*100*8", "TOP LEFT MIDDLE", "albl_Botton", -96)]
+        public void PolyBeamPlatesLieWhereTheirPartOfTheSectionWas(string profile, string rotationPlaneDepth, string plate, double depthOffset)
+        {
+            Member(profile, new Point(0, 0, 3000), new Point(3000, 0, 3000), new Point(6000, 0, 3500));
+            PolyBeam member = All<PolyBeam>().Single();
+            string[] names = rotationPlaneDepth.Split(' ');
+            member.Position.Rotation = (Position.RotationEnum)Enum.Parse(typeof(Position.RotationEnum), names[0]);
+            member.Position.Plane = (Position.PlaneEnum)Enum.Parse(typeof(Position.PlaneEnum), names[1]);
+            member.Position.Depth = (Position.DepthEnum)Enum.Parse(typeof(Position.DepthEnum), names[2]);
+            member.Position.PlaneOffset = 10;
+            member.Modify();
+
+            Convert(new[] { member.Identifier.ID });
+
+            Position placed = All<PolyBeam>().Single(p => p.Name == plate).Position;
+            Assert.Equal(10, placed.PlaneOffset, 6);
+            Assert.Equal(depthOffset, placed.DepthOffset, 6);
+        }
+
         [Fact]
         public void BoxGirderPolyBeamBecomesFourPolyBeamPlatesNumberedFromTheBoxTab()
         {
