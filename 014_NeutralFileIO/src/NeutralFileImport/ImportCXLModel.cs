@@ -764,7 +764,7 @@ namespace NeutralFileIO.NeutralFileImport
                     // An arc is kept only when both the node and the radius parse. Otherwise the
                     // member stays straight and no error is logged.
                     if (fastrakMember.HasArcPoint)
-                        if (int.TryParse(fastrakMember.ArcNode, out node) && double.TryParse(fastrakMember.ArcRadius, out radius))
+                        if (int.TryParse(fastrakMember.ArcNode, out node) && double.TryParse(fastrakMember.ArcRadius, NumberStyles.Float, CultureInfo.InvariantCulture, out radius))
                         {
                             linearMember.PointOnArc = GetPoint(node);
                             linearMember.ArcRadius = radius;
