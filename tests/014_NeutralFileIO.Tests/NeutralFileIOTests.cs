@@ -128,6 +128,19 @@ namespace NeutralFileIO.Tests
         }
 
         [Fact]
+        public void ExportDialogEnterExportsToThePathBeingTyped()
+        {
+            string dir = Model();
+            PluginMethods.Export("ExportToTSDCxl");
+            var form = (Form)Field(typeof(PluginMethods), "exportForm");
+            Call(form, "ExportFileLocationMouseClick", form, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            ((TextBox)Field(form, "exportFileLocation")).Text = Path.Combine(dir, "typed.cxl");
+            Click(form, "ExportAllClicked", "exportNeutralFileWorker");
+            form.Hide();
+            Assert.True(File.Exists(Path.Combine(dir, "typed.cxl")));
+        }
+
+        [Fact]
         public void ImportDialogBuildsTheExportedModelInAnEmptyModel()
         {
             Model();
