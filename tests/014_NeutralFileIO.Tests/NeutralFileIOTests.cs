@@ -62,9 +62,10 @@ namespace NeutralFileIO.Tests
         static object Call(object o, string method, params object[] args) => (o as Type ?? o.GetType()).GetMethod(method, Any).Invoke(o is Type ? null : o, args);
 
         /// <summary>Clicks a dialog button (its handler) and pumps the dialog's messages until its worker is done.</summary>
-        static void Click(Form form, string handler, string worker)
+        static void Click(Form form, string handler, string worker, Action then = null)
         {
             Call(form, handler, form, EventArgs.Empty);
+            then?.Invoke();
             var w = (BackgroundWorker)Field(form, worker);
             DateTime end = DateTime.Now.AddSeconds(60);
             do Application.DoEvents(); while (w.IsBusy && DateTime.Now < end);
@@ -138,6 +139,19 @@ namespace NeutralFileIO.Tests
             Click(form, "ExportAllClicked", "exportNeutralFileWorker");
             form.Hide();
             Assert.True(File.Exists(Path.Combine(dir, "typed.cxl")));
+        }
+
+        [Fact]
+        public void ImportDialogClosedDuringTheComparisonPassImportsNothing()
+        {
+            Model();
+            string cxl = Path.Combine(ModelFolder.Path, "frame.cxl");
+            Export(new ExportSettings { FileIOType = NeutralFileIOType.ExportToTSDCxl, ExportFile = cxl });
+            EmptyModel();
+            Form form = ImportDialog("ImportFromTSD", cxl);
+            Click(form, "ImportAtOriginClick", "importNeutralFileWorker", () => Call(form, "StopAndCleanUpImport"));
+            form.Hide();
+            Assert.Empty(All<Part>());
         }
 
         [Fact]
