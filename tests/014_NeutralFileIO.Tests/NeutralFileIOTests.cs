@@ -155,6 +155,19 @@ namespace NeutralFileIO.Tests
         }
 
         [Fact]
+        public void OrionExportPutsTheFoundationLevelAtTheLowestColumnBase()
+        {
+            string dir = Model();
+            var column = new Beam(new Point(6000, 0, -1500), new Point(6000, 0, 3000)) { Name = "COLUMN" };
+            column.Profile.ProfileString = "HEA300";
+            column.Material.MaterialString = "S355JR";
+            Assert.True(column.Insert());
+            string cxl = Path.Combine(dir, "orion.cxl");
+            Export(new ExportSettings { FileIOType = NeutralFileIOType.ExportToOrionCxl, ExportFile = cxl });
+            Assert.Matches("Name=\"Foundation\"[^>]*>\\s*<ZLevel>-1500</ZLevel>", File.ReadAllText(cxl));
+        }
+
+        [Fact]
         public void ImportDialogBuildsTheExportedModelInAnEmptyModel()
         {
             Model();
