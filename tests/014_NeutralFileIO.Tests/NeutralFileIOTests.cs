@@ -291,18 +291,20 @@ namespace NeutralFileIO.Tests
         }
 
         [Fact]
-        public void Import3dnCutsAColumnWithARectangleAndKeepsAHoleAsDrawn()
+        public void Import3dnCutsAColumnWithARectangleAndKeepsHolesAsDrawn()
         {
             EmptyModel();
             string file = Path.Combine(ModelFolder.Path, "frame.3dn");
-            // A hole of 100 x 100 and a two-point cut at 45 degrees, both on the column (MID 1), in its own axes.
+            // A hole of 100 x 100, a two-point cut at 45 degrees and a round hole (centre, then a point on it flagged
+            // "A"), all on the column (MID 1), in its own axes.
             File.WriteAllText(file, File.ReadAllText(Path.Combine(PartFolder, "example/frame.3dn"))
-                .Replace("7 0 8000 0", "7 0 8000 0\n8 1000 0 0\n9 1100 0 0\n10 1100 100 0\n11 1000 100 0\n12 0 0 0\n13 1 0 0\n14 0 1 0\n15 2000 0 0\n16 2100 100 0")
-                + "HOLE\nPARENT=1\nUCS=12 13 14\nPROFILE=8 9 10 11\nCUT\nPARENT=1\nUCS=12 13 14\nPROFILE=15 16\n");
+                .Replace("7 0 8000 0", "7 0 8000 0\n8 1000 0 0\n9 1100 0 0\n10 1100 100 0\n11 1000 100 0\n12 0 0 0\n13 1 0 0\n14 0 1 0\n15 2000 0 0\n16 2100 100 0\n17 500 0 0\n18 550 0 0")
+                + "HOLE\nPARENT=1\nUCS=12 13 14\nPROFILE=8 9 10 11\nCUT\nPARENT=1\nUCS=12 13 14\nPROFILE=15 16\nHOLE\nPARENT=1\nUCS=12 13 14\nPROFILE=17 18A\n");
             ImportPasses(file, NeutralFileIOType.Import3Dn, true);
             var cutters = All<BooleanPart>().Select(b => ((ContourPlate)b.OperativePart).Contour.ContourPoints.Cast<Point>().ToList()).ToList();
-            Assert.Equal(2, cutters.Count);
-            foreach (var p in cutters)
+            Assert.Equal(3, cutters.Count);
+            Assert.Single(cutters, p => p.Count == 7);
+            foreach (var p in cutters.Where(p => p.Count != 7))
             {
                 Assert.Equal(4, p.Count);
                 for (int i = 0; i < 4; i++)
