@@ -114,9 +114,9 @@ namespace NeutralFileIO.Tools
                         bool twoDecimalPlaces = string.Compare(item.Key, "FBD_DECK_GAUGE", StringComparison.OrdinalIgnoreCase) == 0;
                         twoDecimalPlaces = twoDecimalPlaces || string.Compare(item.Key, "TSD_DECK_GAUGE", StringComparison.OrdinalIgnoreCase) == 0;
                         // Gauge keys get one decimal and all other numbers three, e.g. 0.9 gives
-                        // "0.9" and 50 gives "50.000"; these two formats follow the current
-                        // culture, the fallback below uses the invariant one.
-                        value = strVal.ToString(twoDecimalPlaces ? "f1" : "f3");
+                        // "0.9" and 50 gives "50.000", in the invariant culture like the fallback
+                        // below.
+                        value = strVal.ToString(twoDecimalPlaces ? "f1" : "f3", CultureInfo.InvariantCulture);
                     }
                     else if (teklaPlate.GetUserProperty(item.Key, ref douVal))
                         value = douVal.ToString(CultureInfo.InvariantCulture);
@@ -162,7 +162,7 @@ namespace NeutralFileIO.Tools
                     double strVal = 0;
                     double douVal = 0;
                     if (teklaWall.GetUserProperty(item.Key, ref strVal))
-                        value = strVal.ToString("f3");
+                        value = strVal.ToString("f3", CultureInfo.InvariantCulture);
                     else if (teklaWall.GetUserProperty(item.Key, ref douVal))
                         value = douVal.ToString(CultureInfo.InvariantCulture);
                 }
