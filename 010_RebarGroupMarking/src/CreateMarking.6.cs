@@ -596,7 +596,7 @@ namespace RebarGroupMarking
             {
                 Data.PropertyD2 = Math.Sqrt(num5 - num3);
                 // Unlike the H branch, a D2 larger than P1P3 is not limited here.
-                if (Compare.ZR(Data.PropertyD2))
+                if (double.IsNaN(Data.PropertyD2) || Compare.ZR(Data.PropertyD2))
                 {
                     Data.PropertyD1 = Math.Sin(RadianAngle45Degrees) * Data.PropertyV;
                     properties.ExistD1Property = true;
