@@ -82,6 +82,14 @@ namespace RebarGroupMarking.Tests
         }
 
         [Fact]
+        public void LandingByHWithD1LongerThanHFallsBackToFortyFiveDegrees()
+        {
+            List<string> drawn = Of(Run("mark1Items=5", "MarkMainType=0", "MarkSubType=2", "hProperty=100", "d1Property=300"), "Line");
+            Assert.Contains(drawn, l => l.Contains("from=(4429.317, 600.000, 0.000) to=(4500.000, 670.683, 0.000)"));
+            Assert.DoesNotContain(drawn, l => l.Contains("NaN"));
+        }
+
+        [Fact]
         public void EndingByNumbersBendsTheLeaderToTheMarkLine()
         {
             List<string> drawn = Of(Run("mark1Items=5", "MarkEndingType=1", "cProperty=100", "b1Property=100", "b2Property=100"), "Line");
