@@ -118,6 +118,18 @@ namespace RebarPulloutPictureAndMarking.Tests
         }
 
         [Fact]
+        public void ThreeEqualLegsAreMarkedOnce()
+        {
+            string model = Path.Combine(folder, "model.json");
+            string end = "{ \"$type\": \"Geometry3d.Point\", \"X\": 3500, \"Y\": 1000, \"Z\": 40 }";
+            File.WriteAllText(model, File.ReadAllText(model).Replace(end, end + ", { \"$type\": \"Geometry3d.Point\", \"X\": 3620, \"Y\": 1000, \"Z\": 40 }, { \"$type\": \"Geometry3d.Point\", \"X\": 3620, \"Y\": 1000, \"Z\": 160 }")
+                .Replace("[ 40.0, 40.0 ]", "[ 40.0, 40.0, 40.0, 40.0 ]"));
+            List<string> lines = Run("SegLocation=1", "SegCreateType=2");
+            Assert.Equal("Run returned True", lines.Last());
+            Assert.Equal(2, Of(lines, "Mark").Count(m => m.Contains("\"120\""))); // the three upright legs once, and the flat one
+        }
+
+        [Fact]
         public void PositionsFileIsRewrittenWhenItExists()
         {
             string local = Path.Combine(folder, "Local");
