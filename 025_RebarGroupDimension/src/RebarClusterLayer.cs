@@ -1303,7 +1303,7 @@ namespace RebarGroupDimension
             // Gap lines are collected in a separate list and appended after the loop, so the loop
             // only walks the per-group lines. Each pair joins the last point of group i to the
             // first point of group i+1 in GroupingRebarDataList order, before the final sort.
-            // Every per-group point list must be non-empty here.
+            // A group with an empty point list gets no gap line.
             for (int i = 0; i < this.DimensionLineDatas.Count - 1; i++)
             {
                 DimensionLineData firstGroupData = this.DimensionLineDatas[i];
@@ -1315,7 +1315,7 @@ namespace RebarGroupDimension
                 if (isConditionMet)
                 {
                     DimensionLineData secondGroupData = this.DimensionLineDatas[i + 1];
-                    if (secondGroupData != null)
+                    if (secondGroupData != null && firstGroupData.PointList.Count > 0 && secondGroupData.PointList.Count > 0)
                     {
                         pl = new PointList();
                         pl.Add(firstGroupData.PointList[firstGroupData.PointList.Count - 1]);
