@@ -62,7 +62,7 @@ namespace DimensioningTool
 		    dimElement.SetAttribute("style", dimensionLineProperties);
 			dimElement.SetAttribute("displayTags", displayTags);
 		    dimElement.SetAttribute("modelObjectId", modelObjectID.ToString());
-		    dimElement.AppendChild(parentElement.OwnerDocument.CreateElement("distance")).InnerText = distance.ToString();
+		    dimElement.AppendChild(parentElement.OwnerDocument.CreateElement("distance")).InnerText = distance.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
 		    XmlNode upDirectionElement = dimElement.AppendChild(parentElement.OwnerDocument.CreateElement("upDirection"));
 		    // The up direction is written with the invariant culture, so its decimal separator
