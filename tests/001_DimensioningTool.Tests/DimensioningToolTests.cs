@@ -136,6 +136,13 @@ namespace DimensioningTool.Tests
         }
 
         [Fact]
+        public void DrawingWithoutAnAssemblyGetsNoDimensions()
+        {
+            Model(objects => objects.First(o => (string)o["$type"] == "Drawing.AssemblyDrawing")["$type"] = "Drawing.GADrawing");
+            Assert.Equal("Run returned False", Run().Last());
+        }
+
+        [Fact]
         public void DimensionsTheViewByItsRules()
         {
             List<string> lines = Run();
