@@ -74,6 +74,15 @@ namespace RebarGroupDimension.Tests
         }
 
         [Fact]
+        public void NumberBelowTheLabelFollowsTheLabelsOwnHeight()
+        {
+            File.WriteAllText(Path.Combine(folder, "attributes", "big.drtxt"), "Font.Height=10\n");
+            List<string> texts = Of(Run("place_pos_nr=4", "mark2Items=6", "pos_props=big"), "Text");
+            // The label (50 high, centre -225) and a gap of 30, then the number 200 high.
+            Assert.Contains(texts, t => t.Contains("\"S1\" at=(420.000, -380.000, 0.000)"));
+        }
+
+        [Fact]
         public void AnnotationTypesChooseTheSets()
         {
             // Between groups only: no borders to the part.
