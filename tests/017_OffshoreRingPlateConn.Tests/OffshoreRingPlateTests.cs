@@ -122,6 +122,22 @@ namespace OffshoreRingPlateConn.Tests
             Assert.Equal(4, All<Beam>().Count);
         }
 
+        [Fact]
+        public void BeamsOnTheirCentreLinesGetTheRingPlateFlushWithTheirTops()
+        {
+            foreach (Beam beam in All<Beam>().Skip(1))
+            {
+                beam.Position.Depth = Position.DepthEnum.MIDDLE;
+                beam.StartPoint.Z = beam.EndPoint.Z = 4800;
+                beam.Modify();
+            }
+            new Model().CommitChanges();
+            ModelFolder.Open(folder);
+
+            Assert.Equal("Run returned True", Run("AlignmentBot=3").Last());
+            Assert.All(Points(RingPlates().Single()), p => Assert.Equal(4985, p.Z, 3));
+        }
+
         [Theory]
         [InlineData(1, 448.815, 90.0, Chamfer.ChamferTypeEnum.CHAMFER_ROUNDING)]
         [InlineData(2, 127.197, 127.197, Chamfer.ChamferTypeEnum.CHAMFER_ARC_POINT)]
