@@ -172,6 +172,20 @@ namespace ExcelToDrawing.Tests
         }
 
         [Fact]
+        public void PlacesANumberAlignedLeftInExcelToTheLeft()
+        {
+            string book = Workbook((b, sheet) =>
+            {
+                ICell cell = Cell(sheet, 0, 0, 12.5, b.CreateCellStyle());
+                cell.CellStyle.Alignment = HorizontalAlignment.Left;
+                cell.CellStyle.VerticalAlignment = VerticalAlignment.Center;
+            });
+
+            JObject number = TextOf(Run(book), "12.5");
+            Assert.Equal(-(48 + 13) * PtToView + HalfWidth(number), X(number["InsertionPoint"]), 3);
+        }
+
+        [Fact]
         public void DrawsAMergedAreaAsOneCellAndSkipsTheCellsInIt()
         {
             string book = Workbook((b, sheet) =>
