@@ -263,7 +263,12 @@ namespace PackagingTool
 		/// </summary>
 		private void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			if (e.Cancelled)
+			if (e.Error != null)
+			{
+				ProgressTextBox.AppendText("*** " + e.Error.Message + Environment.NewLine);
+				SetWizardButtons(WizardButtons.Back);
+			}
+			else if (e.Cancelled)
 			{
 				SetWizardButtons(WizardButtons.Back);
 			}
