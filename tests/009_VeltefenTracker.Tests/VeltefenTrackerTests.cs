@@ -172,6 +172,20 @@ namespace VeltefenTracker.Tests
         }
 
         [Fact]
+        public void AFullLogStillCountsItsSessions()
+        {
+            Set(typeof(App), "tbc", NewConfig(multiSession: true));
+            File.WriteAllLines(FilePath("tblog.log"), new[] {
+                "2026-01-01T10:00:00 :> 2",
+                "2026-01-01T10:00:00 :> s1 :> 0 :> 0012",
+                "2026-01-01T10:02:00 :> s1 :> 120 :> 0010 :> Open ",
+                "2026-01-01T10:02:00 :> s1 :> Reached maximum log size treshold: 1KB :> 9001" });
+
+            // The sync's LOGINFO: one session, two minutes.
+            Assert.Equal(new long[] { 1, 2 }, Export("FileHandler", "GetLogSessionCountAndTime"));
+        }
+
+        [Fact]
         public void ASyncsReachOutShowsItsWindowUntilStop()
         {
             server.ReachOut = "Version 2.0|Version 2.0 is out";
