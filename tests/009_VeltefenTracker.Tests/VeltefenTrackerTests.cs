@@ -259,6 +259,17 @@ namespace VeltefenTracker.Tests
         }
 
         [Fact]
+        public void TheVersionCheckExportFitsALongDownloadAddressInItsBuffer()
+        {
+            server.LatestVersion = "2.0.0-preview1";
+            Start(NewConfig());
+            var download = new byte[101];
+            Assert.Equal((int)VersionCheckReturn.NewerVersionAvailable, Export("UnmanagedApp", "VersionCheck", new byte[46], new byte[46], download, new byte[101]));
+            Assert.StartsWith(server.Url + "/download/2.0.0", System.Text.Encoding.Unicode.GetString(download));
+            App.Stop();
+        }
+
+        [Fact]
         public void KeyChangeIsRefusedAndKeyCallsAreSpacedOut()
         {
             var client = Start(NewConfig());
