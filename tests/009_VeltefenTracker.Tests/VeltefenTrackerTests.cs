@@ -362,6 +362,16 @@ namespace VeltefenTracker.Tests
         }
 
         [Fact]
+        public void SessionCallsAfterAStartOnAMissingFolderReturnQuietly()
+        {
+            App.Start(new TBConfig(server.Url, "demo", "1.0", "7", true).SetFilePath(Path.Combine(folder, "missing")));
+            Assert.Equal(StartStatusEnum.PathInaccessible, App.StartStatus);
+
+            App.SessionStart("s1");
+            App.SessionStop("s1");
+        }
+
+        [Fact]
         public void ARefusedRegistrationLeavesNoConfig()
         {
             server.Stop();
