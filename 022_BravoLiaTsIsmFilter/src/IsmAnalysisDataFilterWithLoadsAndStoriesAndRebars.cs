@@ -15,21 +15,21 @@ namespace BravoLia.TsIsmFilter
         /// without checking it against the enum's defined members, so a wrong digit compiles and
         /// silently targets a different type.
         /// </summary>
-        private const IsmObjectType BarShapeType = (IsmObjectType)1830;
-        private const IsmObjectType BarsInBeamType = (IsmObjectType)1850;
-        private const IsmObjectType BarsInCurveType = (IsmObjectType)1100;
-        private const IsmObjectType BarsInRectangularShapeType = (IsmObjectType)1170;
-        private const IsmObjectType BarsInRingShapeType = (IsmObjectType)231;
-        private const IsmObjectType BarsAtPositionsType = (IsmObjectType)800;
-        private const IsmObjectType FoundationRebarLayoutType = (IsmObjectType)2220;
-        private const IsmObjectType GridRebarLayoutType = (IsmObjectType)1860;
-        private const IsmObjectType GridRebarLayoutInWallSlabType = (IsmObjectType)1160;
-        private const IsmObjectType RebarLayoutInSlabType = (IsmObjectType)1000;
-        private const IsmObjectType RebarLayoutInWallType = (IsmObjectType)1270;
-        private const IsmObjectType LinearRebarLayoutInPlateType = (IsmObjectType)233;
-        private const IsmObjectType LinearRebarLayoutInWallSlabType = (IsmObjectType)2270;
-        private const IsmObjectType LinearRebarLayoutType = (IsmObjectType)2420;
-        private const IsmObjectType ShapedRebarLayoutType = (IsmObjectType)820;
+        private const IsmObjectType BarShapeType = IsmObjectType.AnalysisModelBarPlacementSet;
+        private const IsmObjectType BarsInBeamType = IsmObjectType.ekRectangleParallelRebar;
+        private const IsmObjectType BarsInCurveType = IsmObjectType.ekGridParallelRebar;
+        private const IsmObjectType BarsInRectangularShapeType = IsmObjectType.ekLayerParallelRebar;
+        private const IsmObjectType BarsInRingShapeType = IsmObjectType.ekCircleParallelRebar;
+        private const IsmObjectType BarsAtPositionsType = IsmObjectType.ekCustomParallelRebar;
+        private const IsmObjectType FoundationRebarLayoutType = IsmObjectType.ekSingleRebar;
+        private const IsmObjectType GridRebarLayoutType = IsmObjectType.ekRectangleTieRebar;
+        private const IsmObjectType GridRebarLayoutInWallSlabType = IsmObjectType.ekDiamondTieRebar;
+        private const IsmObjectType RebarLayoutInSlabType = IsmObjectType.ekOpenUTieRebar;
+        private const IsmObjectType RebarLayoutInWallType = IsmObjectType.ekLappedTopRectangleTieRebar;
+        private const IsmObjectType LinearRebarLayoutInPlateType = IsmObjectType.ekCircleTieRebar;
+        private const IsmObjectType LinearRebarLayoutInWallSlabType = IsmObjectType.ekSpiralTieRebar;
+        private const IsmObjectType LinearRebarLayoutType = IsmObjectType.ekStraightPerpendicularRebar;
+        private const IsmObjectType ShapedRebarLayoutType = IsmObjectType.ekCustomPerpendicularRebar;
 
         /// <summary>
         /// The base constructor runs before this body, so these additions extend the keepers that

@@ -9,7 +9,7 @@ namespace BravoLia.TsIsmFilter
     public class IsmAnalysisDataFilterWithLoadsAndStoriesAndResults
         : IsmAnalysisDataFilterWithLoadsAndStories
     {
-        private const IsmObjectType LinearMemberType = (IsmObjectType)700;
+        private const IsmObjectType LinearMemberType = IsmObjectType.ekCurveMember;
 
         /// <summary>
         /// Only properties are added here; this class never registers the type itself.
