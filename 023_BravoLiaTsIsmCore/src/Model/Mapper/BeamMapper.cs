@@ -71,7 +71,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             try
             {
                 // exception thrown if position can't be represented in XZ plane of beam start
-                // using Tekla's default algorithm TSM-13347
+                // using Tekla's default algorithm
                 // so we change the transformation to the beam plane
                 TransformationPlane tempTransformationPlane = new TransformationPlane(tsObj.GetCoordinateSystem());
                 tsModel.GetWorkPlaneHandler().SetCurrentTransformationPlane(tempTransformationPlane);
@@ -206,7 +206,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             try
             {
                 // exception thrown if position can't be represented in XZ plane of beam start
-                // using Tekla's default algorithm TSM-13347
+                // using Tekla's default algorithm
                 // so we change the transformation to the beam plane
                 TransformationPlane tempTransformationPlane = new TransformationPlane(tsObj.GetCoordinateSystem());
                 tsModel.GetWorkPlaneHandler().SetCurrentTransformationPlane(tempTransformationPlane);
