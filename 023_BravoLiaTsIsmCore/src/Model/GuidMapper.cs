@@ -1838,7 +1838,7 @@ namespace BravoLia.TsIsmCore.Model
         /// <summary>
         /// Alignes model member id to ism member id in the ism file. 
         /// </summary>
-        /// <param name="mappingFileName"> File name, i.g. MyTj.ttf. </param>
+        /// <param name="mappingFileName"> File name, e.g. TowerTower.map. </param>
         public static void ReadMappingFile(string mappingFileName)
         {
             // Clears every table first, so a missing file leaves an empty mapping rather than the
@@ -2038,7 +2038,7 @@ namespace BravoLia.TsIsmCore.Model
         /// <summary>
         /// Saves the Mapping instance into file. 
         /// </summary>
-        /// <param name="mappingFileName"> File name, i.g. MyTj.ttf. </param>
+        /// <param name="mappingFileName"> File name, e.g. TowerTower.map. </param>
         public static void SaveMappingFile(string mappingFileName)
         {
             // Writes only the Tekla-to-ISM direction of each pair table; ReadMappingFile rebuilds
