@@ -46,9 +46,8 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             var axialLabels = GetLabelList(tsObj.LabelY);
 
             var radialIndex = 0;
-            foreach (var radialCoordinate in radialCoordinates)
+            foreach (var radialCoord in radialCoordinates)
             {
-                var radialCoord = (double) radialCoordinate;
                 // in Tekla, the axial direction x defines the axial grid lines, but they are radial in Ism
                 if (radialCoord != 0.0 || radialCoordinates.Count > 0)
                 {
@@ -79,9 +78,8 @@ namespace BravoLia.TsIsmCore.Model.Mapper
 
             // in Tekla, the axial direction y defines the radial grid lines, but they are axial in Ism
             var axialIndex = 0;
-            foreach (var axialCoordinate in axialCoordinates)
+            foreach (var axialCoord in axialCoordinates)
             {
-                var axialCoord = (double)axialCoordinate;
                 if (axialCoord != 0.0 || axialCoordinates.Count > 0)
                 {
                     var minExtent = GetMinExtent(tsObj.CoordinateX);
@@ -144,9 +142,8 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             var angleLabels = GetLabelList(labelsAxial);
 
             var radialIndex = 0;
-            foreach (var radialCoordinate in radialCoordinates)
+            foreach (var radialCoord in radialCoordinates)
             {
-                var radialCoord = (double)radialCoordinate;
 
                 // Radius 0 is the start entry of the spacing string, not a circle, so only
                 // positive radii create circular lines.

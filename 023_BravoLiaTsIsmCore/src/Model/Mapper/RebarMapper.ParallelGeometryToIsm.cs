@@ -269,9 +269,8 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                     // an empty list gives none.
                     double initialDisplacement = (-realDiameter / 2);
                     bool firstValue = true;
-                    foreach (double spacingValue in rebarSpacings)
+                    foreach (double value in rebarSpacings)
                     {
-                        double value = (double)spacingValue;
                         if (firstValue)
                         {
                             firstValue = false;

@@ -185,9 +185,8 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                 // The list is cleared first so that no entry from the old group remains after the
                 // refill.
                 ts_rebar.Spacings.Clear ();
-                foreach (double updated_TS_interval in newIsmSpacingsIntervals)
+                foreach (double interval in newIsmSpacingsIntervals)
                 {
-                    var interval = (double)updated_TS_interval;
                     ts_rebar.Spacings.Add(interval);
                 }
             }
