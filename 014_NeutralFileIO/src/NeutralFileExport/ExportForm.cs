@@ -1082,7 +1082,7 @@ namespace NeutralFileIO.NeutralFileExport
         private void ConversionFileMouseClick(object sender, MouseEventArgs e)
         {
             this.dontEllipseProfileConversionFileText = true;
-            string conversionFile = this.ExportSettings.ConversionFile as string;
+            string conversionFile = this.ExportSettings.ConversionFile;
             // With no conversion file chosen yet, the box keeps its current text.
             if (null != conversionFile)
             {
@@ -1098,7 +1098,7 @@ namespace NeutralFileIO.NeutralFileExport
         private void MaterialConversionFileMouseClick(object sender, MouseEventArgs e)
         {
             this.dontEllipseMaterialConversionFileText = true;
-            string materialConversionFile = this.ExportSettings.MaterialConversionFile as string;
+            string materialConversionFile = this.ExportSettings.MaterialConversionFile;
             if (null != materialConversionFile)
             {
                 this.MatCnvFile.Text = string.Copy(materialConversionFile);
