@@ -784,15 +784,12 @@ namespace NeutralFileIO.NeutralFileExport
                 ProcessTwinProfileMember(teklaBeam, twinId, memberGuid);
                 return;
             }
-            string doubleAngleType;
-            // The out value here is the section code, not a twin suffix. It is passed to
-            // CreateFastrakMember as its code3Design argument, and the section name is passed as
-            // name3Design.
-            var code3Design = GetCXLProfileName(teklaBeam, LinearMember.TwinProfileTypes.NotTwin, out doubleAngleType);
+            string code3Design;
+            var name3Design = GetCXLProfileName(teklaBeam, LinearMember.TwinProfileTypes.NotTwin, out code3Design);
 
             var fastrakGrade = MapGrade(teklaBeam.Material.MaterialString);
             if (!profileNamesOnly)
-                CreateFastrakMember(teklaBeam, memberGuid, doubleAngleType, fastrakGrade, code3Design);
+                CreateFastrakMember(teklaBeam, memberGuid, code3Design, fastrakGrade, name3Design);
         }
 
         private void CreateFastrakMember(Beam teklaBeam, string memberGuid, string code3Design,
