@@ -117,7 +117,6 @@ namespace NeutralFileIO.NeutralFileExport
 
             int numErrors;
             int numWarnings;
-            int lastLineNumber;
             StreamWriter errorWriter = null;
 
             try
@@ -178,17 +177,16 @@ namespace NeutralFileIO.NeutralFileExport
                         ShowMessageBox(localization.GetText("albl_Cannot_open_log_file_for_writing"), DefaultMessageHeader, MessageBoxButtons.OK);
                     }
 
-                    // Warnings are written before errors. lastLineNumber keeps the value from the
-                    // later error pass.
-                    NeutralFileIOLogic.WriteErrorlog(errorList, ReadFileError.ErrorTypes.Warning, errorWriter, localization, out lastLineNumber, out numWarnings);
-                    NeutralFileIOLogic.WriteErrorlog(errorList, ReadFileError.ErrorTypes.Error, errorWriter, localization, out lastLineNumber, out numErrors);
+                    // Warnings are written before errors; each pass counts the whole list.
+                    NeutralFileIOLogic.WriteErrorlog(errorList, ReadFileError.ErrorTypes.Warning, errorWriter, localization, out numWarnings, out numErrors);
+                    NeutralFileIOLogic.WriteErrorlog(errorList, ReadFileError.ErrorTypes.Error, errorWriter, localization, out numWarnings, out numErrors);
 
                     if (errorWriter != null)
                     {
                         errorWriter.Close();
                     }
 
-                    WriteExportFinishedStatement(numErrors, lastLineNumber, exportSettings.ProfilesOnly, localization, exceptionOccurred);
+                    WriteExportFinishedStatement(numErrors, numWarnings, exportSettings.ProfilesOnly, localization, exceptionOccurred);
                 }
                 else
                 {
