@@ -43,13 +43,13 @@ namespace NeutralFileIO.NeutralFileImport
 
                 foreach (PolygonVertex vertex in fastrakShapeItem.PolygonVertices.PolygonVertexList)
                 {
-                    this.ProcessVertex(vertex, ref startCurveArray, ref lastPoint, ref arcPoint);
+                    this.ProcessVertex(vertex, ref startCurveArray, ref arcPoint, ref lastPoint);
                 }
 
                 // Processing the first vertex again adds the closing curve back to the start, so
                 // the file does not need to repeat its first point.
                 PolygonVertex firstVertex = fastrakShapeItem.PolygonVertices.PolygonVertexList[0];
-                this.ProcessVertex(firstVertex, ref startCurveArray, ref lastPoint, ref arcPoint);
+                this.ProcessVertex(firstVertex, ref startCurveArray, ref arcPoint, ref lastPoint);
             }
 
             this.GetStandardShape(metric);
