@@ -658,7 +658,7 @@ namespace PlatesFromBuiltUpSection
 
             try
             {
-                selectedPoint = (Point) selectPoint.PickPoint(message);
+                selectedPoint = selectPoint.PickPoint(message);
             }
             catch (ApplicationException ex)
             {
