@@ -1178,7 +1178,7 @@ namespace PlateBeamConverter
                 // The flange plate width is the section width minus the web thickness: 80 - 6
                 // gives 74, so the profile is the prefix followed by 74*10. The reverse order
                 // gives 10*74.
-                string profileStr = profileString + ((double) (width - (webThickness))) + "*" + flangeThickness;
+                string profileStr = profileString + (width - webThickness) + "*" + flangeThickness;
                 // Numbers are concatenated in the current culture, so a comma decimal separator
                 // turns 7.5 into "7,5". The Replace restores a dot, and it also changes any comma
                 // in the prefix.
@@ -1186,7 +1186,7 @@ namespace PlateBeamConverter
             }
             else
             {
-                string profileStr = profileString + flangeThickness + "*" + ((double)(width - (webThickness)));
+                string profileStr = profileString + flangeThickness + "*" + (width - webThickness);
                 bottonPlate.Profile.ProfileString = (profileStr.Replace(",", "."));
             }
 
@@ -1265,12 +1265,12 @@ namespace PlateBeamConverter
             string profileString = platesProperties.ProfilePrefix;
             if (platesProperties.PlateDimensionOrder == 0)
             {
-                string profileStr = profileString + ((double)(width - (webThickness))) + "*" + flangeThickness;
+                string profileStr = profileString + (width - webThickness) + "*" + flangeThickness;
                 topPlate.Profile.ProfileString = (profileStr.Replace(",", "."));
             }
             else
             {
-                string profileStr = profileString + flangeThickness + "*" + ((double)(width - (webThickness)));
+                string profileStr = profileString + flangeThickness + "*" + (width - webThickness);
                 topPlate.Profile.ProfileString = (profileStr.Replace(",", "."));
             }
 

@@ -210,12 +210,12 @@ namespace PlateBeamConverter
 				// thickness first. Width 300 and thickness 20 give the prefix followed by
 				// "300*20". The comma replacement keeps a decimal point in cultures that format
 				// 12.5 as "12,5".
-				string dimensionString = profilePrefix + (double)profileInfo.Width + "*" + profileInfo.FlangeThickness;
+				string dimensionString = profilePrefix + profileInfo.Width + "*" + profileInfo.FlangeThickness;
 				topPlate.Profile.ProfileString = dimensionString.Replace(",", ".");
 			}
 			else
 			{
-				string dimensionString = profilePrefix + (double)profileInfo.FlangeThickness + "*" + profileInfo.Width;
+				string dimensionString = profilePrefix + profileInfo.FlangeThickness + "*" + profileInfo.Width;
 				topPlate.Profile.ProfileString = dimensionString.Replace(",", ".");
 			}
 		}
@@ -235,12 +235,12 @@ namespace PlateBeamConverter
 			string profilePrefix = platesProperties.ProfilePrefix;
 			if (platesProperties.PlateDimensionOrder == 0)
 			{
-				string dimensionString = profilePrefix + (double)profileInfo.Width + "*" + profileInfo.FlangeThickness;
+				string dimensionString = profilePrefix + profileInfo.Width + "*" + profileInfo.FlangeThickness;
 				bottomPlate.Profile.ProfileString = dimensionString.Replace(",", ".");
 			}
 			else
 			{
-				string dimensionString = profilePrefix + (double)profileInfo.FlangeThickness + "*" + profileInfo.Width;
+				string dimensionString = profilePrefix + profileInfo.FlangeThickness + "*" + profileInfo.Width;
 				bottomPlate.Profile.ProfileString = dimensionString.Replace(",", ".");
 			}
 		}
@@ -309,12 +309,12 @@ namespace PlateBeamConverter
 				// Both branches put height before thickness, so PlateDimensionOrder does not
 				// change the web string. Height 460 and thickness 10 give the prefix followed by
 				// "460*10".
-				string str = profilePrefix + (double)profileInfo.Height + "*" + profileInfo.WebThickness;
+				string str = profilePrefix + profileInfo.Height + "*" + profileInfo.WebThickness;
 				webPlate.Profile.ProfileString = str.Replace(",", ".");
 			}
 			else
 			{
-				string str = profilePrefix + (double)profileInfo.Height + "*" + profileInfo.WebThickness;
+				string str = profilePrefix + profileInfo.Height + "*" + profileInfo.WebThickness;
 				webPlate.Profile.ProfileString = str.Replace(",", ".");
 			}
 			webPlate.Material = beam.PolyBeamMaterial;
