@@ -29,12 +29,11 @@ namespace PlatesFromBuiltUpSection
             if (isCreated)
             {
                 PolyBeam webPlatePoly = new PolyBeam();
-                double tempHeight, tempWidth, tempFlengeThlickenss;
-                // Out arguments bind by position, not by name. tempWidth receives the flange
-                // thickness, tempFlengeThlickenss the beam height, and tempHeight the beam width
-                // W. So every offset in this method works with W and the web thickness t, not with H.
-                AddPropertiesToWeb(beam, platesProperties, ref webPlatePoly, out tempWidth, out tempFlengeThlickenss,
-                    out tempHeight, out double webThickness);
+                double width, flangeThickness, height;
+                // Every offset in this method works with the beam width W and the web thickness t,
+                // not with H.
+                AddPropertiesToWeb(beam, platesProperties, ref webPlatePoly, out flangeThickness, out height,
+                    out width, out double webThickness);
                 // Every plate follows the beam's own polygon points. The three plates differ only
                 // in profile, rotation and offsets.
                 webPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
@@ -52,13 +51,13 @@ namespace PlatesFromBuiltUpSection
                     {
                         // MIDDLE depth shifts by -W/2 + t/2. With W = 100 and t = 12 that is -50 +
                         // 6 = -44.
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - tempHeight/2d + webThickness/2d;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - width/2d + webThickness/2d;
                     }
                     else if (webPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
                         // BEHIND shifts by the full W - t, which is 88 in the same example. FRONT
                         // keeps the beam's depth offset.
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight- webThickness;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+width- webThickness;
                     }
                     else
                     {
@@ -75,11 +74,11 @@ namespace PlatesFromBuiltUpSection
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset -  tempHeight/2d +webThickness/2d;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset -  width/2d +webThickness/2d;
                     }
                     else if (webPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight- webThickness;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+width- webThickness;
                     }
                     else
                     {
@@ -96,11 +95,11 @@ namespace PlatesFromBuiltUpSection
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - tempHeight/2d + webThickness/2d;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset - width/2d + webThickness/2d;
                     }
                     else if (webPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight- webThickness;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+width- webThickness;
                     }
                     else
                     {
@@ -130,11 +129,10 @@ namespace PlatesFromBuiltUpSection
             if (isCreated)
             {
                 PolyBeam webPlatePoly = new PolyBeam();
-                double tempHeight, tempWidth, tempFlengeThlickenss;
-                // As in the FRONT case, tempHeight holds the width W, because the out arguments
-                // bind by position, and webThickness the thickness t.
-                AddPropertiesToWeb(beam, platesProperties, ref webPlatePoly, out tempWidth, out tempFlengeThlickenss,
-                    out tempHeight, out double webThickness);
+                double width, flangeThickness, height;
+                // As in the FRONT case, the offsets use the width W and the web thickness t.
+                AddPropertiesToWeb(beam, platesProperties, ref webPlatePoly, out flangeThickness, out height,
+                    out width, out double webThickness);
                 webPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.MIDDLE)
                 {
@@ -142,7 +140,7 @@ namespace PlatesFromBuiltUpSection
                     webPlatePoly.Position.Rotation = beam.PolyBeamPosition.Rotation;
                     webPlatePoly.Position.Depth = beam.PolyBeamPosition.Depth;
                     // MIDDLE plane shifts by W/2 - t/2, which is 44 with W = 100 and t = 12.
-                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempHeight/2d-webThickness/2d;
+                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+width/2d-webThickness/2d;
                     webPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
@@ -186,7 +184,7 @@ namespace PlatesFromBuiltUpSection
                     webPlatePoly.Position.Rotation = beam.PolyBeamPosition.Rotation;
                     webPlatePoly.Position.Depth = beam.PolyBeamPosition.Depth;
                     // The LEFT plane shifts by the full W - t, which is 88 in the same example.
-                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempHeight-webThickness;
+                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+width-webThickness;
                     webPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
@@ -225,11 +223,10 @@ namespace PlatesFromBuiltUpSection
             if (isCreated)
             {
                 PolyBeam webPlatePoly = new PolyBeam();
-                double tempHeight, tempWidth, tempFlengeThlickenss;
-                // tempHeight holds the width W, because the out arguments bind by position, and
-                // webThickness the thickness t.
-                AddPropertiesToWeb(beam, platesProperties, ref webPlatePoly, out tempWidth, out tempFlengeThlickenss,
-                    out tempHeight, out double webThickness);
+                double width, flangeThickness, height;
+                // The offsets use the width W and the web thickness t.
+                AddPropertiesToWeb(beam, platesProperties, ref webPlatePoly, out flangeThickness, out height,
+                    out width, out double webThickness);
                 webPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.MIDDLE)
                 {
@@ -243,7 +240,7 @@ namespace PlatesFromBuiltUpSection
                     {
                         // MIDDLE depth shifts by +W/2 - t/2, which is +44 with W = 100 and t = 12.
                         // FRONT depth shifts by W - t, which is 88.
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight/2d-webThickness/2d;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+width/2d-webThickness/2d;
                     }
                     else if (webPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -251,7 +248,7 @@ namespace PlatesFromBuiltUpSection
                     }
                     else
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight-webThickness;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+width-webThickness;
                     }
                 }
                 else if(beam.PolyBeamPosition.Plane == Position.PlaneEnum.RIGHT)
@@ -264,7 +261,7 @@ namespace PlatesFromBuiltUpSection
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight/2d-webThickness/2d;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+width/2d-webThickness/2d;
                     }
                     else if (webPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -272,7 +269,7 @@ namespace PlatesFromBuiltUpSection
                     }
                     else
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight-webThickness;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+width-webThickness;
                     }
                 }
                 else
@@ -285,7 +282,7 @@ namespace PlatesFromBuiltUpSection
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight/2d-webThickness/2d;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+width/2d-webThickness/2d;
                     }
                     else if (webPlatePoly.Position.Depth == Position.DepthEnum.BEHIND)
                     {
@@ -293,7 +290,7 @@ namespace PlatesFromBuiltUpSection
                     }
                     else
                     {
-                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+tempHeight-webThickness;
+                        webPlatePoly.Position.DepthOffset = beam.PolyBeamPosition.DepthOffset+width-webThickness;
                     }
                 }
 
@@ -319,11 +316,10 @@ namespace PlatesFromBuiltUpSection
             if (isCreated)
             {
                 PolyBeam webPlatePoly = new PolyBeam();
-                double tempHeight, tempWidth, tempFlengeThlickenss;
-                // tempHeight holds the width W, because the out arguments bind by position, and
-                // webThickness the thickness t.
-                AddPropertiesToWeb(beam, platesProperties, ref webPlatePoly, out tempWidth, out tempFlengeThlickenss,
-                    out tempHeight, out double webThickness);
+                double width, flangeThickness, height;
+                // The offsets use the width W and the web thickness t.
+                AddPropertiesToWeb(beam, platesProperties, ref webPlatePoly, out flangeThickness, out height,
+                    out width, out double webThickness);
                 webPlatePoly.Contour.ContourPoints = beam.PolyBeamPolygonPoints;
                 if (beam.PolyBeamPosition.Plane == Position.PlaneEnum.MIDDLE)
                 {
@@ -331,7 +327,7 @@ namespace PlatesFromBuiltUpSection
                     webPlatePoly.Position.Rotation = beam.PolyBeamPosition.Rotation;
                     webPlatePoly.Position.Depth = beam.PolyBeamPosition.Depth;
                     // With W = 100 and t = 12 this shift is -44.
-                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset-tempHeight/2d +webThickness/2d;
+                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset-width/2d +webThickness/2d;
                     webPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
@@ -352,7 +348,7 @@ namespace PlatesFromBuiltUpSection
                     webPlatePoly.Position.Plane = beam.PolyBeamPosition.Plane;
                     webPlatePoly.Position.Rotation = beam.PolyBeamPosition.Rotation;
                     webPlatePoly.Position.Depth = beam.PolyBeamPosition.Depth;
-                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+tempHeight-webThickness;
+                    webPlatePoly.Position.PlaneOffset = beam.PolyBeamPosition.PlaneOffset+width-webThickness;
                     webPlatePoly.Position.RotationOffset = beam.PolyBeamPosition.RotationOffset;
 
                     if (webPlatePoly.Position.Depth == Position.DepthEnum.MIDDLE)
@@ -1217,8 +1213,7 @@ namespace PlatesFromBuiltUpSection
         }
         /// <summary>
         /// The outputs come in the order flangeThickness, height, width. The flange helpers return
-        /// flangeThickness, width, height instead, so callers of this helper receive the values
-        /// under differently named locals.
+        /// flangeThickness, width, height instead.
         /// </summary>
         private static void AddPropertiesToWeb(OriginalPolyBeamProperties beam, PlatesFromBuiltUpSectionPlugin.PlatesFromBuiltUpSectionaData platesProperties,
             ref PolyBeam webPlate, out double flangeThickness, out double height, out double width, out double webThic)
