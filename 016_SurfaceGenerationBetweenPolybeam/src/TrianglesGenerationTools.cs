@@ -61,8 +61,7 @@ namespace SurfaceGenerationBetweenPolybeam
             }
             List<Point> mainPolybeamPoints = GetContourPoints(mainPart);
             List<Point> secondPolybeamPoints = GetContourPoints(secondPart);
-            bool result = CreateComponent(mainPolybeamPoints, secondPolybeamPoints);
-            return result;
+            return CreateComponent(mainPolybeamPoints, secondPolybeamPoints);
         }
         #endregion
     
@@ -136,18 +135,15 @@ namespace SurfaceGenerationBetweenPolybeam
                     polygonList.Add(secondList[index]);
                 }
             }
-            Polygon resalt = new Polygon()
+            return new Polygon()
             {
                 Points = polygonList
             };
-            return resalt;
         }
 
         private static ModelObject GetModelObject(Identifier identifier)
         {
-            ModelObject selectedObj = Model.SelectModelObject(identifier);
-
-            return selectedObj;
+            return Model.SelectModelObject(identifier);
         }
 
         /// <summary>
