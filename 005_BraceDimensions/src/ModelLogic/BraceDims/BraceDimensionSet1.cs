@@ -121,7 +121,7 @@ public class BraceDimensionSet1 : BraceDimensionSetBase
 
                 // The offsets object is shared, so each brace in the same run places its set 200
                 // further out than the one before.
-                DimensionOffsets.HorizontalDimOffset += 200.0;
+                DimensionOffsets.HorizontalDimOffset += DimOffsets.DimensionGap;
 
                 // tag dims and commit
                 TagDimensionSets(DimStyle1UdaValue, beam1);

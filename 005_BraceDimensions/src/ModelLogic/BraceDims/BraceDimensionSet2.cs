@@ -117,7 +117,7 @@ namespace BraceDimensions.ModelLogic.BraceDims
 
                 // Raised by 200 after every attempt, including failed ones, so the next set is
                 // placed further out.
-                DimensionOffsets.HorizontalDimOffset += 200;
+                DimensionOffsets.HorizontalDimOffset += DimOffsets.DimensionGap;
 
                 // update user defined attributes
                 TagDimensionSets(DimStyle2UdaValue, mPart);
