@@ -159,8 +159,7 @@ namespace BraceDimensions.Tools
         public static TransformationPlane GetWorkPlane(this Model tModel)
         {
             // Callers keep this plane and restore it in a finally block after switching planes.
-            var transformationPlane = tModel.GetWorkPlaneHandler().GetCurrentTransformationPlane();
-            return transformationPlane;
+            return tModel.GetWorkPlaneHandler().GetCurrentTransformationPlane();
         }
 
         /// <summary>

@@ -413,8 +413,7 @@ namespace CMUTools.CMUWallOpening
             pSelection1.Translate(0.0, 0.0, -_plateThickness*0.5);
             var pSelection2 = new Point(selectionPoint2);
             pSelection2.Translate(0.0, 0.0, _plateThickness*0.5);
-            var boundingBox = new AABB(pSelection1, pSelection2);
-            return boundingBox;
+            return new AABB(pSelection1, pSelection2);
         }
 
         /// <summary>

@@ -111,8 +111,7 @@ namespace CMUTools.Tools
       {
         // Example: an override of "CMUTools" gives "CMUTools.xml". With no override, the entry
         // assembly name is used.
-        var localizationFile = string.IsNullOrEmpty(_overrideFileName) ? ApplicationName + ".xml" : _overrideFileName + ".xml";
-        return localizationFile;
+        return string.IsNullOrEmpty(_overrideFileName) ? ApplicationName + ".xml" : _overrideFileName + ".xml";
       }
     }
 
@@ -120,8 +119,7 @@ namespace CMUTools.Tools
     {
       get
       {
-        var localizationFile = string.IsNullOrEmpty(_overrideFileName) ? ApplicationName + ".ail" : _overrideFileName + ".ail";
-        return localizationFile;
+        return string.IsNullOrEmpty(_overrideFileName) ? ApplicationName + ".ail" : _overrideFileName + ".ail";
       }
     }
 
