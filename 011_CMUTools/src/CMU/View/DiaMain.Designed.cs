@@ -52,7 +52,7 @@ namespace CMUTools.CMU.View
     {
       // Localization must be initialized before LocalizeForm translates the "albl_" texts.
       CMUTools.Tools.TxLocalization.Initialize("CMUTools");
-      CMUTools.Tools.TxLocalization.LocalizeForm((PluginFormBase) this);
+      CMUTools.Tools.TxLocalization.LocalizeForm(this);
       // The combo box is bound by SelectedIndex, so its items must exist before Get() loads a
       // saved index; an index past the item count throws.
       this.GetComboboxLists();
@@ -174,7 +174,7 @@ namespace CMUTools.CMU.View
 
     private void profileCatalog1_SelectionDone(object sender, EventArgs e)
     {
-      this.SetAttributeValue((Control) tb_Profile, (object) profileCatalog1.SelectedProfile);
+      this.SetAttributeValue(tb_Profile, profileCatalog1.SelectedProfile);
     }
 
     private void shapeCatalog1_SelectClicked(object sender, EventArgs e)
@@ -184,7 +184,7 @@ namespace CMUTools.CMU.View
 
     private void shapeCatalog1_SelectionDone(object sender, EventArgs e)
     {
-      this.SetAttributeValue((Control) tb_Shape, (object) shapeCatalog1.SelectedShape);
+      this.SetAttributeValue(tb_Shape, shapeCatalog1.SelectedShape);
     }
 
     private void materialCatalog1_SelectClicked(object sender, EventArgs e)
@@ -194,7 +194,7 @@ namespace CMUTools.CMU.View
 
     private void materialCatalog1_SelectionDone(object sender, EventArgs e)
     {
-      this.SetAttributeValue((Control) tb_Material, (object) materialCatalog1.SelectedMaterial);
+      this.SetAttributeValue(tb_Material, materialCatalog1.SelectedMaterial);
     }
 
     protected override void Dispose(bool disposing)
