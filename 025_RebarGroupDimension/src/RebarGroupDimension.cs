@@ -308,7 +308,7 @@ namespace RebarGroupDimension
         // InitializeAttributes reads the names set here.
         this.TextPartRounds = "r.";
         this.TextPartPieces = "pcs";
-        this.AnnotationType = AnnotationTypes.Garbevan;
+        this.AnnotationType = AnnotationTypes.NoDimensionSets;
         this.GroupDimensionLineSize = WhichGroupRangeItemType.FirstGroup;
         this.GroupingToleranceMeasureType = GroupingToleranceMeasuringType.GroupWidth;
         this.PlaceNoteTextPositionNumberType = PlaceNotePositionNumberType.PositionNumberLeft;

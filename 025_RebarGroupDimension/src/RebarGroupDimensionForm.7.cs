@@ -34,7 +34,7 @@ namespace RebarGroupDimension
 		/// <summary>
 		/// Each Dimlines option has a RadialLines counterpart, declared in the same relative order.
 		/// </summary>
-		Garbevan,
+		NoDimensionSets,
 		DimlinesOnly,
 		DimlinesBetween,
 		DimlinesBetweenLeft,

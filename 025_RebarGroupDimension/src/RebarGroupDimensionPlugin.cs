@@ -238,7 +238,7 @@ namespace RebarGroupDimension
             string pcsText = localization.GetText("albl_Pcs");
             creator.BaseSettings.CenterToCenterTextPart = this.pluginData.CenterToCenterSeparator;
             // Codes 1–5 give normal annotations and 6–10 radial ones. Any other code, including
-            // unset, gives Garbevan with normal label orientation.
+            // unset, gives NoDimensionSets with normal label orientation.
             if (this.pluginData.AnnotationType == 1)
             {
                 creator.BaseSettings.AnnotationType = AnnotationTypes.DimlinesOnly;
@@ -291,7 +291,7 @@ namespace RebarGroupDimension
             }
             else
             {
-                creator.BaseSettings.AnnotationType = AnnotationTypes.Garbevan;
+                creator.BaseSettings.AnnotationType = AnnotationTypes.NoDimensionSets;
                 creator.BaseSettings.LabelOrientationSourceType = LabelOrientationSourceType.Normal;
             }
             // Only the orientation that matches the source type is assigned. The other one keeps

@@ -93,7 +93,7 @@ namespace RebarGroupDimension.Tests
             List<string> radial = Of(Run("annotation_type=10", "vLine_type=1"), "StraightDimensionSet");
             Assert.Equal(4, radial.Count);
             Assert.All(radial, s => Assert.Equal(2, s.Split(';').Length));
-            // Garbevan draws no sets.
+            // NoDimensionSets: no sets.
             Assert.Empty(Of(Run("annotation_type=0"), "StraightDimensionSet"));
         }
 
