@@ -2031,16 +2031,16 @@ namespace DimensioningTool
 			var intersectionEnum = solid.IntersectAllFaces(point1, point2, point3);
 			while (intersectionEnum.MoveNext())
 			{
-				var shitcurrent = intersectionEnum.Current as ArrayList;
-				if (shitcurrent != null)
+				var section = intersectionEnum.Current as ArrayList;
+				if (section != null)
 				{
-					if (shitcurrent.Count > 0)
+					if (section.Count > 0)
 					{
-						var pointListShit = shitcurrent[0] as ArrayList;
-						if (pointListShit != null)
+						var outline = section[0] as ArrayList;
+						if (outline != null)
 						{
 							List<Point> pointList = new List<Point>();
-							pointList.AddRange(pointListShit.Cast<Point>());
+							pointList.AddRange(outline.Cast<Point>());
 							points.Add(pointList);
 						}
 					}
