@@ -439,8 +439,8 @@ namespace RebarPulloutPictureAndMarking
             ((DatabaseObject)dataPlugin.View).Select();
             AABB bounding = GetBoundingBox(dataPlugin.ReinforcementModel.Father);
 
-            double zMaxPointKoko = bounding.MaxPoint.Z;
-            double zMinPointKoko = bounding.MinPoint.Z;
+            double zMaxPoint = bounding.MaxPoint.Z;
+            double zMinPoint = bounding.MinPoint.Z;
 
             //Main view: get plane
             ArrayList geometries = dataPlugin.ReinforcementModel.GetRebarGeometries(true);
@@ -483,14 +483,14 @@ namespace RebarPulloutPictureAndMarking
 
             if (pointsToCheck.Count > 0)
             {
-                Point mainPoint = Geo.GetCenterPoint3D(new Point(0, 0, zMinPointKoko), new Point(0, 0, zMaxPointKoko));
+                Point mainPoint = Geo.GetCenterPoint3D(new Point(0, 0, zMinPoint), new Point(0, 0, zMaxPoint));
                 Geo.SortPoints2D(pointsToCheck, mainPoint);
 
                 // Only the first point after sorting is tested. Top is checked first, so it wins
                 // where the two bands overlap.
-                if (Compare.GE(pointsToCheck[0].Z, zMaxPointKoko - dataPlugin.ThicknessTop))
+                if (Compare.GE(pointsToCheck[0].Z, zMaxPoint - dataPlugin.ThicknessTop))
                     result = AreaLocation.Top;
-                else if (Compare.LE(pointsToCheck[0].Z, zMinPointKoko + dataPlugin.ThicknessBottom))
+                else if (Compare.LE(pointsToCheck[0].Z, zMinPoint + dataPlugin.ThicknessBottom))
                     result = AreaLocation.Bottom;
             }
 
