@@ -1953,16 +1953,16 @@ namespace RebarGroupDimension
                 string[] dotArray = preDefinition.Split(dotSeparators, StringSplitOptions.None);
                 if (dotArray.Length > 1)
                 {
-                    string firstOctayValue = dotArray[0];
-                    int firstOctayIntValue = 0;
+                    string firstFieldValue = dotArray[0];
+                    int firstFieldIntValue = 0;
                     // A non-numeric first field parses to 0, which matches neither kind.
-                    int.TryParse(firstOctayValue, out firstOctayIntValue);
+                    int.TryParse(firstFieldValue, out firstFieldIntValue);
 
                     if (!creatingFirstPrecisionDone)
                     {
                         // Codes 4, 18 and 19 all count as a precision item; only the first one
                         // found is kept.
-                        switch (firstOctayIntValue)
+                        switch (firstFieldIntValue)
                         {
                             case 4:
                             case 18:
@@ -1977,7 +1977,7 @@ namespace RebarGroupDimension
                     {   
                         // A single item can be taken as both precision and symbol only if its code
                         // matched both lists, which none here do.
-                        if (firstOctayIntValue == 17)
+                        if (firstFieldIntValue == 17)
                         {
                             symbolDefinitionString = preDefinition;
                             creatingFirstSymbolDone = true;
