@@ -120,7 +120,7 @@ namespace DimensioningTool
 			base.SetAttributeValue(ColumnData.RowCount, new Integer(0));
 			// Only 50 numbered slot pairs exist, so every row count is capped at 50. Row 3 is
 			// stored under RULE_NAME + "3" and RULE_DISTANCE_NAME + "3".
-			for (int i = 0; i < 50; i++)
+			for (int i = 0; i < ColumnData.MAXROWS; i++)
 			{
 				base.RegisterAttribute(ConstVal.RULE_NAME + i.ToString(), ColumnData.ColumnTypes[0]);
 				base.RegisterAttribute(ConstVal.RULE_DISTANCE_NAME + i.ToString(), ColumnData.ColumnTypes[1]);
@@ -130,7 +130,7 @@ namespace DimensioningTool
 
 		private void SetDefaultAttributeValues(int RowToStartFrom)
 		{
-			for (int i = RowToStartFrom; i < 50; i++)
+			for (int i = RowToStartFrom; i < ColumnData.MAXROWS; i++)
 			{
 				base.SetAttributeValue(ConstVal.RULE_NAME + i.ToString(), new Tekla.Structures.Datatype.String());
 				base.SetAttributeValue(ConstVal.RULE_DISTANCE_NAME + i.ToString(), new Distance());
@@ -141,7 +141,7 @@ namespace DimensioningTool
 		{
 			try
 			{
-				int num = Math.Min((int)((Integer)base.GetAttributeValue<Integer>(ColumnData.RowCount)), 50);
+				int num = Math.Min((int)((Integer)base.GetAttributeValue<Integer>(ColumnData.RowCount)), ColumnData.MAXROWS);
 				this.dgv.Rows.Clear();
 				List<string> ruleList = this.GetRuleList();
 				bool flag = true;
@@ -188,7 +188,7 @@ namespace DimensioningTool
 
 		private void SetDataGridViewValues()
 		{
-			int num = Math.Min(this.dgv.Rows.Count, 50);
+			int num = Math.Min(this.dgv.Rows.Count, ColumnData.MAXROWS);
 			base.SetAttributeValue(ColumnData.RowCount, new Integer(num));
 			for (int i = 0; i < num; i++)
 			{
@@ -639,7 +639,7 @@ namespace DimensioningTool
 		private void addRuleBtn_Click(object sender, EventArgs e)
 		{
 			// At 50 rows the button does nothing and shows no message.
-			if (this.dgv.Rows.Count < 50)
+			if (this.dgv.Rows.Count < ColumnData.MAXROWS)
 			{
 				List<string> ruleList = this.GetRuleList();
 				if (ruleList.Count > 0)
@@ -658,7 +658,7 @@ namespace DimensioningTool
 					this.dgv.Refresh();
 					this.dgv.Rows[index].Selected = true;
 					this.dgv.CurrentCell = this.dgv.Rows[index].Cells[ConstVal.RULE_COLUMN_INDEX];
-					int num = Math.Min(this.dgv.Rows.Count, 50);
+					int num = Math.Min(this.dgv.Rows.Count, ColumnData.MAXROWS);
 					base.SetAttributeValue(ColumnData.RowCount, new Integer(num));
 					this.SetDataGridViewValues();
 					return;
@@ -726,7 +726,7 @@ namespace DimensioningTool
 				// and one deleted, slots 4 to 49 are emptied and slots 0 to 3 are rewritten, so no
 				// stale fifth rule remains.
 				this.SetDefaultAttributeValues(this.dgv.Rows.Count);
-				int num = Math.Min(this.dgv.Rows.Count, 50);
+				int num = Math.Min(this.dgv.Rows.Count, ColumnData.MAXROWS);
 				base.SetAttributeValue(ColumnData.RowCount, new Integer(num));
 				this.SetDataGridViewValues();
 			}
@@ -792,7 +792,7 @@ namespace DimensioningTool
 			{
 				parametersColumn.Items.Add(itemStrings[i]);
 			}
-			int num = Math.Min(this.dgv.Rows.Count, 50);
+			int num = Math.Min(this.dgv.Rows.Count, ColumnData.MAXROWS);
 			for (int i = 0; i < num; i++)
 			{
 				try
