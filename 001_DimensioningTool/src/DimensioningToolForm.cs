@@ -141,11 +141,11 @@ namespace DimensioningTool
 		{
 			try
 			{
-				int num = Math.Min((int)((Integer)base.GetAttributeValue<Integer>(ColumnData.RowCount)), ColumnData.MAXROWS);
+				int rowCount = Math.Min((int)((Integer)base.GetAttributeValue<Integer>(ColumnData.RowCount)), ColumnData.MAXROWS);
 				this.dgv.Rows.Clear();
 				List<string> ruleList = this.GetRuleList();
 				bool flag = true;
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < rowCount; i++)
 				{
 					string text = (string)((Tekla.Structures.Datatype.String)base.GetAttributeValue<Tekla.Structures.Datatype.String>(ConstVal.RULE_NAME + i.ToString()));
 					Distance value = (Distance)base.GetAttributeValue<Distance>(ConstVal.RULE_DISTANCE_NAME + i.ToString());
@@ -188,9 +188,9 @@ namespace DimensioningTool
 
 		private void SetDataGridViewValues()
 		{
-			int num = Math.Min(this.dgv.Rows.Count, ColumnData.MAXROWS);
-			base.SetAttributeValue(ColumnData.RowCount, new Integer(num));
-			for (int i = 0; i < num; i++)
+			int rowCount = Math.Min(this.dgv.Rows.Count, ColumnData.MAXROWS);
+			base.SetAttributeValue(ColumnData.RowCount, new Integer(rowCount));
+			for (int i = 0; i < rowCount; i++)
 			{
 				try
 				{
@@ -658,8 +658,8 @@ namespace DimensioningTool
 					this.dgv.Refresh();
 					this.dgv.Rows[index].Selected = true;
 					this.dgv.CurrentCell = this.dgv.Rows[index].Cells[ConstVal.RULE_COLUMN_INDEX];
-					int num = Math.Min(this.dgv.Rows.Count, ColumnData.MAXROWS);
-					base.SetAttributeValue(ColumnData.RowCount, new Integer(num));
+					int rowCount = Math.Min(this.dgv.Rows.Count, ColumnData.MAXROWS);
+					base.SetAttributeValue(ColumnData.RowCount, new Integer(rowCount));
 					this.SetDataGridViewValues();
 					return;
 				}
@@ -726,8 +726,8 @@ namespace DimensioningTool
 				// and one deleted, slots 4 to 49 are emptied and slots 0 to 3 are rewritten, so no
 				// stale fifth rule remains.
 				this.SetDefaultAttributeValues(this.dgv.Rows.Count);
-				int num = Math.Min(this.dgv.Rows.Count, ColumnData.MAXROWS);
-				base.SetAttributeValue(ColumnData.RowCount, new Integer(num));
+				int rowCount = Math.Min(this.dgv.Rows.Count, ColumnData.MAXROWS);
+				base.SetAttributeValue(ColumnData.RowCount, new Integer(rowCount));
 				this.SetDataGridViewValues();
 			}
 		}
@@ -748,15 +748,15 @@ namespace DimensioningTool
 			{
 				this.selectedDataRow = this.dgv.SelectedRows[0];
 				int index = this.selectedDataRow.Index;
-				int num = index + changedValue;
-				if (num >= 0 && num < this.dgv.Rows.Count)
+				int newIndex = index + changedValue;
+				if (newIndex >= 0 && newIndex < this.dgv.Rows.Count)
 				{
-					// The row object is removed and then inserted again at num. num was computed
+					// The row object is removed and then inserted again at newIndex. newIndex was computed
 					// before removal and differs from index by one step, so it stays a valid
 					// position.
 					this.dgv.Rows.RemoveAt(index);
-					this.dgv.Rows.Insert(num, this.selectedDataRow);
-					this.dgv.FirstDisplayedScrollingRowIndex = num;
+					this.dgv.Rows.Insert(newIndex, this.selectedDataRow);
+					this.dgv.FirstDisplayedScrollingRowIndex = newIndex;
 					this.dgv.ClearSelection();
 					this.dgv.Refresh();
 					this.selectedDataRow.Selected = true;
@@ -792,8 +792,8 @@ namespace DimensioningTool
 			{
 				parametersColumn.Items.Add(itemStrings[i]);
 			}
-			int num = Math.Min(this.dgv.Rows.Count, ColumnData.MAXROWS);
-			for (int i = 0; i < num; i++)
+			int rowCount = Math.Min(this.dgv.Rows.Count, ColumnData.MAXROWS);
+			for (int i = 0; i < rowCount; i++)
 			{
 				try
 				{
