@@ -726,12 +726,12 @@ namespace RebarGroupMarking
                 }
             }
 
-            double num = this.Data.PropertyH * this.Data.PropertyH;
-            double num2 = this.Data.PropertyV * this.Data.PropertyV;
+            double squaredH = this.Data.PropertyH * this.Data.PropertyH;
+            double squaredV = this.Data.PropertyV * this.Data.PropertyV;
 
             // When the diagonal of H and V exceeds P2P3, both are set to a third of P2E. For
             // example, H = 30 and V = 40 give 50, which is too long for P2P3 = 45.
-            if (properties.ExistVProperty && properties.ExistHProperty && Compare.GT(Math.Sqrt(num + num2), lineDistances.DistanceP2P3))
+            if (properties.ExistVProperty && properties.ExistHProperty && Compare.GT(Math.Sqrt(squaredH + squaredV), lineDistances.DistanceP2P3))
             {
                 Data.PropertyV = lineDistances.DistanceP2E / 3.0;
                 Data.PropertyH = lineDistances.DistanceP2E / 3.0;

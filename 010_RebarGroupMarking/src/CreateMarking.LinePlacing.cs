@@ -569,22 +569,22 @@ namespace RebarGroupMarking
         {
             Vector vector = vectorList[0];
             Vector vector2 = vectorList[1];
-            double num = lineDistances.DistanceP2P3;
-            double num2 = lineDistances.DistanceP1P3;
+            double distanceP2P3 = lineDistances.DistanceP2P3;
+            double distanceP1P3 = lineDistances.DistanceP1P3;
             if (!properties.ExistD1Property || Compare.LE(Data.PropertyD1, 0.0))
             {
-                Data.PropertyD1 = num / 2.0;
+                Data.PropertyD1 = distanceP2P3 / 2.0;
                 properties.ExistD1Property = true;
             }
-            double num3 = Data.PropertyD1 * Data.PropertyD1;
-            double num4 = Data.PropertyH * Data.PropertyH;
-            double num5 = Data.PropertyV * Data.PropertyV;
+            double squaredD1 = Data.PropertyD1 * Data.PropertyD1;
+            double squaredH = Data.PropertyH * Data.PropertyH;
+            double squaredV = Data.PropertyV * Data.PropertyV;
             if (Data.MarkSubType == MarkSubType.DefinedByHPropertyOrVProperty && properties.ExistHProperty)
             {
                 // D2 is the other leg of a right triangle with hypotenuse H and leg D1. H 5 and D1
                 // 3 give 4.
-                Data.PropertyD2 = Math.Sqrt(num4 - num3);
-                if (double.IsNaN(Data.PropertyD2) || Compare.ZR(Data.PropertyD2) || Compare.GT(Data.PropertyD2, num2))
+                Data.PropertyD2 = Math.Sqrt(squaredH - squaredD1);
+                if (double.IsNaN(Data.PropertyD2) || Compare.ZR(Data.PropertyD2) || Compare.GT(Data.PropertyD2, distanceP1P3))
                 {
                     // The fallback is a 45° split, so both legs become H·sin45°. H 10 gives 7.071.
                     Data.PropertyD1 = Math.Sin(RadianAngle45Degrees) * Data.PropertyH;
@@ -594,7 +594,7 @@ namespace RebarGroupMarking
             }
             else if (properties.ExistVProperty)
             {
-                Data.PropertyD2 = Math.Sqrt(num5 - num3);
+                Data.PropertyD2 = Math.Sqrt(squaredV - squaredD1);
                 // Unlike the H branch, a D2 larger than P1P3 is not limited here.
                 if (double.IsNaN(Data.PropertyD2) || Compare.ZR(Data.PropertyD2))
                 {
