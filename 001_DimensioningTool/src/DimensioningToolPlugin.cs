@@ -195,11 +195,9 @@ namespace DimensioningTool
         /// </summary>
         public override bool Run(List<InputDefinition> inputs)
         {
-            bool result;
             if (inputs.ToArray().Length < 1 || GetAssemblyFromDrawing() == null)
             {
-                result = false;
-                return result;
+                return false;
             }
             View view = (Tekla.Structures.Drawing.View)(Tekla.Structures.Drawing.Tools.InputDefinitionFactory.GetView(inputs[0]));
             Point p = Tekla.Structures.Drawing.Tools.InputDefinitionFactory.GetPoint(inputs[0]);
@@ -263,8 +261,7 @@ namespace DimensioningTool
                 DimensionCreator.DimensionCreator dimCreator = new DimensionCreator.DimensionCreator(activeDrawing, view, dimDoc, deleteExistingDim, PBar);
             };
             _backgroundWorker.RunWorkerAsync();
-            result = true;
-            return result;
+            return true;
         }
 
         /// <summary>
