@@ -189,13 +189,11 @@ namespace Chair_Reinforcement
 
             localization.Language = (string)Tekla.Structures.Datatype.Settings.GetValue("language");
 
-            string mydocumentsPath = "XS_MESSAGES";
-            string str = string.Empty;
+            string messagesOption = "XS_MESSAGES";
+            string aillanguagepath = string.Empty;
 
 
-            TeklaStructuresSettings.GetAdvancedOption(mydocumentsPath, ref str);
-
-            string aillanguagepath = str;
+            TeklaStructuresSettings.GetAdvancedOption(messagesOption, ref aillanguagepath);
 
 
             string fileandpath = Path.Combine(aillanguagepath, file);
@@ -363,12 +361,12 @@ namespace Chair_Reinforcement
                 Point minP = cpSolid.MinimumPoint;
                 Point maxP = cpSolid.MaximumPoint;
                 // This is the width left for rows after offset1 is removed at both sides.
-                double line_number = Math.Abs(maxP.Y - minP.Y) - (data.offset1 * 2);
+                double rows_width = Math.Abs(maxP.Y - minP.Y) - (data.offset1 * 2);
                 int count = 0;
                 // A row goes at offset1 and at every L1 after it that still fits. For example, 5000
                 // wide with offset1 500 leaves 4000; with L1 1000 that gives 5 rows, and 4200 wide
                 // leaves 3200, which gives 4.
-                count = (int)((line_number + 0.001) / data.L1) + 1;
+                count = (int)((rows_width + 0.001) / data.L1) + 1;
 
                 for (int i = 0; i < count; i++)
                 {
@@ -404,8 +402,6 @@ namespace Chair_Reinforcement
 
                         if (remian_length > 0)
                         {
-                            RebarGroup r1 = new RebarGroup();
-
                             Polygon polygon1 = new Polygon();
 
                             // This is the chair outline. It starts with a foot of length dimC,
@@ -458,7 +454,7 @@ namespace Chair_Reinforcement
 
                             r2.FromPlaneOffset = 0;
 
-                            bool boolInsert = r2.Insert();
+                            r2.Insert();
 
                         }
 
