@@ -91,10 +91,10 @@ namespace Clip
                 workPlaneHandler.SetCurrentTransformationPlane(workPlane);
 
 
-                Tekla.Structures.Model.UI.ModelViewEnumerator viexEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
-                while (viexEnum.MoveNext())
+                Tekla.Structures.Model.UI.ModelViewEnumerator viewEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
+                while (viewEnum.MoveNext())
                 {
-                    Tekla.Structures.Model.UI.View view1 = viexEnum.Current;
+                    Tekla.Structures.Model.UI.View view1 = viewEnum.Current;
                     int viewHasClip = 0;
                     foreach (ClipPlane clipPLin in view1.GetClipPlanes())
                     {
@@ -176,7 +176,7 @@ namespace Clip
                         }
                         // This is the same view as view1; reading Current again does not advance
                         // the enumerator.
-                        Tekla.Structures.Model.UI.View view = viexEnum.Current;
+                        Tekla.Structures.Model.UI.View view = viewEnum.Current;
                         view1 = view;
                         Tekla.Structures.Model.UI.ClipPlane level1Clip = new Tekla.Structures.Model.UI.ClipPlane();
                         // Locations are relative to the box plane's origin, which is the point,
@@ -336,10 +336,10 @@ namespace Clip
 
                 // No count check here: every visible view gets two new planes, relying on
                 // RemoveClips above having cleared them.
-                Tekla.Structures.Model.UI.ModelViewEnumerator viexEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
-                while (viexEnum.MoveNext())
+                Tekla.Structures.Model.UI.ModelViewEnumerator viewEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
+                while (viewEnum.MoveNext())
                 {
-                    Tekla.Structures.Model.UI.View view1 = viexEnum.Current;
+                    Tekla.Structures.Model.UI.View view1 = viewEnum.Current;
                     view = view1;
 
                     Tekla.Structures.Model.UI.ClipPlane level1Clip = new Tekla.Structures.Model.UI.ClipPlane();
@@ -449,10 +449,10 @@ namespace Clip
 
                 // Every visible view gets two new planes; RemoveClips above has already cleared
                 // them.
-                Tekla.Structures.Model.UI.ModelViewEnumerator viexEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
-                while (viexEnum.MoveNext())
+                Tekla.Structures.Model.UI.ModelViewEnumerator viewEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
+                while (viewEnum.MoveNext())
                 {
-                    Tekla.Structures.Model.UI.View view1 = viexEnum.Current;
+                    Tekla.Structures.Model.UI.View view1 = viewEnum.Current;
                     view = view1;
 
                     Tekla.Structures.Model.UI.ClipPlane level1Clip = new Tekla.Structures.Model.UI.ClipPlane();
@@ -483,10 +483,10 @@ namespace Clip
         {
             Tekla.Structures.Model.UI.View view = new Tekla.Structures.Model.UI.View();
 
-            Tekla.Structures.Model.UI.ModelViewEnumerator viexEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
-            while (viexEnum.MoveNext())
+            Tekla.Structures.Model.UI.ModelViewEnumerator viewEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
+            while (viewEnum.MoveNext())
             {
-                Tekla.Structures.Model.UI.View view1 = viexEnum.Current;
+                Tekla.Structures.Model.UI.View view1 = viewEnum.Current;
                 view = view1;
 
                 foreach (ClipPlane clipPL in view.GetClipPlanes())
@@ -508,10 +508,10 @@ namespace Clip
             zeroClips = true;
             Tekla.Structures.Model.UI.View view = new Tekla.Structures.Model.UI.View();
 
-            Tekla.Structures.Model.UI.ModelViewEnumerator viexEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
-            while (viexEnum.MoveNext())
+            Tekla.Structures.Model.UI.ModelViewEnumerator viewEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
+            while (viewEnum.MoveNext())
             {
-                Tekla.Structures.Model.UI.View view1 = viexEnum.Current;
+                Tekla.Structures.Model.UI.View view1 = viewEnum.Current;
                 view = view1;
 
                 foreach (ClipPlane clipPL in view.GetClipPlanes())
@@ -550,10 +550,10 @@ namespace Clip
             origo = transformMatrix.Transform(origoIn);
             Tekla.Structures.Model.UI.View view = new Tekla.Structures.Model.UI.View();
 
-            Tekla.Structures.Model.UI.ModelViewEnumerator viexEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
-            while (viexEnum.MoveNext())
+            Tekla.Structures.Model.UI.ModelViewEnumerator viewEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
+            while (viewEnum.MoveNext())
             {
-                Tekla.Structures.Model.UI.View view1 = viexEnum.Current;
+                Tekla.Structures.Model.UI.View view1 = viewEnum.Current;
                 view = view1;
                 if (origo != null)
                 {
@@ -765,10 +765,10 @@ namespace Clip
 
 
 
-            Tekla.Structures.Model.UI.ModelViewEnumerator viexEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
-            while (viexEnum.MoveNext())
+            Tekla.Structures.Model.UI.ModelViewEnumerator viewEnum = Tekla.Structures.Model.UI.ViewHandler.GetVisibleViews();
+            while (viewEnum.MoveNext())
             {
-                Tekla.Structures.Model.UI.View view1 = viexEnum.Current;
+                Tekla.Structures.Model.UI.View view1 = viewEnum.Current;
                 view = view1;
                 int viewHasClip = 0;
                 foreach (ClipPlane clipPLin in view.GetClipPlanes())
