@@ -29,7 +29,7 @@ namespace Clip
         /// </summary>
         public static bool GetEnvInformation()
         {
-            bool a = true;
+            bool result = true;
 
             TeklaStructuresSettings.GetAdvancedOption("XS_DIR", ref XS_DIR);
             TeklaStructuresSettings.GetAdvancedOption("XSBIN", ref XSBIN);
@@ -70,7 +70,7 @@ namespace Clip
                 }
             }
 
-            return a;
+            return result;
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace Clip
 
         public static bool Macro_ToWorkPlane()
         {
-            bool a = true;
+            bool ran = true;
 
             // In a verbatim string a doubled quote becomes one quote in the written script.
             String macroCode = @"namespace Tekla.Technology.Akit.UserScript
@@ -40,15 +40,15 @@ namespace Clip
 
             if (RunThisMacro("ToWorkPlane.cs", macroCode) == false)
             {
-                a = false;
+                ran = false;
             }
 
-            return a;
+            return ran;
         }
 
         public static bool Macro_ToViewPlane()
         {
-            bool a = true;
+            bool ran = true;
 
             String macroCode = @"namespace Tekla.Technology.Akit.UserScript
                                             {
@@ -64,14 +64,14 @@ namespace Clip
 
             if (RunThisMacro("ToViewPlane.cs", macroCode) == false)
             {
-                a = false;
+                ran = false;
             }
 
-            return a;
+            return ran;
         }
         public static bool Macro_ToOutlinePlane()
         {
-            bool a = true;
+            bool ran = true;
 
             String macroCode = @"namespace Tekla.Technology.Akit.UserScript
                                             {
@@ -86,10 +86,10 @@ namespace Clip
 
             if (RunThisMacro("ToOutlinePlane.cs", macroCode) == false)
             {
-                a = false;
+                ran = false;
             }
 
-            return a;
+            return ran;
         }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace Clip
         /// </summary>
         static bool RunThisMacro(String name, String code)
         {
-            bool a = true;
+            bool ran = true;
 
             String XS_MACRO_DIRECTORY = String.Empty;
             TeklaStructuresSettings.GetAdvancedOption("XS_MACRO_DIRECTORY", ref XS_MACRO_DIRECTORY);
@@ -107,10 +107,7 @@ namespace Clip
             // is used here.
             String[] dirs = XS_MACRO_DIRECTORY.Split(new char[]{';'});
 
-            String macroCode = code;
-            String macroName =name;
-
-            String fullName = dirs[0] + "\\modeling\\" + macroName;
+            String fullName = dirs[0] + "\\modeling\\" + name;
 
 
             // Waits up to 100 × 100 ms = 10 s for a running macro to finish, then goes on
@@ -131,21 +128,21 @@ namespace Clip
 
             try
             {
-                // An existing file is never overwritten, so a change to macroCode does not reach a
+                // An existing file is never overwritten, so a change to the macro code does not reach a
                 // place where the file already exists.
                 if (!File.Exists(fullName))
                 {
                     outFile = new StreamWriter(fullName);
-                    outFile.WriteLine(macroCode);
+                    outFile.WriteLine(code);
                     outFile.Close();
                 }
 
                 // RunMacro is given the bare file name, not fullName.
-                Tekla.Structures.Model.Operations.Operation.RunMacro(macroName);
+                Tekla.Structures.Model.Operations.Operation.RunMacro(name);
             }
             catch
             {
-                a = false;
+                ran = false;
             }
             finally
             {
@@ -154,7 +151,7 @@ namespace Clip
                     outFile.Close();
             }
 
-            return a;
+            return ran;
             
         }
 

@@ -24,7 +24,7 @@ namespace Clip
         /// </summary>
         public static bool CreateView(Model currentModel, String my, double depth, double width)
         {
-            bool a = false;
+            bool found = false;
             
             // A depth of exactly 0 is replaced by MainForm.addValue.
             if (depth == 0)
@@ -119,12 +119,12 @@ namespace Clip
                             Operation.dotStartAction("FitWorkAreaSelectedViews", "");
                         }
 
-                        a = true;
+                        found = true;
                     }
                 }
             }
 
-            return a;
+            return found;
         }
 
 
