@@ -113,18 +113,18 @@ namespace Tekla.Structures.India.Common.Drawing
                 // Each plane gives the diagonal of the bounding box of its intersection points in
                 // display X and Y, with Z dropped. Points (10, 0), (12, 200), (11, 50) give (10,
                 // 0) to (12, 200). The first point takes the minima.
-                Vector PLMax = new Vector(listObject2D.Min(x => x.X), listObject2D.Min(x => x.Y), 0);
-                Vector PLMin = new Vector(listObject2D.Max(x => x.X), listObject2D.Max(x => x.Y), 0);
+                Vector PLMin = new Vector(listObject2D.Min(x => x.X), listObject2D.Min(x => x.Y), 0);
+                Vector PLMax = new Vector(listObject2D.Max(x => x.X), listObject2D.Max(x => x.Y), 0);
 
-                lineSegments.Add(new LineSegment(PLMax, PLMin));
+                lineSegments.Add(new LineSegment(PLMin, PLMax));
 
             }
 
             if (listObject2D1.Count > 0)
             {
-                Vector PLMax1 = new Vector(listObject2D1.Min(x => x.X), listObject2D1.Min(x => x.Y), 0);
-                Vector PLMin11 = new Vector(listObject2D1.Max(x => x.X), listObject2D1.Max(x => x.Y), 0);
-                lineSegments.Add(new LineSegment(PLMax1, PLMin11));
+                Vector PLMin1 = new Vector(listObject2D1.Min(x => x.X), listObject2D1.Min(x => x.Y), 0);
+                Vector PLMax1 = new Vector(listObject2D1.Max(x => x.X), listObject2D1.Max(x => x.Y), 0);
+                lineSegments.Add(new LineSegment(PLMin1, PLMax1));
 
             }
             
