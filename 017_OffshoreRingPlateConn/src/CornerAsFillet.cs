@@ -211,8 +211,8 @@ namespace OffshoreRingPlateConn
             double tabAngle = data.CreateWeldTabs ? (2 * data.DimEr + data.DimEy - data.DimEt) / PlateRadius : 0;   // Use rotation about centre from cut to tab edge
             double cut1Angle = centralAngle - tabAngle;
             double cut2Angle = centralAngle + tabAngle;
-            double lastChamferAngle = Utilities.GetPositiveAngleOfArcPoint(FromLeftBeam(firstChamferEndPoint), new Point(0.0, 0.0, 0.0));
-            double firstChamferAngle = Utilities.GetPositiveAngleOfArcPoint(FromRightBeam(lastChamferStartPoint), new Point(0.0, 0.0, 0.0));
+            double firstChamferAngle = Utilities.GetPositiveAngleOfArcPoint(FromLeftBeam(firstChamferEndPoint), new Point(0.0, 0.0, 0.0));
+            double lastChamferAngle = Utilities.GetPositiveAngleOfArcPoint(FromRightBeam(lastChamferStartPoint), new Point(0.0, 0.0, 0.0));
             double tab1StartAngle;
             double tab1EndAngle;
             double tab2StartAngle;
@@ -220,12 +220,12 @@ namespace OffshoreRingPlateConn
             // A cut is made only when both cut angles fall inside the outer arc, between the first
             // chamfer's end and the last chamfer's start. Otherwise this corner gets no cut from
             // this half.
-            if (!(cut1Angle < lastChamferAngle) && !(cut2Angle > firstChamferAngle)) //Normal Case: 1 tab is not in conflict with chamfer from other beam
+            if (!(cut1Angle < firstChamferAngle) && !(cut2Angle > lastChamferAngle)) //Normal Case: 1 tab is not in conflict with chamfer from other beam
             {
                 //First Plate
                 SetFilletTabPoints(1, centralAngle, out tab1StartAngle, out tab1EndAngle, out tab2StartAngle, out tab2EndAngle);
-                firstPointOnOuterArc = Utilities.RotatedPoint((tab1StartAngle - lastChamferAngle) / 2, FromLeftBeam(firstChamferEndPoint));
-                secondPointOnOuterArc = Utilities.RotatedPoint(-(firstChamferAngle - tab2EndAngle) / 2, FromRightBeam(lastChamferStartPoint));
+                firstPointOnOuterArc = Utilities.RotatedPoint((tab1StartAngle - firstChamferAngle) / 2, FromLeftBeam(firstChamferEndPoint));
+                secondPointOnOuterArc = Utilities.RotatedPoint(-(lastChamferAngle - tab2EndAngle) / 2, FromRightBeam(lastChamferStartPoint));
                 // LugsInCorner counts cuts with weld tabs: 0, 1 or 2.
                 LugsInCorner = data.CreateWeldTabs ? 1 : 0;
             }
@@ -233,14 +233,14 @@ namespace OffshoreRingPlateConn
             centralAngle = Math.PI + centralAngle;
             cut1Angle = centralAngle - tabAngle;
             cut2Angle = centralAngle + tabAngle;
-            if (!(cut1Angle < lastChamferAngle) && !(cut2Angle > firstChamferAngle))   // Normal Case:, 2 tabs not in conflict with chamfer from other beam
+            if (!(cut1Angle < firstChamferAngle) && !(cut2Angle > lastChamferAngle))   // Normal Case:, 2 tabs not in conflict with chamfer from other beam
             {
                 SetFilletTabPoints(2, centralAngle, out tab1StartAngle, out tab1EndAngle, out tab2StartAngle, out tab2EndAngle);
                 // When only the second cut exists, the first arc point is moved to halfway between
                 // the first chamfer and the tab.
-                if (secondPointOnOuterArc == null) firstPointOnOuterArc = Utilities.RotatedPoint((tab2StartAngle - lastChamferAngle) / 2, FromLeftBeam(firstChamferEndPoint));
+                if (secondPointOnOuterArc == null) firstPointOnOuterArc = Utilities.RotatedPoint((tab2StartAngle - firstChamferAngle) / 2, FromLeftBeam(firstChamferEndPoint));
                 else secondPointOnOuterArc = Utilities.RotatedPoint((centralAngle - Math.PI / 2), new Point(PlateRadius, 0.0, 0.0));
-                thirdPointOnOuterArc = Utilities.RotatedPoint(-(firstChamferAngle - tab2EndAngle) / 2, FromRightBeam(lastChamferStartPoint));
+                thirdPointOnOuterArc = Utilities.RotatedPoint(-(lastChamferAngle - tab2EndAngle) / 2, FromRightBeam(lastChamferStartPoint));
                 LugsInCorner = data.CreateWeldTabs ? LugsInCorner + 1 : LugsInCorner;
             }
         }
