@@ -134,9 +134,9 @@ namespace OffshoreRingPlateConn
 				var ii = i - 1;
 				// True when the row has a beam number; a null entry also counts, since only
 				// string.Empty fails this test.
-				var empty = Data.BeamNo[i] != string.Empty;
+				var hasBeamNo = Data.BeamNo[i] != string.Empty;
 				var firstRow = i == 0;
-				var active = empty || firstRow;
+				var active = hasBeamNo || firstRow;
 				// An active row gets fresh defaults, while an inactive row copies the row above,
 				// so settings flow down through empty rows.
 				if (IsDefaultValue(Data.DimL[i]) || Data.DimL[i] <= 0)
@@ -166,11 +166,11 @@ namespace OffshoreRingPlateConn
 		private static bool InvalidPrimary(Identifier primaryId, out Beam column)
 		{
 			column = new Beam { Identifier = primaryId };
-			// Stops when the part cannot be selected or when IsRoundShape returns true.
-			return !column.Select() || IsRoundShape(column);
+			// Stops when the part cannot be selected or when IsNotRoundShape returns true.
+			return !column.Select() || IsNotRoundShape(column);
 		}
 
-		private static bool IsRoundShape(Beam beam)
+		private static bool IsNotRoundShape(Beam beam)
 		{
 			// A diameter that is still negative, such as this int.MinValue starting value, makes
 			// the method return true, and InvalidPrimary then stops the run.
