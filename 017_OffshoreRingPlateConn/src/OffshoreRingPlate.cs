@@ -152,7 +152,7 @@ namespace OffshoreRingPlateConn
 
             // Store attributes for 10 rows
             // This will allow the plugin to turn backwards compatible if more rows added in a future version
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < ColumnData.Maxrows; i++)
             {
                 for (int j = 0; j < ColumnData.ColumnTypes.Length; j++)
                 {
@@ -173,7 +173,7 @@ namespace OffshoreRingPlateConn
         private void SetDefaultAttributeValues(int rowToStartFrom)
         {
             // set default values for unused rows
-            for (int i = rowToStartFrom; i < 10; i++)
+            for (int i = rowToStartFrom; i < ColumnData.Maxrows; i++)
             {
                 for (int j = 0; j < ColumnData.AttributeTypes.Length; j++)
                 {
@@ -203,7 +203,7 @@ namespace OffshoreRingPlateConn
             try // this will throw an exception when Tekla changes the version and rebuilds the component, presenting the old parameters to an updated plugin
             {
                 // get values back from the data grid attributes and fill the grid
-                int rowCount = System.Math.Min((int)this.GetAttributeValue<Integer>("RowCount"), 10);
+                int rowCount = System.Math.Min((int)this.GetAttributeValue<Integer>("RowCount"), ColumnData.Maxrows);
                 this.dataGridView1.Rows.Clear();
 
                 // The cap keeps j inside the 10 rows registered, even if a saved RowCount is
@@ -254,7 +254,7 @@ namespace OffshoreRingPlateConn
         private void SetDataGridViewValues()
         {
             // store the values the user has entered back into the attributes for the datagrid
-            int rowCount = System.Math.Min(this.dataGridView1.Rows.Count, 10);
+            int rowCount = System.Math.Min(this.dataGridView1.Rows.Count, ColumnData.Maxrows);
             // Rows beyond this count keep whatever values they hold, and the reader ignores them.
             this.SetAttributeValue("RowCount", new Integer(rowCount));
 
@@ -342,7 +342,7 @@ namespace OffshoreRingPlateConn
         /// </summary>
         private void AddNewRowButtonClick(object sender, EventArgs e)
         {
-            if (this.dataGridView1.Rows.Count < 10)
+            if (this.dataGridView1.Rows.Count < ColumnData.Maxrows)
             {
                 // add the new row
                 this.dataGridView1.Rows.Add();
@@ -364,7 +364,7 @@ namespace OffshoreRingPlateConn
                     RefreshCellValue(this.dataGridView1.Rows[newIndex].Cells[j]);
                 }
 
-                int rowCount = System.Math.Min(this.dataGridView1.Rows.Count, 10);
+                int rowCount = System.Math.Min(this.dataGridView1.Rows.Count, ColumnData.Maxrows);
                 this.SetAttributeValue("RowCount", new Integer(rowCount));
             }
 
@@ -379,20 +379,20 @@ namespace OffshoreRingPlateConn
         /// </summary>
         private void InsertNewRowButtonClick(object sender, EventArgs e)
         {
-            if (this.dataGridView1.Rows.Count < 10)
+            if (this.dataGridView1.Rows.Count < ColumnData.Maxrows)
             {
                 if (this.dataGridView1.SelectedRows.Count <= 0)
                 {
                     return; // no rows selected
                 }
 
-                if (this.dataGridView1.SelectedRows[0].Index + 1 >= 10)
+                if (this.dataGridView1.SelectedRows[0].Index + 1 >= ColumnData.Maxrows)
                 {
                     return; // the selected row is number 10, which is the maximum, so a new row cannot be added after this row
                 }
 
                 // The j < 9 bound limits one click to at most nine inserts.
-                for (int j = 0; (j < this.dataGridView1.SelectedRows.Count) && (j < 9) && (this.dataGridView1.Rows.Count < 10); j++)
+                for (int j = 0; (j < this.dataGridView1.SelectedRows.Count) && (j < 9) && (this.dataGridView1.Rows.Count < ColumnData.Maxrows); j++)
                 {
                     // there are spare rows - add another
 
@@ -413,7 +413,7 @@ namespace OffshoreRingPlateConn
                         RefreshCellValue(this.dataGridView1.Rows[newIndex].Cells[k]);
                     }
 
-                    int rowCount = System.Math.Min(this.dataGridView1.Rows.Count, 10);
+                    int rowCount = System.Math.Min(this.dataGridView1.Rows.Count, ColumnData.Maxrows);
                     this.SetAttributeValue("RowCount", new Integer(rowCount));
 
                     // now change all the row numbers
@@ -448,7 +448,7 @@ namespace OffshoreRingPlateConn
                 this.dataGridView1.Rows.RemoveAt(this.dataGridView1.SelectedRows[0].Index);
                 // With 5 rows, one deletion leaves 4, so attributes for rows 4 to 9 are reset.
                 this.SetDefaultAttributeValues(this.dataGridView1.Rows.Count);
-                int rowCount = System.Math.Min(this.dataGridView1.Rows.Count, 10);
+                int rowCount = System.Math.Min(this.dataGridView1.Rows.Count, ColumnData.Maxrows);
                 this.SetAttributeValue("RowCount", new Integer(rowCount));
 
                 // now change all the row numbers
@@ -662,8 +662,8 @@ namespace OffshoreRingPlateConn
         private void SetAddInsertButtonState()
         {
             // The limit of 10 matches the number of rows registered as attributes.
-            this.addNewRowButton.Enabled = this.dataGridView1.Rows.Count < 10;
-            this.insertRowButton.Enabled = this.dataGridView1.Rows.Count < 10;
+            this.addNewRowButton.Enabled = this.dataGridView1.Rows.Count < ColumnData.Maxrows;
+            this.insertRowButton.Enabled = this.dataGridView1.Rows.Count < ColumnData.Maxrows;
         }
 
         private void SetHelpProvider()
