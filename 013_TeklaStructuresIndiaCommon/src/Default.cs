@@ -14,7 +14,7 @@ namespace Tekla.Structures.India.Common
         {
             // Exact comparison works because int.MinValue is exactly representable as a double;
             // this must match Constants.DOUBLE_DEFAULT.
-            if (value == -2147483648)
+            if (value == Constants.DOUBLE_DEFAULT)
                 return true;
             return false;
         }
@@ -40,7 +40,7 @@ namespace Tekla.Structures.India.Common
         public static bool IsDefaultValue(int value)
         {
             // Matches Constants.INT_DEFAULT, which is int.MinValue.
-            if (value == -2147483648)
+            if (value == Constants.INT_DEFAULT)
                 return true;
             return false;
         }
