@@ -399,7 +399,6 @@ namespace BravoLia.TsIsmCore.Util
         Point pointCp1LocalRef = tsPlaneCp2.TransformationMatrixToLocal.Transform(pointCp1);
         // the plate is planar so Z is supposed to be 0
         pointCp1LocalRef.Z = 0;
-        Point pointCp1GlobalRef = tsPlaneCp2.TransformationMatrixToGlobal.Transform(pointCp1LocalRef);
         // PointInPolygon2D
         if (!PointInPolygon2D(pointCp1LocalRef, polygon))
           return false;
