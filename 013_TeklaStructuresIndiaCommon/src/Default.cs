@@ -12,8 +12,7 @@ namespace Tekla.Structures.India.Common
         /// <returns>Is Default?</returns>
         public static bool IsDefaultValue(double value)
         {
-            // Exact comparison works because int.MinValue is exactly representable as a double;
-            // this must match Constants.DOUBLE_DEFAULT.
+            // Exact comparison works because int.MinValue is exactly representable as a double.
             if (value == Constants.DOUBLE_DEFAULT)
                 return true;
             return false;
@@ -39,7 +38,7 @@ namespace Tekla.Structures.India.Common
         /// <returns>Is Default?</returns>
         public static bool IsDefaultValue(int value)
         {
-            // Matches Constants.INT_DEFAULT, which is int.MinValue.
+            // Constants.INT_DEFAULT is int.MinValue.
             if (value == Constants.INT_DEFAULT)
                 return true;
             return false;
