@@ -908,7 +908,7 @@ namespace DimensioningTool
                             // temp2 below and transformed in place there; sharing it would
                             // transform temp's points twice.
                             LineInfo temp = new LineInfo(lineGroup[0].UpDirection, null, Utils.CopyPointList(startEndPointSorted_X)) { IsHorizontal = isLineHorizontal };
-                            ApplyStartPointAndCloseLinesSettings(temp.Points, temp.IsHorizontal);
+                            ApplyStartPointAndCloseLinesSettings(temp, newTransformationPlane, baseTransformationPlane);
                             RemoveSmallDimensionLines(temp.Points, Constants.DimensionLinePlacing.Above);
                             TransformLine(temp, newTransformationPlane, baseTransformationPlane);
                             if (temp.Points.Count >= 2)

@@ -252,10 +252,19 @@ namespace DimensioningTool.Tests
         {
             Rule("Edge", "EdgeShape", "placing=Above", "position/orientation=Local");
             Rows("Edge:10");
-            // A 35 degree edge from (0, 300) to (1000, 1000): a set along it, its up direction square to it.
+            // A 35 degree edge from (0, 300) to (1000, 1000): a set along it from its left end, as the rule starts, its up direction square to it.
             Plate(0, 0, 2000, 0, 2000, 1000, 1000, 1000, 0, 300);
-            Assert.Equal(new[] { "(1000.000, 1000.000, 0.000); (2000.000, 1000.000, 0.000)", "(1000.000, 1000.000, 0.000); (0.000, 300.000, 0.000)" }, Sets(Run()));
+            Assert.Equal(new[] { "(1000.000, 1000.000, 0.000); (2000.000, 1000.000, 0.000)", "(0.000, 300.000, 0.000); (1000.000, 1000.000, 0.000)" }, Sets(Run()));
             Assert.Equal(new[] { "150 0 1 0", "150 -0.573 0.819 -0.024" }, Stored());
+        }
+
+        [Fact]
+        public void SkewEdgesStartOnTheRulesSide()
+        {
+            Rule("Edge", "EdgeShape", "placing=Above", "position/orientation=Local", "settings/startPointHorizontal=Right");
+            Rows("Edge:10");
+            Plate(0, 0, 2000, 0, 2000, 1000, 1000, 1000, 0, 300);
+            Assert.Equal(new[] { "(2000.000, 1000.000, 0.000); (1000.000, 1000.000, 0.000)", "(1000.000, 1000.000, 0.000); (0.000, 300.000, 0.000)" }, Sets(Run()));
         }
 
         [Theory]
