@@ -1011,6 +1011,7 @@ namespace DimensioningTool
                         }
                     }
                 }
+                TransformLines(lineGroup, newTransformationPlane, baseTransformationPlane);
                 Utils.Model.GetWorkPlaneHandler().SetCurrentTransformationPlane(baseTransformationPlane);
             }
         }

@@ -267,6 +267,14 @@ namespace DimensioningTool.Tests
             Assert.Equal(new[] { "(2000.000, 1000.000, 0.000); (1000.000, 1000.000, 0.000)", "(1000.000, 1000.000, 0.000); (0.000, 300.000, 0.000)" }, Sets(Run()));
         }
 
+        [Fact]
+        public void SecondarySkewSectionsLeaveTheirLinesInPlace()
+        {
+            var line = new LineInfo(new Tekla.Structures.Geometry3d.Vector(0, 1, 0), new Tekla.Structures.Geometry3d.LineSegment(new Tekla.Structures.Geometry3d.Point(0, 300, 0), new Tekla.Structures.Geometry3d.Point(1000, 1000, 0)));
+            LineUtils.CreateDimensionLinesForSecendarySkewSections(new List<List<LineInfo>> { new List<LineInfo> { line } }, new List<LineInfo>());
+            Assert.Equal(new[] { 0d, 300, 1000, 1000 }, new[] { line.Line.Point1.X, line.Line.Point1.Y, line.Line.Point2.X, line.Line.Point2.Y });
+        }
+
         [Theory]
         // An edge within 15 degrees of the axis is straight, whichever way it runs.
         [InlineData(550, new[] { 0, 0, 2000, 0, 2000, 1000, 0, 600 })]
