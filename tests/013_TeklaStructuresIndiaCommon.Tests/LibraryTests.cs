@@ -70,6 +70,25 @@ namespace TeklaStructuresIndiaCommon.Tests
         }
 
         [Fact]
+        public void UnequalOffsetsMoveEachSideByItsOwnOffset()
+        {
+            var along = new Rectangle(new Point(0, 0, 0), new Point(10, 0, 0), 4);
+
+            var moved = new Rectangle(along, 1, 3, 2, 1);
+            Assert.Equal(new Point(13, 4, 0), moved.TopRightPoint);
+            Assert.Equal(new Point(-1, -3, 0), moved.BottomLeftPoint);
+            Assert.Equal(new Point(-1, 0.5, 0), moved.LengthLeftPoint);
+            Assert.Equal(new Point(6, 4, 0), moved.WidthTopPoint);
+            Assert.Equal(new Point(6, 0.5, 0), moved.OrginPoint);
+
+            var shrunk = new Rectangle(along, -1, -1, 0, 0);
+            Assert.Equal(8, shrunk.Length, 6);
+            Assert.Equal(new Point(9, 2, 0), shrunk.TopRightPoint);
+
+            Assert.Equal(new Point(12, 2, 0), new Rectangle(along, 0, 2, 0, 0).TopRightPoint);
+        }
+
+        [Fact]
         public void ExpiredBuildsAreRefused()
         {
             Assert.False(CheckBuildTime.CheckInputTime(typeof(Default).Assembly, DateTime.Now.AddDays(-1), false));

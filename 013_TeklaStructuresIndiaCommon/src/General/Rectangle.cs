@@ -149,19 +149,20 @@ namespace Tekla.Structures.India.Common.General
     
         public Rectangle(Rectangle referanceRectangle, double lenStart, double lenEnd, double lenTop, double lenBottom)
         {
+            // Unit vectors times each offset, so a zero or negative offset does not turn the next
+            // one. Each mid-point also moves half the difference of the other two offsets, so it
+            // stays the centre of its side.
             Vector lengthVector = new Vector(referanceRectangle.TopRightPoint - referanceRectangle.TopLeftPoint);
-            lengthVector.Normalize(lenStart);
-            Point startPoint = new Point(referanceRectangle.LengthLeftPoint - lengthVector);
-            
-            lengthVector.Normalize(lenEnd);
-            Point endPoint = new Point(referanceRectangle.LengthRightPoint + lengthVector);
-            
+            lengthVector.Normalize();
             Vector widthVector = new Vector(referanceRectangle.WidthTopPoint - referanceRectangle.WidthBottomPoint);
-            widthVector.Normalize(lenTop);
-            Point topPoint = new Point(referanceRectangle.WidthTopPoint + widthVector);
+            widthVector.Normalize();
+            Point startPoint = new Point(referanceRectangle.LengthLeftPoint - lenStart * lengthVector + (lenTop - lenBottom) / 2 * widthVector);
             
-            widthVector.Normalize(lenBottom);
-            Point bPoint = new Point(referanceRectangle.WidthBottomPoint - widthVector);
+            Point endPoint = new Point(referanceRectangle.LengthRightPoint + lenEnd * lengthVector + (lenTop - lenBottom) / 2 * widthVector);
+            
+            Point topPoint = new Point(referanceRectangle.WidthTopPoint + lenTop * widthVector + (lenEnd - lenStart) / 2 * lengthVector);
+            
+            Point bPoint = new Point(referanceRectangle.WidthBottomPoint - lenBottom * widthVector + (lenEnd - lenStart) / 2 * lengthVector);
             
             MakeARectangleWithFourMidPoints(startPoint, endPoint, topPoint, bPoint);
         }
