@@ -291,6 +291,18 @@ namespace NeutralFileIO.Tests
         }
 
         [Fact]
+        public void Import3dnAddsTheOnlyLevelOfALevelBlockOfOne()
+        {
+            EmptyModel();
+            string file = Path.Combine(ModelFolder.Path, "frame.3dn");
+            File.WriteAllText(file, File.ReadAllText(Path.Combine(PartFolder, "example/frame.3dn")).Replace("LEVEL\n2\nGround 0\nFirst 3000", "LEVEL\n1\nGround 0"));
+            ImportPasses(file, NeutralFileIOType.Import3Dn, true);
+            Grid grid = All<Grid>().Single();
+            Assert.Equal("0", grid.CoordinateZ.Trim());
+            Assert.Equal("Ground", grid.LabelZ.Trim());
+        }
+
+        [Fact]
         public void Import3dnCutsAColumnWithARectangleAndKeepsHolesAsDrawn()
         {
             EmptyModel();

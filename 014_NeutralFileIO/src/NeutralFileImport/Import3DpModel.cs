@@ -772,7 +772,7 @@ namespace NeutralFileIO.NeutralFileImport
                 if (numberOfLevels == -1)
                     numberOfLevels = GetNumberOfLevels(keys);
 
-                if (numberOfLevels <= 1) continue;
+                if (numberOfLevels < 1) continue;
                 if (numCurrLev >= numberOfLevels) continue;
                 if (keys.Length >= 2)
                 {
