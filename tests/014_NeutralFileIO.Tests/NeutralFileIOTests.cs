@@ -302,6 +302,26 @@ namespace NeutralFileIO.Tests
             Assert.Equal("Ground", grid.LabelZ.Trim());
         }
 
+        static string Shape(params double[] xy) => new PolygonShape(new NeutralFileIO.CXL.ShapeItem
+        {
+            ShapeName = "S",
+            PolygonVertices = new NeutralFileIO.CXL.PolygonVertices
+            {
+                PolygonVertexList = Enumerable.Range(0, xy.Length / 2).Select(i => new NeutralFileIO.CXL.PolygonVertex { X = xy[2 * i], Y = xy[2 * i + 1] }).ToArray()
+            }
+        }).StandardShape;
+
+        [Fact]
+        public void PolygonSectionsWithUnequalSidesAreNoStandardTeeOrHexagon()
+        {
+            Assert.Equal("T200-20-20-200", Shape(0, 200, 200, 200, 200, 180, 110, 180, 110, 0, 90, 0, 90, 180, 0, 180));
+            // The web is off centre: the flange stands out 120 on one side and 60 on the other.
+            Assert.Null(Shape(0, 200, 200, 200, 200, 180, 140, 180, 140, 0, 120, 0, 120, 180, 0, 180));
+            Assert.Equal("HEX173.21", Shape(0, 0, 100, 0, 150, 86.60254, 100, 173.20508, 0, 173.20508, -50, 86.60254));
+            // All corners 120 degrees, but the sides are 100 and 50 in turn.
+            Assert.Null(Shape(0, 0, 100, 0, 125, 43.30127, 75, 129.90381, 25, 129.90381, -25, 43.30127));
+        }
+
         [Fact]
         public void Import3dnCutsAColumnWithARectangleAndKeepsHolesAsDrawn()
         {

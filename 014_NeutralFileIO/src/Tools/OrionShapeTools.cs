@@ -52,15 +52,15 @@ namespace NeutralFileIO.Tools
                     isCircle = false;
                     break;
                 }
-                if (EqualDistance(diameter))
+                if (EqualDistance(diameter, 0))
                 {
                     centerX = arc.Center.X;
                     center = arc.Center.Y;
                     // The diameter is twice the arc radius, so a radius of 50 gives 100.
                     diameter = arc.Radius*2;
                 }
-                else if (!EqualDistance(centerX) || !EqualDistance(center) || 
-                    !EqualDistance(diameter))
+                else if (!EqualDistance(centerX, arc.Center.X) || !EqualDistance(center, arc.Center.Y) || 
+                    !EqualDistance(diameter, arc.Radius*2))
                 {
                     isCircle = false;
                     break;
@@ -325,9 +325,9 @@ namespace NeutralFileIO.Tools
             geomParams.Add("yna", val.V);
         }
         
-        private static bool EqualDistance(double distance1)
+        private static bool EqualDistance(double distance1, double distance2)
         {
-            return Math.Abs(distance1 - distance1) < DistanceTolerance;
+            return Math.Abs(distance1 - distance2) < DistanceTolerance;
         }
 
         private static double GetEdgeAngle(
@@ -492,8 +492,9 @@ namespace NeutralFileIO.Tools
                 var b = (startEdge + 3) % 8;
                 var d1 = (startEdge + 2) % 8;
                 var b1 = (startEdge + 1) % 8;
-                if (EqualDistance(lengths[b]) && EqualDistance(lengths[b1]) &&
-                    EqualDistance(lengths[d1]))
+                if (EqualDistance(lengths[b], lengths[(startEdge + 5) % 8]) &&
+                    EqualDistance(lengths[b1], lengths[(startEdge + 7) % 8]) &&
+                    EqualDistance(lengths[d1], lengths[(startEdge + 6) % 8]))
                 {
                     isCee = true;
                     rpt = RegularPolygonType.Cee;
@@ -636,7 +637,7 @@ namespace NeutralFileIO.Tools
             // Requires four corners, with opposite turns equal: 0 with 2 and 1 with 3.
             if (AnglesEqual(dirChange[0], dirChange[2]) &&
                 AnglesEqual(dirChange[1], dirChange[3]) &&
-                EqualDistance(lengths[0]) && EqualDistance(lengths[1]))
+                EqualDistance(lengths[0], lengths[2]) && EqualDistance(lengths[1], lengths[3]))
             {
                 isParrallelogram = true;
                 rpt = RegularPolygonType.Parallelogram;
@@ -702,7 +703,7 @@ namespace NeutralFileIO.Tools
                     var regLength = lengths[0];
                     foreach (var currLength in lengths)
                     {
-                        if (!EqualDistance(regLength))
+                        if (!EqualDistance(regLength, currLength))
                         {
                             isRegular = false;
                             break;
@@ -755,8 +756,9 @@ namespace NeutralFileIO.Tools
                 var d1 = (startEdge + 3)%8;
                 var b2 = (startEdge + 2)%8;
                 var d2 = (startEdge + 4)%8;
-                if (EqualDistance(lengths[d]) && EqualDistance(lengths[d1]) &&
-                    EqualDistance(lengths[b2]))
+                if (EqualDistance(lengths[d], lengths[(startEdge + 7)%8]) &&
+                    EqualDistance(lengths[d1], lengths[(startEdge + 5)%8]) &&
+                    EqualDistance(lengths[b2], lengths[(startEdge + 6)%8]))
                 {
                     isTee = true;
                     rpt = RegularPolygonType.Tee;
@@ -865,7 +867,7 @@ namespace NeutralFileIO.Tools
                 var endEdge = (startEdge + 2)%4;
                 var flange = (startEdge + 1)%4;
                 if (AnglesEqual(dirChange[flange], dirChange[endEdge]) &&
-                    EqualDistance(lengths[flange]))
+                    EqualDistance(lengths[flange], lengths[(startEdge + 3)%4]))
                 {
                     isTrapezium = true;
                     rpt = RegularPolygonType.Trapezium;
