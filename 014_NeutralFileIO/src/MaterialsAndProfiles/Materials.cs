@@ -393,7 +393,7 @@ namespace NeutralFileIO.MaterialsAndProfiles
 "A913-60#Steel=A913-60",
 "A913-65#Steel=A913-65",
 "A992-50#Steel=A992",
-"A1085-50#Concrete=A1085",
+"A1085-50#Steel=A1085",
 "Conc1500#Concrete=1500",
 "Conc3000#Concrete=3000",
 "Conc3500#Concrete=3500",
