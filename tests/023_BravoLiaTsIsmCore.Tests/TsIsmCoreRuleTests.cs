@@ -3,7 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Bentley.Structural.Ism.Api_5_0;
 using BravoLia.TsIsmCore.Model.Bean;
+using BravoLia.TsIsmCore.Model.Mapper;
 using BravoLia.TsIsmCore.Util;
 using BravoLia.TsIsmCore.View;
 using Tekla.Structures;
@@ -222,6 +224,17 @@ namespace TsIsmCore.Tests
             document.Save(repository);
             Assert.True(Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY, reactions));
             Assert.Equal(new double?[] { 12.5, null }, new[] { result(AnalysisResult.ValueTypeEnum.AXIAL_FORCE), result(AnalysisResult.ValueTypeEnum.MOMENT) });
+        }
+
+        [Fact]
+        public void AnOpeningWhoseCutIsNotInTheModelIsReportedAsAnUpdateError()
+        {
+            IIsmSurfaceMemberOpening opening = IsmEntryPoint.GetIsmApi().CreateModel().AddSurfaceMember(null).AddOpening(null);
+            ConversionMessageCenter.ResetMessages();
+
+            CutMapper.IsmToTsUpdate(new Model(), opening);
+
+            Assert.Single(ConversionMessageCenter.GetMessagesByObjectTypeAndUseCase(ConversionMessageObjectType.CUT, ConversionMessageUseCase.UPDATE));
         }
 
         [Fact]

@@ -69,10 +69,10 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             string guidTS = GuidMapper.GetTeklaMemberGuidByIsmGuid(ismObj.Id);
 
             BooleanPart tsCut = tsModel.SelectModelObject(tsModel.GetIdentifierByGUID(guidTS)) as BooleanPart;
-            Part tsCutter = tsCut.OperativePart;
 
             try
             {
+                Part tsCutter = tsCut.OperativePart;
                 // Only contour-plate cutters are updated. The cutter is modified before the
                 // boolean part.
                 if (tsCutter is ContourPlate)
