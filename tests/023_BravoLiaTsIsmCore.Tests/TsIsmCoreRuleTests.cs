@@ -238,6 +238,34 @@ namespace TsIsmCore.Tests
         }
 
         [Fact]
+        public void AModifierPlateMovedOffItsSlabIsNoSurfaceAndTheUpdateSendsTheRest()
+        {
+            Action<ModelInformation> analysis = i => { i.AnalysisModelName = "Model 1"; i.IsAnalyticalManagement = true; i.IsNodeSynchronizationRequested = true; i.IsLoadSynchronizationRequested = true; };
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, analysis));
+            XDocument document = XDocument.Load(repository);
+            XElement slab = document.Root.Elements("Object").Single(o => Property(o, "Boundary") == "0 0 3;6 0 3;6 4.2 3;0 4.2 3");
+            document.Root.Add(new XElement("Object", new XAttribute("class", "IsmSurfaceMemberModifier"), new XAttribute("id", "drop-panel"),
+                new[] { "Boundary ClosedPolyline 1 1 3;2 1 3;2 2 3;1 2 3", "Material ref " + Property(slab, "Material"), "Offset System.Double -0.1",
+                    "PlacementSurface IsmPlacementSurface CENTER", "SurfaceMember ref " + slab.Attribute("id").Value, "Thickness System.Double 0.4" }
+                .Select(p => p.Split(new[] { ' ' }, 3)).Select(p => new XElement("Property", new XAttribute("name", p[0]), new XAttribute("kind", p[1]), p[2]))));
+            document.Save(repository);
+            ModelFolder.Open(model);
+            Assert.True(Run(FlowCaseEnum.UPDATE_FROM_REPOSITORY, analysis));
+            // The modifier's plate is moved 2 m up, off the slab.
+            ModelFolder.Open(model);
+            ContourPlate plate = All<ContourPlate>(new Model().GetModelObjectSelector().GetAllObjectsWithType(ModelObject.ModelObjectEnum.CONTOURPLATE)).Single(p => p.Identifier.ID != 7);
+            foreach (ContourPoint point in plate.Contour.ContourPoints) point.Z += 2000;
+            Assert.True(plate.Modify());
+            new Model().CommitChanges();
+
+            Assert.True(Run(FlowCaseEnum.UPDATE_REPOSITORY, analysis));
+
+            Assert.Equal(3, Objects(repository, "IsmSurfaceMember").Length);
+            Assert.Equal(3, Objects(repository, "IsmPointSupport").Length);
+            Assert.Equal("Dead", Property(Objects(repository, "IsmLoadCase").Single(), "Name"));
+        }
+
+        [Fact]
         public void AChangedPanelIsReplacedByAPlateOnlyAfterYes()
         {
             Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));

@@ -285,6 +285,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                             // Known modifier plates are taken out of the candidates so that only
                             // the remaining plates are tested against them below.
                             contourPlateList.Remove(parentTsObj);
+                            surfaceBeanList.Remove(parentTsObj.Identifier.ID);
                         }
                     }
                 }
