@@ -14,6 +14,7 @@ namespace Chair_Reinforcement
     using Tekla.Structures.Model;
     using Tekla.Structures.Plugins;
     using Tekla.Structures.Model.UI;
+    using Tekla.Structures.Model.Operations;
     using System.IO;
     using System.Windows.Forms;
 
@@ -249,10 +250,11 @@ namespace Chair_Reinforcement
 
         public override bool Run(List<InputDefinition> Input)
         {
+            TransformationPlane TempTransformationPlane = (myModel.GetWorkPlaneHandler().GetCurrentTransformationPlane());
+            ContourPlate cp = new ContourPlate();
             try
             {
                
-                TransformationPlane TempTransformationPlane = (myModel.GetWorkPlaneHandler().GetCurrentTransformationPlane());
                
                 CoordinateSystem GlobalCoordinate = new CoordinateSystem();
                 // Switches to global coordinates so the part and the picked points are read in one
@@ -272,7 +274,6 @@ namespace Chair_Reinforcement
                  // PROFILE.HEIGHT is used as the slab thickness, both for the temporary plate
                  // profile and for the origin when CoordSys is 2.
                  cp_temp.GetReportProperty("PROFILE.HEIGHT", ref cp_thickness);
-                 ContourPlate cp = new ContourPlate();
                 ModelObjectEnumerator BooleanParts;
 
                 if (data.Area == 1)
@@ -467,8 +468,14 @@ namespace Chair_Reinforcement
                 myModel.CommitChanges();
                 return true;
             }
-            catch { }
-            return true;
+            catch (Exception ex)
+            {
+                // A failed run removes the temporary plate, restores the work plane and shows why.
+                cp.Delete();
+                myModel.GetWorkPlaneHandler().SetCurrentTransformationPlane(TempTransformationPlane);
+                Operation.DisplayPrompt(ex.Message);
+            }
+            return false;
         }
 
        

@@ -90,6 +90,25 @@ namespace ChairReinforcement.Tests
         }
 
         [Fact]
+        public void AFailedRunSaysWhyReportsFalseAndCleansUp()
+        {
+            Picks("object " + slab, "points 1000 1000 0; 4000 1000 0; 4000 3200 0; 1000 3200 0", "points 0 0 0; 1000 0 0");
+            TextWriter console = Console.Out;
+            var shown = new StringWriter();
+            Console.SetOut(shown);
+            List<string> lines;
+            try { lines = PluginRunner.Run(Dll, "ChairReinforcement", new[] { "Area=1", "rebarSize=T12" }, false); }
+            finally { Console.SetOut(console); }
+
+            // The size is no number: the error is shown, the temporary plate removed and the work plane put back.
+            Assert.Equal("Run returned False", lines.Last());
+            Assert.Contains("prompt: ", shown.ToString());
+            Assert.Equal(0, new Model().GetWorkPlaneHandler().GetCurrentTransformationPlane().TransformationMatrixToGlobal.Transform(new Point()).Z, 3);
+            ModelFolder.Open(folder);
+            Assert.Single(new Model().GetModelObjectSelector().GetAllObjectsWithType(ModelObject.ModelObjectEnum.CONTOURPLATE).Cast<object>());
+        }
+
+        [Fact]
         public void AnOpeningSplitsTheRowsAndIsNotCopiedAgain()
         {
             var cutter = new ContourPlate { Profile = { ProfileString = "PLT400" } };
