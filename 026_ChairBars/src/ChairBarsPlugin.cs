@@ -203,7 +203,7 @@ namespace ChairBars
         /// Runs the Plugin Logic with the given user input
         /// </summary>
         /// <param name="input">Input List</param>
-        /// <returns>Returns true always</returns>
+        /// <returns>Returns true, or false when the run fails</returns>
         public override bool Run(List<InputDefinition> input)
         {
             try
@@ -232,8 +232,12 @@ namespace ChairBars
                 // Calculate Boundaries
                 arr.CalculateBoundaries();
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                // A failed run shows why and reports false.
+                Tekla.Structures.Model.Operations.Operation.DisplayPrompt(ex.Message);
+                return false;
+            }
 
             return true;
         }

@@ -151,6 +151,27 @@ namespace ChairBars.Tests
             Assert.Equal(4300, bars.Max(b => Shape(b).Max(p => p.X)), 3);
         }
 
+        [Fact]
+        public void ARunThatFailsSaysSoAndReportsFalse()
+        {
+            var beam = new Beam(new Point(0, -500, 0), new Point(0, 2500, 0)) { Profile = { ProfileString = "HEA300" } };
+            beam.Insert();
+            new Model().CommitChanges();
+            File.WriteAllLines(Path.Combine(folder, "picks.txt"), new[] { "objects " + beam.Identifier.ID + " " + slab1 + " " + slab2, "answer no",
+                "points 0 0 0; 1000 0 0", "objects", "answer no" });
+            ModelFolder.Open(folder);
+            TextWriter console = Console.Out;
+            var shown = new StringWriter();
+            Console.SetOut(shown);
+            List<string> lines;
+            try { lines = PluginRunner.Run(Dll, "ChairBars", new string[0], false); }
+            finally { Console.SetOut(console); }
+
+            // The first pick is no slab, so no bars can be laid: the run says why and fails.
+            Assert.Equal("Run returned False", lines.Last());
+            Assert.Contains("prompt: ", shown.ToString());
+        }
+
         /// <summary>Shape 0 (C) has feet both ways, Length each; shape 1 (S) both one way; shape 2 (N) slopes its legs.</summary>
         [Theory]
         [InlineData(0, 388, 138)]
