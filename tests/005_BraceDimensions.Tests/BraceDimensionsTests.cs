@@ -249,5 +249,15 @@ namespace BraceDimensions.Tests
 
             Assert.Empty(Dimensions());
         }
+
+        [Fact]
+        public void Template_folders_keep_the_double_backslash_of_a_network_share()
+        {
+            File.WriteAllText(Path.Combine(folder, "options.txt"), "XS_TEMPLATE_DIRECTORY=\\\\server\\share\\\\templates;C:\\firm\n"
+                + "XS_TEMPLATE_DIRECTORY_SYSTEM=\\\\server\\system;\n");
+            Open();
+
+            Assert.Equal(new[] { @"\\server\share\templates", @"C:\firm", @"\\server\system" }, Tools.TxModel.TemplateFolders);
+        }
     }
 }

@@ -2,6 +2,7 @@ namespace BraceDimensions.Tools
 {
     using System.Collections.Generic;
     using System.Linq;
+    using System.Text.RegularExpressions;
     using System.Windows;
 
     using Tekla.Structures.Dialog.UIControls;
@@ -33,18 +34,18 @@ namespace BraceDimensions.Tools
             {
                 var tempFoldrs = TxAdvancedOptions.XsTemplateDirectory;
                 // Loops because one Replace pass turns four backslashes into two; a second pass
-                // leaves one.
-                while (tempFoldrs.Contains(@"\\"))
+                // leaves one. The pair that starts a folder (a network share, "\\server\share") stays.
+                while (Regex.IsMatch(tempFoldrs, @"(?<!^|;)\\\\"))
                 {
-                    tempFoldrs = tempFoldrs.Replace(@"\\", @"\");
+                    tempFoldrs = Regex.Replace(tempFoldrs, @"(?<!^|;)\\\\", @"\");
                 }
 
                 var listTempTemp = tempFoldrs.Split(FolderPathSeparators, System.StringSplitOptions.RemoveEmptyEntries);
 
                 var sysFold = TxAdvancedOptions.XsTemplateDirectorySystem;
-                while (sysFold.Contains(@"\\"))
+                while (Regex.IsMatch(sysFold, @"(?<!^|;)\\\\"))
                 {
-                    sysFold = sysFold.Replace(@"\\", @"\");
+                    sysFold = Regex.Replace(sysFold, @"(?<!^|;)\\\\", @"\");
                 }
 
                 var listSyste = sysFold.Split(FolderPathSeparators, System.StringSplitOptions.RemoveEmptyEntries);
