@@ -163,6 +163,15 @@ namespace CMUTools.Tests
             Assert.Single(lines, l => l.StartsWith("inserted BooleanPart"));
         }
 
+        [Fact]
+        public void OpeningWithTheWallPickCancelledMakesNothing()
+        {
+            BuildWall();
+            List<string> lines = Run("CMUWallOpening", "");
+            Assert.Equal(new[] { "Run returned False" }, lines);
+            Assert.Equal(16, All<Beam>().Count);
+        }
+
         /// <summary>Shows a plug-in's dialog through the host; act runs on the open form.</summary>
         List<string> WithDialog(string plugin, string picks, Action<PluginFormBase> act)
         {

@@ -45,6 +45,7 @@ namespace CMUTools.CMUWallOpening
                 TxLocalization.Initialize("CMUTools");
 
                 var selectionObject = GetOneObjectFromModel(TxLocalization.GetTranslated("albl_Pick_wall"));
+                if (selectionObject == null) return inputs;
                 var detail = PickAPoint(TxLocalization.GetTranslated("albl_Pick_a_point"));
 
                 inputs.Add(new InputDefinition(selectionObject.Identifier));
