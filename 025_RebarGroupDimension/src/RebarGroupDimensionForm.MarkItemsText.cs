@@ -255,13 +255,13 @@ namespace RebarGroupDimension
                 if (stringToSplit.Length > this.markItemParameterLength)
                 {
                     length1 = Math.Min(stringToSplit.Length - length0, this.markItemParameterLength);
-                    string1 = stringToSplit.Substring(this.markItemParameterLength - 1, length1);
+                    string1 = stringToSplit.Substring(this.markItemParameterLength, length1);
                 }
 
                 if (stringToSplit.Length > (this.markItemParameterLength * 2))
                 {
                     length2 = Math.Min((stringToSplit.Length - (length0 + length1)), this.markItemParameterLength);
-                    string2 = stringToSplit.Substring((this.markItemParameterLength * 2) - 1, length2);
+                    string2 = stringToSplit.Substring(this.markItemParameterLength * 2, length2);
                 }
             }
             catch (Exception exception)

@@ -136,5 +136,23 @@ namespace RebarGroupDimension.Tests
                 Assert.Equal("4.0.0.0;;;6", front.Text);
             }
         }
+
+        [Fact]
+        public void MovedMarkItemsSplitIntoTheThreeBoxesWithoutLosingACharacter()
+        {
+            ModelFolder.Open(folder);
+            using (var form = new RebarGroupDimensionForm())
+            {
+                form.Show();
+                Func<string, object> field = name => typeof(RebarGroupDimensionForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                // 22 items of 7 characters and their separators: 217 characters, more than two box lengths.
+                string[] items = Enumerable.Range(10, 22).Select(i => "4.0.0." + (i % 10)).ToArray();
+                typeof(RebarGroupDimensionForm).GetField("markItems", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, string.Join(";;;", items));
+                typeof(RebarGroupDimensionForm).GetMethod("SwapTextInMarkItems", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { 0, 1 });
+                string moved = string.Join(";;;", new[] { items[1], items[0] }.Concat(items.Skip(2)));
+                string boxes = string.Concat(new[] { "tBoxMarkItemsFirstPart", "tBoxMarkItemsSecondPart", "tBoxMarkItemsThirdPart" }.Select(b => ((TextBox)field(b)).Text));
+                Assert.Equal(moved, boxes);
+            }
+        }
     }
 }
