@@ -302,6 +302,17 @@ namespace NeutralFileIO.Tests
             Assert.Equal("Ground", grid.LabelZ.Trim());
         }
 
+        [Fact]
+        public void Import3dnSkipsAHelpPageAfterAMember()
+        {
+            EmptyModel();
+            string file = Path.Combine(ModelFolder.Path, "frame.3dn");
+            File.WriteAllText(file, File.ReadAllText(Path.Combine(PartFolder, "example/frame.3dn"))
+                .Replace("START/END=1 2\n", "START/END=1 2\nHELP_PAGE\nGRADE=the grade of the column\nEND_PAGE\n"));
+            ImportPasses(file, NeutralFileIOType.Import3Dn, true);
+            Assert.Equal("S355JR", BeamNamed("COLUMN").Material.MaterialString);
+        }
+
         static string Shape(params double[] xy) => new PolygonShape(new NeutralFileIO.CXL.ShapeItem
         {
             ShapeName = "S",

@@ -573,11 +573,11 @@ namespace NeutralFileIO.NeutralFileImport
 
         private NeutralFileSectionTitle GetSectionTitle(string line)
         {
-            string baseFileSectionTitle = line.Replace('_', '\0');
+            string baseFileSectionTitle = line.Replace('_', ' ');
             baseFileSectionTitle = baseFileSectionTitle.ToUpper();
             for (int j = 0; j < SectionTitles.Length; j++)
             {
-                if (string.CompareOrdinal(baseFileSectionTitle, SectionTitles[j].ToUpper()) == 0)
+                if (string.CompareOrdinal(baseFileSectionTitle, SectionTitles[j].Replace('_', ' ').ToUpper()) == 0)
                 {
                     return (NeutralFileSectionTitle)j;
                 }
