@@ -386,9 +386,9 @@ namespace Chair_Reinforcement
                         Intersections.Add(Intersection);
 
                     }
-                    // A row that misses the solid ends the whole loop, not just that row.
+                    // A row that misses the solid is skipped, and the later rows still go on.
                     if (Intersections.Count < 2)
-                    { break; }
+                    { continue; }
                     // The points are taken as entry and exit pairs along the line. Integer
                     // division drops an odd last point.
                     double num_length = Intersections.Count / 2;

@@ -44,6 +44,17 @@ namespace ChairReinforcement.Tests
             ModelFolder.Open(folder);
         }
 
+        void Opening(double x1, double y1, double x2, double y2)
+        {
+            var cutter = new ContourPlate { Profile = { ProfileString = "PLT400" } };
+            foreach (var p in new[] { new Point(x1, y1, 100), new Point(x2, y1, 100), new Point(x2, y2, 100), new Point(x1, y2, 100) })
+                cutter.AddContourPoint(new ContourPoint(p, null));
+            var opening = new BooleanPart { Father = new ContourPlate { Identifier = new Identifier(slab) } };
+            opening.SetOperativePart(cutter);
+            opening.Insert();
+            new Model().CommitChanges();
+        }
+
         static string Dll => typeof(Chair_Reinforcement.Chair_Reinforcement).Assembly.Location;
 
         List<RebarGroup> Run(params string[] values)
@@ -111,13 +122,7 @@ namespace ChairReinforcement.Tests
         [Fact]
         public void AnOpeningSplitsTheRowsAndIsNotCopiedAgain()
         {
-            var cutter = new ContourPlate { Profile = { ProfileString = "PLT400" } };
-            foreach (var p in new[] { new Point(2000, 0, 100), new Point(3000, 0, 100), new Point(3000, 4200, 100), new Point(2000, 4200, 100) })
-                cutter.AddContourPoint(new ContourPoint(p, null));
-            var opening = new BooleanPart { Father = new ContourPlate { Identifier = new Identifier(slab) } };
-            opening.SetOperativePart(cutter);
-            opening.Insert();
-            new Model().CommitChanges();
+            Opening(2000, 0, 3000, 4200);
             Picks("object " + slab, "points 0 0 0; 1000 0 0");
 
             List<RebarGroup> groups = Run();
@@ -125,6 +130,16 @@ namespace ChairReinforcement.Tests
             Assert.Equal(8, groups.Count);
             Assert.Equal(new[] { 1500.0, 5500 }, groups.Where(g => g.StartPoint.Y < 1000).Select(g => g.EndPoint.X).ToArray());
             Assert.Single(new Model().GetModelObjectSelector().GetAllObjectsWithType(ModelObject.ModelObjectEnum.BOOLEANPART).Cast<object>());
+        }
+
+        [Fact]
+        public void ARowThatMissesTheSlabSkipsOnlyThatRow()
+        {
+            Opening(-500, 1000, 6500, 2000);
+            Picks("object " + slab, "points 0 0 0; 1000 0 0");
+
+            // The opening spans the whole width, so the row at 1500 misses; 2500 and 3500 still get chairs.
+            Assert.Equal(new[] { 500.0, 2500, 3500 }, Run().Select(g => g.StartPoint.Y - 75).ToArray());
         }
 
         [Theory]
