@@ -62,6 +62,20 @@ namespace TsIsmCore.Tests
         }
 
         [Fact]
+        public void ANodeLoadOfTheLineLoadGetsAPointForceOfItsOwn()
+        {
+            ModelFolder.Open(null);
+            string file = Path.Combine(model, "model.json");
+            File.WriteAllText(file, File.ReadAllText(file).TrimEnd().TrimEnd('}').TrimEnd().TrimEnd(']') + ", {\"$type\": \"Analysis.AnalysisDecomposedNodeLoad\", \"Identifier\": {\"ID\": 40}, \"AnalysisModelName\": \"Model 1\", " +
+                "\"ModelLoadID\": {\"ID\": 14}, \"ModelLoadGroupID\": {\"ID\": 13}, \"ObjectAttachedToID\": {\"ID\": 18}, \"F\": {\"X\": 0, \"Y\": 0, \"Z\": -7}}]}");
+            ModelFolder.Open(model);
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, i => { i.AnalysisModelName = "Model 1"; i.IsAnalyticalManagement = true; i.IsLoadSynchronizationRequested = true; }));
+
+            Assert.Equal("0 0 -5", Property(Objects(repository, "IsmCurveForce").Single(), "Force0"));
+            Assert.Equal("0 0 -7", Property(Objects(repository, "IsmPointForce").Single(), "Force"));
+        }
+
+        [Fact]
         public void ProfilesMapToTableOrParametricSectionsAndMaterialsThroughTheEnvironmentFile()
         {
             var beam = new Beam { Identifier = new Identifier(5) };

@@ -463,9 +463,9 @@ namespace BravoLia.TsIsmCore.Model.Mapper
                     var analysisMemberId = analysisMember.ID.ID.ToString();
                     var ismLoadCase = ismLoadCaseGuid != null ? ismModel.FindLoadCase(ismLoadCaseGuid) : ismModel.AddLoadCase();
                     
-                    // The key uses the line tag, so it has the same form as a member line load on
-                    // the same part, analysis member and load.
-                    var partMemberLoadGuid = BuildUniqueForceIdentifier(memberGuid, analysisMemberId, tsLoadGuid, LoadTypeLine);
+                    // The key uses the point tag, as the point force it maps is, so it stays apart
+                    // from a member line load on the same part, analysis member and load.
+                    var partMemberLoadGuid = BuildUniqueForceIdentifier(memberGuid, analysisMemberId, tsLoadGuid, LoadTypePoint);
                     var ismLoadGuid = GuidMapper.GetIsmLoadGuidByTeklaGuid(partMemberLoadGuid);
                     // The force and moment are taken directly from the node load, and the load is
                     // flagged as nodal.
