@@ -76,6 +76,22 @@ namespace TsIsmCore.Tests
         }
 
         [Fact]
+        public void ACastInPlaceSlabGoesAsAPlainSlabAndComesBackCastInPlace()
+        {
+            var slab = new ContourPlate { Identifier = new Identifier(7) };
+            slab.Select();
+            slab.CastUnitType = Part.CastUnitTypeEnum.CAST_IN_PLACE;
+            slab.Modify();
+            new Model().CommitChanges();
+            Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
+            Assert.Equal("SLAB", Property(Objects(repository, "IsmSurfaceMember").Single(o => Property(o, "Boundary") == "0 0 3;6 0 3;6 4.2 3;0 4.2 3"), "SystemKind"));
+
+            ImportIntoAnEmptyModel(null);
+            Assert.Equal(Part.CastUnitTypeEnum.CAST_IN_PLACE, All<ContourPlate>(new Model().GetModelObjectSelector().GetAllObjectsWithType(ModelObject.ModelObjectEnum.CONTOURPLATE))
+                .Single(p => p.Contour.ContourPoints.Cast<ContourPoint>().All(c => c.Z == 3000)).CastUnitType);
+        }
+
+        [Fact]
         public void ProfilesMapToTableOrParametricSectionsAndMaterialsThroughTheEnvironmentFile()
         {
             var beam = new Beam { Identifier = new Identifier(5) };

@@ -7,7 +7,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
     public class SystemKindMapper
     {
         /// <summary>
-        /// Slabs: cast-in-place maps to HOLLOWCORESLAB, precast to PRESTRESSEDSLAB, and others to
+        /// Slabs: precast maps to PRESTRESSEDSLAB, and cast-in-place and others to
         /// SLAB. Other plates become STEELPLATEDECK for steel and SLAB otherwise.
         /// </summary>
         public static IsmSurfaceMemberSystemKind TsToIsmSurfaceMemberSystemKind(ContourPlate tsObj, IIsmMaterial ismMaterial)
@@ -21,7 +21,7 @@ namespace BravoLia.TsIsmCore.Model.Mapper
             {
                 if (tsObj.CastUnitType == Tekla.Structures.Model.Part.CastUnitTypeEnum.CAST_IN_PLACE)
                 {
-                    return IsmSurfaceMemberSystemKind.HOLLOWCORESLAB;
+                    return IsmSurfaceMemberSystemKind.SLAB;
                 }
                 else if (tsObj.CastUnitType == Tekla.Structures.Model.Part.CastUnitTypeEnum.PRECAST)
                 {
@@ -44,14 +44,14 @@ namespace BravoLia.TsIsmCore.Model.Mapper
         }
 
         /// <summary>
-        /// Only HOLLOWCORESLAB returns CAST_IN_PLACE. Null and all other kinds give PRECAST, so a
-        /// cast-in-place slab survives a round trip but a plain SLAB comes back PRECAST.
+        /// Only SLAB returns CAST_IN_PLACE. Null and all other kinds give PRECAST, so a
+        /// cast-in-place slab survives a round trip and a hollow-core slab comes back PRECAST.
         /// </summary>
         public static Tekla.Structures.Model.Part.CastUnitTypeEnum IsmToTsCastUnit(IsmSurfaceMemberSystemKind? ismObj)
         {
             if(ismObj.HasValue)
             {
-                if (ismObj == IsmSurfaceMemberSystemKind.HOLLOWCORESLAB)
+                if (ismObj == IsmSurfaceMemberSystemKind.SLAB)
                 {
                     return Tekla.Structures.Model.Part.CastUnitTypeEnum.CAST_IN_PLACE;
                 }
