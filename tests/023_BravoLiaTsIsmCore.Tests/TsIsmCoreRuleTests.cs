@@ -92,6 +92,18 @@ namespace TsIsmCore.Tests
         }
 
         [Fact]
+        public void AnExportThatFailsMidwayWritesNoRepository()
+        {
+            ModelFolder.Open(null);
+            string file = Path.Combine(model, "model.json");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("PLT200", "PL12.5.1"));
+            ModelFolder.Open(model);
+
+            Assert.ThrowsAny<FormatException>(() => Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
+            Assert.False(File.Exists(repository));
+        }
+
+        [Fact]
         public void ProfilesMapToTableOrParametricSectionsAndMaterialsThroughTheEnvironmentFile()
         {
             var beam = new Beam { Identifier = new Identifier(5) };

@@ -194,9 +194,10 @@ namespace BravoLia.TsIsmCore.Data.Handler.Impl
             }
             catch (Exception e)
             {
-                // Exceptions are logged and not rethrown. The caller receives the model as filled
-                // up to the failure.
+                // Exceptions are logged and rethrown, so the caller never sends a model filled
+                // only up to the failure.
                 Logger.Error("exception occured during creation of model from app data", e);
+                throw;
             }
             finally
             {
