@@ -48,13 +48,19 @@ namespace TsIsmCore.Tests
             Assert.Equal("0 0 -5", Property(Objects(repository, "IsmCurveForce").Single(), "Force0"));
         }
 
-        [Fact]
-        public void ASpringSupportDirectionReachesTheRepositoryAsFixedButNotFully()
+        /// <summary>Rewrites the example model's file with the model closed, then opens it again.</summary>
+        void EditModel(Func<string, string> edit)
         {
             ModelFolder.Open(null);
             string file = Path.Combine(model, "model.json");
-            File.WriteAllText(file, File.ReadAllText(file).Replace("[\"FIXED\", \"FIXED\", \"FIXED\",", "[\"FIXED\", \"FIXED\", \"SPRING\","));
+            File.WriteAllText(file, edit(File.ReadAllText(file)));
             ModelFolder.Open(model);
+        }
+
+        [Fact]
+        public void ASpringSupportDirectionReachesTheRepositoryAsFixedButNotFully()
+        {
+            EditModel(json => json.Replace("[\"FIXED\", \"FIXED\", \"FIXED\",", "[\"FIXED\", \"FIXED\", \"SPRING\","));
             Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, i => { i.AnalysisModelName = "Model 1"; i.IsAnalyticalManagement = true; i.IsNodeSynchronizationRequested = true; }));
 
             XElement foot = Objects(repository, "IsmPointSupport").Single(s => Property(s, "Location") == "0 0 0");
@@ -64,11 +70,8 @@ namespace TsIsmCore.Tests
         [Fact]
         public void ANodeLoadOfTheLineLoadGetsAPointForceOfItsOwn()
         {
-            ModelFolder.Open(null);
-            string file = Path.Combine(model, "model.json");
-            File.WriteAllText(file, File.ReadAllText(file).TrimEnd().TrimEnd('}').TrimEnd().TrimEnd(']') + ", {\"$type\": \"Analysis.AnalysisDecomposedNodeLoad\", \"Identifier\": {\"ID\": 40}, \"AnalysisModelName\": \"Model 1\", " +
+            EditModel(json => json.TrimEnd().TrimEnd('}').TrimEnd().TrimEnd(']') + ", {\"$type\": \"Analysis.AnalysisDecomposedNodeLoad\", \"Identifier\": {\"ID\": 40}, \"AnalysisModelName\": \"Model 1\", " +
                 "\"ModelLoadID\": {\"ID\": 14}, \"ModelLoadGroupID\": {\"ID\": 13}, \"ObjectAttachedToID\": {\"ID\": 18}, \"F\": {\"X\": 0, \"Y\": 0, \"Z\": -7}}]}");
-            ModelFolder.Open(model);
             Assert.True(Run(FlowCaseEnum.CREATE_NEW_REPOSITORY, i => { i.AnalysisModelName = "Model 1"; i.IsAnalyticalManagement = true; i.IsLoadSynchronizationRequested = true; }));
 
             Assert.Equal("0 0 -5", Property(Objects(repository, "IsmCurveForce").Single(), "Force0"));
@@ -94,10 +97,7 @@ namespace TsIsmCore.Tests
         [Fact]
         public void AnExportThatFailsMidwayWritesNoRepository()
         {
-            ModelFolder.Open(null);
-            string file = Path.Combine(model, "model.json");
-            File.WriteAllText(file, File.ReadAllText(file).Replace("PLT200", "PL12.5.1"));
-            ModelFolder.Open(model);
+            EditModel(json => json.Replace("PLT200", "PL12.5.1"));
 
             Assert.ThrowsAny<FormatException>(() => Run(FlowCaseEnum.CREATE_NEW_REPOSITORY));
             Assert.False(File.Exists(repository));
